@@ -1,0 +1,3 @@
+public class AcceptGiftsRequest : GameServerPostRequest<AcceptRequestData, bool>
+{
+}

@@ -1,0 +1,5 @@
+using GameDevWare.Serialization;
+
+public class AdsHistoryItemSerializer : ExtendedSaveItemSerializer<AdsHistoryItem>
+{
+}

@@ -1,0 +1,4 @@
+[System.Serializable]
+public class AssetBundleUIEventWindowObject : AssetBundleComponent<BaseDialog>
+{
+}

@@ -1,0 +1,49 @@
+using Assets.Scripts.UI.Dialog;
+
+namespace Assets.Scripts.Actions
+{
+	public class AddMailAction : ScActionBase
+	{
+		public string mailId;
+
+		public bool instantDisplay;
+
+		Mail _mail;
+
+		DefaultMailDialog _mailDialog;
+
+		public override void Start()
+		{
+			base.Start();	
+			AddMail();
+		}
+
+		public override void ForceFinish()
+		{
+			base.ForceFinish();	
+	
+			AddMail();
+		}
+
+		public override void Update()
+		{
+			if (_mailDialog == null || _mailDialog.IsClosed)
+			{
+				Finish();
+			}
+		}
+
+		private void AddMail()
+		{
+			if (instantDisplay)
+			{
+				_mail = GameController.Instance.MailSystem.GetMailById(mailId);
+				GameController.Instance.MailSystem.ClaimMail(_mail, true);
+				GameController.Instance.MailSystem.AddMailAndOpen(_mail);
+				_mailDialog = ManagerLocator.Get<IDialogManager>().GetDialogByName<DefaultMailDialog>("DefaultMailDialog");
+			}
+			else
+				GameController.Instance.MailSystem.AddMail(mailId);
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using Assets.Scripts.Services.Analytics;
+using Assets.Scripts.UI.Managers;
+
+namespace Assets.Scripts.Actions
+{
+    public class ShowIdleTextAction : ShowBubbleTextAction
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UICanvasController = UIMainController;
+
+using UnityEngine;
+
+public abstract class BaseBootstrapper : MonoBehaviour
+{
+	
+}

@@ -1,0 +1,8 @@
+public abstract class BaseLoadingMode
+{
+    public abstract string GetLoadingStartAnimationText();
+
+    public abstract string GetLoadingEndAnimationText();
+
+    public abstract float GetProgressValue();
+}

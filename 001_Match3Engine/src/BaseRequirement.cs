@@ -1,0 +1,4 @@
+public abstract class BaseRequirement
+{
+	public abstract bool IsCompleted();
+}

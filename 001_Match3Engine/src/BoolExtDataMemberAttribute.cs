@@ -1,0 +1,11 @@
+using System;
+
+public class BoolExtDataMemberAttribute : Attribute
+{
+    public readonly string name;
+
+    public BoolExtDataMemberAttribute(string pName)
+    {
+        name = pName;
+    }
+}

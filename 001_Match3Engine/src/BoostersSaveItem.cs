@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public class BoostersSaveItem
+{
+	public BoosterType Type;
+
+	public int Count;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BuildingGameObjectsContainer : MonoBehaviour
+{
+    public BuildingGameObject[] list;
+}

@@ -1,0 +1,7 @@
+public class BuildingSkinCollectionElement : BuildingCollectionElementBase
+{
+	public BuildingSkinCollectionElement(UIShopElementData shopElementData)
+		: base(shopElementData)
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public class BundleVersion
+{
+    public string name;
+
+    public int version;
+}

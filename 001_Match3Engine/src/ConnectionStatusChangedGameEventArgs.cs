@@ -1,0 +1,4 @@
+internal class ConnectionStatusChangedGameEventArgs : GameEventArgs 
+{
+    public bool isOnline;
+}

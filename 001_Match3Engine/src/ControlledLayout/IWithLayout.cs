@@ -1,0 +1,10 @@
+/*
+ * Contract for objects that recalculate their layout when asked.
+ */
+namespace ControlledLayout
+{
+	public interface IWithLayout
+	{
+		void CalculateLayout();
+	}
+}

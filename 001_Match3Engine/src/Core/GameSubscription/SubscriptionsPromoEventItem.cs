@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Core.GameSubscription
+{
+    [CreateAssetMenu(menuName = "SpecialEvent/SubscriptionPromo")]
+    public class SubscriptionsPromoEventItem : SpecialEventItem
+    {
+    }
+}

@@ -1,0 +1,5 @@
+public class CurrencyParams
+{
+	public int amount;
+	public string currencyName;
+}

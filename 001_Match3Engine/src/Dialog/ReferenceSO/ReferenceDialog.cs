@@ -1,0 +1,7 @@
+using UnityEngine;
+namespace Dialog.ReferenceSO
+{
+    public abstract class ReferenceDialog : BaseReference<BaseDialog>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Places the speaker name on the left or right; Left is the default.
+/// </summary>
+public enum DialogueNamePosition
+{
+    Left,
+    Right
+}

@@ -1,0 +1,6 @@
+public class EnterParams
+{
+	public BalanceParams balance;
+	public int friends;
+	public bool isDepositor;
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class Events
+{
+	public UnityEngine.Events.UnityEvent OnCreateWindow;
+	public UnityEngine.Events.UnityEvent OnOpenWindow;
+}

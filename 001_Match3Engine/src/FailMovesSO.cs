@@ -1,0 +1,18 @@
+/*
+ * Asset holding an array of GameSettings.DealForFail entries, and GetItems returns that array
+ * itself.
+ */
+using UnityEngine;
+using GameDevWare.Serialization;
+using Assets.Scripts.Game.Bank;
+using Bank;
+
+[CreateAssetMenu(fileName = "FailMovesSO", menuName = "Settings/FailMoves")]
+
+public class FailMovesSO : ScriptableObject
+{
+    [SerializeField]
+    GameSettings.DealForFail[] Items;
+
+    public GameSettings.DealForFail[] GetItems() { return Items; }
+}

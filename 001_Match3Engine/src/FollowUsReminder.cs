@@ -1,0 +1,31 @@
+using Assets.Scripts.Core;
+
+public class FollowUsReminder : ReminderEventItem
+{
+    public override bool CheckForReminder()
+    {
+        var storageController = MonoSingleton<StorageController>.Instance;
+        if (storageController.Progress.EverClickFollowUs)
+            return false;
+
+        int attempts = storageController.Progress.FollowUsAttempts;
+        int lastLevel = storageController.Progress.LastLevelWithFollowUs;
+        return CheckForReminder(ref attempts, ref lastLevel);
+    }
+
+    public override void UpdateReminder()
+    {
+        var storageController = MonoSingleton<StorageController>.Instance;
+        storageController.Progress.FollowUsAttempts++;
+        storageController.Progress.LastLevelWithFollowUs = storageController.Progress.Match3Level;
+        storageController.SaveAll(false);
+    }
+
+    public override void OnIconClick()
+    {
+        ManagerLocator.Get<IDialogManager>().Open<BaseDialog>(
+            "FollowUsDialog",
+            res => { }
+        );
+    }
+}

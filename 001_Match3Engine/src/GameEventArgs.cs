@@ -1,0 +1,4 @@
+public class GameEventArgs 
+{
+	public GameEventType eventType;
+}

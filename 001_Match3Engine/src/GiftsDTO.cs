@@ -1,0 +1,9 @@
+public class GiftsDTO
+{
+    public string user;
+    public long date;
+
+    public GiftsDTO()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+public class GiftsRequestDTO
+{
+    public bool requests;
+
+    public GiftsRequestDTO()
+    {
+    }
+}

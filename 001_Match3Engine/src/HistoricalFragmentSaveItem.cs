@@ -1,0 +1,6 @@
+using System;
+
+[Serializable]
+public class HistoricalFragmentSaveItem {
+    public int id;
+}

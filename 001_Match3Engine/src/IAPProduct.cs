@@ -1,0 +1,67 @@
+using System.Linq;
+using SimpleJSON;
+
+/// <summary>
+///  Used to decouple the game product representation from Purchaser.Product that is part of UnityIAP
+/// </summary>
+public class IAPProduct
+{
+	public string Key { get; private set; }
+	public string HistoryKey { get; private set; }
+	public RewardsList RewardsList { get; private set; }
+	public float PriceUSD { get; private set; }
+	public int OfferVersion { get; private set; }
+	public string PreviousKey { get; private set; }
+	public IAPProductType Type { get; private set; }
+
+	public bool IsOfferProduct
+	{
+		get { return Type == IAPProductType.OfferProduct; }
+	}
+
+	public IAPProduct( JSONNode jsonClass )
+	{
+		Key = jsonClass["productKey"];
+		HistoryKey = Key;
+		RewardsList = new RewardsList( jsonClass["rewards"].AsArray, "id" );
+		PriceUSD = jsonClass["price"].AsFloat;
+		Type = (IAPProductType)jsonClass["type"].AsInt;
+	}
+
+	public IAPProduct( ISpecialOfferProduct specialOfferProduct )
+	{
+		Key = specialOfferProduct.GetProductKey();
+		HistoryKey = specialOfferProduct.GetHistoryKey();
+		RewardsList = specialOfferProduct.GetRewardList();
+		PriceUSD = specialOfferProduct.GetUSDPrice();
+		OfferVersion = specialOfferProduct.GetOfferVersion();
+		Type = IAPProductType.OfferProduct;
+		PreviousKey = specialOfferProduct.GetPreviousProductKey();
+	}
+
+	public virtual bool IsProductInitialized()
+	{
+		return true;
+	}
+
+	public virtual string GetPrice()
+	{
+		return PriceUSD.ToString();
+	}
+
+	public virtual string GetCurrency()
+	{
+		return "USD";
+	}
+
+	public int GetCoinsValue()
+	{
+		CoinsReward reward = RewardsList.GetCoinsReward();
+		return reward == null ? 0 : reward.GetAmount();
+	}
+
+	public int GetTotalCoinsValue()
+	{
+		return RewardsList.Rewards.Sum( x => x.GetCoinsValue() );
+	}
+}

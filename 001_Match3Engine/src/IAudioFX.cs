@@ -1,0 +1,7 @@
+/// <summary>
+/// Exposes an object's tile audio effect data.
+/// </summary>
+public interface IAudioFX 
+{
+    TileAudioFXData AudioFXData { get; }
+}

@@ -1,0 +1,5 @@
+interface ICalculateValue
+{
+    void CalculateValues(float current);
+    float GetResult();
+}

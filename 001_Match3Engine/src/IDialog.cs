@@ -1,0 +1,7 @@
+using System;
+
+public interface IDialog
+{
+    void Open(Action<PopupCallbackParameters> onClose = null, params object[] param);
+    void Close();
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// A unit that is told of game start, game reset and each game event.
+/// </summary>
+public interface IGameUnit
+{
+	void OnGameStart();
+	void OnGameReset();
+	void OnGameEvent(GameEventArgs args);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Event-handler contract that receives UI event arguments.
+/// </summary>
+public interface INotify : IEventHandler
+{
+    void ReceiveUIEvents(UIEventsArgs args);
+}

@@ -1,0 +1,5 @@
+public interface IPower 
+{
+    int Power { get; set; }
+    int MaxPower { get;  }
+}

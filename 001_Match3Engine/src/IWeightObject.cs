@@ -1,0 +1,7 @@
+/// <summary>
+/// Object that exposes a float Weight.
+/// </summary>
+public interface IWeightObject
+{
+    float Weight { get; }
+}

@@ -1,0 +1,7 @@
+public class ImmediateCameraZoom : ICameraZoom
+{
+    public float Zoom(float currentZoom, float targetZoom)
+    {
+        return targetZoom;
+    }
+}

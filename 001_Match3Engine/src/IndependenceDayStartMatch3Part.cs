@@ -1,0 +1,3 @@
+public class IndependenceDayStartMatch3Part : BaseDialog
+{
+}

@@ -1,0 +1,11 @@
+/*
+ * Kinds of information: default, pet or plantation.
+ */
+using UnityEngine;
+
+public enum InformationType
+{
+    Default,
+    Pet,
+    Plantation
+}

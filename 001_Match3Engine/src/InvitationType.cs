@@ -1,0 +1,10 @@
+/// <summary>
+/// Places an invitation can come from, used by analytics.
+/// </summary>
+public enum InvitationType
+{
+    MainScene,
+    ReminderBetweenLevels,
+    Reward,
+    ReminderLivesPopup
+}

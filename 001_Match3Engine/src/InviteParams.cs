@@ -1,0 +1,15 @@
+using UnityEngine;
+using Ilist;
+
+public class InviteParams
+{
+    public InvitationType type;
+
+    public int amount;
+
+    public BalanceParams balanceParams;
+
+    public int lives;
+
+    public bool isDepositor;
+}

@@ -1,0 +1,8 @@
+[System.Serializable]
+public class JSONUtilityData
+{
+    public override string ToString()
+    {
+        return UnityEngine.JsonUtility.ToJson(this);
+    }
+}

@@ -1,0 +1,4 @@
+public class LevelsCompletedInRowAchievement : AchievementNode
+{
+    public int amount;
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Character animation for a line event: move left, move right, or stay.
+/// </summary>
+public enum LineEventCharacterAnimationType
+{
+    Left,
+    Right,
+    Stay
+}

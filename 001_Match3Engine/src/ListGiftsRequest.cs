@@ -1,0 +1,3 @@
+public class ListGiftsRequest : GameServerPostRequest<ListRequestData, GiftsResponseData[]>
+{
+}

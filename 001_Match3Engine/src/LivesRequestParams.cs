@@ -1,0 +1,15 @@
+using UnityEngine;
+using Ilist;
+
+public class LivesRequestParams
+{
+    public BalanceParams balance;
+
+    public bool isDepositor;
+
+    public int livesBalance;
+
+    public int selected;
+
+    public int friends;
+}

@@ -1,0 +1,6 @@
+	public class LoadAudioBundleTask : LoadInitialBundleTask
+	{
+		public LoadAudioBundleTask(string bundleName) : base(bundleName)
+		{
+		}
+	}

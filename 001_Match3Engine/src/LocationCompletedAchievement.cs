@@ -1,0 +1,12 @@
+using Assets.Scripts.Quests;
+using Obi;
+
+public class LocationCompletedAchievement : AchievementNode
+{
+    public int locationIndex;
+
+    public override bool IsAutoComplete()
+    {
+        return QuestSystem.Instance.GetCurrentChapter().LocationIndex > locationIndex;
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Match3Engine.FUE
+{
+    public class AdditionalShowItem : AdditionalItem
+    {
+    }
+}

@@ -1,0 +1,3 @@
+namespace Match3Engine {
+	public class Goods {}
+}

@@ -1,0 +1,7 @@
+namespace Match3Engine
+{
+    public class ReturnLizards : Goods
+    {
+        public int Count;
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+namespace Match3Engine
+{
+    public class Roach : Nut
+    {
+        protected override void Awake()
+        {
+            InitChip();
+        
+            if (FieldAssistant.HasInstance)
+                FieldAssistant.Instance.CacheItem(this);
+        }
+
+        protected override void DestroyChip()
+        {
+            matching = false;
+
+            AudioAssistant.Instance.Shot(AudioFXData.MoveClipName);
+
+            if (FieldAssistant.HasInstance)
+                FieldAssistant.Instance.RemoveCachedItem(this);
+
+            if (FieldAssistant.HasInstance)
+                FieldAssistant.Instance.allChips.Remove(this);
+
+            ParentRemove();
+
+            Destroy(gameObject);
+        }
+    }
+}

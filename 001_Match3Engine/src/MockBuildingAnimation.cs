@@ -1,0 +1,5 @@
+public class MockBuildingAnimation : IBuildingAnimation
+{
+    public void Play() { }
+    public void Kill() { }
+} 

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+
+[CreateAssetMenu(menuName = "SpecialEvent/MoreGamesEventItem")]
+public class MoreGamesEventItem : CrossPromoEventItem
+{
+
+}

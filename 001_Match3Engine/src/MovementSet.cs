@@ -1,0 +1,12 @@
+/*
+ * Serializable animal movement type paired with an integer weight.
+ */
+using UnityEngine;
+
+[System.Serializable]
+public struct MovementSet
+{
+    public AnimalMovementType type;
+    public int weight;
+
+}

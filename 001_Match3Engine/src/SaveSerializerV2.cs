@@ -1,0 +1,6 @@
+using SimpleJSON;
+
+public class SaveSerializerV2 : SaveSerializerV1
+{
+
+}

@@ -1,0 +1,3 @@
+public class SendGiftsRequest : GameServerPostRequest<SendRequestData, bool>
+{
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using Ilist;
+
+public class ShopParams
+{
+    public string itemId;
+
+    public CurrencyParams currencyParams;
+
+    public ShopElementType itemType;
+}

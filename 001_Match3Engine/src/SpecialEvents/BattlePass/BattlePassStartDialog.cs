@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Match3.Extension;
+using SpecialEvents.Analytics;
+using Match3.Scripts.Interface;
+
+namespace SpecialEvents.BattlePass
+{
+    public class BattlePassStartDialog : BaseDialogEventDialog<BattlePassEventItem>
+    {
+        protected override void OnOpen(object[] param)
+        {
+            base.OnOpen(param);
+
+            var analyticsPart = _specialEvent.GetPart<BattlePassAnalyticsPart>();
+            if (analyticsPart != null)
+            {
+                analyticsPart.TrackShowUp();
+            }
+        }
+
+        public override void OnAcceptButtonClick()
+        {
+            if (IsOpened)
+            {
+                _specialEvent.ShowPopup();
+                Close();
+            }
+        }
+
+        public override void OnDeclineButtonClick()
+        {
+            if (IsOpened)
+            {
+                IsOpened = false;
+                base.OnDeclineButtonClick();
+
+                Match3Engine.LevelLoadController.DisableEvent();
+            }
+        }
+
+        public virtual void OnInfoButtonClick()
+        {
+            ManagerLocator.Get<IDialogManager>().OpenBeforeQueue<BaseDialog>(_specialEvent.infoPopupName, x => _specialEvent.ShowPopup());
+            Close();
+        }
+    }
+}

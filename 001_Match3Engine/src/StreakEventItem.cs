@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[CreateAssetMenu(menuName = "SpecialEvent/StreakEventItem")]
+public class StreakEventItem : SpecialEventItem
+{
+
+}

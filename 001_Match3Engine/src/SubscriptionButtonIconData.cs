@@ -1,0 +1,11 @@
+using Assets.Scripts.UI.Common;
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SubscriptionButtonIconData
+{
+    public string key;
+    public AssetBundleSprite activeSprite;
+    public AssetBundleSprite inactiveSprite;
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class SubscriptionTrialTextData
+{
+    public string key;
+    public LocalizationData localizationData;
+}

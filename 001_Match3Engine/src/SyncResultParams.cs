@@ -1,0 +1,13 @@
+using UnityEngine;
+using Ilist;
+
+public class SyncResultParams
+{
+    public int levelOld;
+    public BalanceParams balanceOld;
+    public int levelNew;
+    public BalanceParams balanceNew;
+    public bool isDepositor;
+    public bool isServer;
+    public bool isPopup;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class TeamDetailDialog : BaseDialog
+{
+	public void OnJoinButtonClick()
+	{
+	}
+}

@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+using Object = System.Object;
+
+public class ThankForPurchaseDialog : BaseDialog
+{
+}

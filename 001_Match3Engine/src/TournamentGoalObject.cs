@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class TournamentGoalObject
+{
+    public TournamentGoals goal;
+    public GameObject go;
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using Ilist;
+using M3Tournaments;
+
+public class TournamentIntermediateResultData
+{
+    public M3TournamentType type;
+
+    public string groupId;
+
+    public int score;
+
+    public int rank;
+
+    public bool isWinner;
+
+    public RewardsList rewardsList;
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using Ilist;
+using M3Tournaments;
+
+public class TournamentScoreData
+{
+    public TournamentIntermediateResultData DayIntermediateRD;
+
+    public TournamentIntermediateResultData WeekIntermediateRD;
+
+    public TournamentIntermediateResultData MonthIntermediateRD;
+
+    public int scoreReceived;
+
+    public bool isDepositor;
+}

@@ -1,0 +1,4 @@
+public class TournamentsGameServerInterface : BaseGameServerInterface
+{
+    public TournamentsGameServerInterface(GameServerAPI api) : base(api) {}
+}

@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class TrackOfflineEventResponseDTO
+{
+	public string session;
+}

@@ -1,0 +1,27 @@
+using System;
+using Products;
+using TMPro;
+using UnityEngine;
+
+public abstract class UIBaseProduct : MonoBehaviour
+{
+    //В JSON Сервера именно String поэтому String
+    public string endPointId;
+    public TMP_Text text;
+    [SerializeField]
+    protected BaseProduct origin;
+
+    public CanvasGroup canvasGroup;
+    
+    public virtual BaseProduct Origin 
+    {
+        get
+        {
+            return origin;
+        }
+        set
+        {
+            origin = value;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+public class UIBuildingIconWaitingForButtonState : UIBuildingIconBase
+{
+	public override BuildingIconType GetIconType()
+	{
+		return BuildingIconType.WaitingForButton;
+	}
+}

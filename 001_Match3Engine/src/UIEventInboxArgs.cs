@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+public class UIEventInboxArgs : UIEventsArgs
+{
+    public bool error;
+    public List<InboxMessage> inbox;
+}

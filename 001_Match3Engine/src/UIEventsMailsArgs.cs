@@ -1,0 +1,8 @@
+public class UIEventsMailsArgs : UIEventsArgs
+{
+	public	string	MailId
+	{
+		get;
+		set;
+	}
+}

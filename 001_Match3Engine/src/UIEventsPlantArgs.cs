@@ -1,0 +1,4 @@
+public class UIEventsPlantArgs : UIEventsArgs
+{
+	public PlantElement plantElement;
+}

@@ -1,0 +1,8 @@
+public class UIEventsValueChangedArgs : UIEventsArgs
+{
+	public	int	NewValue
+	{
+		get;
+		set;
+	}
+}

@@ -1,0 +1,17 @@
+using Assets.Scripts.Core;
+using Assets.Scripts.UI.Windows;
+
+public class UIFUEObjectOpenBank : UIRichFUEObject
+{
+    public override void SwitchStage(int stageIndex)
+    {
+        base.SwitchStage(stageIndex);  
+        if (stageIndex == 1)
+            StorageController.Instance.IAPHistory.IsBankFUEShowed = true;                          
+    }
+
+    public void OnBankButtonClick()
+    {
+        SwitchStage(1);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace UIPresets
+{
+  public abstract class PresetSO : ScriptableObject
+  {
+    public abstract IPresetDataCollection GetData();
+  }
+}

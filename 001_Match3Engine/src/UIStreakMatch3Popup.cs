@@ -1,0 +1,3 @@
+public class UIStreakMatch3Popup : UIStreakPopup
+{
+}

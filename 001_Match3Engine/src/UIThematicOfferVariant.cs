@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class UIThematicOfferVariant
+{
+    public string name;
+    public UINewBankOfferElement element;
+}

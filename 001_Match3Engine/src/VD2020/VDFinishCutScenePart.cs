@@ -1,0 +1,21 @@
+using Assets.Scripts.Core;
+using Assets.Scripts.Cutscene;
+using Cutscene;
+using SimpleUI;
+
+namespace VD2020 {
+	[NodeGroup("VD2020")]
+	public class VDFinishCutScenePart : EventPart {
+		[UnityEngine.SerializeField]
+		private string _questIdToStart;
+
+		public override void OnInit() {
+		}
+
+		public void PlayCutScene() {
+			if (GameManager.SceneModule.CurrentScene.Equals("GardenScene")) {
+				ManagerLocator.Get<IDialogManager>().OpenInQueue<CutSceneDialog>("CutSceneDialog", null, new object[] { _questIdToStart });
+			}
+		}
+	}
+}

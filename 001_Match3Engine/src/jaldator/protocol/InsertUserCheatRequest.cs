@@ -1,0 +1,41 @@
+using System;
+using ProtoBuf;
+
+namespace jaldator.protocol
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"InsertUserCheatRequest")]
+  public class InsertUserCheatRequest : global::ProtoBuf.IExtensible
+  {
+    private long _sessionId;
+    private int _userId;
+    private string _description;
+    private IExtension extensionObject;
+
+    public InsertUserCheatRequest() {
+    }
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"sessionId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public long sessionId
+    {
+      get { return _sessionId; }
+      set { _sessionId = value; }
+    }
+
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"userId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int userId
+    {
+      get { return _userId; }
+      set { _userId = value; }
+    }
+
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"description", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public string description
+    {
+      get { return _description; }
+      set { _description = value; }
+    }
+
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+    { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+
+}

@@ -1,0 +1,11 @@
+using Newtonsoft.Json;
+
+namespace BackOfficeSDK
+{
+    [JsonObject(MemberSerialization.OptIn)]
+    class AuthResponseData
+    {
+        [JsonProperty(PropertyName = "req")]
+        public string requestId;
+    }
+}

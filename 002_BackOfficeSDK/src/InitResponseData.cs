@@ -1,0 +1,11 @@
+using Newtonsoft.Json;
+
+namespace BackOfficeSDK
+{
+    [JsonObject(MemberSerialization.OptIn)]
+    class InitResponseData : UserResponseData
+    {
+        [JsonProperty(PropertyName = "on")]
+        public bool isRegistered;
+    }
+}

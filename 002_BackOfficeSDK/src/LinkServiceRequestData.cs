@@ -1,0 +1,10 @@
+namespace BackOfficeSDK
+{
+    class LinkServiceRequestData
+    {
+        [Newtonsoft.Json.JsonProperty(PropertyName = "tk")]
+        public string token;
+        [Newtonsoft.Json.JsonProperty(PropertyName = "code")]
+        public string code;
+    }
+}
