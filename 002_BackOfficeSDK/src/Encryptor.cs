@@ -63,7 +63,7 @@ namespace BackOfficeSDK
 			using CryptoStream cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read);
 
 			plainTextBytes = new byte[encryptedBytes.Length];
-			byteCount = cryptoStream.Read(plainTextBytes, 0, plainTextBytes.Length);
+			byteCount = cryptoStream.ReadAtLeast(plainTextBytes, plainTextBytes.Length, false);
 			symmetricKey.Clear();
 
 			return Encoding.UTF8.GetString(plainTextBytes, 0, byteCount);

@@ -1,0 +1,191 @@
+// Stand-in for the Unity engine's Resources: loads from the project's Resources/ folder (the
+// GAME_RESOURCES_DIR setting can point elsewhere). A TextAsset is the file itself; a ScriptableObject is
+// JSON of its serialized fields (a string in place of an asset reference is that asset's path); art and
+// media are blank placeholders. Loaded assets are kept, so a path gives the same object each time.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        private static readonly Dictionary<string, Object> Loaded = new Dictionary<string, Object>();
+        private static readonly string[] TextExtensions = { ".json", ".txt", ".bytes", ".xml", ".csv", ".html", ".htm", ".yaml" };
+
+        internal static string Root
+        {
+            get
+            {
+                string dir = Environment.GetEnvironmentVariable("GAME_RESOURCES_DIR");
+                if (!string.IsNullOrEmpty(dir)) return dir;
+                foreach (var start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+                {
+                    for (var d = new DirectoryInfo(start); d != null; d = d.Parent)
+                    {
+                        if (File.Exists(Path.Combine(d.FullName, "Game.csproj")) && Directory.Exists(Path.Combine(d.FullName, "Resources")))
+                            return Path.Combine(d.FullName, "Resources");
+                    }
+                }
+                return null;
+            }
+        }
+
+        private static string FindFile(string path, Type type)
+        {
+            string root = Root;
+            if (root == null) return null;
+            string full = Path.Combine(root, path.Replace('\\', '/'));
+            string dir = Path.GetDirectoryName(full);
+            if (!Directory.Exists(dir)) return null;
+            string file = Path.GetFileName(full);
+            var candidates = Directory.GetFiles(dir).Where(f => Path.GetFileNameWithoutExtension(f) == file || Path.GetFileName(f) == file).ToList();
+            if (candidates.Count == 0) return null;
+            bool wantsText = typeof(TextAsset).IsAssignableFrom(type) || typeof(ScriptableObject).IsAssignableFrom(type);
+            return candidates.FirstOrDefault(f => TextExtensions.Contains(Path.GetExtension(f)) == wantsText) ?? candidates[0];
+        }
+
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            string key = systemTypeInstance.FullName + ":" + path;
+            Object cached;
+            if (Loaded.TryGetValue(key, out cached) && cached != null) return cached;
+            var asset = LoadNew(path, systemTypeInstance);
+            if (asset != null) Loaded[key] = asset;
+            return asset;
+        }
+
+        private static Object LoadNew(string path, Type type)
+        {
+            string file = FindFile(path, type);
+            string name = Path.GetFileName(path);
+            if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract)
+                return file == null ? null : LoadScriptableObject(file, type, name);
+            if (file != null && (type == typeof(Object) || type == typeof(TextAsset)) && TextExtensions.Contains(Path.GetExtension(file)))
+                return new TextAsset(File.ReadAllBytes(file)) { name = name };
+            if (type == typeof(Object) || type == typeof(TextAsset) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+                return null;
+            if (type.IsAbstract || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
+                return null;
+            var art = (Object)Activator.CreateInstance(type, true);
+            art.name = name;
+            return art;
+        }
+
+        private static ScriptableObject LoadScriptableObject(string file, Type type, string name)
+        {
+            var so = (ScriptableObject)Activator.CreateInstance(type, true);
+            JsonConvert.PopulateObject(File.ReadAllText(file), so, AssetSettings);
+            so.name = name;
+            Lifecycle.Call(so, "Awake");
+            Lifecycle.Call(so, "OnEnable");
+            return so;
+        }
+
+        // The settings asset of a type that ships under Resources/ (a file named after the type), or null.
+        internal static ScriptableObject AssetOfType(Type type)
+        {
+            string root = Root;
+            if (root == null || !Directory.Exists(root)) return null;
+            var file = Directory.GetFiles(root, type.Name + ".json", SearchOption.AllDirectories).FirstOrDefault();
+            if (file == null) return null;
+            string rel = Path.GetRelativePath(root, file);
+            return Load(rel.Substring(0, rel.Length - ".json".Length), type) as ScriptableObject;
+        }
+
+        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
+
+        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+
+        public static Object[] LoadAll(string path, Type systemTypeInstance)
+        {
+            string root = Root;
+            if (root == null) return new Object[0];
+            string dir = Path.Combine(root, path);
+            if (!Directory.Exists(dir)) return new Object[0];
+            return Directory.GetFiles(dir, "*", SearchOption.AllDirectories)
+                .Select(f => Path.GetRelativePath(root, f))
+                .Select(r => Path.Combine(Path.GetDirectoryName(r), Path.GetFileNameWithoutExtension(r)))
+                .Distinct()
+                .Select(p => Load(p, systemTypeInstance))
+                .Where(o => o != null)
+                .ToArray();
+        }
+
+        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
+
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
+
+        public static ResourceRequest LoadAsync(string path, Type type)
+        {
+            var request = new ResourceRequest(Load(path, type));
+            request.Finish();
+            return request;
+        }
+
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            var op = new ResourceRequest(null);
+            op.Finish();
+            return op;
+        }
+
+        public static void UnloadAsset(Object assetToUnload) { }
+
+        private static readonly JsonSerializerSettings AssetSettings = new JsonSerializerSettings
+        {
+            ContractResolver = new AssetContractResolver(),
+            ObjectCreationHandling = ObjectCreationHandling.Replace
+        };
+
+        // Reads the fields that the engine serializes; a string stands for an asset under Resources/.
+        private sealed class AssetContractResolver : DefaultContractResolver
+        {
+            protected override List<MemberInfo> GetSerializableMembers(Type objectType)
+            {
+                if (SerializedFields.IsFrameworkType(objectType) || SerializedFields.IsEngineType(objectType)) return base.GetSerializableMembers(objectType);
+                return SerializedFields.GameFields(objectType).Cast<MemberInfo>().ToList();
+            }
+
+            protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
+            {
+                var p = base.CreateProperty(member, memberSerialization);
+                p.Readable = true;
+                p.Writable = true;
+                if (typeof(Object).IsAssignableFrom(p.PropertyType)) p.Converter = new AssetPathConverter();
+                return p;
+            }
+        }
+
+        private sealed class AssetPathConverter : JsonConverter
+        {
+            public override bool CanConvert(Type objectType) { return typeof(Object).IsAssignableFrom(objectType); }
+
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+            {
+                return reader.TokenType == JsonToken.String ? Load((string)reader.Value, objectType) : null;
+            }
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) { writer.WriteNull(); }
+        }
+    }
+
+    public class ResourceRequest : AsyncOperation
+    {
+        private readonly Object _asset;
+
+        internal ResourceRequest(Object asset) { _asset = asset; }
+
+        internal void Finish() { Complete(); }
+
+        public Object asset { get { return _asset; } }
+    }
+}

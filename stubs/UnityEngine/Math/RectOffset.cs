@@ -1,0 +1,47 @@
+// Stand-in for the Unity engine's RectOffset: real math, the members the game calls.
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public class RectOffset
+    {
+        public int left;
+        public int right;
+        public int top;
+        public int bottom;
+
+        public RectOffset()
+        {
+        }
+
+        public RectOffset(int left, int right, int top, int bottom)
+        {
+            this.left = left;
+            this.right = right;
+            this.top = top;
+            this.bottom = bottom;
+        }
+
+        [Newtonsoft.Json.JsonIgnore]
+        public int horizontal { get { return left + right; } }
+
+        [Newtonsoft.Json.JsonIgnore]
+        public int vertical { get { return top + bottom; } }
+
+        public Rect Add(Rect rect)
+        {
+            return new Rect(rect.x - left, rect.y - top, rect.width + left + right, rect.height + top + bottom);
+        }
+
+        public Rect Remove(Rect rect)
+        {
+            return new Rect(rect.x + left, rect.y + top, rect.width - left - right, rect.height - top - bottom);
+        }
+
+        public override string ToString()
+        {
+            return string.Format("RectOffset (l:{0} r:{1} t:{2} b:{3})", left, right, top, bottom);
+        }
+    }
+}
