@@ -8,7 +8,7 @@ using Match3Engine;
 using SpecialEvents.Analytics;
 using TMPro;
 using UnityEngine;
-using InvokeHelper = Match3Engine.InvokeHelper;
+using InvokeHelper = global::InvokeHelper;
 using Object = System.Object;
 namespace DailyTasks
 {

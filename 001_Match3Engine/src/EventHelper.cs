@@ -1,0 +1,40 @@
+/*
+ * Calls a delegate only when it is set, so that callers can pass optional callbacks on without a
+ * null check of their own.
+ */
+using System;
+
+public static class EventHelper
+{
+	public static void SafeCall(Action action)
+	{
+		if (action != null)
+		{
+			action();
+		}
+	}
+
+	public static void SafeCall<T>(Action<T> action, T arg)
+	{
+		if (action != null)
+		{
+			action(arg);
+		}
+	}
+
+	public static void SafeCall<T1, T2>(Action<T1, T2> action, T1 arg1, T2 arg2)
+	{
+		if (action != null)
+		{
+			action(arg1, arg2);
+		}
+	}
+
+	public static void SafeCall<T1, T2, T3>(Action<T1, T2, T3> action, T1 arg1, T2 arg2, T3 arg3)
+	{
+		if (action != null)
+		{
+			action(arg1, arg2, arg3);
+		}
+	}
+}
