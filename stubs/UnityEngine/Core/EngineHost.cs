@@ -115,6 +115,7 @@ namespace UnityEngine
         public static void Frame(float dt = FrameTime)
         {
             Time.Advance(dt);
+            Networking.MainThread.Pump();
             foreach (var mb in behaviours.ToArray())
             {
                 if (!mb.started && mb.isActiveAndEnabled)
@@ -178,6 +179,7 @@ namespace UnityEngine
             behaviours.Clear();
             coroutines.Clear();
             PendingDestroys.Clear();
+            Networking.MainThread.Clear();
             SceneManager.Reset();
             Time.Reset();
             Input.EndFrame();
