@@ -33,6 +33,8 @@ namespace UnityEngine
 
         public Bounds bounds { get; set; }
 
+        public int vertexCount { get { return vertices.Length; } }
+
         public void Clear()
         {
             vertices = new Vector3[0];

@@ -53,6 +53,15 @@ namespace UnityEngine
 
         public Texture GetTexture(string name) { return Get<Texture>(name, null); }
 
+        public void SetTextureOffset(string name, Vector2 value) { _properties[name + "_ST.offset"] = value; }
+
+        public void SetTextureScale(string name, Vector2 value) { _properties[name + "_ST.scale"] = value; }
+
+        public void CopyPropertiesFromMaterial(Material source)
+        {
+            foreach (var p in source._properties) _properties[p.Key] = p.Value;
+        }
+
         public void EnableKeyword(string keyword) { _properties["keyword:" + keyword] = true; }
 
         public void DisableKeyword(string keyword) { _properties.Remove("keyword:" + keyword); }

@@ -38,6 +38,8 @@ namespace UnityEngine
 
         public Rect textureRect { get { return _rect; } }
 
+        public Vector2 textureRectOffset { get { return Vector2.zero; } }
+
         public Vector2 pivot { get { return _pivot; } }
 
         public float pixelsPerUnit { get { return _pixelsPerUnit; } }

@@ -32,6 +32,13 @@ namespace UnityEngine
 
         public Color[] GetPixels() { return (Color[])_pixels.Clone(); }
 
+        public Color32[] GetPixels32()
+        {
+            var result = new Color32[_pixels.Length];
+            for (int i = 0; i < result.Length; i++) result[i] = _pixels[i];
+            return result;
+        }
+
         public void SetPixels(Color[] colors) { Array.Copy(colors, _pixels, Math.Min(colors.Length, _pixels.Length)); }
 
         public bool Resize(int width, int height)
