@@ -49,5 +49,8 @@ namespace UnityEngine.EventSystems
         public GameObject pointerEnter { get; set; }
 
         public Vector2 scrollDelta { get; set; }
+
+        // The camera of the canvas that the pointer pressed on: none for a screen-space (overlay) canvas.
+        public Camera pressEventCamera { get; set; }
     }
 }

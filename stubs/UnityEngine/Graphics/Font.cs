@@ -8,6 +8,9 @@ namespace UnityEngine
         public Font(string name) { this.name = name; }
 
         public int fontSize { get; set; } = 14;
+
+        // The distance between lines at the font's size, in the UI stand-in's text metrics.
+        public int lineHeight { get { return Mathf.RoundToInt(fontSize * TextMetrics.LineHeight); } }
     }
 
     public sealed class AudioClip : Object
