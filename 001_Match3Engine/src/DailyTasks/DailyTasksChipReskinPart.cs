@@ -2,6 +2,7 @@ using Match3Engine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using DG.Tweening;
 using UnityEngine;
 using Random = UnityEngine.Random;
 namespace DailyTasks

@@ -125,6 +125,7 @@ namespace UnityEngine
                 }
             }
             RunMessage("Update");
+            DG.Tweening.DOTween.Step(Time.deltaTime, Time.unscaledDeltaTime);
             RunInvokes();
             foreach (var c in coroutines.ToArray())
                 if (c.Ready) c.Step();
@@ -180,6 +181,7 @@ namespace UnityEngine
             coroutines.Clear();
             PendingDestroys.Clear();
             Networking.MainThread.Clear();
+            DG.Tweening.DOTween.Clear();
             SceneManager.Reset();
             Time.Reset();
             Input.EndFrame();
