@@ -1,8 +1,9 @@
 /*
- * Calls a delegate only when it is set, so that callers can pass optional callbacks on without a
- * null check of their own.
+ * Calls a delegate (or a UnityEvent) only when it is set, so that callers can pass optional callbacks
+ * on without a null check of their own.
  */
 using System;
+using UnityEngine.Events;
 
 public static class EventHelper
 {
@@ -30,11 +31,11 @@ public static class EventHelper
 		}
 	}
 
-	public static void SafeCall<T1, T2, T3>(Action<T1, T2, T3> action, T1 arg1, T2 arg2, T3 arg3)
+	public static void SafeCall<T1, T2>(UnityEvent<T1, T2> unityEvent, T1 arg1, T2 arg2)
 	{
-		if (action != null)
+		if (unityEvent != null)
 		{
-			action(arg1, arg2, arg3);
+			unityEvent.Invoke(arg1, arg2);
 		}
 	}
 }
