@@ -12,6 +12,7 @@ using System.Linq;
 using System.Diagnostics;
 using System.Collections.Generic;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 public class AStar
 {
   private IWaypointPathfinder _pathFinder;
@@ -106,7 +107,7 @@ public class AStar
         }
       }
       retPath.Reverse();
-      if (freeSpot && _pathFinder.GetSearchMethod() == SearchMethod.Breadth)
+      if (freeSpot && _pathFinder.GetSearchMethod() == WaypointMethod.ClosestWaypoint)
       {//If the end position does not equal a position along the path
         //Use when using wander, object is not at a waypoint but needs to find a path to the next waypoint
         //This is because breadth picks the closest point which in itself cannot be a direct path
