@@ -15,9 +15,9 @@ namespace BackOfficeSDK
                 _window.RemoveAccountButtonClickEvent += OnRemoveAccountButtonClick;
                 _window.ConnectAccountButtonClickEvent += OnConnectAccountButtonClick;
 
-                for (int i = 0; i < _overlay.whaleapIdService.LocalStorage.GetSavedEmailsCount(); i++)
+                for (int i = 0; i < _overlay.elrerioIdService.LocalStorage.GetSavedEmailsCount(); i++)
                 {
-                    string email = _overlay.whaleapIdService.LocalStorage.GetSavedEmail(i);
+                    string email = _overlay.elrerioIdService.LocalStorage.GetSavedEmail(i);
                     _window.AddSavedAccount(email);
                 }
             });
@@ -45,8 +45,8 @@ namespace BackOfficeSDK
             IsBusy = true;
             _window.StartAccountLoading(email);
 
-            string authToken = _overlay.whaleapIdService.LocalStorage.GetSavedEmailToken(email);
-            IServerRequest<UserResponseData> request = _overlay.whaleapIdService.Server.GetMyUser(authToken, true);
+            string authToken = _overlay.elrerioIdService.LocalStorage.GetSavedEmailToken(email);
+            IServerRequest<UserResponseData> request = _overlay.elrerioIdService.Server.GetMyUser(authToken, true);
             IPromise<ServerResponse<UserResponseData>> promise = _overlay.CreateServerRequestController(request);
 
             promise.Done(resp => { OnMyUserRequestCompleted(email, resp); });
@@ -57,8 +57,8 @@ namespace BackOfficeSDK
             if (IsBusy)
                 return;
 
-            _overlay.whaleapIdService.LocalStorage.RemoveSavedEmail(email);
-            if (_overlay.whaleapIdService.LocalStorage.GetSavedEmailsCount() > 0)
+            _overlay.elrerioIdService.LocalStorage.RemoveSavedEmail(email);
+            if (_overlay.elrerioIdService.LocalStorage.GetSavedEmailsCount() > 0)
             {
                 _window.RemoveSavedAccount(email);
             }
@@ -82,7 +82,7 @@ namespace BackOfficeSDK
 
             if (response.IsTokenExpiredError())
             {
-                _overlay.whaleapIdService.LocalStorage.RemoveSavedEmail(email);
+                _overlay.elrerioIdService.LocalStorage.RemoveSavedEmail(email);
                 _overlay.Transition(new LoginWithEmailWindowState(email, null));
                 return;
             }
@@ -93,7 +93,7 @@ namespace BackOfficeSDK
             }
             else
             {
-                _overlay.whaleapIdService.UpdateRegisteredAccount(response.data);
+                _overlay.elrerioIdService.UpdateRegisteredAccount(response.data);
                 _overlay.Transition(new MainWindowState());
             }
         }

@@ -29,17 +29,17 @@ namespace BackOfficeSDK
 
         IServerRequest<ServiceAuthResponseData> ILoginServiceController.Auth(string linkToken)
         {
-            return _overlay.whaleapIdService.Server.AppleAuth(linkToken);
+            return _overlay.elrerioIdService.Server.AppleAuth(linkToken);
         }
 
         IServerRequest<UserServiceData> ILoginServiceController.LinkService(string linkToken)
         {
-            return _overlay.whaleapIdService.Server.LinkApple(linkToken);
+            return _overlay.elrerioIdService.Server.LinkApple(linkToken);
         }
 
         IServerRequest<object> ILoginServiceController.UnlinkService(string id)
         {
-            return _overlay.whaleapIdService.Server.UnlinkService(id, GetServiceType());
+            return _overlay.elrerioIdService.Server.UnlinkService(id, GetServiceType());
         }
 
         void ILoginServiceController.SignOut()

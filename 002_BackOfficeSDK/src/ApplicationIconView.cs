@@ -4,8 +4,6 @@
  * the icon hidden.
  */
 using BackOfficeSDK;
-using BackOfficeSDK.Api;
-using BackOfficeSDK.Data;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -73,7 +73,7 @@ namespace BackOfficeSDK
                 header.Close();
             });
 
-            if (_overlay.whaleapIdService.Account == null)
+            if (_overlay.elrerioIdService.Account == null)
             {
                 _overlay.Transition(new ReinitState());
             }

@@ -11,9 +11,9 @@ namespace BackOfficeSDK
 		public ConfigServer(short applicationId, bool isProduction, string applicationVersion)
 		{
 			_applicationId = applicationId;
-			_baseUrl = isProduction
+			_baseUrl = System.Environment.GetEnvironmentVariable("BACKOFFICE_URL") ?? (isProduction
 				? RemoteConfigsConstants.PROD_SERVER_URL
-				: RemoteConfigsConstants.TEST_SERVER_URL;
+				: RemoteConfigsConstants.TEST_SERVER_URL);
 			_applicationVersion = applicationVersion;
 		}
 

@@ -22,7 +22,7 @@ namespace BackOfficeSDK
         {
             const string testUrl = "https://id-test.example/";
             const string prodUrl = "https://id.example/";
-            var url = isProduction ? prodUrl : testUrl;
+            var url = System.Environment.GetEnvironmentVariable("BACKOFFICE_URL") ?? (isProduction ? prodUrl : testUrl);
             return new DorberoIdServer(url, applicationId, new DorberoIdServerRequestFactory());
         }
 

@@ -29,17 +29,17 @@ namespace BackOfficeSDK
 
         IServerRequest<ServiceAuthResponseData> ILoginServiceController.Auth(string linkToken)
         {
-            return _overlay.whaleapIdService.Server.FacebookAuth(linkToken);
+            return _overlay.elrerioIdService.Server.FacebookAuth(linkToken);
         }
 
         IServerRequest<UserServiceData> ILoginServiceController.LinkService(string linkToken)
         {
-            return _overlay.whaleapIdService.Server.LinkFacebook(linkToken);
+            return _overlay.elrerioIdService.Server.LinkFacebook(linkToken);
         }
 
         IServerRequest<object> ILoginServiceController.UnlinkService(string id)
         {
-            return _overlay.whaleapIdService.Server.UnlinkService(id, GetServiceType());
+            return _overlay.elrerioIdService.Server.UnlinkService(id, GetServiceType());
         }
 
         void ILoginServiceController.SignOut()

@@ -34,18 +34,18 @@ namespace BackOfficeSDK
         IServerRequest<ServiceAuthResponseData> ILoginServiceController.Auth(string linkToken)
         {
             GameCenterCredentials credentials = JsonConvert.DeserializeObject<GameCenterCredentials>(linkToken);
-            return _overlay.whaleapIdService.Server.GameCenterAuth(credentials);
+            return _overlay.elrerioIdService.Server.GameCenterAuth(credentials);
         }
 
         IServerRequest<UserServiceData> ILoginServiceController.LinkService(string linkToken)
         {
             GameCenterCredentials credentials = JsonConvert.DeserializeObject<GameCenterCredentials>(linkToken);
-            return _overlay.whaleapIdService.Server.LinkGameCenter(credentials);
+            return _overlay.elrerioIdService.Server.LinkGameCenter(credentials);
         }
 
         IServerRequest<object> ILoginServiceController.UnlinkService(string id)
         {
-            return _overlay.whaleapIdService.Server.UnlinkService(id, GetServiceType());
+            return _overlay.elrerioIdService.Server.UnlinkService(id, GetServiceType());
         }
 
         void ILoginServiceController.SignOut()

@@ -31,17 +31,17 @@ namespace BackOfficeSDK
 
         IServerRequest<ServiceAuthResponseData> ILoginServiceController.Auth(string linkToken)
         {
-            return _overlay.whaleapIdService.Server.GoogleAuth(linkToken);
+            return _overlay.elrerioIdService.Server.GoogleAuth(linkToken);
         }
 
         IServerRequest<UserServiceData> ILoginServiceController.LinkService(string linkToken)
         {
-            return _overlay.whaleapIdService.Server.LinkGoogle(linkToken);
+            return _overlay.elrerioIdService.Server.LinkGoogle(linkToken);
         }
 
         IServerRequest<object> ILoginServiceController.UnlinkService(string id)
         {
-            return _overlay.whaleapIdService.Server.UnlinkService(id, GetServiceType());
+            return _overlay.elrerioIdService.Server.UnlinkService(id, GetServiceType());
         }
 
         void ILoginServiceController.SignOut()

@@ -32,17 +32,17 @@ namespace BackOfficeSDK
 
         IServerRequest<ServiceAuthResponseData> ILoginServiceController.Auth(string linkToken)
         {
-            return _overlay.whaleapIdService.Server.GooglePlayAuth(linkToken);
+            return _overlay.elrerioIdService.Server.GooglePlayAuth(linkToken);
         }
 
         IServerRequest<UserServiceData> ILoginServiceController.LinkService(string linkToken)
         {
-            return _overlay.whaleapIdService.Server.LinkGooglePlay(linkToken);
+            return _overlay.elrerioIdService.Server.LinkGooglePlay(linkToken);
         }
 
         IServerRequest<object> ILoginServiceController.UnlinkService(string id)
         {
-            return _overlay.whaleapIdService.Server.UnlinkService(id, GetServiceType());
+            return _overlay.elrerioIdService.Server.UnlinkService(id, GetServiceType());
         }
 
         void ILoginServiceController.SignOut()

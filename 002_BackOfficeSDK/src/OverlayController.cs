@@ -6,7 +6,7 @@ namespace BackOfficeSDK
 {
     internal class OverlayController
     {
-        public readonly DorberoIdService whaleapIdService;
+        public readonly DorberoIdService elrerioIdService;
 
         public IWindowManager CurrentWindowManager { get; private set; }
         
@@ -15,11 +15,11 @@ namespace BackOfficeSDK
         private OverlayNavigation _navigation;
         private IDorberoIdOverlayListener _overlayListener;
 
-        public OverlayController(DorberoIdService whaleapIdService, ICanvasManager canvasManager)
+        public OverlayController(DorberoIdService elrerioIdService, ICanvasManager canvasManager)
         {
-            this.whaleapIdService = whaleapIdService;
+            this.elrerioIdService = elrerioIdService;
             _canvasManager = canvasManager;
-            _loginControllers = whaleapIdService.socialLoginFactory.CreateLoginControllers(this);
+            _loginControllers = elrerioIdService.socialLoginFactory.CreateLoginControllers(this);
         }
 
         public void Show(IDorberoIdOverlayListener overlayListener)
@@ -47,7 +47,7 @@ namespace BackOfficeSDK
             Hide();
 
             if (_overlayListener != null)
-                _overlayListener.OnOverlayClosed(whaleapIdService.Account);
+                _overlayListener.OnOverlayClosed(elrerioIdService.Account);
         }
 
         public void CloseDueNetworkError()

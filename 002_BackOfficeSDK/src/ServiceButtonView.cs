@@ -7,7 +7,6 @@
  */
 using System;
 using BackOfficeSDK;
-using BackOfficeSDK.Data;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,0 +1,11 @@
+/*
+ * Which kind of input field has the on-screen keyboard.
+ */
+namespace BackOfficeSDK
+{
+    internal enum InputFieldType
+    {
+        Email,
+        Code
+    }
+}

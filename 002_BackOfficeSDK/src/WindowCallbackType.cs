@@ -1,0 +1,11 @@
+/*
+ * How the player left the no-connection window.
+ */
+namespace BackOfficeSDK
+{
+    internal enum WindowCallbackType
+    {
+        Retry,
+        Close
+    }
+}
