@@ -32,6 +32,10 @@ namespace Player
             _game = typeof(UnityEngine.Object).Assembly;
             try { _game = Assembly.Load("Game"); }
             catch (Exception e) { Console.WriteLine("player: the game's assembly is not there: " + e.Message); }
+            // GAME_SERVER_URL=standin: the game server's stand-in runs in this process on a free loopback
+            // port, and the game is pointed at it.
+            if (Environment.GetEnvironmentVariable("GAME_SERVER_URL") == "standin")
+                Environment.SetEnvironmentVariable("GAME_SERVER_URL", new GameServerStandIn.StandInGameServer().Start());
             EngineHost.BuildScenes.AddRange(Scenes.Select(s => s.Key));
             EngineHost.SceneStarter = StartScene;
 

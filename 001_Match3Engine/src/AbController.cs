@@ -8,7 +8,7 @@ public class AbController : IAbController
     /// </summary>
     public string GetMatch3AbGroup()
     {
-        var ab = GameServer.Instance.GetCurrentAbGroups();
+        var ab = GameServer.Instance.GetCurrentABGroups();
 
         if (ab != null)
             MonoSingleton<StorageController>.Instance.SavesData.Match3Block.AbGroup = ab.Length > 0? ab[0] : null;

@@ -7,7 +7,7 @@ using GameDevWare.Serialization.Serializers;
 [SubClass(typeof(GoldenORSSaveItem))]
 [SubClass(typeof(Christmas2019.ChristmasSaveItem))]
 [TypeSerializer(typeof(SubClassSerializer<BaseUniversalSaveItem>))]
-public class BaseUniversalSaveItem
+public partial class BaseUniversalSaveItem
 {
     
 }

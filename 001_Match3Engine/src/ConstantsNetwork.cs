@@ -103,9 +103,13 @@ public static class ConstantsNetwork
         return _sKeyBytes;
     }
 
+    /// <summary>
+    /// GAME_SERVER_URL, when set, names the game server in place of the settings' address.
+    /// </summary>
     public static string GetBaseURL()
     {
-        return ResourceManager.GetGeneralSettings().GetBaseURL();
+        string url = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+        return string.IsNullOrEmpty(url) ? ResourceManager.GetGeneralSettings().GetBaseURL() : url;
     }
 
     public static string GetBundleType()

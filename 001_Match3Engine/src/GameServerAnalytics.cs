@@ -1,11 +1,9 @@
-using Assets.Scripts.UI.Panels.Map.TaskMap;
 using System;
 using System.Runtime.Serialization;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Core;
-using Assets.Scripts.Match3.Game.Core;
 
 [DataContract]
 public class GameServerOfflineEvent

@@ -5,7 +5,6 @@
  * request, a game error, success and a local parse failure. GameServerTimerResult pairs a timer
  * status with an int value, and the timer status says whether that value can be relied on.
  */
-using Extensions;
 using GameDevWare.Serialization;
 using UnityEngine;
 using UnityEngine.Networking;

@@ -110,7 +110,7 @@ public class Match3TournamentsController : IMatch3TournamentController, IUpdatea
 	/// </summary>
 	public void GetLeaderboardData(Action<bool, List<M3TournamentLeaderboard>> callback)
 	{
-		GameServer.Instance.M3Tournament.GetLeaderboardData(x => OnGetLeaderboardData(x, callback));
+		GameServer.Instance.M3Tournament.GetLeaderboardsData(new M3TournamentLeaderboardRD { isJoinByScore = true }, x => OnGetLeaderboardData(x, callback));
 	}
 
 
@@ -121,12 +121,12 @@ public class Match3TournamentsController : IMatch3TournamentController, IUpdatea
 			return;
 		}
 
-		var reqData = new M3PostScoreDTO
+		var reqData = new TournamentMultiScoreRD
 		{
-			prevScores = _prevScores,
-			add = _pendingScore
+			scores = new List<M3Score> { new M3Score { value = _pendingScore } },
+			isJoinByScore = true
 		};
-		GameServer.Instance.M3Tournament.PostScoreData(reqData, x => OnPostScore(x, callback));
+		GameServer.Instance.M3Tournament.AddScoreData(reqData, x => OnPostScore(x, callback));
 	}
 
 
@@ -189,7 +189,7 @@ public class Match3TournamentsController : IMatch3TournamentController, IUpdatea
 	/// </summary>
 	public void GetTournaments()
 	{
-		GameServer.Instance.M3Tournament.GetTournamentsList(x =>
+		GameServer.Instance.M3Tournament.GetTournamentsListV2(x =>
 		{
 			if (x != null)
 			{
@@ -201,7 +201,7 @@ public class Match3TournamentsController : IMatch3TournamentController, IUpdatea
 
 	public void FinishTournament(string id, Action<GameServerResponseStatus, M3TournamentDTO> callback, bool receiveReward = true)
 	{
-		GameServer.Instance.M3Tournament.Finish(id, (s, m) => OnTournamentFinish(s, m, callback, receiveReward));
+		GameServer.Instance.M3Tournament.Finish(new M3TournamentFinishRD { id = id, isJoinByScore = true }, x => OnTournamentFinish(x.status, x.responseData == null ? null : x.responseData.data, callback, receiveReward));
 	}
 
 

@@ -1,7 +1,7 @@
 /*
  * Checks reachability by fetching a URL within a timeout, and loads a profile picture for a user
  * id as a sprite; both report their results through callbacks. The reachability check runs as a
- * coroutine on the singleton instance, so CreateInstance(true) is called first. The avatar loader
+ * coroutine on the singleton instance, so the instance is fetched first. The avatar loader
  * is a static coroutine that the caller must start.
  */
 using System.Collections;
@@ -11,7 +11,7 @@ using System;
 
 public class NetworkUtilities : MonoSingleton< NetworkUtilities > {
     public static void CheckFBInternetConnection( Action< bool > callback ) {
-        var instance = CreateInstance( true );
+        var instance = Instance;
         instance.CheckInternetConnection("https://m.facebook.com/", 5, callback);
     }
 

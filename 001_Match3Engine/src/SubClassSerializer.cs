@@ -87,6 +87,8 @@ using System.Reflection;
             if (_classIdentificator == 0)
             {
                 UnityEngine.Debug.LogError("Cann't find id by subclass");
+                // Null keeps the rest of the save readable.
+                writer.WriteNull();
                 return;
             }
             writer.WriteArrayBegin(2);

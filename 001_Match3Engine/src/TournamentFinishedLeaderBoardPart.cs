@@ -13,7 +13,7 @@ public class TournamentFinishedLeaderBoardPart : TournamentPart
         var leaderBoardId = StorageController.Instance.Progress.FinishedLeaderBoardKey;
         if (!string.IsNullOrEmpty(leaderBoardId))
         {
-            GameServer.Instance.TournamentServer.GetLeaderBoard(leaderBoardId, callback);
+            GameServer.Instance.M3Tournament.GetLeaderboardData(new M3TournamentLeaderboardByKeyRD { key = leaderBoardId }, callback);
         }
         else
         {

@@ -5,7 +5,6 @@
 using System;
 using System.Globalization;
 
-namespace WSocket {
     public static class DateTimeUtils {
         /// <summary>
         /// The epoch has an unspecified kind, so subtraction ignores time zones: feeding
@@ -68,4 +67,3 @@ namespace WSocket {
             }
         }
     }
-}

@@ -75,6 +75,7 @@ namespace UnityEngine
         Alpha8 = 1,
         RGB24 = 3,
         RGBA32 = 4,
-        ARGB32 = 5
+        ARGB32 = 5,
+        DXT1 = 10
     }
 }

@@ -25,13 +25,13 @@ namespace jaldator.protocol
     public enum ClientTypeEnum
     {
             
-      [global::ProtoBuf.ProtoEnum(Name=@"WEB", Value=1)]
+      [global::ProtoBuf.ProtoEnum(Name=@"WEB")]
       WEB = 1,
             
-      [global::ProtoBuf.ProtoEnum(Name=@"IPHONE", Value=2)]
+      [global::ProtoBuf.ProtoEnum(Name=@"IPHONE")]
       IPHONE = 2,
             
-      [global::ProtoBuf.ProtoEnum(Name=@"ANDROID", Value=3)]
+      [global::ProtoBuf.ProtoEnum(Name=@"ANDROID")]
       ANDROID = 3,
     
     }

@@ -57,13 +57,13 @@ namespace jaldator.protocol
     public enum BonusType
     {
             
-      [global::ProtoBuf.ProtoEnum(Name=@"SOFT", Value=1)]
+      [global::ProtoBuf.ProtoEnum(Name=@"SOFT")]
       SOFT = 1,
             
-      [global::ProtoBuf.ProtoEnum(Name=@"HARD", Value=2)]
+      [global::ProtoBuf.ProtoEnum(Name=@"HARD")]
       HARD = 2,
             
-      [global::ProtoBuf.ProtoEnum(Name=@"OTHER", Value=3)]
+      [global::ProtoBuf.ProtoEnum(Name=@"OTHER")]
       OTHER = 3
     }
   }

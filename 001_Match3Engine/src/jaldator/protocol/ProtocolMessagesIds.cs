@@ -22,148 +22,148 @@ namespace jaldator.protocol
       public enum ProtocolMessagesIdsEnum
       {
             
-        [global::ProtoBuf.ProtoEnum(Name=@"GET_GAME_SERVER_INFO_REQUEST", Value=1)]
+        [global::ProtoBuf.ProtoEnum(Name=@"GET_GAME_SERVER_INFO_REQUEST")]
         GET_GAME_SERVER_INFO_REQUEST = 1,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"GET_GAME_SERVER_INFO_RESPONSE", Value=2)]
+        [global::ProtoBuf.ProtoEnum(Name=@"GET_GAME_SERVER_INFO_RESPONSE")]
         GET_GAME_SERVER_INFO_RESPONSE = 2,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"RECONNECT_TO_MAIN_SERVER", Value=3)]
+        [global::ProtoBuf.ProtoEnum(Name=@"RECONNECT_TO_MAIN_SERVER")]
         RECONNECT_TO_MAIN_SERVER = 3,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"CREATE_ACCOUNT_REQUEST", Value=4)]
+        [global::ProtoBuf.ProtoEnum(Name=@"CREATE_ACCOUNT_REQUEST")]
         CREATE_ACCOUNT_REQUEST = 4,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"CREATE_ACCOUNT_RESPONSE", Value=5)]
+        [global::ProtoBuf.ProtoEnum(Name=@"CREATE_ACCOUNT_RESPONSE")]
         CREATE_ACCOUNT_RESPONSE = 5,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"LOGIN_REQUEST", Value=6)]
+        [global::ProtoBuf.ProtoEnum(Name=@"LOGIN_REQUEST")]
         LOGIN_REQUEST = 6,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"LOGIN_RESPONSE", Value=7)]
+        [global::ProtoBuf.ProtoEnum(Name=@"LOGIN_RESPONSE")]
         LOGIN_RESPONSE = 7,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"LOGOUT_REQUEST", Value=8)]
+        [global::ProtoBuf.ProtoEnum(Name=@"LOGOUT_REQUEST")]
         LOGOUT_REQUEST = 8,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"LOGOUT_RESPONSE", Value=9)]
+        [global::ProtoBuf.ProtoEnum(Name=@"LOGOUT_RESPONSE")]
         LOGOUT_RESPONSE = 9,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"SESSION_EXPIRED_RESPONSE", Value=10)]
+        [global::ProtoBuf.ProtoEnum(Name=@"SESSION_EXPIRED_RESPONSE")]
         SESSION_EXPIRED_RESPONSE = 10,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"USER_SN_CONNECT_REQUEST", Value=11)]
+        [global::ProtoBuf.ProtoEnum(Name=@"USER_SN_CONNECT_REQUEST")]
         USER_SN_CONNECT_REQUEST = 11,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"USER_SN_CONNECT_RESPONSE", Value=12)]
+        [global::ProtoBuf.ProtoEnum(Name=@"USER_SN_CONNECT_RESPONSE")]
         USER_SN_CONNECT_RESPONSE = 12,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"USER_SN_DISCONNECT_REQUEST", Value=13)]
+        [global::ProtoBuf.ProtoEnum(Name=@"USER_SN_DISCONNECT_REQUEST")]
         USER_SN_DISCONNECT_REQUEST = 13,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"USER_SN_DISCONNECT_RESPONSE", Value=14)]
+        [global::ProtoBuf.ProtoEnum(Name=@"USER_SN_DISCONNECT_RESPONSE")]
         USER_SN_DISCONNECT_RESPONSE = 14,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"USER_ACTIVE_REQUEST", Value=15)]
+        [global::ProtoBuf.ProtoEnum(Name=@"USER_ACTIVE_REQUEST")]
         USER_ACTIVE_REQUEST = 15,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"USER_ACTIVE_RESPONSE", Value=16)]
+        [global::ProtoBuf.ProtoEnum(Name=@"USER_ACTIVE_RESPONSE")]
         USER_ACTIVE_RESPONSE = 16,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"LEVEL_END_REQUEST", Value=17)]
+        [global::ProtoBuf.ProtoEnum(Name=@"LEVEL_END_REQUEST")]
         LEVEL_END_REQUEST = 17,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"LEVEL_END_RESPONSE", Value=18)]
+        [global::ProtoBuf.ProtoEnum(Name=@"LEVEL_END_RESPONSE")]
         LEVEL_END_RESPONSE = 18,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ITEM_PURCHASED_REQUEST", Value=19)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ITEM_PURCHASED_REQUEST")]
         ITEM_PURCHASED_REQUEST = 19,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ITEM_PURCHASED_RESPONSE", Value=20)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ITEM_PURCHASED_RESPONSE")]
         ITEM_PURCHASED_RESPONSE = 20,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ITEM_USED_REQUEST", Value=21)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ITEM_USED_REQUEST")]
         ITEM_USED_REQUEST = 21,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ITEM_USED_RESPONSE", Value=22)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ITEM_USED_RESPONSE")]
         ITEM_USED_RESPONSE = 22,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"KEEP_ALIVE_REQUEST", Value=30)]
+        [global::ProtoBuf.ProtoEnum(Name=@"KEEP_ALIVE_REQUEST")]
         KEEP_ALIVE_REQUEST = 30,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"KEEP_ALIVE_RESPONSE", Value=31)]
+        [global::ProtoBuf.ProtoEnum(Name=@"KEEP_ALIVE_RESPONSE")]
         KEEP_ALIVE_RESPONSE = 31,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"SET_USER_PN_TOKEN_REQUEST", Value=50)]
+        [global::ProtoBuf.ProtoEnum(Name=@"SET_USER_PN_TOKEN_REQUEST")]
         SET_USER_PN_TOKEN_REQUEST = 50,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"SET_USER_PN_TOKEN_RESPONSE", Value=51)]
+        [global::ProtoBuf.ProtoEnum(Name=@"SET_USER_PN_TOKEN_RESPONSE")]
         SET_USER_PN_TOKEN_RESPONSE = 51,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"UPDATE_USER_INFO_REQUEST", Value=60)]
+        [global::ProtoBuf.ProtoEnum(Name=@"UPDATE_USER_INFO_REQUEST")]
         UPDATE_USER_INFO_REQUEST = 60,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"UPDATE_USER_INFO_RESPONSE", Value=61)]
+        [global::ProtoBuf.ProtoEnum(Name=@"UPDATE_USER_INFO_RESPONSE")]
         UPDATE_USER_INFO_RESPONSE = 61,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"INSERT_USER_BONUS_REQUEST", Value=62)]
+        [global::ProtoBuf.ProtoEnum(Name=@"INSERT_USER_BONUS_REQUEST")]
         INSERT_USER_BONUS_REQUEST = 62,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"INSERT_USER_BONUS_RESPONSE", Value=63)]
+        [global::ProtoBuf.ProtoEnum(Name=@"INSERT_USER_BONUS_RESPONSE")]
         INSERT_USER_BONUS_RESPONSE = 63,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"INSERT_USER_CHEAT_REQUEST", Value=64)]
+        [global::ProtoBuf.ProtoEnum(Name=@"INSERT_USER_CHEAT_REQUEST")]
         INSERT_USER_CHEAT_REQUEST = 64,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"INSERT_USER_CHEAT_RESPONSE", Value=65)]
+        [global::ProtoBuf.ProtoEnum(Name=@"INSERT_USER_CHEAT_RESPONSE")]
         INSERT_USER_CHEAT_RESPONSE = 65,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ON_QUEST_COMPLETED_REQUEST", Value=66)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ON_QUEST_COMPLETED_REQUEST")]
         ON_QUEST_COMPLETED_REQUEST = 66,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ON_QUEST_COMPLETED_RESPONSE", Value=67)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ON_QUEST_COMPLETED_RESPONSE")]
         ON_QUEST_COMPLETED_RESPONSE = 67,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ON_BUILD_SPEED_UP_REQUEST", Value=68)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ON_BUILD_SPEED_UP_REQUEST")]
         ON_BUILD_SPEED_UP_REQUEST = 68,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ON_BUILD_SPEED_UP_RESPONSE", Value=69)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ON_BUILD_SPEED_UP_RESPONSE")]
         ON_BUILD_SPEED_UP_RESPONSE = 69,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ON_USER_RATE_APP_REQUEST", Value=70)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ON_USER_RATE_APP_REQUEST")]
         ON_USER_RATE_APP_REQUEST = 70,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ON_USER_RATE_APP_RESPONSE", Value=71)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ON_USER_RATE_APP_RESPONSE")]
         ON_USER_RATE_APP_RESPONSE = 71,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ON_USER_INVITE_FRIENDS_REQUEST", Value=72)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ON_USER_INVITE_FRIENDS_REQUEST")]
         ON_USER_INVITE_FRIENDS_REQUEST = 72,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ON_USER_INVITE_FRIENDS_RESPONSE", Value=73)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ON_USER_INVITE_FRIENDS_RESPONSE")]
         ON_USER_INVITE_FRIENDS_RESPONSE = 73,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ON_USER_LIVES_ACTION_REQUEST", Value=74)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ON_USER_LIVES_ACTION_REQUEST")]
         ON_USER_LIVES_ACTION_REQUEST = 74,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ON_USER_LIVES_ACTION_RESPONSE", Value=75)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ON_USER_LIVES_ACTION_RESPONSE")]
         ON_USER_LIVES_ACTION_RESPONSE = 75,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ON_USER_LIVES_REACTION_REQUEST", Value=76)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ON_USER_LIVES_REACTION_REQUEST")]
         ON_USER_LIVES_REACTION_REQUEST = 76,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ON_USER_LIVES_REACTION_RESPONSE", Value=77)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ON_USER_LIVES_REACTION_RESPONSE")]
         ON_USER_LIVES_REACTION_RESPONSE = 77,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ON_BUILDING_CUSTOMIZED_REQUEST", Value=78)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ON_BUILDING_CUSTOMIZED_REQUEST")]
         ON_BUILDING_CUSTOMIZED_REQUEST = 78,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ON_BUILDING_CUSTOMIZED_RESPONSE", Value=79)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ON_BUILDING_CUSTOMIZED_RESPONSE")]
         ON_BUILDING_CUSTOMIZED_RESPONSE = 79,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ON_PN_REACTION_REQUEST", Value=80)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ON_PN_REACTION_REQUEST")]
         ON_PN_REACTION_REQUEST = 80,
               
-        [global::ProtoBuf.ProtoEnum(Name=@"ON_PN_REACTION_RESPONSE", Value=81)]
+        [global::ProtoBuf.ProtoEnum(Name=@"ON_PN_REACTION_RESPONSE")]
         ON_PN_REACTION_RESPONSE = 81
       }
   

@@ -25,16 +25,16 @@ namespace jaldator.protocol
     public enum SNTypeEnum
     {
             
-      [global::ProtoBuf.ProtoEnum(Name=@"MOBILE_ANDROID", Value=1)]
+      [global::ProtoBuf.ProtoEnum(Name=@"MOBILE_ANDROID")]
       MOBILE_ANDROID = 1,
             
-      [global::ProtoBuf.ProtoEnum(Name=@"MOBILE_IPHONE", Value=2)]
+      [global::ProtoBuf.ProtoEnum(Name=@"MOBILE_IPHONE")]
       MOBILE_IPHONE = 2,
             
-      [global::ProtoBuf.ProtoEnum(Name=@"FACEBOOK", Value=3)]
+      [global::ProtoBuf.ProtoEnum(Name=@"FACEBOOK")]
       FACEBOOK = 3,
             
-      [global::ProtoBuf.ProtoEnum(Name=@"VK", Value=4)]
+      [global::ProtoBuf.ProtoEnum(Name=@"VK")]
       VK = 4
     }
   

@@ -50,10 +50,10 @@ namespace jaldator.protocol
     public enum PnType
     {
             
-      [global::ProtoBuf.ProtoEnum(Name=@"GCM", Value=1)]
+      [global::ProtoBuf.ProtoEnum(Name=@"GCM")]
       GCM = 1,
             
-      [global::ProtoBuf.ProtoEnum(Name=@"IPHONE", Value=2)]
+      [global::ProtoBuf.ProtoEnum(Name=@"IPHONE")]
       IPHONE = 2
     }
 

@@ -24,7 +24,7 @@ namespace Assets.Scripts.GameLogic.Tech.GameLoadOperations.Operations
                 UnityEngine.Debug.LogFormat("OnProgressComparingResolved() called, CurrentResolveStatus: {0}", GameServer.Instance.conflictResolver.CurrentResolveStatus);
             }
 
-            if (GameServer.Instance.conflictResolver.CurrentResolveStatus == ConflictResolver.ResolveStatus.Accepted)
+            if (GameServer.Instance.conflictResolver.CurrentResolveStatus == ResolveStatus.Resolved)
             {
                 if (MonoSingleton<SocialController>.Instance.FriendsPlatform.IsLoggedIn())
                 {
@@ -35,7 +35,7 @@ namespace Assets.Scripts.GameLogic.Tech.GameLoadOperations.Operations
             }
             else
             {
-                // Polls again after one second until the conflict resolver reports Accepted; the
+                // Polls again after one second until the conflict resolver reports Resolved; the
                 // operation does not complete before that.
                 InvokeHelper.Invoke(OnProgressComparingResolved, 1f, false);
             }

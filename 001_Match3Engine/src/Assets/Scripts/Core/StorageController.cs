@@ -1,0 +1,143 @@
+/*
+ * The keeper of the player's save (MonoSingleton<StorageController>): at its start it reads the save
+ * on this device (LocalStorage: data.json in Application.persistentDataPath, encrypted) or, for a new
+ * player, makes a new one (SavesData.CreateNew: a new progress, the first scene GardenScene), and
+ * keeps it alive across scenes. The game reads and changes the save through it: SavesData, Progress
+ * (coins, stars, hearts, level), the boosters (SavesData.GetBoosterCount and the others), and the
+ * purchase, daily bonus, ads, daily challenges' and invitations' histories. SaveAll writes the save
+ * to the device at once (a write is a few milliseconds, and the app may be closed at any moment), so
+ * `force` and `immediately` change nothing; syncWithServer false keeps the write from the game
+ * server: Saved tells, after each write that may go to the server, which save was written (the
+ * server's side listens to it). A write that failed is tried again when the app is paused or quits.
+ */
+using System;
+using UnityEngine;
+using WSocket;
+
+namespace Assets.Scripts.Core
+{
+    public partial class StorageController : MonoSingleton<StorageController>
+    {
+        private bool _saveDue;
+        private bool _syncDue;
+
+        public event Action<SavesData> Saved;
+
+        public SavesData SavesData { get; private set; }
+
+        // Whether this start made a new save (nothing was saved on this device before).
+        public bool IsNewPlayer { get; private set; }
+
+        public ProgressData Progress
+        {
+            get { return SavesData == null ? null : SavesData.Progress; }
+        }
+
+        public IAPHistory IAPHistory
+        {
+            get { return SavesData == null ? null : SavesData.IAPH; }
+        }
+
+        public DailyBonusBlock DailyBonus
+        {
+            get { return SavesData == null ? null : SavesData.DB; }
+        }
+
+        public AdsHistory AdsHistory
+        {
+            get { return SavesData == null ? null : SavesData.ADH; }
+        }
+
+        private static LocalStorage LocalStorage
+        {
+            get { return GlobalStorageController.Instance.LocalStorage; }
+        }
+
+        protected override void Init()
+        {
+            base.Init();
+            DontDestroyOnLoad(gameObject);
+            Load();
+        }
+
+        // Reads the save on this device, or makes a new one.
+        public void Load()
+        {
+            LocalStorage.Reset();
+            SavesData = LocalStorage.GetLocalSaves();
+            IsNewPlayer = LocalStorage.IsNewSave;
+            if (IsNewPlayer)
+                Debug.Log("Saves: a new player");
+            else
+                Debug.Log(string.Format("Saves: loaded, level {0}, {1} coins", Progress.Match3Level, Progress.Coins));
+            _saveDue = false;
+        }
+
+        // Takes another save as the player's (as the game server sends it) and writes it.
+        public void SetSavesData(SavesData saves)
+        {
+            if (saves == null)
+                throw new ArgumentNullException("saves");
+            saves.ApplyData();
+            SavesData = saves;
+            IsNewPlayer = false;
+            SaveAll(true, false);
+        }
+
+        // Forgets the player's progress: a new save replaces it.
+        public void ResetProgress()
+        {
+            LocalStorage.Delete();
+            SavesData = LocalStorage.GetLocalSaves();
+            IsNewPlayer = true;
+            SaveAll(true, false);
+        }
+
+        public void SaveAll(bool immediately)
+        {
+            SaveAll(immediately, true);
+        }
+
+        public void SaveAll(bool force = false, bool syncWithServer = true)
+        {
+            if (SavesData == null)
+                return;
+            _saveDue = true;
+            _syncDue |= syncWithServer;
+            Write();
+        }
+
+        protected virtual void OnApplicationPause(bool paused)
+        {
+            if (paused && _saveDue)
+                Write();
+        }
+
+        protected virtual void OnApplicationQuit()
+        {
+            if (_saveDue)
+                Write();
+        }
+
+        private void Write()
+        {
+            var progress = SavesData.Progress;
+            progress.SaveTime = DateTimeUtils.GetCurrentTime();
+            progress.LastUpdateTime = progress.SaveTime;
+            try
+            {
+                LocalStorage.Save(SavesData);
+            }
+            catch (Exception e)
+            {
+                Debug.LogError("Saves: can't write the save: " + e.Message);
+                return;
+            }
+            _saveDue = false;
+            var sync = _syncDue;
+            _syncDue = false;
+            if (sync && Saved != null)
+                Saved(SavesData);
+        }
+    }
+}

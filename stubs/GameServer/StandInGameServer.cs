@@ -1,0 +1,130 @@
+// Stand-in for the game's server (the one that GameServerAPI posts to at <base>/v2/<method>): an HTTP
+// server on a free port of 127.0.0.1 that answers each method in the server's envelope
+// {"status":"ok","data":...} with a plain working answer. A login gives an account id (one for each
+// credential it is given) and a new session; a check gives the server time and nothing new; lists are
+// empty; a purchase is never verified as paid. Any other method answers ok with no data, and any other
+// path 404. Start returns the base URL that GAME_SERVER_URL takes; Stop closes it.
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Newtonsoft.Json;
+
+namespace GameServerStandIn
+{
+    public sealed class StandInGameServer
+    {
+        private const string MethodPrefix = "/v2/";
+        private static readonly object[] Empty = new object[0];
+
+        private readonly Dictionary<string, int> _accounts = new Dictionary<string, int>();
+        private HttpListener _listener;
+
+        public string Start()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+
+            string url = "http://127.0.0.1:" + port + "/";
+            _listener = new HttpListener();
+            _listener.Prefixes.Add(url);
+            _listener.Start();
+            var listener = _listener;
+            new Thread(() => Serve(listener)) { IsBackground = true, Name = "StandInGameServer" }.Start();
+            return url;
+        }
+
+        public void Stop()
+        {
+            if (_listener != null) _listener.Close();
+            _listener = null;
+        }
+
+        private void Serve(HttpListener listener)
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext context;
+                try { context = listener.GetContext(); }
+                catch (Exception) { return; }
+                try { Answer(context); }
+                catch (Exception e) { Console.WriteLine("game server stand-in: " + e.Message); }
+            }
+        }
+
+        private void Answer(HttpListenerContext context)
+        {
+            string path = context.Request.Url.AbsolutePath;
+            if (context.Request.HttpMethod != "POST" || !path.StartsWith(MethodPrefix))
+            {
+                context.Response.StatusCode = 404;
+                context.Response.Close();
+                return;
+            }
+
+            object reply = Reply(path.Substring(MethodPrefix.Length), context.Request.Headers["Authorization"] ?? "");
+            byte[] body = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(reply));
+            context.Response.ContentType = "application/json";
+            context.Response.ContentLength64 = body.Length;
+            context.Response.OutputStream.Write(body, 0, body.Length);
+            context.Response.Close();
+        }
+
+        private object Reply(string method, string authorization)
+        {
+            switch (method)
+            {
+                case "link.login":
+                    return Ok(Login(authorization));
+                case "state.check_v2":
+                    return Ok(new
+                    {
+                        payments = Empty,
+                        requests = 0,
+                        gifts = 0,
+                        ts = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
+                        m3Tournaments = Empty
+                    });
+                case "purchase.verification":
+                    return new { status = "error", message = "purchase not verified", code = 0 };
+                case "offers.list":
+                    return Ok(new { segments = Empty, list = Empty, offers = Empty, products = Empty });
+                case "invitations":
+                    return Ok(new { list = Empty });
+                case "ifriends.list":
+                    return Ok(new { newIds = Empty, list = Empty });
+                case "advertising":
+                case "events.calendar":
+                case "pnrewards":
+                case "tournament.lb":
+                case "tournament.list_v2":
+                case "tournament.score_v2":
+                    return Ok(Empty);
+                default:
+                    return Ok(null);
+            }
+        }
+
+        // The account of a credential ("Device <id>", "Facebook <token>") stays the same for the
+        // server's life; each login opens a new session.
+        private object Login(string authorization)
+        {
+            int id;
+            if (!_accounts.TryGetValue(authorization, out id))
+            {
+                id = _accounts.Count + 1;
+                _accounts.Add(authorization, id);
+            }
+            return new { id = id.ToString(), sid = Guid.NewGuid().ToString("N"), country = "", ab = Empty };
+        }
+
+        private static object Ok(object data)
+        {
+            return new { status = "ok", data = data };
+        }
+    }
+}
