@@ -2,7 +2,6 @@ using System;
 using Assets.Scripts.Cutscene;
 using Assets.Scripts.Managers;
 using I2.Loc;
-using DalraRo.Android.Localization;
 using UnityEngine;
 
 [NodeGroup("Subscription")]

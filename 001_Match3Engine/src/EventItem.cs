@@ -83,7 +83,7 @@ public class EventItem : Assets.Scripts.Cutscene.Node
 		{
 			if (ResourceManager.GetGeneralSettings().DebugMode)
 				UnityEngine.Debug.LogFormat ("<color=red>EVENT_BUNDLES</color>: bundles required for {0}", serverSettings.id);
-			AssetBundlesLoader.Instance.LoadAssetBundle(BundleName, true, successed => 
+			AssetBundlesLoader.Instance.LoadAssetBundle(BundleName, true, (bundleName, successed) => 
 			{
 				if (successed)
 				{

@@ -1,7 +1,6 @@
 using Assets.Scripts.Utils;
 using DG.Tweening;
 using I2.Loc;
-using DalraRo.Android.Localization;
 using UnityEngine;
 
 public class SubscriptionPart : EventPart

@@ -7,7 +7,6 @@
  * stops the animation and pushes the current coin balance to active windows.
  */
 using System.Collections.Generic;
-using AssetBundles;
 using GameManager;
 using UnityEngine;
 

@@ -2,7 +2,6 @@
  * Mail popup that fills a roulette reward view from the mail's reward list and runs that list's
  * post actions after the window closes.
  */
-using AssetBundles;
 using UnityEngine;
 
 public class UIMissingForNDaysPopup : UIBaseMailPopup

@@ -4,7 +4,6 @@
  * UI prefab name.
  */
 using System.Collections.Generic;
-using AssetBundles;
 using UnityEngine;
 using UnityEngine.UI;
 

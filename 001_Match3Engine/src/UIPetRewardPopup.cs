@@ -7,7 +7,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using AssetBundles;
 using GameManager;
 
 public class UIPetRewardPopup : UIPopupWindow

@@ -8,7 +8,6 @@
 using CharacterSystem;
 using System.Collections.Generic;
 using System.Linq;
-using AssetBundles;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,0 +1,8 @@
+/*
+ * A sound of an asset bundle, by bundle name and asset name.
+ */
+using System;
+using UnityEngine;
+
+[Serializable]
+public class AssetBundleAudioClip : AssetBundleObject<AudioClip> { }

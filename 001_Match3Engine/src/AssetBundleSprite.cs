@@ -1,0 +1,8 @@
+/*
+ * A sprite of an asset bundle, by bundle name and asset name.
+ */
+using System;
+using UnityEngine;
+
+[Serializable]
+public class AssetBundleSprite : AssetBundleObject<Sprite> { }
