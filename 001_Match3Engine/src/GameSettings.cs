@@ -7,7 +7,6 @@
  */
 using System;
 using System.Collections.Generic;
-using Bank;
 using UnityEngine;
 
 public class GameSettings : ScriptableObject

@@ -31,6 +31,18 @@ public interface IDialogManager : IManager
     /// </summary>
     void OpenInQueue<TDialog>(string dialogId, Action<PopupCallbackParameters> onClose = null, params object[] param) where TDialog : BaseDialog;
 
+    /// <summary>
+    /// Queues the dialog at the front, so it opens before the others waiting.
+    /// </summary>
+    void OpenBeforeQueue<TDialog>(string dialogId, Action<PopupCallbackParameters> onClose = null, params object[] param) where TDialog : BaseDialog;
+
+    /// <summary>
+    /// Opens like Open, taking the dialog from the database of the game's own resources.
+    /// </summary>
+    void OpenFromRes<TDialog>(string dialogId, Action<PopupCallbackParameters> onClose = null, params object[] param) where TDialog : BaseDialog;
+
+    T GetStaticDialog<T>(string name) where T : UnityEngine.Component;
+
     
     void Close<T>() where T : BaseDialog;
 
@@ -70,7 +82,7 @@ public interface IDialogManager : IManager
     /// <summary>
     /// Closing all dialogs reports completion through onClose instead of returning when done.
     /// </summary>
-    void CloseAllOpenedDialogs(Action onClose);
+    void CloseAllOpenedDialogs(Action onClose = null);
 
     IEnumerable<BaseDialog> GetDialogs();
 

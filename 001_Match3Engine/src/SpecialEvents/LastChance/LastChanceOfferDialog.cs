@@ -72,7 +72,7 @@ namespace SpecialEvents.LastChance
         
         private void OnWindowCloseHandler()
         {
-            OnWindowClose.RemoveListener(OnWindowCloseHandler);
+            OnWindowClosed.RemoveListener(OnWindowCloseHandler);
             OnCloseButtonClickEvent?.Invoke(this);
         }
     }

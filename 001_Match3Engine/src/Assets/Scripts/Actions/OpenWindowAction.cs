@@ -1,5 +1,3 @@
-using ManagerLocatorSpace;
-
 namespace Assets.Scripts.Actions {
   public class OpenWindowAction : ScActionBase {
 

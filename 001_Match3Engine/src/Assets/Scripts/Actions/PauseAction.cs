@@ -11,7 +11,7 @@ namespace Assets.Scripts.Actions {
       base.Start();
 
       if (WaitForAnyKey) {
-        var dialog = ManagerLocatorSpace.ManagerLocator.Get<IDialogManager>().GetDialog<CharacterDialog>("CharacterDialog");
+        var dialog = ManagerLocator.Get<IDialogManager>().GetDialog<CharacterDialog>("CharacterDialog");
         dialog.ShowAcceptButton(OnAcceptButtonClick);
       } else {
         _endTime = UnityEngine.Time.time + Duration;
