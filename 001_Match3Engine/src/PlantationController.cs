@@ -325,7 +325,7 @@ public class PlantationController : IGameUnit
 	{
 		get
 		{
-			if(!UIMainController.HasInstance())
+			if(!UIMainController.HasInstance)
 			{
 				return null;
 			}

@@ -34,8 +34,7 @@ public class SequenceTaskWindowBehaviour : BaseTaskWindowBehaviour
             else
             {
                 // покажем окошко с информацией о том как или получить жизнь или как получить жизни подольше
-                UIMoreLivesPopUp win = UIMainController.Instance.GetWindow<UIMoreLivesPopUp>("GetMoreLives");
-                win.OpenPopup(c => {
+                ManagerLocator.Get<IDialogManager>().Open<BaseDialog>("MoreLivesDialog", c => {
                     ReopenWindow( w );
                   });
                 w.CloseKostylWindow();

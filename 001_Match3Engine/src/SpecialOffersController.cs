@@ -329,7 +329,7 @@ public class SpecialOffersController
 		{
 			return false;
 		}
-		if (MonoSingleton<GameController>.Instance.isMatch3Mode)
+		if (MonoSingleton<GameController>.Instance.IsMatch3State)
 		{
 			return false;
 		}

@@ -282,8 +282,7 @@ public class UIBankPopup : UIBankPopupBase
 
     public void OnInfoButtonClicked()
     {
-        UIBankInfoPopupWindow popup = UIMainController.Instance.GetWindow<UIBankInfoPopupWindow>("BankInfoPopup");
-        popup.OpenWindow();
+        ManagerLocator.Get<IDialogManager>().Open<BaseDialog>("BankInfoDialog");
     }
     
     private void OnDestroy()

@@ -82,14 +82,14 @@ public abstract class UIBankPopupBase : UIPopupWindow
     {
         if (!IapController.HasInstance || !(IapController.Instance.IsInitialized()))
         {
-            UIMainController.Instance.GetWindow<UILostConnectionPopup>("LostConnection").OpenPopupWaitForIAPInitialized(callback);
+            ManagerLocator.Get<IDialogManager>().Open<BaseDialog>("LostConnectionDialog", callback, TypeMessage.WaitForIAPInitialized);
             return;
         }
 
         if (!(GameController.Instance.SpecialOffers.IsOffersReceived()))
         {
             CloseWindow();
-            UIMainController.Instance.GetWindow<UILostConnectionPopup>("LostConnection").OpenPopupCheckConnection();
+            ManagerLocator.Get<IDialogManager>().Open<BaseDialog>("LostConnectionDialog", null, TypeMessage.CheckConnection);
             return;
         }
 
@@ -134,7 +134,7 @@ public abstract class UIBankPopupBase : UIPopupWindow
     {
         if (!_chestEnabled) return false;
 
-        if (GameController.Instance.isMatch3Mode) return false;
+        if (GameController.Instance.IsMatch3State) return false;
 
         return GameController.Instance.Roulette.IsRouletteEnabled();
     }

@@ -60,7 +60,7 @@ public class UIFUEObjectRecustomization : UIRichFUEObject
         {
             if (!_customizeBuildingWindow.IsOpened)
             {
-                _fueWindow.Close();
+                _fueWindow.CloseWindow();
             }
         }, true);
     }

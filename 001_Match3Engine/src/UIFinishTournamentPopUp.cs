@@ -136,9 +136,7 @@ public class UIFinishTournamentPopUp : UIBaseWindow
         }
         else if (status == GameServerResponseStatus.OfflineError)
         {
-            UIMainController.Instance
-                .GetWindow<UILostConnectionPopup>("LostConnection")
-                .OpenPopupActionRequireNetwork(x => { });
+            ManagerLocator.Get<IDialogManager>().Open<BaseDialog>("LostConnectionDialog", x => { }, TypeMessage.ActionRequireNetwork);
         }
         CloseWindow();
     }

@@ -191,7 +191,7 @@ public class UIFrendiesPopUp : UIBaseWindow
         if (_curRewardSet != null)
         {
             progressFillImg.DOFillAmount(_finalFillAmount, progressBarSpeed * _finalFillAmount);
-            if (CurrentState == WindowStates.WS_OPENED)
+            if (CurrentState == WindowState.Opened)
             {
                PlayFrendiesAnim();
             }
@@ -235,7 +235,7 @@ public class UIFrendiesPopUp : UIBaseWindow
     public override void OnWindowStateChanged()
     {
         base.OnWindowStateChanged();
-        if (CurrentState == WindowStates.WS_OPENED)
+        if (CurrentState == WindowState.Opened)
         {
             PlayFrendiesAnim();
         }

@@ -50,7 +50,7 @@ public class UILineEventWindow : UISpecialEventWindow
 
     public override void OnWindowStateChanged()
     {
-        if (windowAnimation != null && CurrentState == State.Opened)
+        if (windowAnimation != null && CurrentState == WindowState.Opened)
         {
             AnimateWithDelay();
         }

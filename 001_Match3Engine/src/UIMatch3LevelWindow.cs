@@ -84,7 +84,7 @@ public class UIMatch3LevelWindow : UIPreLevelWindow
 
     private void StartLevelDelayed()
     {
-        ManagerLocator.Get<IDialogManager>().GetStaticDialog<HUDController>("HUDController").ShowHUD();
+        MonoSingleton<HUDController>.Instance.ShowHUD();
         FieldCamera.Instance.ShowField(null);
     }
 }

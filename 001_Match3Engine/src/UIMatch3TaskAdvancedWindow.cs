@@ -118,10 +118,9 @@ public class UIMatch3TaskAdvancedWindow : UIPreLevelWindow {
     }
     public void StartLevel()
     {
-        var journalWin = UIMainController.Instance.GetWindow<UIQuestJournalWindow>( "Journal" );
-        if( journalWin.CurrentState == WindowState.Opened )
+        if( ManagerLocator.Get<IDialogManager>().IsDialogueOpened( "JournalDialog" ) )
         {
-            journalWin.CloseWindow();
+            ManagerLocator.Get<IDialogManager>().Close<JournalDialog>();
         }
         _currentBehaviour.OnPlayButtonClick( this );
         base.CloseWindow();

@@ -42,7 +42,7 @@ public class UIQuestRewardPopup : UIBaseWindow
     {
         base.OnWindowStateChanged();
 
-        if (CurrentState == WidnowState.OpenIdle)
+        if (CurrentState == WindowState.Opened)
         {
             float lastOpenTime = _lastOpenTime;
             InvokeHelper.Invoke(() =>

@@ -32,7 +32,7 @@ public class UIRateUsPopUp : UIBaseWindow
     {
         base.OnWindowStateChanged();
         
-        if (CurrentState == UIWindowState.Opened)
+        if (CurrentState == WindowState.Opened)
         {
             for (int i = 0; i < rateStars.Length; i++)
             {

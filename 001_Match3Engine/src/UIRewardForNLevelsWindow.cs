@@ -45,7 +45,7 @@ public class UIRewardForNLevelsWindow : UISpecialEventWindow
     public override void OnWindowStateChanged()
     {
         base.OnWindowStateChanged();
-        if (CurrentState == State.Opened)
+        if (CurrentState == WindowState.Opened)
         {
             InvokeHelper.Invoke(() => { PlayRewardAnimation(); }, _animDelay);
         }

@@ -15,7 +15,7 @@ public class UIRichFUEObject : UIFUEObject
         _calculateTimer = false;
         if (stageIndex >= stages.Length)
         {
-            _fueWindow.Close();
+            _fueWindow.CloseWindow();
         }
         else
         {

@@ -185,9 +185,7 @@ public class UITournamentResultPopup : UIBaseWindow
 		}
 		else if (status == GameServerResponseStatus.NetworkError)
 		{
-			var window = UIMainController.Instance.GetWindow<UILostConnectionPopup>("LostConnection");
-			
-			window.OpenPopupActionRequireNetwork(x => {});
+			ManagerLocator.Get<IDialogManager>().Open<BaseDialog>("LostConnectionDialog", x => {}, TypeMessage.ActionRequireNetwork);
 			
 			CloseWindow();
 		}

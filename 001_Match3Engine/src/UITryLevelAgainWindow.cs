@@ -121,8 +121,7 @@ public class UITryLevelAgainWindow : UIPreLevelWindow
             CloseWindow();
         }
         else {
-            UIMoreLivesPopUp getMoreLives = UIMainController.Instance.GetWindow<UIMoreLivesPopUp>("GetMoreLives");
-            getMoreLives.OpenPopup(c => OpenWindowSilent());
+            ManagerLocator.Get<IDialogManager>().Open<BaseDialog>("MoreLivesDialog", c => OpenWindowSilent());
 
             CloseWindow();
         }

@@ -84,8 +84,7 @@ public class UITrySequenceAgainWindow : UIPreLevelWindow
             CloseWindow();
         }
         else {
-            UIMoreLivesPopUp getMoreLives = UIMainController.Instance.GetWindow<UIMoreLivesPopUp>("GetMoreLives");
-            getMoreLives.OpenPopup(c => OpenWindowSilent());
+            ManagerLocator.Get<IDialogManager>().Open<BaseDialog>("MoreLivesDialog", c => OpenWindowSilent());
 
             CloseWindow();
         }

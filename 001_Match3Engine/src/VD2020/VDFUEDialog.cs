@@ -56,7 +56,7 @@ namespace VD2020 {
                 _onClickClaimButton();
             }
 
-            _fueWindow.Close();
+            _fueWindow.CloseWindow();
         }
     }
 }

@@ -21,7 +21,7 @@ namespace VD2020 {
 		}
 
 		public void StartGame() {
-			_fueWindow.Close();
+			_fueWindow.CloseWindow();
 			_vdDialog.OnAcceptButtonClick();
 		}
 	}

@@ -1,0 +1,510 @@
+/*
+ * The game's hub, kept across scenes. It reads and changes the player's values, which live in the
+ * saves (StorageController): coins, stars, hearts (one comes back every heartRecoveryTime seconds
+ * up to maxHearts, none is lost while unlimited hearts last) and boosters. It hosts the game's parts
+ * and hands them out; the parts that are game units hear of the game's start (OnGameReset, then
+ * OnGameStart), of each scene loaded (OnLevelChanged) and of each game event (RaiseEvent), and the
+ * updateable ones are updated each frame. In the garden it runs the garden's queue of popups and
+ * actions and the actions kept for the next garden load. Losing a match-3 level costs a heart and
+ * tells OnLoseLife; quitting one goes back to the garden.
+ */
+using System;
+using System.Collections.Generic;
+using Assets.Scripts.Core;
+using Notifications;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.SceneManagement;
+using WSocket;
+
+public class GameController : MonoSingleton<GameController>
+{
+	[SerializeField]
+	private CrossCurrencyManagerImpl _currencyGetter;
+
+	[SerializeField]
+	private TypeManagerImpl _match3ManagerGetter;
+
+	public UnityEvent OnLoseLife = new UnityEvent();
+
+	private readonly List<IGameUnit> _units = new List<IGameUnit>();
+
+	private readonly List<Action> _actionsOnGardenLoad = new List<Action>();
+
+	private readonly HashSet<BoosterType> _selectedBoosters = new HashSet<BoosterType>();
+
+	private PNController _pn;
+
+	public SpecialOffersController SpecialOffers { get; private set; }
+
+	public DailyBonusController DailyBonus { get; private set; }
+
+	public DailyChallengeSystem DailyChallenges { get; private set; }
+
+	public PlantationController Plantation { get; private set; }
+
+	public CalendarController Calendar { get; private set; }
+
+	public IMatch3TournamentController M3Tournaments { get; private set; }
+
+	public NotificationsController Notifications { get; private set; }
+
+	public UINotificationsController UINotifications { get; private set; }
+
+	public CharactersController Characters { get; private set; }
+
+	public GameEventsQueue GardenSceneGameEventsQueue { get; private set; }
+
+	public ICrossCurrencyManager CurrencyGetter
+	{
+		get { return _currencyGetter; }
+	}
+
+	public ITypeManager Match3ManagerGetter
+	{
+		get { return _match3ManagerGetter; }
+	}
+
+	public IMatch3Manager CurrentMatch3Getter
+	{
+		get { return Match3ManagerGetter.GetCurrentMatch3Type(); }
+	}
+
+	/// <summary>
+	/// Minutes between the last save of the previous run and this start.
+	/// </summary>
+	public int AbsenceTimeInMinutes { get; private set; }
+
+	public bool IsMatch3State
+	{
+		get { return GameConstants.MATCH3_SCENE.Equals(SceneManager.GetActiveScene().name); }
+	}
+
+	public bool IsLocationState
+	{
+		get { return GameConstants.GARDEN_SCENE.Equals(SceneManager.GetActiveScene().name); }
+	}
+
+	private static StorageController Storage
+	{
+		get { return MonoSingleton<StorageController>.Instance; }
+	}
+
+	private static ProgressData Progress
+	{
+		get { return Storage.Progress; }
+	}
+
+	protected override void Init()
+	{
+		DontDestroyOnLoad(gameObject);
+
+		int saveTime = Progress.SaveTime;
+		AbsenceTimeInMinutes = saveTime > 0 ? Math.Max(0, DateTimeUtils.GetCurrentTime() - saveTime) / 60 : 0;
+		UpdateHearts();
+
+		GardenSceneGameEventsQueue = new GameEventsQueue();
+		UINotifications = new UINotificationsController();
+		Characters = new CharactersController();
+		Notifications = new NotificationsController();
+		SpecialOffers = new SpecialOffersController();
+
+		DailyBonus = new DailyBonusController();
+		DailyChallenges = new DailyChallengeSystem();
+		Plantation = new PlantationController();
+		Calendar = new CalendarController();
+		M3Tournaments = CreateTournaments();
+		_pn = new PNController();
+		_units.Add(DailyBonus);
+		_units.Add(DailyChallenges);
+		_units.Add(Plantation);
+		_units.Add(Calendar);
+		_units.Add(M3Tournaments);
+		_units.Add(_pn);
+
+		SceneManager.sceneLoaded += OnSceneLoaded;
+
+		foreach (IGameUnit unit in _units)
+		{
+			unit.OnGameReset();
+		}
+		foreach (IGameUnit unit in _units)
+		{
+			unit.OnGameStart();
+		}
+		RaiseEvent(new GameEventArgs { eventType = GameEventType.ProgressLoaded });
+		OnLevelChanged(SceneManager.GetActiveScene().name);
+	}
+
+	private static IMatch3TournamentController CreateTournaments()
+	{
+		TournamentSettings settings = ResourceManager.GetTournamentSettings();
+		if (settings.disableTournaments)
+		{
+			return new IdleM3TournamentController();
+		}
+		if (settings.useFakeTournamentServer)
+		{
+			return new MockMatch3TournamentController();
+		}
+		return new Match3TournamentsController();
+	}
+
+	private void OnDestroy()
+	{
+		SceneManager.sceneLoaded -= OnSceneLoaded;
+	}
+
+	private void Update()
+	{
+		UpdateHearts();
+		foreach (IGameUnit unit in _units)
+		{
+			IUpdateableUnit updateable = unit as IUpdateableUnit;
+			if (updateable != null)
+			{
+				updateable.Update();
+			}
+		}
+		if (IsLocationState)
+		{
+			GardenSceneGameEventsQueue.Update();
+		}
+	}
+
+	private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+	{
+		OnLevelChanged(scene.name);
+	}
+
+	private void OnLevelChanged(string levelName)
+	{
+		UINotifications.OnLevelChanged(levelName);
+		DailyBonus.OnLevelChanged(levelName);
+		DailyChallenges.OnLevelChanged(levelName);
+		Plantation.OnLevelChanged(levelName);
+		Match3TournamentsController tournaments = M3Tournaments as Match3TournamentsController;
+		if (tournaments != null)
+		{
+			tournaments.OnLevelChanged(levelName);
+		}
+		MockMatch3TournamentController mockTournaments = M3Tournaments as MockMatch3TournamentController;
+		if (mockTournaments != null)
+		{
+			mockTournaments.OnLevelChanged(levelName);
+		}
+
+		if (!GameConstants.GARDEN_SCENE.Equals(levelName))
+		{
+			return;
+		}
+		Plantation.Init();
+		Action[] actions = _actionsOnGardenLoad.ToArray();
+		_actionsOnGardenLoad.Clear();
+		foreach (Action action in actions)
+		{
+			action();
+		}
+	}
+
+	public void RaiseEvent(GameEventArgs args)
+	{
+		foreach (IGameUnit unit in _units.ToArray())
+		{
+			unit.OnGameEvent(args);
+		}
+	}
+
+	public void AddActionOnGardenLoad(Action action)
+	{
+		_actionsOnGardenLoad.Add(action);
+	}
+
+	public void OnPNReceived()
+	{
+		_pn.ReadRewardTokens();
+	}
+
+	public void OnChapterSwitch()
+	{
+		Storage.SaveAll(true);
+	}
+
+	public ProgressData GetProgress()
+	{
+		return Progress;
+	}
+
+	public string GetUserInput(string key)
+	{
+		return Storage.SavesData.IB.GetUserInput(key);
+	}
+
+	public void SetUserInput(string key, string value)
+	{
+		Storage.SavesData.IB.SetUserInput(key, value);
+		Storage.SaveAll();
+	}
+
+	#region Coins and stars
+
+	public int GetCoins()
+	{
+		return Progress.Coins;
+	}
+
+	public void AddCoins(int amount, bool ignoreSave = false, bool refreshUI = true, bool forceSave = false)
+	{
+		Progress.Coins += amount;
+		if (refreshUI)
+		{
+			NotifyValueChanged(UIEventType.CoinsUpdated, Progress.Coins);
+		}
+		Save(ignoreSave, forceSave);
+	}
+
+	/// <summary>
+	/// Takes the coins only when there are enough of them.
+	/// </summary>
+	public bool TrySpendCoins(int amount, bool ignoreSave = false)
+	{
+		if (amount > Progress.Coins)
+		{
+			return false;
+		}
+		Progress.Coins -= amount;
+		NotifyValueChanged(UIEventType.CoinsUpdated, Progress.Coins);
+		Save(ignoreSave, false);
+		return true;
+	}
+
+	/// <summary>
+	/// The caller shows the reward and the new balance itself.
+	/// </summary>
+	public void AddFbRewardCoins(int amount)
+	{
+		AddCoins(amount, false, false);
+	}
+
+	public int GetStars()
+	{
+		return Progress.Stars;
+	}
+
+	public int GetFrendies()
+	{
+		return Storage.SavesData.GR.GetResourceAmount(CrossCurrency.Frendies);
+	}
+
+	#endregion
+
+	#region Hearts
+
+	public int GetHearts()
+	{
+		UpdateHearts();
+		return Progress.Hearts;
+	}
+
+	public void AddHearts(int count)
+	{
+		Progress.Hearts += count;
+		UpdateHearts();
+		NotifyValueChanged(UIEventType.HeartsUpdated, Progress.Hearts);
+		Storage.SaveAll();
+	}
+
+	public bool IsHeartsLimitReached()
+	{
+		return GetHearts() >= ResourceManager.GetGameSettings().maxHearts;
+	}
+
+	/// <summary>
+	/// False while unlimited hearts last: a lost level then costs no heart.
+	/// </summary>
+	public bool CanSubstractHeart()
+	{
+		return GetTimeLeftNotLoseHearts() <= 0;
+	}
+
+	/// <summary>
+	/// Tells whether a heart is on its way back and, if so, the time (unix seconds) it comes.
+	/// </summary>
+	public bool IsWaitingForNextHeart(out int nextHeartTime)
+	{
+		UpdateHearts();
+		nextHeartTime = Progress.WaitingForNextHeart ? Progress.NextHeartRecoveryTime : 0;
+		return Progress.WaitingForNextHeart;
+	}
+
+	/// <summary>
+	/// Seconds left of unlimited hearts, 0 when there are none.
+	/// </summary>
+	public int GetTimeLeftNotLoseHearts()
+	{
+		return Math.Max(0, Progress.InfiniteHeartsEndTime - DateTimeUtils.GetCurrentTime());
+	}
+
+	/// <summary>
+	/// Unlimited hearts are the NotSpendHearts booster; the saves keep no unlimited time for the
+	/// other boosters.
+	/// </summary>
+	public int GetTimeInfinityBooster(BoosterType type)
+	{
+		return type == BoosterType.NotSpendHearts ? GetTimeLeftNotLoseHearts() : 0;
+	}
+
+	/// <summary>
+	/// Brings back the hearts whose recovery time has passed and starts the wait for the next one
+	/// while the hearts are below the limit.
+	/// </summary>
+	private void UpdateHearts()
+	{
+		ProgressData progress = Progress;
+		GameSettings settings = ResourceManager.GetGameSettings();
+		int now = DateTimeUtils.GetCurrentTime();
+		int hearts = progress.Hearts;
+		if (progress.Hearts >= settings.maxHearts)
+		{
+			progress.WaitingForNextHeart = false;
+			return;
+		}
+		if (!progress.WaitingForNextHeart)
+		{
+			progress.WaitingForNextHeart = true;
+			progress.NextHeartRecoveryTime = now + settings.heartRecoveryTime;
+			return;
+		}
+		while (progress.Hearts < settings.maxHearts && progress.NextHeartRecoveryTime <= now)
+		{
+			progress.Hearts++;
+			progress.NextHeartRecoveryTime += settings.heartRecoveryTime;
+		}
+		if (progress.Hearts >= settings.maxHearts)
+		{
+			progress.WaitingForNextHeart = false;
+		}
+		if (progress.Hearts != hearts)
+		{
+			NotifyValueChanged(UIEventType.HeartsUpdated, progress.Hearts);
+		}
+	}
+
+	#endregion
+
+	#region Boosters
+
+	public int GetBoosterCount(BoosterType type)
+	{
+		return Storage.SavesData.GetBoosterCount(type);
+	}
+
+	public void AddBooster(BoosterType type, int amount)
+	{
+		Storage.SavesData.AddBoosters(type, amount);
+		NotifyValueChanged(UIEventType.BoostersUpdated, GetBoosterCount(type));
+		Storage.SaveAll();
+	}
+
+	/// <summary>
+	/// Spends one booster of the type; false when there is none.
+	/// </summary>
+	public bool UseBooster(BoosterType type)
+	{
+		int count = GetBoosterCount(type);
+		if (count <= 0)
+		{
+			return false;
+		}
+		Storage.SavesData.SetBoosterCount(type, count - 1);
+		NotifyValueChanged(UIEventType.BoostersUpdated, count - 1);
+		Storage.SaveAll();
+		return true;
+	}
+
+	public bool IsAnyBoosterExists()
+	{
+		return Storage.SavesData.GetBoosters().Count > 0;
+	}
+
+	public bool IsBoosterLocked(BoosterType type)
+	{
+		return GetMatch3Level() < ResourceManager.GetGameSettings().GetBoosterMinMatch3Level(type);
+	}
+
+	public void DeselectBooster(BoosterType type)
+	{
+		_selectedBoosters.Remove(type);
+	}
+
+	public void ClearSelectedBoosters()
+	{
+		_selectedBoosters.Clear();
+	}
+
+	#endregion
+
+	#region Match-3
+
+	/// <summary>
+	/// The match-3 level the player is on (the next one to play).
+	/// </summary>
+	public int GetMatch3Level()
+	{
+		return Progress.Match3Level;
+	}
+
+	public bool IsTournamentEnabled()
+	{
+		return !ResourceManager.GetTournamentSettings().disableTournaments;
+	}
+
+	public bool IsUserReadyForTournaments()
+	{
+		return IsTournamentEnabled() && GetMatch3Level() >= ResourceManager.GetTournamentSettings().minM3LevelForTournaments;
+	}
+
+	/// <summary>
+	/// A lost level costs a heart, unless unlimited hearts last.
+	/// </summary>
+	public void LoseMatch3Level(string reason)
+	{
+		Debug.Log("Match-3 level lost: " + reason);
+		if (CanSubstractHeart() && Progress.Hearts > 0)
+		{
+			Progress.Hearts--;
+			UpdateHearts();
+			NotifyValueChanged(UIEventType.HeartsUpdated, Progress.Hearts);
+		}
+		OnLoseLife.Invoke();
+		Storage.SaveAll();
+	}
+
+	public void QuitMatch3Level()
+	{
+		MonoSingleton<SceneLoader>.Instance.Load(GameConstants.GARDEN_SCENE, () => { }, progress => { });
+	}
+
+	#endregion
+
+	private static void Save(bool ignoreSave, bool force)
+	{
+		if (!ignoreSave)
+		{
+			Storage.SaveAll(force);
+		}
+	}
+
+	private static void NotifyValueChanged(UIEventType type, int value)
+	{
+		if (!UIMainController.HasInstance)
+		{
+			return;
+		}
+		UIMainController.Instance.NotifyActiveWindows(new UIEventsValueChangedArgs
+		{
+			eventType = type,
+			NewValue = value
+		});
+	}
+}

@@ -1,0 +1,207 @@
+/*
+ * The HUD of a match-3 level, on its own canvas in the level's scene: the player's counters (coins,
+ * stars, lives) with their texts, the booster buttons with their counts, the level's progress panel
+ * (its tournament points and energy bar), the pause button, and Alice beside the board (the
+ * Match3Alice window). Three panels slide in and out: the user panel with the counters (the
+ * inventory), the booster panel and the progress panel; ShowHUD and HideHUD move all three. While
+ * progress updates are locked, the counters keep their texts (the level's end counts them up
+ * itself). The task panel shows the level's tasks; once it is closed the HUD comes in.
+ */
+using System;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class HUDController : MonoSingleton<HUDController>
+{
+	[Serializable]
+	public class BoosterButton
+	{
+		public BoosterType type;
+
+		public UIBoosterButton button;
+	}
+
+	[Serializable]
+	public class LevelProgressPanel
+	{
+		public TMP_Text TournamentPoints;
+
+		public void SetTPointsCount(int count)
+		{
+			TournamentPoints.text = count.ToString();
+		}
+	}
+
+	private const string ALICE_WINDOW = "Match3Alice";
+
+	private const string TASK_PANEL_WINDOW = "TaskPanel";
+
+	public TMP_Text coinsCountTextElement;
+
+	public TMP_Text starsCounterTextElement;
+
+	public TMP_Text heartsCountTextElement;
+
+	public Transform CoinsDestPoint;
+
+	public Transform KeysDestPoint;
+
+	public UITweenMoveAnimation UserPanelTrans;
+
+	public UITweenMoveAnimation BoosterPanelTrans;
+
+	public UITweenMoveAnimation ProgressPanelTrans;
+
+	public LevelProgressPanel ProgressPanel;
+
+	public Button PauseButton;
+
+	public BoosterButton[] boosterButtons;
+
+	[SerializeField]
+	private EnergyBar _energyBar;
+
+	private bool _progressLocked;
+
+	protected override void Init()
+	{
+		if (GetComponent<Canvas>() == null)
+		{
+			gameObject.AddComponent<Canvas>();
+		}
+	}
+
+	private void Start()
+	{
+		UpdateCoinsCount();
+		UpdateStarsCount();
+		UpdateHeartsCount();
+		RefreshBoosterButtons();
+	}
+
+	public void ShowHUD()
+	{
+		UserPanelTrans.ShowElement();
+		BoosterPanelTrans.ShowElement();
+		ProgressPanelTrans.ShowElement();
+	}
+
+	public void HideHUD()
+	{
+		UserPanelTrans.HideElement();
+		BoosterPanelTrans.HideElement();
+		ProgressPanelTrans.HideElement();
+	}
+
+	public void ShowInventory()
+	{
+		UserPanelTrans.ShowElement();
+	}
+
+	public void HideInventory()
+	{
+		UserPanelTrans.HideElement();
+	}
+
+	// The user panel alone, the other panels out.
+	public void ShowOnlyInventory()
+	{
+		BoosterPanelTrans.HideElement();
+		ProgressPanelTrans.HideElement();
+		UserPanelTrans.ShowElement();
+	}
+
+	public void HideOnlyInventory()
+	{
+		HideInventory();
+	}
+
+	public void ShowAlice(bool animated, bool careBoosters = false)
+	{
+		Alice().ShowAlice(animated, careBoosters);
+	}
+
+	public void HideAlice(bool happy = false)
+	{
+		Alice().HideAlice(happy);
+	}
+
+	public void BringAliceToTheForeground()
+	{
+		Alice().BringToTheForeground();
+	}
+
+	public void EnableButtons()
+	{
+		SetButtonsInteractable(true);
+	}
+
+	public void DisableButtons()
+	{
+		SetButtonsInteractable(false);
+	}
+
+	public void LockUpdateProgress(bool locked)
+	{
+		_progressLocked = locked;
+	}
+
+	public void UpdateCoinsCount()
+	{
+		if (!_progressLocked)
+		{
+			coinsCountTextElement.text = MonoSingleton<GameController>.Instance.GetCoins().ToString();
+		}
+	}
+
+	public void UpdateStarsCount()
+	{
+		if (!_progressLocked)
+		{
+			starsCounterTextElement.text = MonoSingleton<GameController>.Instance.GetStars().ToString();
+		}
+	}
+
+	public void UpdateHeartsCount()
+	{
+		heartsCountTextElement.text = MonoSingleton<GameController>.Instance.GetHearts().ToString();
+	}
+
+	public void RefreshBoosterButtons()
+	{
+		foreach (BoosterButton boosterButton in boosterButtons)
+		{
+			boosterButton.button.SetState(MonoSingleton<GameController>.Instance.GetBoosterCount(boosterButton.type), false);
+		}
+	}
+
+	public EnergyBar GetEnergyBar()
+	{
+		return _energyBar;
+	}
+
+	public void HideTaskPanel()
+	{
+		UIMainController.Instance.GetWindow<UITaskPanelWindow>(TASK_PANEL_WINDOW).CloseWindow();
+	}
+
+	public void OnTaskPanelClosed()
+	{
+		ShowHUD();
+	}
+
+	private UIMatch3AliceWindow Alice()
+	{
+		return UIMainController.Instance.GetWindow<UIMatch3AliceWindow>(ALICE_WINDOW);
+	}
+
+	private void SetButtonsInteractable(bool interactable)
+	{
+		PauseButton.interactable = interactable;
+		foreach (BoosterButton boosterButton in boosterButtons)
+		{
+			boosterButton.button.buttonRef.interactable = interactable;
+		}
+	}
+}
