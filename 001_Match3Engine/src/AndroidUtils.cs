@@ -1,6 +1,4 @@
 using System.Text.RegularExpressions;
-using GameCore;
-using GameCore.Platform;
 using UnityEngine;
 
 public static class AndroidUtils

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Ilist;
 
 [AnalyticsEventNameAttribute("BuyIAP")]
 public class BuyIapDto

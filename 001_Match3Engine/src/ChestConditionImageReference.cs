@@ -2,7 +2,6 @@
  * Pairs a chest type with its bundle sprite in a serializable struct.
  */
 using System;
-using Core.Types.Meta;
 
 [Serializable]
 public struct ChestConditionImageReference

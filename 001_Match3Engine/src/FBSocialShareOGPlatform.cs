@@ -12,8 +12,6 @@ using Debug = UnityEngine.Debug;
 
 using Facebook.Unity;
 
-using DorvaRen.Core.Data;
-using DorvaRen.Core.Resources;
 
 public class FBSocialShareOGPlatform : FacebookSocialSharePlatform
 {

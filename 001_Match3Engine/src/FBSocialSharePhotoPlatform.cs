@@ -13,8 +13,6 @@ using Debug = UnityEngine.Debug;
 
 using Facebook.Unity;
 
-using DorvaRen.Core.Data;
-using DorvaRen.Core.Resources;
 
 public class FBSocialSharePhotoPlatform : FacebookSocialSharePlatform
 {

@@ -1,4 +1,3 @@
-using Assets.Scripts.ConfigUtils;
 
 public class FUEParams
 {

@@ -4,8 +4,6 @@
  */
 using UnityEngine;
 using GameDevWare.Serialization;
-using Assets.Scripts.Game.Bank;
-using Bank;
 
 [CreateAssetMenu(fileName = "FailMovesSO", menuName = "Settings/FailMoves")]
 

@@ -1,6 +1,4 @@
 using Assets.Scripts.Core;
-using Assets.Scripts.UI.Common;
-using Stores.Util;
 using UnityEngine;
 
 // ReSharper disable once CheckNamespace

@@ -1,5 +1,4 @@
 using Assets.Scripts.Quests;
-using Obi;
 
 public class LocationCompletedAchievement : AchievementNode
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Ilist;
 
 public class QuestParams
 {

@@ -6,8 +6,6 @@
 using System.Text;
 using UnityEngine;
 using GameDevWare.Serialization;
-using Assets.Scripts.Game.Bank;
-using Bank;
 
 public static class SerializationUtils
 {

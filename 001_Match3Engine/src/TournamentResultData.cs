@@ -1,5 +1,4 @@
 using UnityEngine;
-using Ilist;
 using M3Tournaments;
 
 public class TournamentResultData

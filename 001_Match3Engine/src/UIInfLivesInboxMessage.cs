@@ -1,6 +1,5 @@
 using UnityEngine;
 using TMPro;
-using GameManager.Facebook;
 
 public class UIInfLivesInboxMessage : UIInboxMessage
 {

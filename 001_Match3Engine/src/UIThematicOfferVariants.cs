@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Match3Engine;
-using Match3Engine.MatchEffectors;
 
 [Serializable] 
 public class UIThematicOfferVariants

@@ -1,7 +1,6 @@
 using SpecialEvents.Analytics;
 using TMPro;
 using UnityEngine;
-using Utils;
 
 namespace DailyTasks
 {

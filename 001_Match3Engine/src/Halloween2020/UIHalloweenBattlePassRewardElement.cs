@@ -1,7 +1,6 @@
 using Products;
 using SpecialEvents.BattlePass;
 using UnityEngine;
-using Utils;
 using Object = UnityEngine.Object;
 namespace Halloween2020
 {

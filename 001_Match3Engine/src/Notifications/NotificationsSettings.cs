@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using AndroidCustomNotifications.Event;
 using AndroidCustomNotifications.Notifications;
 
 namespace Notifications {

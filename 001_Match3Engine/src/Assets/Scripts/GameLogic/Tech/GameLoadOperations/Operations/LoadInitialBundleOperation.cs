@@ -1,5 +1,4 @@
 using System;
-using Assets.Scripts.Tutorial;
 using UnityEngine;
 
 namespace Assets.Scripts.GameLogic.Tech.GameLoadOperations.Operations {
