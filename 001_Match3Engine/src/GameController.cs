@@ -6,25 +6,20 @@
  * OnGameStart), of each scene loaded (OnLevelChanged) and of each game event (RaiseEvent), and the
  * updateable ones are updated each frame. In the garden it runs the garden's queue of popups and
  * actions and the actions kept for the next garden load. Losing a match-3 level costs a heart and
- * tells OnLoseLife; quitting one goes back to the garden.
+ * tells OnLoseLife; quitting one goes back to the garden. The parts that wait on classes still to
+ * come (offers, daily bonus and challenges, plantation, calendar, tournaments, push rewards) stand in
+ * GameController.Parts.cs.
  */
 using System;
 using System.Collections.Generic;
 using Assets.Scripts.Core;
-using Notifications;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using WSocket;
 
-public class GameController : MonoSingleton<GameController>
+public partial class GameController : MonoSingleton<GameController>
 {
-	[SerializeField]
-	private CrossCurrencyManagerImpl _currencyGetter;
-
-	[SerializeField]
-	private TypeManagerImpl _match3ManagerGetter;
-
 	public UnityEvent OnLoseLife = new UnityEvent();
 
 	private readonly List<IGameUnit> _units = new List<IGameUnit>();
@@ -33,42 +28,11 @@ public class GameController : MonoSingleton<GameController>
 
 	private readonly HashSet<BoosterType> _selectedBoosters = new HashSet<BoosterType>();
 
-	private PNController _pn;
-
-	public SpecialOffersController SpecialOffers { get; private set; }
-
-	public DailyBonusController DailyBonus { get; private set; }
-
-	public DailyChallengeSystem DailyChallenges { get; private set; }
-
-	public PlantationController Plantation { get; private set; }
-
-	public CalendarController Calendar { get; private set; }
-
-	public IMatch3TournamentController M3Tournaments { get; private set; }
-
-	public NotificationsController Notifications { get; private set; }
-
 	public UINotificationsController UINotifications { get; private set; }
 
 	public CharactersController Characters { get; private set; }
 
 	public GameEventsQueue GardenSceneGameEventsQueue { get; private set; }
-
-	public ICrossCurrencyManager CurrencyGetter
-	{
-		get { return _currencyGetter; }
-	}
-
-	public ITypeManager Match3ManagerGetter
-	{
-		get { return _match3ManagerGetter; }
-	}
-
-	public IMatch3Manager CurrentMatch3Getter
-	{
-		get { return Match3ManagerGetter.GetCurrentMatch3Type(); }
-	}
 
 	/// <summary>
 	/// Minutes between the last save of the previous run and this start.
@@ -84,6 +48,12 @@ public class GameController : MonoSingleton<GameController>
 	{
 		get { return GameConstants.GARDEN_SCENE.Equals(SceneManager.GetActiveScene().name); }
 	}
+
+	partial void CreateParts();
+
+	partial void OnPartsLevelChanged(string levelName);
+
+	partial void OnGardenLoaded();
 
 	private static StorageController Storage
 	{
@@ -106,21 +76,7 @@ public class GameController : MonoSingleton<GameController>
 		GardenSceneGameEventsQueue = new GameEventsQueue();
 		UINotifications = new UINotificationsController();
 		Characters = new CharactersController();
-		Notifications = new NotificationsController();
-		SpecialOffers = new SpecialOffersController();
-
-		DailyBonus = new DailyBonusController();
-		DailyChallenges = new DailyChallengeSystem();
-		Plantation = new PlantationController();
-		Calendar = new CalendarController();
-		M3Tournaments = CreateTournaments();
-		_pn = new PNController();
-		_units.Add(DailyBonus);
-		_units.Add(DailyChallenges);
-		_units.Add(Plantation);
-		_units.Add(Calendar);
-		_units.Add(M3Tournaments);
-		_units.Add(_pn);
+		CreateParts();
 
 		SceneManager.sceneLoaded += OnSceneLoaded;
 
@@ -134,20 +90,6 @@ public class GameController : MonoSingleton<GameController>
 		}
 		RaiseEvent(new GameEventArgs { eventType = GameEventType.ProgressLoaded });
 		OnLevelChanged(SceneManager.GetActiveScene().name);
-	}
-
-	private static IMatch3TournamentController CreateTournaments()
-	{
-		TournamentSettings settings = ResourceManager.GetTournamentSettings();
-		if (settings.disableTournaments)
-		{
-			return new IdleM3TournamentController();
-		}
-		if (settings.useFakeTournamentServer)
-		{
-			return new MockMatch3TournamentController();
-		}
-		return new Match3TournamentsController();
 	}
 
 	private void OnDestroy()
@@ -180,25 +122,13 @@ public class GameController : MonoSingleton<GameController>
 	private void OnLevelChanged(string levelName)
 	{
 		UINotifications.OnLevelChanged(levelName);
-		DailyBonus.OnLevelChanged(levelName);
-		DailyChallenges.OnLevelChanged(levelName);
-		Plantation.OnLevelChanged(levelName);
-		Match3TournamentsController tournaments = M3Tournaments as Match3TournamentsController;
-		if (tournaments != null)
-		{
-			tournaments.OnLevelChanged(levelName);
-		}
-		MockMatch3TournamentController mockTournaments = M3Tournaments as MockMatch3TournamentController;
-		if (mockTournaments != null)
-		{
-			mockTournaments.OnLevelChanged(levelName);
-		}
+		OnPartsLevelChanged(levelName);
 
 		if (!GameConstants.GARDEN_SCENE.Equals(levelName))
 		{
 			return;
 		}
-		Plantation.Init();
+		OnGardenLoaded();
 		Action[] actions = _actionsOnGardenLoad.ToArray();
 		_actionsOnGardenLoad.Clear();
 		foreach (Action action in actions)
@@ -218,11 +148,6 @@ public class GameController : MonoSingleton<GameController>
 	public void AddActionOnGardenLoad(Action action)
 	{
 		_actionsOnGardenLoad.Add(action);
-	}
-
-	public void OnPNReceived()
-	{
-		_pn.ReadRewardTokens();
 	}
 
 	public void OnChapterSwitch()
