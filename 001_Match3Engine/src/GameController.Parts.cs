@@ -1,8 +1,9 @@
 /*
- * GameController's parts: special offers, the daily bonus and challenges, the plantation, the
- * calendar, the tournaments (idle, mock or real as the tournament settings say), the notifications
- * and the push rewards, and the currency and match-3 type getters. They are made at the start, hear
- * of each scene loaded, and the plantation is set up each time the garden loads.
+ * GameController's parts: the interface's notifications, the characters, special offers, the daily
+ * bonus and challenges, the plantation, the calendar, the tournaments (idle, mock or real as the
+ * tournament settings say, and whether the player may enter them), the notifications and the push
+ * rewards, and the currency and match-3 type getters. They are made at the start, hear of each scene
+ * loaded, and the plantation is set up each time the garden loads.
  */
 using Assets.Scripts.Core;
 using Notifications;
@@ -10,6 +11,10 @@ using UnityEngine;
 
 public partial class GameController
 {
+	public CharactersController Characters { get; private set; }
+
+	public UINotificationsController UINotifications { get; private set; }
+
 	[SerializeField]
 	private CrossCurrencyManagerImpl _currencyGetter;
 
@@ -49,6 +54,8 @@ public partial class GameController
 
 	partial void CreateParts()
 	{
+		Characters = new CharactersController();
+		UINotifications = new UINotificationsController();
 		Notifications = new NotificationsController();
 		SpecialOffers = new SpecialOffersController();
 
@@ -82,6 +89,7 @@ public partial class GameController
 
 	partial void OnPartsLevelChanged(string levelName)
 	{
+		UINotifications.OnLevelChanged(levelName);
 		DailyBonus.OnLevelChanged(levelName);
 		DailyChallenges.OnLevelChanged(levelName);
 		Plantation.OnLevelChanged(levelName);
@@ -105,5 +113,15 @@ public partial class GameController
 	public void OnPNReceived()
 	{
 		_pn.ReadRewardTokens();
+	}
+
+	public bool IsTournamentEnabled()
+	{
+		return !ResourceManager.GetTournamentSettings().disableTournaments;
+	}
+
+	public bool IsUserReadyForTournaments()
+	{
+		return IsTournamentEnabled() && GetMatch3Level() >= ResourceManager.GetTournamentSettings().minM3LevelForTournaments;
 	}
 }

@@ -28,10 +28,6 @@ public partial class GameController : MonoSingleton<GameController>
 
 	private readonly HashSet<BoosterType> _selectedBoosters = new HashSet<BoosterType>();
 
-	public UINotificationsController UINotifications { get; private set; }
-
-	public CharactersController Characters { get; private set; }
-
 	public GameEventsQueue GardenSceneGameEventsQueue { get; private set; }
 
 	/// <summary>
@@ -74,8 +70,6 @@ public partial class GameController : MonoSingleton<GameController>
 		UpdateHearts();
 
 		GardenSceneGameEventsQueue = new GameEventsQueue();
-		UINotifications = new UINotificationsController();
-		Characters = new CharactersController();
 		CreateParts();
 
 		SceneManager.sceneLoaded += OnSceneLoaded;
@@ -121,7 +115,6 @@ public partial class GameController : MonoSingleton<GameController>
 
 	private void OnLevelChanged(string levelName)
 	{
-		UINotifications.OnLevelChanged(levelName);
 		OnPartsLevelChanged(levelName);
 
 		if (!GameConstants.GARDEN_SCENE.Equals(levelName))
@@ -377,16 +370,6 @@ public partial class GameController : MonoSingleton<GameController>
 	public int GetMatch3Level()
 	{
 		return Progress.Match3Level;
-	}
-
-	public bool IsTournamentEnabled()
-	{
-		return !ResourceManager.GetTournamentSettings().disableTournaments;
-	}
-
-	public bool IsUserReadyForTournaments()
-	{
-		return IsTournamentEnabled() && GetMatch3Level() >= ResourceManager.GetTournamentSettings().minM3LevelForTournaments;
 	}
 
 	/// <summary>

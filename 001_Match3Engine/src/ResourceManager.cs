@@ -3,24 +3,18 @@
  * through Resources.Load, at the path that GameConstants names (or the asset's own name), and keeps
  * it; an asset that does not ship answers null. GetResource loads a resource by path, or by folder
  * and name. GetDialogunAsset takes a dialogue prefab from the commonresources bundle, which holds the
- * DialoguePrefabs folder of Resources.
+ * DialoguePrefabs folder of Resources. The settings of the features (tournaments, social, roulette,
+ * journal, feedback, invite links) stand in ResourceManager.Features.cs.
  */
-using Assets.Scripts.Settings;
 using UnityEngine;
 
-public static class ResourceManager
+public static partial class ResourceManager
 {
     private static GeneralSettings _generalSettings;
     private static GameSettings _gameSettings;
     private static SceneSettings _sceneSettings;
     private static AnalyticsSettings _analyticsSettings;
-    private static TournamentSettings _tournamentSettings;
-    private static SocialSettings _socialSettings;
-    private static RouletteItemsCollection _rouletteItemsCollection;
-    private static JournalSettings _journalSettings;
-    private static UsersFeedbackSettings _userFeedbackSettings;
     private static ProfileSettings _profileSettings;
-    private static InviteLinkLocalizationController _inviteLinkLocalizationController;
     private static InitialBundlesTasksSettings _initialBundlesTasksSettings;
     private static BundlesLoadSettings _bundlesLoadSettings;
     private static AdsSettings _adsSettings;
@@ -45,39 +39,9 @@ public static class ResourceManager
         return Get(ref _analyticsSettings, GameConstants.PATH_TO_ANALYTICS_SETTINGS);
     }
 
-    public static TournamentSettings GetTournamentSettings()
-    {
-        return Get(ref _tournamentSettings, GameConstants.PATH_TO_TOURNAMENT_SETTINGS);
-    }
-
-    public static SocialSettings GetSocialSettings()
-    {
-        return Get(ref _socialSettings, nameof(SocialSettings));
-    }
-
-    public static RouletteItemsCollection GetRouletteItemsCollections()
-    {
-        return Get(ref _rouletteItemsCollection, GameConstants.PATH_TO_ROULETTE_ITEMS_COLLECTION);
-    }
-
-    public static JournalSettings GetJournalSettings()
-    {
-        return Get(ref _journalSettings, GameConstants.PATH_TO_JOURNAL_SETTINGS);
-    }
-
-    public static UsersFeedbackSettings GetUserFeedbackSettings()
-    {
-        return Get(ref _userFeedbackSettings, GameConstants.PATH_TO_USER_FEEDBACK_SETTINGS);
-    }
-
     public static ProfileSettings GetProfileSettings()
     {
         return Get(ref _profileSettings, nameof(ProfileSettings));
-    }
-
-    public static InviteLinkLocalizationController GetInviteLinkLocalizationController()
-    {
-        return Get(ref _inviteLinkLocalizationController, nameof(InviteLinkLocalizationController));
     }
 
     public static InitialBundlesTasksSettings GetInitialBundlesTaskSettings()
