@@ -23,6 +23,7 @@ namespace Player
         private static readonly KeyValuePair<string, string>[] Scenes =
         {
             new KeyValuePair<string, string>("MainScene", StartType),
+            new KeyValuePair<string, string>("GardenScene", "GameController"),
         };
 
         private static Assembly _game;
@@ -78,6 +79,7 @@ namespace Player
             var entry = Scenes.FirstOrDefault(s => s.Key == scene);
             if (entry.Key == null) return false;
             CreateRoot(entry.Value);
+            Console.WriteLine("player: scene " + scene + " loaded");
             return true;
         }
 

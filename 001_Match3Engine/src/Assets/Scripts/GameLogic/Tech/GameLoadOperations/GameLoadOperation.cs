@@ -1,11 +1,12 @@
 /*
  * Base of the load steps that OperationsLoader runs at the start. Do starts a step; the step calls
  * CompleteOperation (or Resolve, as the promise it also is) when it has finished, which marks it done,
- * puts its progress at 1 and calls the handler that OnComplete registered. A step whose doAsync is set
+ * puts its progress at 1, logs it and calls the handler that OnComplete registered. A step whose doAsync is set
  * runs beside the next ones; any other holds them back until it completes.
  */
 using System;
 using RSG;
+using UnityEngine;
 
 public abstract class GameLoadOperation : IGameLoadOperation
 {
@@ -48,6 +49,7 @@ public abstract class GameLoadOperation : IGameLoadOperation
 		}
 		isDone = true;
 		_currentProgress = 1f;
+		Debug.Log(string.Format("Operation {0} completed", GetType().Name));
 		_promise.Resolve();
 		Action<GameLoadOperation> onComplete = _onComplete;
 		_onComplete = null;
