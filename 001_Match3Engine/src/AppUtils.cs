@@ -1,26 +1,17 @@
 /*
- * Small helpers of the app: the player's id, the graphics variant that suits the screen (HD when the
+ * Small helpers of the app: the graphics variant that suits the screen (HD when the
  * shorter side of the screen has at least HDMinScreenSide pixels, else SD), and the links, e-mails and
  * Facebook shares, which open through the system (Application.OpenURL). LogToUnityServer writes a
  * message for the developers to the log; it sends nothing anywhere. The query string and the invite
- * button belong to a web page that hosts the game; a player that runs in no page has neither.
+ * button belong to a web page that hosts the game; a player that runs in no page has neither. The
+ * player's id and the report of an issue stand in AppUtils.Server.cs.
  */
 using System;
-using System.Text;
 using UnityEngine;
 
-public static class AppUtils
+public static partial class AppUtils
 {
 	private const int HDMinScreenSide = 720;
-
-	/// <summary>
-	/// The player's account id on the game server, or the local account's id until a login has been
-	/// answered.
-	/// </summary>
-	public static string GetActualUserId()
-	{
-		return GameServer.Instance.GetActualId;
-	}
 
 	public static AssetBundlesVariant GetAssetBundleVariant()
 	{
@@ -72,24 +63,6 @@ public static class AppUtils
 	public static void SendEmail(string recipient, string subject, string body)
 	{
 		Application.OpenURL("mailto:" + recipient + "?subject=" + Escape(subject) + "&body=" + Escape(body));
-	}
-
-	/// <summary>
-	/// The body of a report of an issue: what support needs to find the player, their progress and
-	/// the device, above the place for the player's own words.
-	/// </summary>
-	public static string GetReportIssueText(int coins, int match3Level)
-	{
-		StringBuilder text = new StringBuilder();
-		text.AppendLine("User id: " + GetActualUserId());
-		text.AppendLine("Version: " + Application.version);
-		text.AppendLine("Coins: " + coins);
-		text.AppendLine("Level: " + match3Level);
-		text.AppendLine("Device: " + SystemInfo.deviceModel);
-		text.AppendLine("OS: " + SystemInfo.operatingSystem);
-		text.AppendLine();
-		text.AppendLine("Describe the issue:");
-		return text.ToString();
 	}
 
 	/// <summary>

@@ -6,10 +6,9 @@
  */
 using System;
 using System.Linq;
-using ArabicSupport;
 using UnityEngine;
 
-public static class LocalizationUtils
+public static partial class LocalizationUtils
 {
     public static void SwitchLanguage(string languageCode, Action onSwitched)
     {
@@ -52,16 +51,6 @@ public static class LocalizationUtils
     {
         return !string.IsNullOrEmpty(value) && value.Any(c => c >= '\u0600' && c <= '\u06FF' || c >= '\u0750' && c <= '\u077F'
                                                                || c >= '\uFB50' && c <= '\uFDFF' || c >= '\uFE70' && c <= '\uFEFF');
-    }
-
-    public static string FixArabicString(string value, bool debug)
-    {
-        string result = ArabicFixer.Fix(value);
-        if (debug)
-        {
-            Debug.LogFormat("Arabic text fixed: {0} -> {1}", value, result);
-        }
-        return result;
     }
 
     /// <summary>

@@ -1,7 +1,8 @@
 /*
  * Plays the match-3 sound effects by name and ducks the game's music. The clips come from the
  * match-3 sounds bundle (the start's bundle task of type Match3Sounds), found by clip name and kept
- * once found; LoadTilesSounds takes the names that the board's pieces use, and LoadSounds, run when
+ * once found; LoadTilesSounds (AudioAssistant.Tiles.cs, which waits on the board's classes) takes the
+ * names that the board's pieces use, and LoadSounds, run when
  * the bundle has loaded, fetches again every name known so far. A sound plays only while the
  * player has sound on and no ad has muted it. FadeMusic lowers the music to a share of its volume
  * and then brings it back.
@@ -12,7 +13,7 @@ using UnityEngine;
 
 namespace Match3Engine
 {
-	public class AudioAssistant : MonoSingleton<AudioAssistant>
+	public partial class AudioAssistant : MonoSingleton<AudioAssistant>
 	{
 		[SerializeField]
 		private AudioSource _sfx;
@@ -89,42 +90,6 @@ namespace Match3Engine
 		public void LoadSounds()
 		{
 			foreach (string clipName in new List<string>(_clips.Keys))
-			{
-				_clips[clipName] = LoadClip(clipName);
-			}
-		}
-
-		/// <summary>
-		/// Fetches the sounds that the board's pieces name in their audio data.
-		/// </summary>
-		public void LoadTilesSounds()
-		{
-			if (!ContentAssistant.HasInstance)
-			{
-				return;
-			}
-			foreach (ContentAssistant.ContentAssistantItem item in ContentAssistant.Instance.cItems)
-			{
-				if (item.item == null)
-				{
-					continue;
-				}
-				foreach (IAudioFX audioFX in item.item.GetComponentsInChildren<IAudioFX>(true))
-				{
-					TileAudioFXData data = audioFX.AudioFXData;
-					LoadTileSound(data.AppearClipName);
-					LoadTileSound(data.ClickClipName);
-					LoadTileSound(data.MatchClipName);
-					LoadTileSound(data.MoveClipName);
-					LoadTileSound(data.CrushClipName);
-					LoadTileSound(data.CollectClipName);
-				}
-			}
-		}
-
-		private void LoadTileSound(string clipName)
-		{
-			if (!string.IsNullOrEmpty(clipName))
 			{
 				_clips[clipName] = LoadClip(clipName);
 			}
