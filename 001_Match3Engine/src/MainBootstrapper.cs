@@ -1,3 +1,5 @@
+using Assets.Scripts.Core;
+using Assets.Scripts.GameLogic.Tech.GameLoadOperations.Operations;
 using UnityEngine;
 
 public class MainBootstrapper : BaseBootstrapper
@@ -6,6 +8,26 @@ public class MainBootstrapper : BaseBootstrapper
 	private Transform _dialogsParent;
 
 	public static bool IsInitialized;
+
+	// The first scene's start: the bootstrapper and the dialogs' parent stay across scenes, the dialog
+	// manager is registered, the window system is made and the saves load (a new player gets new ones).
+	private void Awake()
+	{
+		DontDestroyOnLoad(gameObject);
+		ManagerLocator.RegisterManager<IDialogManager>(new DialogManager(_dialogsParent));
+	}
+
+	// Then the load operations run: the last scene the player was in loads.
+	private void Start()
+	{
+		UIMainController windows = UIMainController.Instance;
+		StorageController storage = MonoSingleton<StorageController>.Instance;
+		OperationsLoader loader = new GameObject("OperationsLoader").AddComponent<OperationsLoader>();
+		loader.LoadAsync(new GameLoadOperation[]
+		{
+			new InitialLoadSceneOperation()
+		}, null, success => Initialize());
+	}
 
 	public void Initialize()
 	{
