@@ -1,7 +1,9 @@
 /*
- * The game's side of the Dorbero ID overlay. ShowOverlay opens it in the game's language; its events
- * tell when it closed (with the account it left) or failed. When the player picks Facebook in the
- * overlay, it logs in with the Facebook SDK afresh and hands the token (or the cancel or failure) on.
+ * The game's side of Dorbero ID. Init, at the game's start, starts the back office with Dorbero ID
+ * (logging through DorberoIdLogger) and the remote configs, whose fetch applies a new A/B group at
+ * once. ShowOverlay opens the overlay in the game's language; its events tell when it closed (with
+ * the account it left) or failed. When the player picks Facebook in the overlay, it logs in with the
+ * Facebook SDK afresh and hands the token (or the cancel or failure) on.
  */
 using System;
 using System.Collections.Generic;
@@ -12,6 +14,30 @@ public class DorberoIdOverlayManager : IDorberoIdOverlayListener
 {
     public event Action<Account> OnOverlayClosedEvent;
     public event Action<string> OnOverlayErrorEvent;
+
+    public static void Init()
+    {
+        DorberoId.SetLogger(new DorberoIdLogger());
+        RemoteConfigs.Init();
+        RemoteConfigs.FetchCompleted += response =>
+        {
+            if (response.newAbConfig != null)
+            {
+                RemoteConfigs.ApplyAb();
+            }
+        };
+        RemoteConfigs.FetchConfigs(new ConfigFilters());
+
+        if (BackOffice.IsInitialized)
+        {
+            DorberoId.Init(null);
+        }
+        else
+        {
+            BackOffice.InitSDK();
+            BackOffice.Initialize += success => DorberoId.Init(null);
+        }
+    }
 
     public void ShowOverlay()
     {

@@ -2,6 +2,8 @@
  * The coin reward for connecting a Dorbero ID account: the amount is the game settings' reward for
  * logging in with an account, shown on the dialog, and given once (the progress keeps that it was).
  */
+using Assets.Scripts.Core;
+
 public class DorberoIdRewardManager
 {
     public string GetFormattedCoinsAmount()

@@ -15,6 +15,7 @@ public class MainBootstrapper : BaseBootstrapper
 	{
 		DontDestroyOnLoad(gameObject);
 		ManagerLocator.RegisterManager<IDialogManager>(new DialogManager(_dialogsParent));
+		DorberoIdOverlayManager.Init();
 	}
 
 	// Then the load operations run: the last scene the player was in loads.

@@ -3,7 +3,8 @@
 // no e-mail leaves) make it a registered account, or sign in to the one of that e-mail. A sign-in
 // service's token stands for the service's user (Game Center: the player id of its signature): signed
 // in with, it gives the account it is linked to, or a link token that the next e-mail sign-in links.
-// Tokens stay valid until a sign-out drops them.
+// Tokens stay valid until a sign-out drops them. A registered account's apps are those of the back
+// office's catalogue (AddApplication) and those it signed in from: "on" where the account uses it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,9 +29,15 @@ namespace BackOfficeServerStandIn
         private readonly Dictionary<string, Account> _tokens = new Dictionary<string, Account>();
         private readonly Dictionary<string, CodeRequest> _codeRequests = new Dictionary<string, CodeRequest>();
         private readonly Dictionary<string, JObject> _linkTokens = new Dictionary<string, JObject>();
+        private readonly SortedDictionary<short, JObject> _applications = new SortedDictionary<short, JObject>();
         private readonly Random _random = new Random();
         private long _lastAccountId;
         private long _lastLinkId;
+
+        public void AddApplication(short id, string title, string platformId)
+        {
+            _applications[id] = new JObject { ["id"] = id, ["title"] = title, ["platformId"] = platformId };
+        }
 
         // The answer's data for a request to path (/v1/...), or null for a path the server doesn't have.
         public JToken Handle(string path, JObject request)
@@ -198,9 +205,14 @@ namespace BackOfficeServerStandIn
             }
 
             data["email"] = account.email;
-            data["apps"] = new JArray(account.apps.Select(id => new JObject
+            data["apps"] = new JArray(account.apps.Union(_applications.Keys).OrderBy(id => id).Select(id =>
             {
-                ["id"] = id, ["title"] = "Application " + id, ["platformId"] = "", ["on"] = true
+                JObject app;
+                app = _applications.TryGetValue(id, out app)
+                    ? (JObject)app.DeepClone()
+                    : new JObject { ["id"] = id, ["title"] = "Application " + id, ["platformId"] = "" };
+                app["on"] = account.apps.Contains(id);
+                return app;
             }));
             data["links"] = new JArray(account.links.Select(l => l.DeepClone()));
             data["c"] = false;

@@ -2,17 +2,25 @@
 // BackOffice.Initialize; RemoteConfigs.Init and FetchConfigs), against the back-office servers'
 // stand-in on a loopback port: a guest account on a new device and its restore from the encrypted
 // local storage, the e-mail and code log-in, remote configs fetched and kept, and a start with no
-// connection. The SDK keeps its state in statics; a "new start" clears them as a new process would.
+// connection. Then the overlay as the game opens it (DorberoIdOverlayManager, after the game's start
+// has started Dorbero ID and the remote configs), its windows made from their prefabs and reached by
+// clicks as the player does: the e-mail log-in with a pending code request over a restart, the main
+// window's apps, linking and unlinking sign-in services, signing out and picking the remembered account,
+// the error and no-connection windows; the A/B group and the Dorbero ID reward. The SDK keeps its state
+// in statics; a "new start" clears them as a new process would.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using Assets.Scripts.Core;
 using BackOfficeSDK;
 using BackOfficeServerStandIn;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -38,6 +46,7 @@ namespace Game.Tests
             _server.Stop();
             NewStart();
             Environment.SetEnvironmentVariable("BACKOFFICE_URL", null);
+            Environment.SetEnvironmentVariable("GAME_SIGNIN", null);
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
             if (Directory.Exists(_dataDir))
                 Directory.Delete(_dataDir, true);
@@ -137,6 +146,83 @@ namespace Game.Tests
             return (uint)Get(requests.Values.Cast<object>().Single(), "code");
         }
 
+        // The game's start as MainBootstrapper makes it, then frames until Dorbero ID is initialized.
+        private static void StartGame()
+        {
+            DorberoIdOverlayManager.Init();
+            RunUntil(() => DorberoId.IsInitialized);
+        }
+
+        // A registered account of that e-mail, logged in with its code as the code window does it.
+        private void Register(string email)
+        {
+            object server = Get(DorberoIdService(), "Server");
+            string requestId = (string)Get(Get(Send(Call(server, "Auth", email, null)), "data"), "requestId");
+            Call(DorberoIdService(), "UpdateRegisteredAccount", Get(Send(Call(server, "SubmitCode", requestId, SentCode())), "data"));
+        }
+
+        private static DorberoIdOverlayManager ShowOverlay()
+        {
+            var overlay = new DorberoIdOverlayManager();
+            overlay.ShowOverlay();
+            return overlay;
+        }
+
+        // The active object of that name or path (the last one, as the player finds it).
+        private static GameObject Find(string name)
+        {
+            return EngineHost.RootGameObjects().SelectMany(Subtree).Where(g => g.activeInHierarchy)
+                .LastOrDefault(g => PathOf(g) == name || PathOf(g).EndsWith("/" + name, StringComparison.Ordinal));
+        }
+
+        private static IEnumerable<GameObject> Subtree(GameObject go)
+        {
+            yield return go;
+            foreach (Transform child in go.transform)
+                foreach (var g in Subtree(child.gameObject))
+                    yield return g;
+        }
+
+        private static string PathOf(GameObject go)
+        {
+            string path = go.name;
+            for (var p = go.transform.parent; p != null; p = p.parent) path = p.name + "/" + path;
+            return path;
+        }
+
+        private static void WaitFor(string name)
+        {
+            RunUntil(() => Find(name) != null);
+        }
+
+        // As the player's click: the object's pointer-click handlers.
+        private static void Click(string name)
+        {
+            var go = Find(name);
+            Assert.True(go != null, "no active " + name);
+            var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left, pointerPress = go };
+            foreach (var handler in go.GetComponents<IPointerClickHandler>())
+                handler.OnPointerClick(data);
+        }
+
+        private static bool Linked(string serviceType)
+        {
+            return (bool)Call(DorberoId.CurrentAccount, "IsAnyAccountLinked", serviceType);
+        }
+
+        private static void Type(string name, string text)
+        {
+            Find(name).GetComponent<InputField>().text = text;
+        }
+
+        private static string Text(string name)
+        {
+            return Find(name).GetComponent<Text>().text;
+        }
+
+        private const string MainWindow = "Window - Main(Clone)";
+        private const string CodeWindow = "Window - CodeEntering(Clone)";
+
         [Fact]
         public void ANewDeviceGetsAGuestAccountThatTheNextStartRestores()
         {
@@ -217,6 +303,169 @@ namespace Game.Tests
             Assert.False(DorberoId.IsInitialized);
             Assert.NotNull(offline.Account);
             Assert.Equal(online.Id, offline.Account.Id);
+        }
+
+        [Fact]
+        public void APendingCodeRequestSurvivesARestart_AWrongCodeShowsTheErrorWindow()
+        {
+            StartGame();
+            ShowOverlay();
+            WaitFor("_connectViaEmailButton");
+            Click("_connectViaEmailButton");
+            WaitFor("_emailInputField");
+            Type("_emailInputField", "Player@Example.com");
+            Click("_submitEmailButton");
+            WaitFor(CodeWindow);
+
+            NewStart();
+            StartGame();
+            ShowOverlay();
+            WaitFor(CodeWindow);
+            Assert.Equal("player@example.com", Text(CodeWindow + "/_emailTextField"));
+
+            uint code = SentCode();
+            Type("_codeInputField", (code == 999999 ? 100000u : code + 1).ToString());
+            Click(CodeWindow + "/_submitCodeButton");
+            WaitFor("Window - Error(Clone)");
+            Assert.Equal("Error " + ErrorCode("ERROR_CODE_NOT_VALID"), Text("_errorCodeTextElement"));
+            Click("Window - Error(Clone)/_closeButton");
+            RunUntil(() => Find("Window - Error(Clone)") == null);
+
+            Type("_codeInputField", code.ToString());
+            Click(CodeWindow + "/_submitCodeButton");
+            WaitFor("Window - SuccessfulConnection(Clone)/Accept");
+            Assert.True(DorberoId.CurrentAccount.IsRegistered);
+            Click("Window - SuccessfulConnection(Clone)/Accept");
+            WaitFor(MainWindow);
+        }
+
+        [Fact]
+        public void TheMainWindowListsThePlayersGamesAndTheOthers()
+        {
+            _server.AddApplication(2, "Garden Quest", "com.example.garden");
+            StartGame();
+            Register("player@example.com");
+            ShowOverlay();
+            WaitFor(MainWindow);
+
+            var mine = Find(MainWindow + "/_myGamesContainer").GetComponentsInChildren<Text>().Select(t => t.text).ToList();
+            var others = Find(MainWindow + "/_otherGamesContainer").GetComponentsInChildren<Text>().Select(t => t.text).ToList();
+            Assert.Equal(new[] { "Application 1" }, mine);
+            Assert.Equal(new[] { "Garden Quest" }, others);
+        }
+
+        [Fact]
+        public void SettingsLinkAndUnlinkFacebookAndGoogle()
+        {
+            Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
+            StartGame();
+            Register("player@example.com");
+            ShowOverlay();
+            WaitFor(MainWindow);
+            Click("_settingsButton");
+            WaitFor("Service - facebook(Clone)/Link");
+
+            Click("Service - facebook(Clone)/Link");
+            RunUntil(() => DorberoId.CurrentAccount.IsAnyFacebookLinked());
+            Click("Service - google(Clone)/Link");
+            RunUntil(() => Linked("google"));
+            Assert.Equal("test-facebook-token", Text("Service - facebook(Clone)/_nameTextElement"));
+
+            Click("Service - facebook(Clone)/Unlink");
+            RunUntil(() => !DorberoId.CurrentAccount.IsAnyFacebookLinked());
+            Assert.True(Linked("google"));
+
+            // The server keeps the links: the next start's account has Google only.
+            NewStart();
+            StartGame();
+            ShowOverlay();
+            WaitFor(MainWindow);
+            Assert.True(Linked("google"));
+            Assert.False(DorberoId.CurrentAccount.IsAnyFacebookLinked());
+        }
+
+        [Fact]
+        public void SignOutRemembersTheAccount_ThatTheAccountSelectionPicksAgain()
+        {
+            StartGame();
+            Register("player@example.com");
+            long id = DorberoId.CurrentAccount.Id;
+            ShowOverlay();
+            WaitFor(MainWindow);
+            Click("_signOutButton");
+            WaitFor("_rememberAccountCheckBox");
+            Click("_rememberAccountCheckBox");
+            Click("_signOutButtons/_submitButton");
+            WaitFor("Account(Clone)/_selectButton");
+            Assert.False(DorberoId.CurrentAccount.IsRegistered);
+            Assert.Equal("player@example.com", Text("Account(Clone)/_emailTextElement"));
+
+            Click("Account(Clone)/_selectButton");
+            WaitFor(MainWindow);
+            Assert.True(DorberoId.CurrentAccount.IsRegistered);
+            Assert.Equal(id, DorberoId.CurrentAccount.Id);
+        }
+
+        [Fact]
+        public void WithNoConnectionTheNoConnectionWindowShows_AndItsRetryWorks()
+        {
+            StartGame();
+            Register("player@example.com");
+            ShowOverlay();
+            WaitFor(MainWindow);
+            Click("_signOutButton");
+            WaitFor("_signOutButtons/_submitButton");
+
+            _server.Stop();
+            Click("_signOutButtons/_submitButton");
+            WaitFor("Window - NoConnection(Clone)/_retryButton");
+            Assert.True(DorberoId.CurrentAccount.IsRegistered);
+
+            _server.Start();
+            Click("Window - NoConnection(Clone)/_retryButton");
+            RunUntil(() => !DorberoId.CurrentAccount.IsRegistered);
+            Assert.Null(Find("Window - NoConnection(Clone)"));
+        }
+
+        [Fact]
+        public void TheGamesStartAppliesTheAbGroupAndSendsItOn()
+        {
+            _server.SetAbTest(7, "board_size", new Dictionary<string, object> { ["rows"] = 8 });
+            ConfigResponse first = null;
+            RemoteConfigs.FetchCompleted += r => first = r;
+            StartGame();
+            RunUntil(() => first != null);
+            Assert.NotNull(first.newAbConfig);
+            Assert.Equal(1, (int)Call(RemoteConfigs.GetAbConfig(), "GetGroupId"));
+            Assert.Equal(8, (int)((Dictionary<string, JToken>)Get(Get(RemoteConfigs.GetAbConfig(), "data"), "values"))["rows"]);
+
+            // The group goes with the next fetch (the server keeps it) and with the back office's events.
+            ConfigResponse next = null;
+            RemoteConfigs.FetchCompleted += r => next = r;
+            RemoteConfigs.FetchConfigs(new ConfigFilters());
+            RunUntil(() => next != null);
+            Assert.True(next.flags.IsKeep());
+            Assert.Equal(1, (int)Call(RemoteConfigs.GetAbConfig(), "GetGroupId"));
+
+            var output = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(output);
+            try { new BoEventSender(false).Send("level_start"); }
+            finally { Console.SetOut(console); }
+            Assert.Contains("ab=7:1", output.ToString());
+        }
+
+        [Fact]
+        public void TheRewardForARegisteredAccountIsPaidOnce()
+        {
+            var storage = MonoSingleton<StorageController>.Instance;
+            var game = MonoSingleton<GameController>.Instance;
+            int coins = storage.Progress.Coins;
+            Assert.False(storage.Progress.WhaleConnectRewardReceived);
+
+            new DorberoIdRewardManager().AddRewardCoins();
+            Assert.Equal(coins + ResourceManager.GetGameSettings().facebook_login_reward_coins, storage.Progress.Coins);
+            Assert.True(storage.Progress.WhaleConnectRewardReceived);
         }
     }
 }

@@ -2,12 +2,18 @@
 // GAME_RESOURCES_DIR setting can point elsewhere). A TextAsset is the file itself; a ScriptableObject is
 // JSON of its serialized fields (a string in place of an asset reference is that asset's path); art and
 // media are blank placeholders. Loaded assets are kept, so a path gives the same object each time.
+// A prefab (a GameObject, or a component of one) is JSON of its object: {"components": {"Full.Type.Name":
+// {serialized fields}}, "children": {"name": {the same}}, "click": "Method"}. The template is made once,
+// outside the scene (no Awake runs on it); its components get the fields given and the placeholders for
+// the rest; "click" stands for the wiring of a button's On Click list in the prefab: the object's Button
+// calls that method of the first component, on the object or above it, that has one (PrefabClick).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 
 namespace UnityEngine
@@ -69,6 +75,13 @@ namespace UnityEngine
             string name = Path.GetFileName(path);
             if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract)
                 return file == null ? null : LoadScriptableObject(file, type, name);
+            if (file != null && Path.GetExtension(file) == ".json" && type == typeof(GameObject))
+                return LoadPrefab(file, name);
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                var prefab = Load(path, typeof(GameObject)) as GameObject;
+                return prefab != null ? prefab.GetComponent(type) : null;
+            }
             if (file != null && (type == typeof(Object) || type == typeof(TextAsset)) && TextExtensions.Contains(Path.GetExtension(file)))
                 return new TextAsset(File.ReadAllBytes(file)) { name = name };
             if (type == typeof(Object) || type == typeof(TextAsset) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
@@ -88,6 +101,72 @@ namespace UnityEngine
             Lifecycle.Call(so, "Awake");
             Lifecycle.Call(so, "OnEnable");
             return so;
+        }
+
+        // A prefab's template: kept under an inactive holder that is not in the scene, so that it is active
+        // itself (as are its copies) while none of its scripts wakes.
+        private static GameObject LoadPrefab(string file, string name)
+        {
+            var holder = new GameObject("Prefabs", false, false);
+            var prefab = MakePrefabObject(JObject.Parse(File.ReadAllText(file)), name, holder.transform);
+            foreach (var go in Subtree(prefab))
+            {
+                EngineHost.objects.Remove(go);
+                foreach (var mb in go.components.OfType<MonoBehaviour>()) EngineHost.behaviours.Remove(mb);
+            }
+            return prefab;
+        }
+
+        private static GameObject MakePrefabObject(JObject json, string name, Transform parent)
+        {
+            var go = new GameObject(name, true, true);
+            go.transform.LinkParent(parent);
+            var added = new List<KeyValuePair<Component, JObject>>();
+            foreach (var entry in (json["components"] as JObject)?.Properties() ?? Enumerable.Empty<JProperty>())
+            {
+                var type = Lifecycle.FindType(entry.Name);
+                if (type == null) throw new InvalidOperationException("Prefab " + name + ": no component type " + entry.Name);
+                foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
+                    foreach (var t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                        if (t != null && !t.IsAbstract && !typeof(Transform).IsAssignableFrom(t) && go.GetComponent(t) == null)
+                            added.Add(new KeyValuePair<Component, JObject>(Attach(go, t), null));
+                added.Add(new KeyValuePair<Component, JObject>(Attach(go, type), entry.Value as JObject));
+            }
+            foreach (var child in (json["children"] as JObject)?.Properties() ?? Enumerable.Empty<JProperty>())
+                MakePrefabObject((JObject)child.Value, child.Name, go.transform);
+            string click = (string)json["click"];
+            if (click != null)
+            {
+                var target = go.GetComponentsInParent<Component>(true).FirstOrDefault(c => c.GetType().GetMethod(click, Type.EmptyTypes) != null);
+                if (target == null) throw new InvalidOperationException("Prefab " + name + ": nothing has " + click);
+                var call = (PrefabClick)Attach(go, typeof(PrefabClick));
+                call.target = target;
+                call.method = click;
+            }
+
+            // The fields given first, then the placeholders for those still empty.
+            foreach (var pair in added)
+            {
+                if (pair.Value != null)
+                    JsonSerializer.Create(AssetSettings).Populate(pair.Value.CreateReader(), pair.Key);
+                Placeholders.Fill(pair.Key);
+            }
+            return go;
+        }
+
+        private static Component Attach(GameObject go, Type type)
+        {
+            var c = (Component)Activator.CreateInstance(type, true);
+            go.Attach(c);
+            return c;
+        }
+
+        private static IEnumerable<GameObject> Subtree(GameObject go)
+        {
+            yield return go;
+            foreach (var child in go.transform.children.ToArray())
+                foreach (var g in Subtree(child.gameObject))
+                    yield return g;
         }
 
         // The settings asset of a type that ships under Resources/ (a file named after the type), or null.
@@ -175,6 +254,19 @@ namespace UnityEngine
             }
 
             public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) { writer.WriteNull(); }
+        }
+    }
+
+    // A button's On Click entry of a prefab: the object's Button calls the method of the target.
+    internal sealed class PrefabClick : MonoBehaviour
+    {
+        internal Component target;
+        internal string method;
+
+        private void Awake()
+        {
+            var button = GetComponent<UI.Button>();
+            if (button != null) button.onClick.AddListener(() => Lifecycle.CallByName(target, method, null));
         }
     }
 
