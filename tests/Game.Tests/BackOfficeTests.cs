@@ -456,7 +456,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheRewardForARegisteredAccountIsPaidOnce()
+        public void TheDorberoIdRewardPaysTheSettingsCoinsAndKeepsThatItWasPaid()
         {
             var storage = MonoSingleton<StorageController>.Instance;
             var game = MonoSingleton<GameController>.Instance;
