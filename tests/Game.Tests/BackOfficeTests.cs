@@ -161,11 +161,9 @@ namespace Game.Tests
             Call(DorberoIdService(), "UpdateRegisteredAccount", Get(Send(Call(server, "SubmitCode", requestId, SentCode())), "data"));
         }
 
-        private static DorberoIdOverlayManager ShowOverlay()
+        private static void ShowOverlay()
         {
-            var overlay = new DorberoIdOverlayManager();
-            overlay.ShowOverlay();
-            return overlay;
+            new DorberoIdOverlayManager().ShowOverlay();
         }
 
         // The active object of that name or path (the last one, as the player finds it).
@@ -459,7 +457,6 @@ namespace Game.Tests
         public void TheDorberoIdRewardPaysTheSettingsCoinsAndKeepsThatItWasPaid()
         {
             var storage = MonoSingleton<StorageController>.Instance;
-            var game = MonoSingleton<GameController>.Instance;
             int coins = storage.Progress.Coins;
             Assert.False(storage.Progress.WhaleConnectRewardReceived);
 
