@@ -107,8 +107,10 @@ namespace UnityEngine
         // itself (as are its copies) while none of its scripts wakes.
         private static GameObject LoadPrefab(string file, string name)
         {
+            var json = JToken.Parse(File.ReadAllText(file)) as JObject;
+            if (json == null || json["components"] == null) return null; // not a prefab
             var holder = new GameObject("Prefabs", false, false);
-            var prefab = MakePrefabObject(JObject.Parse(File.ReadAllText(file)), name, holder.transform);
+            var prefab = MakePrefabObject(json, name, holder.transform);
             foreach (var go in Subtree(prefab))
             {
                 EngineHost.objects.Remove(go);
