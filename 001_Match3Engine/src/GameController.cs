@@ -5,7 +5,8 @@
  * and hands them out; the parts that are game units hear of the game's start (OnGameReset, then
  * OnGameStart), of each scene loaded (OnLevelChanged) and of each game event (RaiseEvent), and the
  * updateable ones are updated each frame. In the garden it runs the garden's queue of popups and
- * actions and the actions kept for the next garden load. Losing a match-3 level costs a heart and
+ * actions and the actions kept for the next garden load, and opens the garden's main window (GameUI)
+ * as the garden loads. Losing a match-3 level costs a heart and
  * tells OnLoseLife; quitting one goes back to the garden. The parts that wait on classes still to
  * come (offers, daily bonus and challenges, plantation, calendar, tournaments, push rewards) stand in
  * GameController.Parts.cs.
@@ -119,9 +120,18 @@ public partial class GameController : MonoSingleton<GameController>
 
 		if (!GameConstants.GARDEN_SCENE.Equals(levelName))
 		{
+			// The window system outlives the garden: its main window goes with it.
+			if (UIMainController.HasInstance && UIMainController.Instance.HasWindow(UIWindowType.GameUI.ToString()))
+			{
+				UIMainController.Instance.MainUIDialog.CloseWindow(false);
+			}
 			return;
 		}
 		OnGardenLoaded();
+		if (UIMainController.HasInstance)
+		{
+			UIMainController.Instance.MainUIDialog.OpenWindow();
+		}
 		Action[] actions = _actionsOnGardenLoad.ToArray();
 		_actionsOnGardenLoad.Clear();
 		foreach (Action action in actions)

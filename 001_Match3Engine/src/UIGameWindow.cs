@@ -4,7 +4,9 @@
  * magic box and teams buttons, and the tournament points just won. Its buttons lead on: to a match-3
  * level (the level's window), the journal and the wardrobe dialogs, the customization of a building
  * or a pet, the invitation of friends. The back key does not close it. The members that lead to the
- * town's and the match-3 level's classes stand in UIGameWindow.Town.cs.
+ * town's and the match-3 level's classes stand in UIGameWindow.Town.cs. The top panel shows the
+ * player's coins, stars and lives, read as the window opens and kept up by the UI events that
+ * GameController sends as they change.
  */
 using System;
 using Match3Engine;
@@ -24,6 +26,46 @@ public partial class UIGameWindow : UIBaseWindow
 
 	[SerializeField]
 	private TMP_Text _addedTPointsText;
+
+	[SerializeField]
+	private TMP_Text _coinsCountText;
+
+	[SerializeField]
+	private TMP_Text _starsCountText;
+
+	[SerializeField]
+	private TMP_Text _heartsCountText;
+
+	public override void OpenWindow()
+	{
+		base.OpenWindow();
+		GameController game = MonoSingleton<GameController>.Instance;
+		_coinsCountText.text = game.GetCoins().ToString();
+		_starsCountText.text = game.GetStars().ToString();
+		_heartsCountText.text = game.GetHearts().ToString();
+	}
+
+	public override void ReceiveUIEvents(UIEventsArgs args)
+	{
+		base.ReceiveUIEvents(args);
+		UIEventsValueChangedArgs valueArgs = args as UIEventsValueChangedArgs;
+		if (valueArgs == null)
+		{
+			return;
+		}
+		switch (args.eventType)
+		{
+		case UIEventType.CoinsUpdated:
+			_coinsCountText.text = valueArgs.NewValue.ToString();
+			break;
+		case UIEventType.StarsUpdated:
+			_starsCountText.text = valueArgs.NewValue.ToString();
+			break;
+		case UIEventType.HeartsUpdated:
+			_heartsCountText.text = valueArgs.NewValue.ToString();
+			break;
+		}
+	}
 
 	public override void TryCloseWindowByEscapeButton()
 	{

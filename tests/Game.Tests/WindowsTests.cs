@@ -1,0 +1,110 @@
+// The windows and dialogs as the start joins them: the garden's main window with the saved counters,
+// and dialogs queued with OpenInQueue opening one after the other as each closes.
+using System;
+using System.IO;
+using Assets.Scripts.Core;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class WindowsTests : IDisposable
+    {
+        private readonly string _dataDir = Path.Combine(Path.GetTempPath(), "windows-tests-" + Guid.NewGuid().ToString("N"));
+
+        public WindowsTests()
+        {
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
+            EngineHost.Reset();
+            EngineHost.SceneStarter = scene =>
+            {
+                if (scene != "GardenScene") return false;
+                new GameObject("GameController").AddComponent<GameController>();
+                return true;
+            };
+        }
+
+        public void Dispose()
+        {
+            EngineHost.Reset();
+            EngineHost.SceneStarter = null;
+            MainBootstrapper.IsInitialized = false;
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
+            if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
+        }
+
+        private static void Start()
+        {
+            new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
+            for (int i = 0; i < 60 && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
+            Assert.True(MainBootstrapper.IsInitialized);
+            EngineHost.RunFor(0.5f);
+        }
+
+        private static string Text(Component window, string name)
+        {
+            return window.transform.Find(name).GetComponent<TMP_Text>().text;
+        }
+
+        [Fact]
+        public void TheGardenShowsItsMainWindowWithTheSavedCounters()
+        {
+            var storage = MonoSingleton<StorageController>.Instance;
+            storage.Progress.Coins = 250;
+            storage.Progress.Stars = 7;
+            storage.Progress.Hearts = 3;
+            storage.SaveAll(force: true);
+            EngineHost.Reset();
+
+            Start();
+
+            UIGameWindow window = UIMainController.Instance.MainUIDialog;
+            Assert.True(window.gameObject.activeInHierarchy);
+            Assert.True(window.IsWindowCompletelyOpen());
+            Assert.Equal("250", Text(window, "_coinsCountText"));
+            Assert.Equal("7", Text(window, "_starsCountText"));
+            Assert.Equal("3", Text(window, "_heartsCountText"));
+
+            // The counters follow the values as the game changes them.
+            GameController.Instance.AddCoins(50);
+            GameController.Instance.AddHearts(1);
+            Assert.Equal("300", Text(window, "_coinsCountText"));
+            Assert.Equal("4", Text(window, "_heartsCountText"));
+        }
+
+        [Fact]
+        public void QueuedDialogsOpenOneAfterTheOtherAsEachCloses()
+        {
+            Start();
+            IDialogManager dialogs = ManagerLocator.Get<IDialogManager>();
+            string closed = "";
+
+            dialogs.OpenInQueue<InfoDialog>("First", p => closed += "First:" + p.CallbackType + ";");
+            dialogs.OpenInQueue<InfoDialog>("Second", p => closed += "Second:" + p.CallbackType + ";");
+            dialogs.OpenBeforeQueue<InfoDialog>("Third", p => closed += "Third:" + p.CallbackType + ";");
+
+            Assert.True(dialogs.IsDialogueOpened("First"));
+            Assert.True(dialogs.IsDialogueQueued("Second"));
+            Assert.True(dialogs.IsDialogueQueued("Third"));
+            Assert.False(dialogs.IsDialogueOpened("Second"));
+
+            // The one put before the queue comes next; each opens once the one before it has gone.
+            dialogs.GetDialogByName<InfoDialog>("First").OnAcceptButtonClick();
+            Assert.False(dialogs.IsDialogueOpened("Third"));
+            EngineHost.RunFor(1f);
+            Assert.True(dialogs.IsDialogueOpened("Third"));
+            Assert.False(dialogs.IsDialogueOpened("Second"));
+
+            dialogs.GetDialogByName<InfoDialog>("Third").TryCloseWindowByEscapeButton();
+            EngineHost.RunFor(1f);
+            Assert.True(dialogs.IsDialogueOpened("Second"));
+            Assert.False(dialogs.IsDialogueQueued("Second"));
+
+            dialogs.GetDialogByName<InfoDialog>("Second").Close();
+            EngineHost.RunFor(1f);
+            Assert.False(dialogs.HasOpenedDialogs());
+            Assert.Equal("First:Accepted;Third:Denied;Second:None;", closed);
+        }
+    }
+}
