@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 namespace Presets
 {
-    public abstract class PresetData : Node
+    public abstract class PresetData : Assets.Scripts.Cutscene.Node
     {
         public int id;
     }
