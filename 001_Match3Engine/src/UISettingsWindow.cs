@@ -52,6 +52,12 @@ public class UISettingsWindow : UIBaseWindow, ILocalize
 	[SerializeField]
 	private TMP_Text _pushesTextElement;
 
+	[SerializeField]
+	private Button _closeButton;
+
+	[SerializeField]
+	private Button _rateUsButton;
+
 	private const string LOG_IN_TEXT_KEY = "SettingsWindow.FBLogIn";
 
 	private const string LOG_OUT_TEXT_KEY = "SettingsWindow.FBLogOut";
@@ -77,6 +83,10 @@ public class UISettingsWindow : UIBaseWindow, ILocalize
 		versionTextElement.text = GetVersionText();
 		_languages = Language.languageFilter.ToArray();
 		CreateLanguageButtons();
+		_musicToggle.onValueChanged.AddListener(OnSwitchMusic);
+		_soundToggle.onValueChanged.AddListener(OnSwitchSound);
+		_closeButton.onClick.AddListener(CloseWindow);
+		_rateUsButton.onClick.AddListener(OnRateUsButtonClick);
 	}
 
 	public override void OpenWindow()

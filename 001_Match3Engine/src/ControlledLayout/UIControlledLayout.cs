@@ -1,0 +1,19 @@
+/*
+ * A layout that its owner controls: the layout groups on its rectangle place its children when the
+ * owner asks (CalculateLayout, after it has added or removed elements), at once rather than at the
+ * next canvas update.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace ControlledLayout
+{
+	[RequireComponent(typeof(RectTransform))]
+	public class UIControlledLayout : MonoBehaviour, IWithLayout
+	{
+		public void CalculateLayout()
+		{
+			LayoutRebuilder.ForceRebuildLayoutImmediate((RectTransform)transform);
+		}
+	}
+}
