@@ -7,8 +7,16 @@ public class UIRateUsPopUp : UIBaseWindow
     private const string OPEN_ANIMATION_NAME = "animate";
     public GameObject[] rateStars;
 
+    [SerializeField] private UnityEngine.UI.Button _okButton;
+
     private RateUsLocation _location;
     private int _currentRate = 1;
+
+    protected override void CreateWindow()
+    {
+        base.CreateWindow();
+        _okButton.onClick.AddListener(ClickOkButton);
+    }
 
     [ContextMenu("OpenWindow")]
     public override void OpenWindow()

@@ -2,14 +2,6 @@ using Scripts.UI.Windows.PostGameWindow.PostLevelRewards.Base;
 using TMPro;
 using UnityEngine;
 
-public enum UIRewardType
-{
-	Coins = 0,
-	Lifes = 1,
-	Facebook = 2
-}
-
-
 [UIWindow("RewardWindow", false, UILayer.MiddleWindow)]
 public class UIRewardWindow : UIPopupWindow
 {

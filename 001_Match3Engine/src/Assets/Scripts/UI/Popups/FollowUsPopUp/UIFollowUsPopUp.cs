@@ -10,7 +10,15 @@ namespace Assets.Scripts.UI.Popups.FollowUsPopUp
     {
         [SerializeField] private TMP_Text _rewardLabel;
 
+        [SerializeField] private UnityEngine.UI.Button _okButton;
+
         private int _rewardCoins;
+
+        protected override void CreateWindow()
+        {
+            base.CreateWindow();
+            _okButton.onClick.AddListener(ActionButtonOkClick);
+        }
 
         public override void OpenWindow()
         {
