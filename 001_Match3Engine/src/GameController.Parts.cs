@@ -1,5 +1,5 @@
 /*
- * GameController's parts: the interface's notifications, the characters, special offers, the daily
+ * GameController's parts: the characters, special offers, the daily
  * bonus and challenges, the plantation, the calendar, the tournaments (idle, mock or real as the
  * tournament settings say, and whether the player may enter them), the notifications and the push
  * rewards, and the currency and match-3 type getters. They are made at the start, hear of each scene
@@ -12,8 +12,6 @@ using UnityEngine;
 public partial class GameController
 {
 	public CharactersController Characters { get; private set; }
-
-	public UINotificationsController UINotifications { get; private set; }
 
 	[SerializeField]
 	private CrossCurrencyManagerImpl _currencyGetter;
@@ -55,7 +53,6 @@ public partial class GameController
 	partial void CreateParts()
 	{
 		Characters = new CharactersController();
-		UINotifications = new UINotificationsController();
 		Notifications = new NotificationsController();
 		SpecialOffers = new SpecialOffersController();
 
@@ -89,7 +86,6 @@ public partial class GameController
 
 	partial void OnPartsLevelChanged(string levelName)
 	{
-		UINotifications.OnLevelChanged(levelName);
 		DailyBonus.OnLevelChanged(levelName);
 		DailyChallenges.OnLevelChanged(levelName);
 		Plantation.OnLevelChanged(levelName);

@@ -31,6 +31,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	public GameEventsQueue GardenSceneGameEventsQueue { get; private set; }
 
+	public UINotificationsController UINotifications { get; private set; }
+
 	/// <summary>
 	/// Minutes between the last save of the previous run and this start.
 	/// </summary>
@@ -65,6 +67,7 @@ public partial class GameController : MonoSingleton<GameController>
 	protected override void Init()
 	{
 		DontDestroyOnLoad(gameObject);
+		UINotifications = new UINotificationsController();
 
 		int saveTime = Progress.SaveTime;
 		AbsenceTimeInMinutes = saveTime > 0 ? Math.Max(0, DateTimeUtils.GetCurrentTime() - saveTime) / 60 : 0;
@@ -116,6 +119,7 @@ public partial class GameController : MonoSingleton<GameController>
 
 	private void OnLevelChanged(string levelName)
 	{
+		UINotifications.OnLevelChanged(levelName);
 		OnPartsLevelChanged(levelName);
 
 		if (!GameConstants.GARDEN_SCENE.Equals(levelName))

@@ -1,6 +1,6 @@
 /*
  * The features' settings that ResourceManager hands out: tournaments, social sharing, the roulette's
- * items, the journal, the users' feedback and the invite links' texts, each loaded once like the rest.
+ * items, the users' feedback and the invite links' texts, each loaded once like the rest.
  */
 using Assets.Scripts.Settings;
 
@@ -9,7 +9,6 @@ public static partial class ResourceManager
     private static TournamentSettings _tournamentSettings;
     private static SocialSettings _socialSettings;
     private static RouletteItemsCollection _rouletteItemsCollection;
-    private static JournalSettings _journalSettings;
     private static UsersFeedbackSettings _userFeedbackSettings;
     private static InviteLinkLocalizationController _inviteLinkLocalizationController;
 
@@ -26,11 +25,6 @@ public static partial class ResourceManager
     public static RouletteItemsCollection GetRouletteItemsCollections()
     {
         return Get(ref _rouletteItemsCollection, GameConstants.PATH_TO_ROULETTE_ITEMS_COLLECTION);
-    }
-
-    public static JournalSettings GetJournalSettings()
-    {
-        return Get(ref _journalSettings, GameConstants.PATH_TO_JOURNAL_SETTINGS);
     }
 
     public static UsersFeedbackSettings GetUserFeedbackSettings()

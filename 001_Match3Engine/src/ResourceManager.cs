@@ -4,7 +4,7 @@
  * it; an asset that does not ship answers null. GetResource loads a resource by path, or by folder
  * and name. GetDialogunAsset takes a dialogue prefab from the commonresources bundle, which holds the
  * DialoguePrefabs folder of Resources. The settings of the features (tournaments, social, roulette,
- * journal, feedback, invite links) stand in ResourceManager.Features.cs.
+ * feedback, invite links) stand in ResourceManager.Features.cs.
  */
 using UnityEngine;
 
@@ -18,6 +18,7 @@ public static partial class ResourceManager
     private static InitialBundlesTasksSettings _initialBundlesTasksSettings;
     private static BundlesLoadSettings _bundlesLoadSettings;
     private static AdsSettings _adsSettings;
+    private static JournalSettings _journalSettings;
 
     public static GeneralSettings GetGeneralSettings()
     {
@@ -27,6 +28,11 @@ public static partial class ResourceManager
     public static GameSettings GetGameSettings()
     {
         return Get(ref _gameSettings, GameConstants.PATH_TO_GAME_SETTINGS);
+    }
+
+    public static JournalSettings GetJournalSettings()
+    {
+        return Get(ref _journalSettings, GameConstants.PATH_TO_JOURNAL_SETTINGS);
     }
 
     public static SceneSettings GetSceneSettings()

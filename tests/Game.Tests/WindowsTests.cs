@@ -1,7 +1,8 @@
 // The windows and dialogs as the start joins them: the garden's main window with the saved counters,
-// and dialogs queued with OpenInQueue opening one after the other as each closes.
+// dialogs queued with OpenInQueue opening one after the other as each closes, and the UI's "new" marks.
 using System;
 using System.IO;
+using System.Reflection;
 using Assets.Scripts.Core;
 using TMPro;
 using UnityEngine;
@@ -105,6 +106,40 @@ namespace Game.Tests
             EngineHost.RunFor(1f);
             Assert.False(dialogs.HasOpenedDialogs());
             Assert.Equal("First:Accepted;Third:Denied;Second:None;", closed);
+        }
+
+        private static UINotification Mark(string key)
+        {
+            var go = new GameObject("mark " + key);
+            go.SetActive(false);
+            var mark = go.AddComponent<UINotification>();
+            // The key that the prefab gives the mark.
+            typeof(UINotification).GetField("_notifierId", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(mark, key);
+            go.SetActive(true);
+            return mark;
+        }
+
+        [Fact]
+        public void AMarkCountsTheNewThingsUnderItsKeyUntilTheyAreViewed()
+        {
+            Start();
+            ProgressData progress = MonoSingleton<StorageController>.Instance.Progress;
+            progress.AddUInotificationFlags(UINotificationsFlags.NewQuest);
+            progress.AddUInotificationFlags(UINotificationsFlags.NewStoryPhoto);
+
+            UINotification journal = Mark(UIConstants.UI_NOTIFICATION_KEY_JOURNAL);
+            UINotification quests = Mark(UIConstants.UI_NOTIFICATION_KEY_QUESTS);
+            UINotification wardrobe = Mark(UIConstants.UI_NOTIFICATION_KEY_WARDROBE);
+            Assert.Equal("2", Text(journal, "_number"));
+            Assert.True(journal.transform.Find("_notifierGameObject").gameObject.activeSelf);
+            Assert.Equal("!", Text(quests, "_number"));
+            Assert.False(wardrobe.transform.Find("_notifierGameObject").gameObject.activeSelf);
+
+            // Viewing the quests' mark clears its flag and every mark on screen follows.
+            quests.ViewNotifier();
+            Assert.False(progress.CheckUINotificationFlags(UINotificationsFlags.NewQuest));
+            Assert.False(quests.transform.Find("_notifierGameObject").gameObject.activeSelf);
+            Assert.Equal("!", Text(journal, "_number"));
         }
     }
 }
