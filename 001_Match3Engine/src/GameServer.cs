@@ -7,24 +7,23 @@
  * message counts and Match3 tournaments go to the IGameServerEventHandler hooks. The game counts
  * as online while the last call got an answer; a change is told to the hooks and to the game.
  * With no session a check logs in again, so the connection comes back by itself. The sections of
- * the server's API share the one GameServerAPI and the account.
+ * the server's API share the one GameServerAPI and the account. The parts that wait on other areas
+ * stand beside this file: the reconciliation of the progress (GameServer.Resolver.cs) and the
+ * offers, the offline session events and the check's payment hooks (GameServer.Shop.cs).
  */
 using System;
 using SimpleJSON;
 using UnityEngine;
 
-public class GameServer : MonoSingleton<GameServer>
+public partial class GameServer : MonoSingleton<GameServer>
 {
     private const string UNAUTHORIZED_SESSION_ID = "UNAUTH";
-
-    public ConflictResolver conflictResolver = new ConflictResolver();
 
     private readonly GameServerTimer _timer = new GameServerTimer();
     private GameServerAPI _api;
     private GameServerAccount _account;
     private PNGameServerInterface _pnInterface;
     private FBGameServerInterface _fbInterface;
-    private SessionTracker _sessionTracker;
     private bool _isOnline;
     private bool _isLoggingIn;
     private bool _isChecking;
@@ -41,8 +40,6 @@ public class GameServer : MonoSingleton<GameServer>
     public M3TournamentsGameServerInterface M3Tournament { get; private set; }
 
     public SpecialEventsGameServerInterface SpecialEvents { get; private set; }
-
-    public OffersGameServerInterface Offers { get; private set; }
 
     public InviteGameServerInterface Invite { get; private set; }
 
@@ -64,16 +61,18 @@ public class GameServer : MonoSingleton<GameServer>
         _account = new GameServerAccount();
         M3Tournament = new M3TournamentsGameServerInterface(_api);
         SpecialEvents = new SpecialEventsGameServerInterface(_api);
-        Offers = new OffersGameServerInterface(_api);
         Invite = new InviteGameServerInterface(_api);
         _pnInterface = new PNGameServerInterface(_api);
         _fbInterface = new FBGameServerInterface(_api);
-        _sessionTracker = new SessionTracker();
-        EventManager.Instance.AddHandler(new GSEventHandler());
+        OnInit();
 
         _checkInterval = ConstantsNetwork.AUTO_CHECKER_DEFAULT_INTERVAL;
-        UpdateAccountData();
+        LogIn(null);
     }
+
+    partial void OnInit();
+
+    partial void OnLoggedIn();
 
     private void Update()
     {
@@ -83,25 +82,11 @@ public class GameServer : MonoSingleton<GameServer>
         }
     }
 
-    private void OnApplicationPause(bool pause)
-    {
-        if (pause)
-        {
-            _sessionTracker.OnAppPause();
-            _sessionTracker.SaveSession();
-        }
-        else
-        {
-            _sessionTracker.OnAppResume();
-        }
-    }
-
     /// <summary>
-    /// Logs in again with the current account. onComplete runs once the server has answered or
-    /// could not be reached, after the progress has been reconciled through resolverBehaviour (the
-    /// start-of-game behaviour when null).
+    /// Logs in again with the current account; onComplete runs once the server has answered or
+    /// could not be reached.
     /// </summary>
-    public void UpdateAccountData(Action onComplete = null, BaseResolverBehaviour resolverBehaviour = null)
+    private void LogIn(Action onComplete)
     {
         UserAccountController.Instance.UpdateUserAccount();
         GameServerAuthType authType = ConstantsNetwork.FACEBOOK_AUTH.Equals(UserAccountController.Instance.GetServerAuthType())
@@ -113,12 +98,12 @@ public class GameServer : MonoSingleton<GameServer>
         var request = new GameServerPostRequest
         {
             path = ConstantsNetwork.LINK_LOGIN,
-            callback = response => OnLogin(response, onComplete, resolverBehaviour ?? new OnStartResolverBehaviour())
+            callback = response => OnLogin(response, onComplete)
         };
         _api.Post(request, _account, authType);
     }
 
-    private void OnLogin(GameServerResponse response, Action onComplete, BaseResolverBehaviour resolverBehaviour)
+    private void OnLogin(GameServerResponse response, Action onComplete)
     {
         _isLoggingIn = false;
         SetOnline(response.status != GameServerResponseStatus.WWWError);
@@ -135,11 +120,10 @@ public class GameServer : MonoSingleton<GameServer>
                 _abGroups[i] = ab[i].Value;
             }
 
-            _sessionTracker.TrackOfflineEvents();
+            OnLoggedIn();
             CheckServerForce();
         }
 
-        conflictResolver.Resolve(resolverBehaviour);
         EventHelper.SafeCall(onComplete);
     }
 
@@ -154,7 +138,7 @@ public class GameServer : MonoSingleton<GameServer>
         {
             if (!_isLoggingIn)
             {
-                UpdateAccountData();
+                LogIn(null);
             }
             return;
         }
