@@ -17,7 +17,8 @@ public class MainBootstrapper : BaseBootstrapper
 		ManagerLocator.RegisterManager<IDialogManager>(new DialogManager(_dialogsParent));
 	}
 
-	// Then the load operations run: the last scene the player was in loads.
+	// Then the load operations run: the install referrer is read, the start's bundles load and the last
+	// scene the player was in loads.
 	private void Start()
 	{
 		UIMainController windows = UIMainController.Instance;
@@ -25,6 +26,11 @@ public class MainBootstrapper : BaseBootstrapper
 		OperationsLoader loader = new GameObject("OperationsLoader").AddComponent<OperationsLoader>();
 		loader.LoadAsync(new GameLoadOperation[]
 		{
+			new InstallReferrerOperation(),
+			new LoadInitialBundleOperation("settings"),
+			new LoadInitialBundleOperation("uibundle"),
+			new LoadInitialBundleOperation("commonresources"),
+			new LoadInitialBundleOperation("audioresources"),
 			new InitialLoadSceneOperation()
 		}, null, success => Initialize());
 	}
