@@ -10,7 +10,10 @@ namespace TMPro
         public Material material;
     }
 
-    public class TMP_FontAsset : TMP_Asset { }
+    public class TMP_FontAsset : TMP_Asset
+    {
+        public Texture2D atlas;
+    }
 
     public class TMP_ColorGradient : ScriptableObject { }
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Valrolia.GameAnalytics;
 using AndroidCustomNotifications.Notifications;
 
 namespace Notifications {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Valrolia.GameAnalytics;
 
 namespace Notifications
 {

@@ -39,6 +39,8 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) { _properties[name] = value; }
 
+        public void SetFloat(int nameID, float value) { SetFloat(Shader.NameOf(nameID), value); }
+
         public float GetFloat(string name) { return Get(name, 0f); }
 
         public void SetInt(string name, int value) { _properties[name] = value; }
@@ -73,6 +75,19 @@ namespace UnityEngine
     {
         public static Shader Find(string name) { return new Shader { name = name }; }
 
-        public static int PropertyToID(string name) { return name.GetHashCode(); }
+        private static readonly System.Collections.Generic.Dictionary<int, string> _names = new System.Collections.Generic.Dictionary<int, string>();
+
+        public static int PropertyToID(string name)
+        {
+            int id = name.GetHashCode();
+            _names[id] = name;
+            return id;
+        }
+
+        internal static string NameOf(int nameID)
+        {
+            string name;
+            return _names.TryGetValue(nameID, out name) ? name : nameID.ToString();
+        }
     }
 }
