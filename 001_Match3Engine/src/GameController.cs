@@ -264,6 +264,17 @@ public partial class GameController : MonoSingleton<GameController>
 	}
 
 	/// <summary>
+	/// Adds seconds of unlimited hearts, from now or from the end of those that still last.
+	/// </summary>
+	public void AddInfiniteHearts(int seconds)
+	{
+		int now = DateTimeUtils.GetCurrentTime();
+		Progress.InfiniteHeartsEndTime = Math.Max(now, Progress.InfiniteHeartsEndTime) + seconds;
+		NotifyValueChanged(UIEventType.HeartsUpdated, Progress.Hearts);
+		Storage.SaveAll();
+	}
+
+	/// <summary>
 	/// Unlimited hearts are the NotSpendHearts booster; the saves keep no unlimited time for the
 	/// other boosters.
 	/// </summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Assets.Scripts.Common.Rewards;
 using SimpleJSON;
 
 public class RewardsList

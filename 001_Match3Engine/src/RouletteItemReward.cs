@@ -1,4 +1,3 @@
-using Assets.Scripts.Common.Rewards;
 using UnityEngine;
 
 public class RouletteItemReward : BaseReward

@@ -1,4 +1,3 @@
-using Assets.Scripts.Common.Rewards;
 
 public class SimpleAnimalReward : BaseReward
 {

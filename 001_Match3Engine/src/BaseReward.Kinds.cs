@@ -1,0 +1,37 @@
+/*
+ * The kinds of reward that wait on the currencies, the roulette, the pets, the town and the shop:
+ * CreateRewardByType makes them here.
+ */
+public abstract partial class BaseReward
+{
+	static partial void CreateKindReward(RewardType type, int amount, string reqName, string additionalName, ref BaseReward reward)
+	{
+		switch (type)
+		{
+			case RewardType.Keys:
+				reward = new KeysReward(amount);
+				break;
+			case RewardType.Frendies:
+				reward = new FrendiesReward(amount);
+				break;
+			case RewardType.RouletteSpin:
+				reward = new RouletteSpinReward(reqName, amount);
+				break;
+			case RewardType.RouletteItem:
+				reward = new RouletteItemReward(reqName);
+				break;
+			case RewardType.Animal:
+				reward = new SimpleAnimalReward(reqName);
+				break;
+			case RewardType.PetSkin:
+				reward = new PetSkinReward(reqName, additionalName);
+				break;
+			case RewardType.BuildingProgress:
+				reward = new BuildingProgressReward(reqName, additionalName);
+				break;
+			case RewardType.ShopItem:
+				reward = new ShopReward(reqName);
+				break;
+		}
+	}
+}
