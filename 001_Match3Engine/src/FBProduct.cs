@@ -1,4 +1,4 @@
-public class FBProduct : IapProduct
+public class FBProduct : IAPProduct
 {
     public FBProduct(IIapProductData data) : base(data)
     { }

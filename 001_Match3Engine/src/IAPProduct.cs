@@ -1,11 +1,14 @@
+using System.Collections.Generic;
 using System.Linq;
 using SimpleJSON;
 
 /// <summary>
 ///  Used to decouple the game product representation from Purchaser.Product that is part of UnityIAP
 /// </summary>
-public class IAPProduct
+public class IAPProduct : IIapProduct
 {
+	private IIapProductHandler _handler;
+
 	public string Key { get; private set; }
 	public string HistoryKey { get; private set; }
 	public RewardsList RewardsList { get; private set; }
@@ -26,6 +29,14 @@ public class IAPProduct
 		RewardsList = new RewardsList( jsonClass["rewards"].AsArray, "id" );
 		PriceUSD = jsonClass["price"].AsFloat;
 		Type = (IAPProductType)jsonClass["type"].AsInt;
+	}
+
+	public IAPProduct( IIapProductData data )
+	{
+		Key = data.Key;
+		HistoryKey = string.IsNullOrEmpty( data.HistoryKey ) ? data.Key : data.HistoryKey;
+		RewardsList = new RewardsList( new List<BaseReward>() );
+		PriceUSD = data.UsdPrice;
 	}
 
 	public IAPProduct( ISpecialOfferProduct specialOfferProduct )
@@ -63,5 +74,37 @@ public class IAPProduct
 	public int GetTotalCoinsValue()
 	{
 		return RewardsList.Rewards.Sum( x => x.GetCoinsValue() );
+	}
+
+	float IIapProduct.PriceUsd
+	{
+		get { return PriceUSD; }
+	}
+
+	public void SetHandler( IIapProductHandler handler )
+	{
+		_handler = handler;
+	}
+
+	/// <summary>
+	/// Tells the product's handler (the offer pack or dialog that sells it) of its transaction's status.
+	/// </summary>
+	public void ChangeTxnStatus( TXN_RESULT result )
+	{
+		if ( _handler != null )
+		{
+			_handler.OnProductStatusChanged( this, result );
+		}
+	}
+
+	/// <summary>
+	/// The product was paid and validated: its handler gives what it sells.
+	/// </summary>
+	public void Consume( bool sandbox )
+	{
+		if ( _handler != null )
+		{
+			_handler.OnProductPurchased( this, sandbox );
+		}
 	}
 }

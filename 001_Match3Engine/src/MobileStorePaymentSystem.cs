@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Assets.Scripts.Analytics;
-using DataModel;
-using GameManager.Match3Module;
 using Match3Engine;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -271,7 +268,7 @@ public abstract class MobileStorePaymentSystem : IPaymentSystem, IStoreListener
 
         JSONObject iapData = new JSONObject(JSONObject.Type.OBJECT);
 
-        iapData.AddField("level", Match3Manager.GetMatch3TypeByType(Match3Type.Default).GetMatch3Level());
+        iapData.AddField("level", MonoSingleton<GameController>.Instance.GetMatch3Level());
         iapData.AddField("platform", GetPlatformName());
         iapData.AddFieldEscaped("receipt", payload);
         iapData.AddField("gold", 0);

@@ -70,7 +70,7 @@ namespace Game.Tests
             storage.Progress.Match3Level = 12;
             storage.Progress.AddFUEFlags(ProgressData.FUEFlags.TournamentStarted);
             storage.SavesData.AddBoosters(BoosterType.Bomb, 3);
-            storage.IAPHistory.AddNewPurchase("coins_pack_1");
+            storage.IAPHistory.AddNewPurchase(new IAPProduct(new ProductDto { key = "coins_pack_1" }));
             storage.SavesData.SpecialEvents.GetOrCreateById("ors").universalSave = new OneReelShowSaveItem { chestKeyCount = 2 };
             storage.SaveAll(force: true);
 
@@ -86,7 +86,7 @@ namespace Game.Tests
             Assert.Equal(12, next.Progress.Match3Level);
             Assert.True(next.Progress.CheckFUEFlags(ProgressData.FUEFlags.TournamentStarted));
             Assert.Equal(3, next.SavesData.GetBoosterCount(BoosterType.Bomb));
-            Assert.True(next.IAPHistory.IsProductPurchased("coins_pack_1"));
+            Assert.True(next.IAPHistory.IsProductPurchased(new IAPProduct(new ProductDto { key = "coins_pack_1" })));
             Assert.True(next.IAPHistory.IsDepositor());
             var ors = Assert.IsType<OneReelShowSaveItem>(next.SavesData.SpecialEvents.GetById("ors").universalSave);
             Assert.Equal(2, ors.chestKeyCount);

@@ -2,8 +2,8 @@
  * What the player bought with real money and which offers they saw: one IAPHistoryItem per product
  * (how many times, when last, the offer's version), the deposits' sum, last and largest value in US
  * dollars, the offers viewed, whether the bank's first-time hint was shown, and when the player
- * registered. A product or an offer is taken as the store's object: its key is its HistoryKey (else
- * Key, Id, ...) and its price its PriceUsd (else GetPrice); a string stands for a product's key.
+ * registered. A product is kept under its HistoryKey, and its price is its PriceUsd; an offer is taken
+ * as the store's object: its id is its Id (else Key, Name) and its version its OfferVersion.
  * OnSerialize/OnDeserialize move the lookup tables to and from the saved lists (IAPHistorySerializer).
  */
 using System;
@@ -52,7 +52,7 @@ public class IAPHistory
         return DepositsCount > 0 || _purchases.Count > 0;
     }
 
-    public void AddNewPurchase(object iapProduct, object sourceParams = null, int offerVersion = 0)
+    public void AddNewPurchase(IIapProduct iapProduct, SourceParameters sourceParams = default(SourceParameters), int offerVersion = 0)
     {
         var key = ProductKey(iapProduct);
         if (string.IsNullOrEmpty(key))
@@ -63,28 +63,28 @@ public class IAPHistory
             item.AddPurchase(1, now, offerVersion);
         else
             _purchases.Add(key, new IAPHistoryItem(key, 1, now, offerVersion));
-        var price = iapProduct is string ? 0f : SaveReflection.Read(iapProduct, 0f, "PriceUsd", "priceUsd", "GetPrice", "Price", "price");
+        var price = iapProduct.PriceUsd;
         DepositsCount++;
         TotalMoneySpent += price;
         LastDepositValue = price;
         MaxDepositValue = Math.Max(MaxDepositValue, price);
     }
 
-    public bool IsProductPurchased(object iapProduct)
+    public bool IsProductPurchased(IIapProduct iapProduct)
     {
         var key = ProductKey(iapProduct);
         return key != null && _purchases.ContainsKey(key);
     }
 
     // Whether the product was bought under that version of its offer (or a later one).
-    public bool IsProductPurchased(object iapProduct, int offerVersion)
+    public bool IsProductPurchased(IIapProduct iapProduct, int offerVersion)
     {
         var key = ProductKey(iapProduct);
         IAPHistoryItem item;
         return key != null && _purchases.TryGetValue(key, out item) && item.OfferVersion >= offerVersion;
     }
 
-    public int GetPurchaseCount(object iapProduct)
+    public int GetPurchaseCount(IIapProduct iapProduct)
     {
         var key = ProductKey(iapProduct);
         IAPHistoryItem item;
@@ -160,10 +160,9 @@ public class IAPHistory
         }
     }
 
-    private static string ProductKey(object iapProduct)
+    private static string ProductKey(IIapProduct iapProduct)
     {
-        var key = iapProduct as string;
-        return key ?? SaveReflection.Read<string>(iapProduct, null, "HistoryKey", "Key", "ProductKey", "Id", "id");
+        return iapProduct == null ? null : iapProduct.HistoryKey;
     }
 
     private static string OfferId(object offer)

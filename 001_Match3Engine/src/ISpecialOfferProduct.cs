@@ -1,0 +1,18 @@
+/// <summary>
+/// A special offer sold as an in-app product: its product's keys, the product it replaces, its
+/// rewards, its US dollar price and its offer's version.
+/// </summary>
+public interface ISpecialOfferProduct
+{
+	string GetProductKey();
+
+	string GetHistoryKey();
+
+	string GetPreviousProductKey();
+
+	RewardsList GetRewardList();
+
+	float GetUSDPrice();
+
+	int GetOfferVersion();
+}

@@ -1,0 +1,146 @@
+/*
+ * The in-app purchases: the products (IAPSettings' own and those the offers bring), the payment
+ * system of the device's store, and the purchases. BuyProductID hands a product to the store; the
+ * payment system reports each status change and each purchase that was paid and validated, which the
+ * controller passes to the product (and so to its handler, which gives the rewards) and to the
+ * buyer's callback. SourceParams names where the player opened the shop, for the purchase's records.
+ * The payment system of the device's store is made in IapController.Store.cs; without one no product
+ * is made and every purchase answers that the store is not initialized.
+ */
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public partial class IapController : MonoSingleton<IapController>
+{
+	public event Action<IapController> OnPaymentInitialized;
+
+	private readonly Dictionary<IIapProduct, Action<IIapProduct, TXN_RESULT>> _callbacks = new Dictionary<IIapProduct, Action<IIapProduct, TXN_RESULT>>();
+
+	private bool _initializing;
+
+	public IAPSettings Settings { get; private set; }
+
+	public IAPProductsStorage ProductsStorage { get; private set; }
+
+	public IPaymentSystem PaymentSystem { get; private set; }
+
+	public SourceParameters SourceParams { get; private set; }
+
+	protected override void Init()
+	{
+		DontDestroyOnLoad(gameObject);
+		Settings = Resources.Load<IAPSettings>(GameConstants.PATH_TO_IAP_SETTINGS);
+		ProductsStorage = new IAPProductsStorage();
+		IPaymentSystem paymentSystem = null;
+		CreatePaymentSystem(ref paymentSystem);
+		PaymentSystem = paymentSystem;
+		if (Settings == null)
+		{
+			Settings = ScriptableObject.CreateInstance<IAPSettings>();
+			return;
+		}
+		if (PaymentSystem == null)
+		{
+			Debug.Log("IapController: no store, no products");
+			return;
+		}
+		foreach (IIapProductData data in Settings.GetProductsData())
+		{
+			if (data != null)
+			{
+				ProductsStorage.AddProduct(data);
+			}
+		}
+	}
+
+	static partial void CreatePaymentSystem(ref IPaymentSystem paymentSystem);
+
+	public bool IsInitialized()
+	{
+		return PaymentSystem != null && PaymentSystem.IsInitialized();
+	}
+
+	/// <summary>
+	/// Starts the store with the products known so far, once.
+	/// </summary>
+	public void InitializePaymentSystem()
+	{
+		if (_initializing || PaymentSystem == null || PaymentSystem.IsInitialized())
+		{
+			return;
+		}
+		_initializing = true;
+		PaymentSystem.InitializePaymentSystem(this);
+	}
+
+	public void OnPaymentSystemInitialized()
+	{
+		_initializing = false;
+		if (OnPaymentInitialized != null)
+		{
+			OnPaymentInitialized(this);
+		}
+	}
+
+	public void SetSourceParams(SourceParameters sourceParams)
+	{
+		SourceParams = sourceParams;
+	}
+
+	public void BuyProductID(IIapProduct product, Action<IIapProduct, TXN_RESULT> callback = null)
+	{
+		if (product == null)
+		{
+			Debug.Log("BuyProductID: FAIL. No such product");
+			if (callback != null)
+			{
+				callback(null, TXN_RESULT.OfferProductNotExist);
+			}
+			return;
+		}
+		_callbacks[product] = callback;
+		if (PaymentSystem == null)
+		{
+			OnProductStatusChanged(product, TXN_RESULT.UninitializedStore);
+			return;
+		}
+		PaymentSystem.BuyProduct(product);
+	}
+
+	public void OnProductStatusChanged(IIapProduct product, TXN_RESULT result)
+	{
+		if (product == null)
+		{
+			return;
+		}
+		product.ChangeTxnStatus(result);
+		if (result != TXN_RESULT.Pending)
+		{
+			Answer(product, result);
+		}
+	}
+
+	/// <summary>
+	/// A purchase that the store took the money for and the server validated: the product is consumed
+	/// and its handler gives its rewards.
+	/// </summary>
+	public void OnProductPurchased(IIapProduct product, bool sandbox = false)
+	{
+		product.Consume(sandbox);
+		Answer(product, TXN_RESULT.Completed);
+	}
+
+	private void Answer(IIapProduct product, TXN_RESULT result)
+	{
+		Action<IIapProduct, TXN_RESULT> callback;
+		if (_callbacks.TryGetValue(product, out callback))
+		{
+			_callbacks.Remove(product);
+			if (callback != null)
+			{
+				callback(product, result);
+			}
+		}
+	}
+}
