@@ -58,6 +58,10 @@ namespace TMPro
 
         public float fontSizeMax { get; set; } = 72f;
 
+        public float fontSizeMin { get; set; } = 18f;
+
+        public bool enableAutoSizing { get; set; }
+
         public FontStyles fontStyle
         {
             get { return _fontStyle; }
