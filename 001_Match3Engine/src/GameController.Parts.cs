@@ -2,7 +2,7 @@
  * GameController's parts: the interface's notifications, the characters, special offers, the daily
  * bonus and challenges, the plantation, the calendar, the tournaments (idle, mock or real as the
  * tournament settings say, and whether the player may enter them), the notifications and the push
- * rewards, and the currency and match-3 type getters. They are made at the start, hear of each scene
+ * rewards, and the match-3 type getters. They are made at the start, hear of each scene
  * loaded, and the plantation is set up each time the garden loads.
  */
 using Assets.Scripts.Core;
@@ -14,9 +14,6 @@ public partial class GameController
 	public CharactersController Characters { get; private set; }
 
 	public UINotificationsController UINotifications { get; private set; }
-
-	[SerializeField]
-	private CrossCurrencyManagerImpl _currencyGetter;
 
 	[SerializeField]
 	private TypeManagerImpl _match3ManagerGetter;
@@ -36,11 +33,6 @@ public partial class GameController
 	public IMatch3TournamentController M3Tournaments { get; private set; }
 
 	public NotificationsController Notifications { get; private set; }
-
-	public ICrossCurrencyManager CurrencyGetter
-	{
-		get { return _currencyGetter; }
-	}
 
 	public ITypeManager Match3ManagerGetter
 	{

@@ -6,9 +6,10 @@
  * OnGameStart), of each scene loaded (OnLevelChanged) and of each game event (RaiseEvent), and the
  * updateable ones are updated each frame. In the garden it runs the garden's queue of popups and
  * actions and the actions kept for the next garden load. Losing a match-3 level costs a heart and
- * tells OnLoseLife; quitting one goes back to the garden. The parts that wait on classes still to
- * come (offers, daily bonus and challenges, plantation, calendar, tournaments, push rewards) stand in
- * GameController.Parts.cs.
+ * tells OnLoseLife; quitting one goes back to the garden. It hands out the currencies' manager and
+ * finds the garden's camera; the town's parts (the garden's buildings) stand in
+ * GameController.Town.cs. The parts that wait on classes still to come (offers, daily bonus and
+ * challenges, plantation, calendar, tournaments, push rewards) stand in GameController.Parts.cs.
  */
 using System;
 using System.Collections.Generic;
@@ -28,12 +29,20 @@ public partial class GameController : MonoSingleton<GameController>
 
 	private readonly HashSet<BoosterType> _selectedBoosters = new HashSet<BoosterType>();
 
+	[SerializeField]
+	private CrossCurrencyManagerImpl _currencyGetter;
+
 	public GameEventsQueue GardenSceneGameEventsQueue { get; private set; }
 
 	/// <summary>
 	/// Minutes between the last save of the previous run and this start.
 	/// </summary>
 	public int AbsenceTimeInMinutes { get; private set; }
+
+	public ICrossCurrencyManager CurrencyGetter
+	{
+		get { return _currencyGetter; }
+	}
 
 	public bool IsMatch3State
 	{
@@ -46,6 +55,8 @@ public partial class GameController : MonoSingleton<GameController>
 	}
 
 	partial void CreateParts();
+
+	partial void CreateTownParts();
 
 	partial void OnPartsLevelChanged(string levelName);
 
@@ -70,6 +81,7 @@ public partial class GameController : MonoSingleton<GameController>
 		UpdateHearts();
 
 		GardenSceneGameEventsQueue = new GameEventsQueue();
+		CreateTownParts();
 		CreateParts();
 
 		SceneManager.sceneLoaded += OnSceneLoaded;
@@ -146,6 +158,15 @@ public partial class GameController : MonoSingleton<GameController>
 	public void OnChapterSwitch()
 	{
 		Storage.SaveAll(true);
+	}
+
+	/// <summary>
+	/// The garden's camera: the main camera's controller, null in a scene without one.
+	/// </summary>
+	public CameraController GetMainCamera()
+	{
+		Camera camera = Camera.main;
+		return camera != null ? camera.GetComponent<CameraController>() : null;
 	}
 
 	public ProgressData GetProgress()

@@ -1,0 +1,17 @@
+/*
+ * The settings of one meta scene (the garden, the island): its id (the scene's name), the quest book
+ * of its story (an XML asset of a bundle) and the database of the passers who walk through it.
+ */
+using UnityEngine;
+
+namespace Assets.Scripts.Meta
+{
+	public class SceneSettingsSO : ScriptableObject
+	{
+		public string sceneId;
+
+		public AssetBundleObject<TextAsset> questsXml;
+
+		public AssetBundleScriptableObject passerDatabase;
+	}
+}

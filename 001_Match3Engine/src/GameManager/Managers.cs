@@ -1,0 +1,13 @@
+/*
+ * Hands out the managers of the game's parts that GameController hosts.
+ */
+namespace GameManager
+{
+	public static class Managers
+	{
+		public static ICrossCurrencyManager CurrencyGetter
+		{
+			get { return MonoSingleton<GameController>.Instance.CurrencyGetter; }
+		}
+	}
+}

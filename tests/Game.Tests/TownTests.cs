@@ -1,0 +1,95 @@
+// The town's jobs: the garden's camera moved by the cutscenes' and the shop's commands (curves,
+// priorities, zoom, following a character).
+using System;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class TownCameraTests : IDisposable
+    {
+        private readonly CameraController _camera;
+
+        public TownCameraTests()
+        {
+            EngineHost.Reset();
+            var go = new GameObject("Main Camera");
+            go.AddComponent<Camera>();
+            _camera = go.AddComponent<CameraController>();
+        }
+
+        public void Dispose()
+        {
+            EngineHost.Reset();
+        }
+
+        [Fact]
+        public void AQuestMovesTheCameraAlongItsCurveInTheGivenTimeThenFocusCallsBackWhenReached()
+        {
+            _camera.MoveCameraByQuestTargetPosition(new Vector3(10f, 0f), 1f);
+            EngineHost.RunFor(0.5f);
+            float halfWay = _camera.transform.position.x;
+            Assert.InRange(halfWay, 3f, 7f);
+            Assert.True(_camera.IsMovingToTarget);
+
+            EngineHost.RunFor(0.7f);
+            Assert.False(_camera.IsMovingToTarget);
+            Assert.Equal(10f, _camera.transform.position.x, 3);
+
+            bool reached = false;
+            _camera.FocusOnTarget(new Vector3(10f, 5f), () => reached = true);
+            EngineHost.Frame();
+            Assert.False(reached);
+            EngineHost.RunFor(5f);
+            Assert.True(reached);
+            Assert.True(_camera.IsTargetPositionAchieved());
+            Assert.Equal(5f, _camera.transform.position.y, 1);
+        }
+
+        [Fact]
+        public void CommandsBelowTheMinimumOrTheRunningCommandsPriorityAreRefused()
+        {
+            _camera.MinCommandPriority = CameraController.CommandPriority.FUE;
+            _camera.MoveCameraByTargetPositionImmediately(new Vector3(4f, 0f), CameraController.CommandPriority.Default);
+            EngineHost.Frame();
+            Assert.Equal(0f, _camera.transform.position.x, 3);
+
+            _camera.MinCommandPriority = CameraController.CommandPriority.Default;
+            _camera.MoveCameraByQuestTargetPosition(new Vector3(-6f, 0f), 1f, CameraController.CommandPriority.High);
+            _camera.MoveCameraByTargetPositionImmediately(new Vector3(4f, 0f), CameraController.CommandPriority.Default);
+            _camera.ResetTargetTransform(CameraController.CommandPriority.Default);
+            EngineHost.RunFor(1.2f);
+            Assert.Equal(-6f, _camera.transform.position.x, 3);
+
+            _camera.MoveCameraByTargetPositionImmediately(new Vector3(4f, 0f), CameraController.CommandPriority.Default);
+            EngineHost.Frame();
+            Assert.Equal(4f, _camera.transform.position.x, 3);
+        }
+
+        [Fact]
+        public void TheCameraFollowsACharacterUntilItIsDetachedAndZoomsToTheQuestsValue()
+        {
+            var character = new GameObject("Alice").transform;
+            _camera.SetTargetTransformByQuest(character, 30f, 0.5f);
+            character.position = new Vector3(3f, 2f);
+            EngineHost.RunFor(1f);
+            Assert.Equal(3f, _camera.transform.position.x, 1);
+            character.position = new Vector3(8f, 2f);
+            EngineHost.RunFor(1f);
+            Assert.Equal(8f, _camera.transform.position.x, 1);
+
+            _camera.ResetTargetTransform(CameraController.CommandPriority.High);
+            character.position = new Vector3(20f, 2f);
+            EngineHost.RunFor(1f);
+            Assert.Equal(8f, _camera.transform.position.x, 1);
+
+            _camera.ZoomCameraByQuest(9f);
+            Assert.True(_camera.IsZooming);
+            EngineHost.RunFor(1.2f);
+            Assert.False(_camera.IsZooming);
+            Assert.Equal(9f, _camera.GetComponent<Camera>().orthographicSize, 3);
+            _camera.ZoomCameraByQuest(4f, true);
+            Assert.Equal(4f, _camera.GetComponent<Camera>().orthographicSize, 3);
+        }
+    }
+}
