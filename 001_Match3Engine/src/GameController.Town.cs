@@ -1,12 +1,16 @@
 /*
- * GameController's town parts: the garden's buildings (Locations), made at the start.
+ * GameController's town parts: the garden's buildings (Locations) and waypoints (WayPoints), made at
+ * the start.
  */
 public partial class GameController
 {
 	public LocationsController Locations { get; private set; }
 
+	public WaypointsController WayPoints { get; private set; }
+
 	partial void CreateTownParts()
 	{
 		Locations = new LocationsController();
+		WayPoints = new WaypointsController();
 	}
 }
