@@ -3,9 +3,15 @@ using System;
 
 public class AnalyticsEventNameAttribute : Attribute {
   public readonly string name;
+  public readonly bool ignoreDevToDev;
 
   public AnalyticsEventNameAttribute(string pName) {
     name = pName;
+  }
+
+  public AnalyticsEventNameAttribute(string pName, bool pIgnoreDevToDev) {
+    name = pName;
+    ignoreDevToDev = pIgnoreDevToDev;
   }
 }
 

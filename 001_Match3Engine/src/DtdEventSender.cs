@@ -31,13 +31,18 @@ public class DtdEventSender : IAnalyticsCustomEventsSender
 		_devToDevParams.AddParam(key, value);
 	}
 
+	void IAnalyticsCustomEventsSender.Send(string eventName)
+	{
+		Send(eventName);
+	}
+
 	public void Send(string eventName, AnalyticsSenderFilter filter = AnalyticsSenderFilter.None)
 	{
 		if (_devToDevParams != null)
 		{
 			if (filter != AnalyticsSenderFilter.IgnoreDevToDev)
 			{
-				DevToDev.Analytics.CustomEvent(eventName, _devToDevParams);
+				DevToDev.Analytics.DTDAnalytics.CustomEvent(eventName, _devToDevParams);
 			}
 			_devToDevParams = null;
 		}
@@ -45,7 +50,7 @@ public class DtdEventSender : IAnalyticsCustomEventsSender
 		{
 			if (filter != AnalyticsSenderFilter.IgnoreDevToDev)
 			{
-				DevToDev.Analytics.CustomEvent(eventName);
+				DevToDev.Analytics.DTDAnalytics.CustomEvent(eventName);
 			}
 		}
 	}

@@ -17,11 +17,12 @@ public class MainBootstrapper : BaseBootstrapper
 		ManagerLocator.RegisterManager<IDialogManager>(new DialogManager(_dialogsParent));
 	}
 
-	// Then the load operations run: the last scene the player was in loads.
+	// Then analytics starts and the load operations run: the last scene the player was in loads.
 	private void Start()
 	{
 		UIMainController windows = UIMainController.Instance;
 		StorageController storage = MonoSingleton<StorageController>.Instance;
+		AnalyticsController analytics = MonoSingleton<AnalyticsController>.Instance;
 		OperationsLoader loader = new GameObject("OperationsLoader").AddComponent<OperationsLoader>();
 		loader.LoadAsync(new GameLoadOperation[]
 		{

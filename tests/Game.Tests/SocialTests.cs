@@ -1,0 +1,109 @@
+// Analytics, social features and teams: the analytics hub as the game's start brings it up and as the
+// game's screens and controllers report to it, with the rules by which a DTO becomes an event.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using AnalyticsDto;
+using Assets.Scripts.Analytics;
+using Assets.Scripts.Core;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class SocialTests : IDisposable
+    {
+        private readonly string _dataDir = Path.Combine(Path.GetTempPath(), "social-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly List<string> _log = new List<string>();
+
+        public SocialTests()
+        {
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
+            EngineHost.Reset();
+            Application.logMessageReceived += OnLog;
+        }
+
+        public void Dispose()
+        {
+            Application.logMessageReceived -= OnLog;
+            EngineHost.Reset();
+            EngineHost.SceneStarter = null;
+            MainBootstrapper.IsInitialized = false;
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
+            if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
+        }
+
+        private void OnLog(string condition, string stackTrace, LogType type)
+        {
+            _log.Add(condition);
+        }
+
+        private AnalyticsController StartAnalytics()
+        {
+            MonoSingleton<StorageController>.Instance.Load();
+            _log.Clear();
+            return MonoSingleton<AnalyticsController>.Instance;
+        }
+
+        [Fact]
+        public void TheStartOfANewPlayerReachesDevToDevAndTheBackOfficeAsTheFirstTutorialStep()
+        {
+            EngineHost.SceneStarter = scene => scene == "GardenScene";
+            new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
+            for (int i = 0; i < 60 && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
+
+            Assert.True(AnalyticsController.HasInstance);
+            Assert.Contains(_log, l => l.StartsWith("DevToDev: event tutor_seq") && l.Contains("tutorial_step_id: 1"));
+            Assert.Contains(_log, l => l.StartsWith("[BackOffice] event tutor_seq"));
+        }
+
+        [Fact]
+        public void AScreenReportsThroughTheHubAndTheHubStaysAcrossScenes()
+        {
+            AnalyticsController analytics = StartAnalytics();
+            MemoryWarningHandler.Instance.ReceiveMemoryWarning("low memory");
+
+            Assert.Contains(_log, l => l.StartsWith("DevToDev: event MemoryWarningReceived") && l.Contains("level_id: "));
+            Assert.Contains(_log, l => l.StartsWith("[BackOffice] event MemoryWarningReceived"));
+
+            UnityEngine.SceneManagement.SceneManager.LoadScene("GardenScene");
+            EngineHost.Frame();
+            Assert.True(AnalyticsController.HasInstance);
+            Assert.Same(analytics, AnalyticsController.Instance);
+        }
+
+        [Fact]
+        public void ADtoBecomesOneEventOfItsFieldsWithArraysNumberedFromOneAndMissingStringsAsNone()
+        {
+            AnalyticsController analytics = StartAnalytics();
+            var dto = new MoreGamesActionDto { levelId = 7, selectedGame = null, gameNames = new[] { "a", "b" }, isOpened = true };
+
+            analytics.TrackCustom(dto);
+
+            string dtd = Assert.Single(_log, l => l.StartsWith("DevToDev: event more_games_action"));
+            Assert.Contains("level_id: 7", dtd);
+            Assert.Contains("choose_game: none", dtd);
+            Assert.Contains("game_showed1: a", dtd);
+            Assert.Contains("game_showed2: b", dtd);
+            Assert.Contains("opened: 1", dtd);
+            Assert.Single(_log, l => l.StartsWith("[BackOffice] event more_games_action"));
+
+            // The next event carries none of this one's parameters.
+            analytics.TrackLevelFeedback(3, 4);
+            string feedback = Assert.Single(_log, l => l.StartsWith("DevToDev: event LevelFeedback"));
+            Assert.DoesNotContain("level_id", feedback);
+        }
+
+        [Fact]
+        public void AnEventThatLeavesDevToDevOutGoesToTheBackOfficeAlone()
+        {
+            AnalyticsController analytics = StartAnalytics();
+
+            analytics.TrackCustom(new TutorialAnalyticsEventDto { StepName = "x", StepBookmark = 2 });
+            MonoSingleton<DevToDevSystem>.Instance.Custom(new TutorialAnalyticsEventDto());
+
+            Assert.DoesNotContain(_log, l => l.StartsWith("DevToDev: event Tutorial"));
+            Assert.Contains(_log, l => l.StartsWith("[BackOffice] event Tutorial"));
+        }
+    }
+}
