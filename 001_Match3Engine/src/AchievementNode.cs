@@ -1,14 +1,8 @@
 using Assets.Scripts.Cutscene;
 using BestHTTP.SimpleJSON;
-using ChestModel;
-using Client.ModelData;
-using Client.SavingData;
-using GameHelpers;
-using GameServices;
-using Model;
 using UnityEngine;
 
-public abstract class AchievementNode : Node, IAchievement
+public abstract class AchievementNode : Assets.Scripts.Cutscene.Node, IAchievement
 {
 	[SerializeField]
 	private string _googlePlayId;

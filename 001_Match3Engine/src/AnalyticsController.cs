@@ -190,6 +190,15 @@ public partial class AnalyticsController : MonoSingleton<AnalyticsController>
 		}
 	}
 
+	public void TrackNewFriendsInvited(int previousCount, int count)
+	{
+		_sender.AddParam(AnalyticsConstants.DTD_PARAM_FRIENDS_AMOUNT_LOWERCASE, count);
+		_sender.AddParam(AnalyticsConstants.DTD_PARAM_AMOUNT_LOWERCASE, count - previousCount);
+		AddLevel();
+		_sender.Send(AnalyticsConstants.DTD_EVENT_INVITATION_FFIENDIES);
+		OnNewFriendsInvited(previousCount, count);
+	}
+
 	public void TrackDayFinished(string chapterId, int dayId)
 	{
 		_sender.AddParam(AnalyticsConstants.DTD_PARAM_LOCATION_ID, chapterId);
@@ -206,6 +215,8 @@ public partial class AnalyticsController : MonoSingleton<AnalyticsController>
 	}
 
 	partial void OnAllFriendsInvited();
+
+	partial void OnNewFriendsInvited(int previousCount, int count);
 
 	private void AddLevel()
 	{
