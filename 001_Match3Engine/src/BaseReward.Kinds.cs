@@ -1,5 +1,5 @@
 /*
- * The kinds of reward that wait on the currencies, the roulette, the pets, the town and the shop:
+ * The kinds of reward that wait on the roulette, the pets, the town and the shop:
  * CreateRewardByType makes them here.
  */
 public abstract partial class BaseReward
@@ -8,12 +8,6 @@ public abstract partial class BaseReward
 	{
 		switch (type)
 		{
-			case RewardType.Keys:
-				reward = new KeysReward(amount);
-				break;
-			case RewardType.Frendies:
-				reward = new FrendiesReward(amount);
-				break;
 			case RewardType.RouletteSpin:
 				reward = new RouletteSpinReward(reqName, amount);
 				break;

@@ -2,8 +2,7 @@
  * A reward of some type and amount. Each kind of reward gives itself to the player (ReceiveReward),
  * names itself for the UI prefab that shows it and for the analytics, and tells its worth in coins.
  * CreateRewardByType and CreateRewardByRewardData make the reward of a type from its data; the kinds
- * that wait on the currencies, the roulette, the pets, the town and the shop are made in
- * BaseReward.Kinds.cs.
+ * that wait on the roulette, the pets, the town and the shop are made in BaseReward.Kinds.cs.
  */
 using UnityEngine;
 
@@ -136,6 +135,10 @@ public abstract partial class BaseReward
 				return new OneLiveRefillReward(amount);
 			case RewardType.InfiniteLives:
 				return new InfiniteLivesReward(amount);
+			case RewardType.Keys:
+				return new KeysReward(amount);
+			case RewardType.Frendies:
+				return new FrendiesReward(amount);
 			case RewardType.ChestKey:
 				return new ChestKeyReward(amount);
 			case RewardType.Jackpot:

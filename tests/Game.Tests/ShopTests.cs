@@ -1,6 +1,8 @@
-// Rewards and purchases: a reward given through the game's own classes lands in the saves, and the
-// rules that the rewards rest on.
+// Rewards and purchases: a reward given through the game's own classes lands in the saves; a purchase
+// gives nothing until the store reports it paid, and then its pack's rewards once; the rules that the
+// rewards and the purchases rest on.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Assets.Scripts.Core;
 using SimpleJSON;
@@ -80,6 +82,59 @@ namespace Game.Tests
             Assert.Equal(100, rewards.GetReceivedCoinsValue());
             Assert.Equal(100, rewards.GetCoinsValue());
             Assert.Equal(100 + 2 * broomPrice, rewards.GetTotalCoinsValue());
+        }
+    
+        // An offer's pack from the game server, with its product as the store would sell it.
+        private static ServerPackDto Pack(out IIapProduct product)
+        {
+            ManagerLocator.RegisterManager<IDialogManager>(new DialogManager(new GameObject("Dialogs").transform));
+            var pack = new ServerPackDto
+            {
+                key = "coins_pack_1",
+                rewards = new[] { new RewardDataOldFormat { id = RewardType.Coins, amount = 500 } },
+                segmentsIds = new string[0]
+            };
+            product = new IAPMobileProduct(new ProductDto { key = "coins_pack_1", android = "com.game.coins1", androidPrice = 0.99f });
+            product.SetHandler(pack);
+            return pack;
+        }
+
+        [Fact]
+        public void APurchaseWithNoStoreGivesNothing()
+        {
+            Pack(out var product);
+            var results = new List<TXN_RESULT>();
+
+            MonoSingleton<IapController>.Instance.BuyProductID(product, (p, result) => results.Add(result));
+
+            Assert.Equal(new[] { TXN_RESULT.UninitializedStore }, results);
+            Assert.Equal(0, MonoSingleton<GameController>.Instance.GetCoins());
+            Assert.False(MonoSingleton<StorageController>.Instance.IAPHistory.IsProductPurchased(product));
+        }
+
+        [Fact]
+        public void APaidPurchaseGivesItsPackAndIsRecorded()
+        {
+            Pack(out var product);
+            var iap = MonoSingleton<IapController>.Instance;
+            iap.SetSourceParams(new SourceParameters { sourceId = "bank" });
+
+            // What the payment system reports for a purchase that the store took the money for and
+            // the game server validated.
+            iap.OnProductPurchased(product);
+
+            var history = MonoSingleton<StorageController>.Instance.IAPHistory;
+            Assert.Equal(1, history.GetPurchaseCount(product));
+            Assert.Equal(0.99f, history.LastDepositValue);
+            Assert.Equal(500, Restart().Coins);
+        }
+
+        [Fact]
+        public void BuyingNoProductAnswersThatItDoesNotExist()
+        {
+            TXN_RESULT? answer = null;
+            MonoSingleton<IapController>.Instance.BuyProductID(null, (p, result) => answer = result);
+            Assert.Equal(TXN_RESULT.OfferProductNotExist, answer);
         }
     }
 }
