@@ -1,6 +1,5 @@
 using Match3Engine;
 using UnityEngine;
-using Match3Engine.Mechanics;
 using Assets.Scripts.Core;
 
 public class ChallengeDialog : SpecialEventDialog

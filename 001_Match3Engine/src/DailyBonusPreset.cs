@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using Gui.View;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;

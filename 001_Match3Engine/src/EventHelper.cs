@@ -7,7 +7,7 @@ using UnityEngine.Events;
 
 public static class EventHelper
 {
-	public static void SafeCall(Action action)
+	public static void SafeCall(this Action action)
 	{
 		if (action != null)
 		{

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Assets.Scripts.Core;
 using UnityEngine;
-using DateTimeUtils = Assets.Scripts.Core.DateTimeUtils;
 
 [CreateAssetMenu(menuName = "SpecialEvent/EventItem")]
 public class EventItem : Assets.Scripts.Cutscene.Node

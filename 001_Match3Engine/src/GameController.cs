@@ -8,7 +8,7 @@
  * actions and the actions kept for the next garden load. Losing a match-3 level costs a heart and
  * tells OnLoseLife; quitting one goes back to the garden. The parts that wait on classes still to
  * come (offers, daily bonus and challenges, plantation, calendar, tournaments, push rewards) stand in
- * GameController.Parts.cs.
+ * GameController.Parts.cs, the special events in GameController.SpecialEvents.cs.
  */
 using System;
 using System.Collections.Generic;
@@ -45,6 +45,8 @@ public partial class GameController : MonoSingleton<GameController>
 		get { return GameConstants.GARDEN_SCENE.Equals(SceneManager.GetActiveScene().name); }
 	}
 
+	partial void CreateSpecialEvents();
+
 	partial void CreateParts();
 
 	partial void OnPartsLevelChanged(string levelName);
@@ -70,6 +72,7 @@ public partial class GameController : MonoSingleton<GameController>
 		UpdateHearts();
 
 		GardenSceneGameEventsQueue = new GameEventsQueue();
+		CreateSpecialEvents();
 		CreateParts();
 
 		SceneManager.sceneLoaded += OnSceneLoaded;

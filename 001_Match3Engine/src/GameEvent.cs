@@ -48,9 +48,14 @@ public enum GameEventType
     /// </summary>
     LocationAssetsLoaded = 7,
     /// <summary>
-    /// Values run from 1 to 8 with no gaps, so the next type would take 9.
+    /// An event's bundle is loaded
     /// </summary>
-    EventBundleLoaded = 8
+    EventBundleLoaded = 8,
+    /// <summary>
+    /// A multi-shop reward is received
+    /// <see cref="MultiShopRewardReceivedGameEventArgs"/>
+    /// </summary>
+    MultiShopRewardReceived = 9
 }
 
 /// <summary>

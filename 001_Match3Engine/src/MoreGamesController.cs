@@ -1,4 +1,3 @@
-using GameManager.Match3Module;
 using Match3Engine;
 using System.Collections.Generic;
 using System.Linq;

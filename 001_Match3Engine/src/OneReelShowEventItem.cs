@@ -1,9 +1,7 @@
 using Assets.Scripts.Core;
-using Assets.Scripts.Features.Events.OneReelShow;
 
 using UnityEngine;
 
-using GameManager.Match3Module;
 
 [CreateAssetMenu(menuName = "SpecialEvent/OneReelShowEventItem")]
 public class OneReelShowEventItem : SpecialEventItem

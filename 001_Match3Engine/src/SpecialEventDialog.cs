@@ -1,5 +1,4 @@
 using System;
-using Assets.CrossPromo.Models;
 using UI;
 using Assets.Scripts.Analytics;
 using UnityEngine.UI;

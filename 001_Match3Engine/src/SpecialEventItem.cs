@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Cutscene;
-using Assets.Scripts.Helpers;
-using Assets.Scripts.Managers;
-using Assets.Scripts.Ui.Dialogs;
-using Match3ForCoins.Module.Common;
 using UnityEngine;
 using Assets.Scripts.Core;
 

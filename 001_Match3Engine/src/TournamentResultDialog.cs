@@ -1,7 +1,6 @@
 using System;
 using Assets.Scripts.Core;
 using Match3Engine;
-using Plugins.UIDataBinder;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Assertions;

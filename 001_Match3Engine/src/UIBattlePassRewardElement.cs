@@ -1,14 +1,11 @@
 using System;
 using Assets.Scripts.Core;
-using Match3.Extension;
-using Match3.Scripts.Interface;
 using Products;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using SpecialEvents.BattlePass;
-using SpecialEvents.BattlePass.Shop;
 
 public class UIBattlePassRewardElement : MonoBehaviour
 {

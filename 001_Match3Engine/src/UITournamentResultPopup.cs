@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using TMPro;
 using UnityEngine.UI;
-using Assets.Scripts.Rewards;
 
 public class UITournamentResultPopup : UIBaseWindow
 {

@@ -99,6 +99,7 @@ namespace GameServerStandIn
                     return Ok(new { newIds = Empty, list = Empty });
                 case "advertising":
                 case "events.calendar":
+                case "events.list.authorize":
                 case "pnrewards":
                 case "tournament.lb":
                 case "tournament.list_v2":

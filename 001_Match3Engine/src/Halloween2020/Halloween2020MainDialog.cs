@@ -1,6 +1,5 @@
 using System;
 using Assets.Scripts.Core;
-using Assets.Scripts.IAP;
 using SpecialEvents.Analytics;
 using TMPro;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using SpecialEvents.Analytics;
 using Assets.Scripts.Cutscene;
-using Utils;
 using Object = System.Object;
 
 namespace LaborDay

@@ -3,7 +3,6 @@ using Match3Engine;
 using System;
 using System.Collections.Generic;
 using TMPro;
-using Tools.Async;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,11 +1,8 @@
 using System;
 using Assets.Scripts.Core;
-using Core.Controllers.TournamentDataProviders;
 using M3Tournaments;
 using System.Collections.Generic;
 using System.Linq;
-using TournamentsCore.TplrClient.Models;
-using UI.LazyDisplay;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;

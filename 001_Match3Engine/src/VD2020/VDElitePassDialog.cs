@@ -1,7 +1,6 @@
 using System;
 using Assets.Scripts.Core;
 using Match3Engine;
-using ModulesConfigs;
 using SpecialEvents.Analytics;
 using UnityEngine;
 using UnityEngine.UI;

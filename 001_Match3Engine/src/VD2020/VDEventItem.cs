@@ -1,27 +1,17 @@
 using Assets.Scripts.Core;
-using Assets.Scripts.Middleware.GameState;
 using Assets.Scripts.Cutscene;
-using Cutscene;
 using DG.Tweening;
-using DragonLocker;
-using GameControllers;
-using GlobalSource.UI.Handlers;
-using Inbox;
 using Match3Engine;
 using Products;
-using SimpleUI;
 using SpecialEvents.Analytics;
 using System.Collections.Generic;
 using System.Linq;
 using UI;
-using UI.Utility;
-using UIManager;
 using UnityEngine;
 using UnityEngine.UI;
 using EventType = Match3Engine.EventType;
 using Sequence = DG.Tweening.Sequence;
 using SpecialEvents;
-using CircleUI;
 using Random = UnityEngine.Random;
 
 namespace VD2020 {

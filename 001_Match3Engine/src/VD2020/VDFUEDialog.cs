@@ -1,6 +1,3 @@
-using DragonLocker;
-using GameControllers;
-using SimpleUI;
 using UnityEngine;
 
 namespace VD2020 {

@@ -1,6 +1,3 @@
-using DragonLocker;
-using GameControllers;
-using SimpleUI;
 
 namespace VD2020 {
 	public class VDFUEStartGame : UIRichFUEObject {

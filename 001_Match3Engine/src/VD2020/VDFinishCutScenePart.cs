@@ -1,7 +1,5 @@
 using Assets.Scripts.Core;
 using Assets.Scripts.Cutscene;
-using Cutscene;
-using SimpleUI;
 
 namespace VD2020 {
 	[NodeGroup("VD2020")]

@@ -1,14 +1,10 @@
 using Assets.Scripts.Core;
 using Assets.Scripts.Cutscene;
-using Cutscene;
 using DG.Tweening;
-using GameControllers;
 using Match3Engine;
-using SimpleUI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using UI.Utility;
 using UnityEngine;
 
 namespace VD2020 {

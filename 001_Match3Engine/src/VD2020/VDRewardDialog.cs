@@ -11,8 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using Helpers;
-using TmpCore;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;

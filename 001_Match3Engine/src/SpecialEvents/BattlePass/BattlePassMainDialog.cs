@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using Assets.Scripts.Actions;
 using DG.Tweening;
 using ControlledLayout;
-using Match3;
 using SpecialEvents.Analytics;
 
 namespace SpecialEvents.BattlePass

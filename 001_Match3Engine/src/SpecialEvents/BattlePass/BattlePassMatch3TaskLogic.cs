@@ -1,7 +1,6 @@
 using CustomTween;
 using DG.Tweening;
 using Match3Engine;
-using Match3Engine.Analytics;
 using System;
 using System.Collections;
 using System.Collections.Generic;

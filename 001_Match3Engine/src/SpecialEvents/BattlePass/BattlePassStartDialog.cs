@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Match3.Extension;
 using SpecialEvents.Analytics;
-using Match3.Scripts.Interface;
 
 namespace SpecialEvents.BattlePass
 {
