@@ -117,13 +117,13 @@ public class AssetBundlesLoader : MonoSingleton<AssetBundlesLoader>
     /// <summary>
     /// Resources keeps what it loaded, so every asset is cached whatever useCache says.
     /// </summary>
-    public T GetBundleAssetByName<T>(string bundleName, string assetName, bool useCache = false) where T : Object
+    public T GetBundleAssetByName<T>(string assetBundle, string asset, bool useCache = false) where T : Object
     {
-        if (string.IsNullOrEmpty(assetName) || !IsBundlesDisabled() && !IsAssetBundleLoaded(bundleName))
+        if (string.IsNullOrEmpty(asset) || !IsBundlesDisabled() && !IsAssetBundleLoaded(assetBundle))
         {
             return null;
         }
-        return Resources.Load<T>(bundleName + "/" + assetName);
+        return Resources.Load<T>(assetBundle + "/" + asset);
     }
 
     public T GetBundleAsset<T>(string bundleName, string assetPath, bool useCache = false) where T : Object

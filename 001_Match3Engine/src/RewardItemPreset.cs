@@ -1,8 +1,8 @@
 /// <summary>
-/// Display preset of a reward item: active or locked.
+/// Display preset of a reward item: open (unlocked) or closed (locked).
 /// </summary>
 public enum RewardItemPreset
 {
-    Active,
-    Locked
+    Open,
+    Close
 }

@@ -2,18 +2,19 @@
  * The special events (GameController.SpecialEvents): the event items of the special event settings.
  * At the game's start each item is set up and reads its save (SavesData.SpecialEvents); the game
  * server's list of the running events gives each listed item its dates and settings
- * (EventItem.LoadServerSettings), and then everyone hears SpecialEventsUpdated. UpdateEvents, run
- * then and every updateEventsDelay seconds, starts the events that have become available, updates the
- * started ones, ends those whose time is over and writes their state into the save. The items hear
- * the game's events. It finds the items by id or type, gathers their parts and shows the event window
- * that belongs in a window that opens (TryShowSpecialEventWindow).
+ * (EventItem.LoadServerSettings, OnGotSpecialEvents), and then everyone hears SpecialEventsUpdated.
+ * UpdateEvents, run then and every updateEventsDelay seconds, starts the events that have become
+ * available, updates the started ones, ends those whose time is over and writes their state into the
+ * save. The items hear the game's events. It finds the items by id or type and gathers their parts.
+ * The asking of the game server stands in SpecialEventsController.Server.cs, the showing of the event
+ * window that belongs in a window that opens in SpecialEventsController.Windows.cs.
  */
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Core;
 using UnityEngine;
 
-public class SpecialEventsController : IGameUnit, IUpdateableUnit
+public partial class SpecialEventsController : IGameUnit, IUpdateableUnit
 {
 	private readonly List<EventItem> _items = new List<EventItem>();
 
@@ -25,6 +26,8 @@ public class SpecialEventsController : IGameUnit, IUpdateableUnit
 	{
 		get { return _items; }
 	}
+
+	partial void LoadServerSettings();
 
 	private static SpecialEventsBlock Saves
 	{
@@ -79,11 +82,6 @@ public class SpecialEventsController : IGameUnit, IUpdateableUnit
 			return;
 		}
 		UpdateEvents();
-	}
-
-	public void LoadServerSettings()
-	{
-		GameServer.Instance.SpecialEvents.GetSpecialEvents(OnGotSpecialEvents);
 	}
 
 	public void OnGotSpecialEvents(SpecialEventDTO[] events)
@@ -150,19 +148,5 @@ public class SpecialEventsController : IGameUnit, IUpdateableUnit
 	public IEnumerable<T> GetParts<T>() where T : EventPart
 	{
 		return _items.OfType<SpecialEventItem>().SelectMany(x => x.GetParts<T>());
-	}
-
-	public WindowEventPart TryShowSpecialEventWindow(UISpecialEventParams parameters)
-	{
-		IEnumerable<EventItem> available = _items.Where(x => x.Started && x.IsAvailable()).OrderByDescending(x => x.priority);
-		foreach (SpecialEventItem item in available.OfType<SpecialEventItem>())
-		{
-			WindowEventPart part = item.GetPart<WindowEventPart>(x => x.IsInvokedBy(parameters.invokerKey));
-			if (part != null && part.TryShowWindow(parameters))
-			{
-				return part;
-			}
-		}
-		return null;
 	}
 }

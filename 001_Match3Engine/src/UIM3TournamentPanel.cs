@@ -1,3 +1,4 @@
+using M3Tournaments;
 using System.Collections;
 using DG.Tweening;
 using TMPro;
