@@ -6,9 +6,11 @@
  * OnGameStart), of each scene loaded (OnLevelChanged) and of each game event (RaiseEvent), and the
  * updateable ones are updated each frame. In the garden it runs the garden's queue of popups and
  * actions and the actions kept for the next garden load. Losing a match-3 level costs a heart and
- * tells OnLoseLife; quitting one goes back to the garden. The parts that wait on classes still to
- * come (offers, daily bonus and challenges, plantation, calendar, tournaments, push rewards) stand in
- * GameController.Parts.cs, the special events in GameController.SpecialEvents.cs.
+ * tells OnLoseLife; quitting one goes back to the garden. It hands out the currencies' manager and
+ * finds the garden's camera; the town's parts (the garden's buildings) stand in
+ * GameController.Town.cs. The parts that wait on classes still to come (offers, daily bonus and
+ * challenges, plantation, calendar, tournaments, push rewards) stand in GameController.Parts.cs, the
+ * special events in GameController.SpecialEvents.cs.
  */
 using System;
 using System.Collections.Generic;
@@ -28,12 +30,20 @@ public partial class GameController : MonoSingleton<GameController>
 
 	private readonly HashSet<BoosterType> _selectedBoosters = new HashSet<BoosterType>();
 
+	[SerializeField]
+	private CrossCurrencyManagerImpl _currencyGetter;
+
 	public GameEventsQueue GardenSceneGameEventsQueue { get; private set; }
 
 	/// <summary>
 	/// Minutes between the last save of the previous run and this start.
 	/// </summary>
 	public int AbsenceTimeInMinutes { get; private set; }
+
+	public ICrossCurrencyManager CurrencyGetter
+	{
+		get { return _currencyGetter; }
+	}
 
 	public bool IsMatch3State
 	{
@@ -48,6 +58,8 @@ public partial class GameController : MonoSingleton<GameController>
 	partial void CreateSpecialEvents();
 
 	partial void CreateParts();
+
+	partial void CreateTownParts();
 
 	partial void OnPartsLevelChanged(string levelName);
 
@@ -73,6 +85,7 @@ public partial class GameController : MonoSingleton<GameController>
 
 		GardenSceneGameEventsQueue = new GameEventsQueue();
 		CreateSpecialEvents();
+		CreateTownParts();
 		CreateParts();
 
 		SceneManager.sceneLoaded += OnSceneLoaded;
@@ -149,6 +162,15 @@ public partial class GameController : MonoSingleton<GameController>
 	public void OnChapterSwitch()
 	{
 		Storage.SaveAll(true);
+	}
+
+	/// <summary>
+	/// The garden's camera: the main camera's controller, null in a scene without one.
+	/// </summary>
+	public CameraController GetMainCamera()
+	{
+		Camera camera = Camera.main;
+		return camera != null ? camera.GetComponent<CameraController>() : null;
 	}
 
 	public ProgressData GetProgress()
@@ -264,6 +286,17 @@ public partial class GameController : MonoSingleton<GameController>
 	public int GetTimeLeftNotLoseHearts()
 	{
 		return Math.Max(0, Progress.InfiniteHeartsEndTime - DateTimeUtils.GetCurrentTime());
+	}
+
+	/// <summary>
+	/// Adds seconds of unlimited hearts, from now or from the end of those that still last.
+	/// </summary>
+	public void AddInfiniteHearts(int seconds)
+	{
+		int now = DateTimeUtils.GetCurrentTime();
+		Progress.InfiniteHeartsEndTime = Math.Max(now, Progress.InfiniteHeartsEndTime) + seconds;
+		NotifyValueChanged(UIEventType.HeartsUpdated, Progress.Hearts);
+		Storage.SaveAll();
 	}
 
 	/// <summary>
