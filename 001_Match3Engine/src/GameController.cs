@@ -9,7 +9,8 @@
  * tells OnLoseLife; quitting one goes back to the garden. It hands out the currencies' manager and
  * finds the garden's camera; the town's parts (the garden's buildings) stand in
  * GameController.Town.cs. The parts that wait on classes still to come (offers, daily bonus and
- * challenges, plantation, calendar, tournaments, push rewards) stand in GameController.Parts.cs.
+ * challenges, plantation, calendar, tournaments, push rewards) stand in GameController.Parts.cs, the
+ * special events in GameController.SpecialEvents.cs.
  */
 using System;
 using System.Collections.Generic;
@@ -54,6 +55,8 @@ public partial class GameController : MonoSingleton<GameController>
 		get { return GameConstants.GARDEN_SCENE.Equals(SceneManager.GetActiveScene().name); }
 	}
 
+	partial void CreateSpecialEvents();
+
 	partial void CreateParts();
 
 	partial void CreateTownParts();
@@ -81,6 +84,7 @@ public partial class GameController : MonoSingleton<GameController>
 		UpdateHearts();
 
 		GardenSceneGameEventsQueue = new GameEventsQueue();
+		CreateSpecialEvents();
 		CreateTownParts();
 		CreateParts();
 
