@@ -56,13 +56,13 @@ public class StoreSpecialOffer : SpecialOffer, ISpecialOfferProduct
 	public IAPProduct GetPreviousIAPProduct()
 	{
 		var text = this.PreviousProductKey;
-		return MonoSingleton<IapController>.Instance.ProductsStorage.GetItemByProductKey(text);
+		return MonoSingleton<IapController>.Instance.ProductsStorage.GetItemByProductKey(text) as IAPProduct;
 	}
 
 	private IAPProduct GetIAPProduct()
 	{
 		var productKey = this.GetProductKey();
-		return MonoSingleton<IapController>.Instance.ProductsStorage.GetItemByProductKey(productKey);
+		return MonoSingleton<IapController>.Instance.ProductsStorage.GetItemByProductKey(productKey) as IAPProduct;
 	}
 
 	public string GetProductKey()

@@ -136,5 +136,23 @@ namespace Game.Tests
             MonoSingleton<IapController>.Instance.BuyProductID(null, (p, result) => answer = result);
             Assert.Equal(TXN_RESULT.OfferProductNotExist, answer);
         }
+    
+        [Fact]
+        public void AServerSpecialOfferIsMadeByItsTypeAndRunsOutOnce()
+        {
+            var json = JSON.Parse("{\"id\":\"so1\",\"type\":\"store\",\"priority\":3,\"locations\":[\"bank\",\"game\"]," +
+                "\"endTime\":1000,\"rewards\":[{\"id\":\"coins\",\"amount\":900}]," +
+                "\"productKey\":{\"key\":\"offer_1\",\"android\":\"com.game.offer1\",\"$android\":\"4.99\"},\"previousProductKey\":{\"key\":\"coins_pack_1\"}}");
+
+            var offer = Assert.IsType<StoreSpecialOffer>(SpecialOffer.CreateSpecialOfferByJSON(json));
+            Assert.Equal(SpecialOfferLocation.Bank | SpecialOfferLocation.Game, offer.LocationFlags);
+            Assert.Equal(900, offer.RewardsList.GetCoinsValue());
+            Assert.Equal("offer_1", offer.GetProductKey());
+            Assert.True(offer.IsTimedOffer());
+            Assert.True(offer.CheckExpiredNow());
+            Assert.False(offer.CheckExpiredNow());
+            Assert.True(offer.Expired);
+            Assert.Null(SpecialOffer.CreateSpecialOfferByJSON(JSON.Parse("{\"id\":\"x\",\"type\":\"unknown\"}")));
+        }
     }
 }
