@@ -83,6 +83,23 @@ public partial class IapController : MonoSingleton<IapController>
 		}
 	}
 
+	/// <summary>
+	/// The products that the store has initialized and that are no offer's, for the bank's list.
+	/// </summary>
+	public List<IAPProduct> GetAvaliableProducts()
+	{
+		List<IAPProduct> products = new List<IAPProduct>();
+		foreach (IIapProduct product in ProductsStorage.GetProducts())
+		{
+			IAPProduct iapProduct = product as IAPProduct;
+			if (iapProduct != null && !iapProduct.IsOfferProduct && iapProduct.IsProductInitialized())
+			{
+				products.Add(iapProduct);
+			}
+		}
+		return products;
+	}
+
 	public void SetSourceParams(SourceParameters sourceParams)
 	{
 		SourceParams = sourceParams;
