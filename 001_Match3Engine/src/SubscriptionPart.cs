@@ -1,4 +1,3 @@
-using Assets.Scripts.Utils;
 using DG.Tweening;
 using I2.Loc;
 using UnityEngine;
