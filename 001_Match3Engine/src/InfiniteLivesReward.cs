@@ -20,7 +20,7 @@ public class InfiniteLivesReward : BaseReward
 
 	public override string GetUIText()
 	{
-		return string.Format("{0}m", _amount / 60);
+		return UIRewardItem.GetUIText(_rewardType, _amount);
 	}
 
 	public override string GetAnalyticsName()
