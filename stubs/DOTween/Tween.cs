@@ -102,7 +102,7 @@ namespace DG.Tweening
                 _complete = false;
                 return;
             }
-            bool done = loops >= 0 && t >= duration * loops;
+            bool done = loops >= 0 && (t >= duration * loops || _elapsed >= full);
             if (done && _complete) return;
             if (!started)
             {

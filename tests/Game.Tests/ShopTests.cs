@@ -154,5 +154,31 @@ namespace Game.Tests
             Assert.True(offer.Expired);
             Assert.Null(SpecialOffer.CreateSpecialOfferByJSON(JSON.Parse("{\"id\":\"x\",\"type\":\"unknown\"}")));
         }
+    
+        [Fact]
+        public void FlyingRewardsReportTheAmountLandedAndEndOnceUnlessKilled()
+        {
+            var anim = MonoSingleton<RewardAnimController>.Instance;
+            var landed = new List<int>();
+            int finished = 0;
+            var flight = anim.GetBezierTemplateFlyingParams(new CoinsReward(25), Vector3.zero, Vector3.one, "none");
+            flight.onElementFlyingFinished = landed.Add;
+            flight.onFlyingFinished = () => finished++;
+
+            anim.PlayRewardAnimation(flight);
+            for (int i = 0; i < 60; i++) EngineHost.Frame();
+
+            // At most ten elements fly; the last one brings the whole amount.
+            Assert.Equal(10, landed.Count);
+            Assert.Equal(25, landed[landed.Count - 1]);
+            Assert.Equal(1, finished);
+
+            var killed = anim.GetBezierTemplateFlyingParams(new CoinsReward(3), Vector3.zero, Vector3.one, "none");
+            killed.onFlyingFinished = () => finished++;
+            anim.PlayRewardAnimation(killed);
+            anim.KillRewardAnimation();
+            for (int i = 0; i < 90; i++) EngineHost.Frame();
+            Assert.Equal(1, finished);
+        }
     }
 }
