@@ -36,6 +36,18 @@ public class UIRewardItem : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// A mail's reward: the reward it stands for, with the mail's own text.
+	/// </summary>
+	public void SetReward(MailRewardBase reward)
+	{
+		rewardReference = reward.ConvertToStandartReward();
+		if (textElement != null)
+		{
+			textElement.text = reward.GetUIText();
+		}
+	}
+
 	public void SetRewardByData(BaseReward reward)
 	{
 		SetReward(reward, true);
