@@ -136,5 +136,49 @@ namespace Game.Tests
             MonoSingleton<IapController>.Instance.BuyProductID(null, (p, result) => answer = result);
             Assert.Equal(TXN_RESULT.OfferProductNotExist, answer);
         }
+    
+        [Fact]
+        public void AServerSpecialOfferIsMadeByItsTypeAndRunsOutOnce()
+        {
+            var json = JSON.Parse("{\"id\":\"so1\",\"type\":\"store\",\"priority\":3,\"locations\":[\"bank\",\"game\"]," +
+                "\"endTime\":1000,\"rewards\":[{\"id\":\"coins\",\"amount\":900}]," +
+                "\"productKey\":{\"key\":\"offer_1\",\"android\":\"com.game.offer1\",\"$android\":\"4.99\"},\"previousProductKey\":{\"key\":\"coins_pack_1\"}}");
+
+            var offer = Assert.IsType<StoreSpecialOffer>(SpecialOffer.CreateSpecialOfferByJSON(json));
+            Assert.Equal(SpecialOfferLocation.Bank | SpecialOfferLocation.Game, offer.LocationFlags);
+            Assert.Equal(900, offer.RewardsList.GetCoinsValue());
+            Assert.Equal("offer_1", offer.GetProductKey());
+            Assert.True(offer.IsTimedOffer());
+            Assert.True(offer.CheckExpiredNow());
+            Assert.False(offer.CheckExpiredNow());
+            Assert.True(offer.Expired);
+            Assert.Null(SpecialOffer.CreateSpecialOfferByJSON(JSON.Parse("{\"id\":\"x\",\"type\":\"unknown\"}")));
+        }
+    
+        [Fact]
+        public void FlyingRewardsReportTheAmountLandedAndEndOnceUnlessKilled()
+        {
+            var anim = MonoSingleton<RewardAnimController>.Instance;
+            var landed = new List<int>();
+            int finished = 0;
+            var flight = anim.GetBezierTemplateFlyingParams(new CoinsReward(25), Vector3.zero, Vector3.one, "none");
+            flight.onElementFlyingFinished = landed.Add;
+            flight.onFlyingFinished = () => finished++;
+
+            anim.PlayRewardAnimation(flight);
+            for (int i = 0; i < 60; i++) EngineHost.Frame();
+
+            // At most ten elements fly; the last one brings the whole amount.
+            Assert.Equal(10, landed.Count);
+            Assert.Equal(25, landed[landed.Count - 1]);
+            Assert.Equal(1, finished);
+
+            var killed = anim.GetBezierTemplateFlyingParams(new CoinsReward(3), Vector3.zero, Vector3.one, "none");
+            killed.onFlyingFinished = () => finished++;
+            anim.PlayRewardAnimation(killed);
+            anim.KillRewardAnimation();
+            for (int i = 0; i < 90; i++) EngineHost.Frame();
+            Assert.Equal(1, finished);
+        }
     }
 }
