@@ -26,6 +26,11 @@ public class MainBootstrapper : BaseBootstrapper
 		OperationsLoader loader = new GameObject("OperationsLoader").AddComponent<OperationsLoader>();
 		loader.LoadAsync(new GameLoadOperation[]
 		{
+			new InstallReferrerOperation(),
+			new LoadInitialBundleOperation("settings"),
+			new LoadInitialBundleOperation("uibundle"),
+			new LoadInitialBundleOperation("commonresources"),
+			new LoadInitialBundleOperation("audioresources"),
 			new InitialLoadSceneOperation()
 		}, null, success => Initialize());
 	}
