@@ -64,6 +64,8 @@ public class HUDController : MonoSingleton<HUDController>
 
 	private bool _progressLocked;
 
+	private bool _boosterButtonsShown;
+
 	protected override void Init()
 	{
 		if (GetComponent<Canvas>() == null)
@@ -130,6 +132,25 @@ public class HUDController : MonoSingleton<HUDController>
 	public void BringAliceToTheForeground()
 	{
 		Alice().BringToTheForeground();
+	}
+
+	public bool IsBoosterButtonsShown
+	{
+		get { return _boosterButtonsShown; }
+	}
+
+	// The settings button brings the booster buttons in, or puts them away.
+	public void OnSettingsPressed(bool show)
+	{
+		_boosterButtonsShown = show;
+		if (show)
+		{
+			BoosterPanelTrans.ShowElement();
+		}
+		else
+		{
+			BoosterPanelTrans.HideElement();
+		}
 	}
 
 	public void EnableButtons()

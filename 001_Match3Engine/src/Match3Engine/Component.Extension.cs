@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Match3Engine.Events;
 using Match3Engine.Core;
 
 namespace Match3Engine

@@ -36,6 +36,11 @@ namespace Match3Engine
 
 		#region API
 
+		public bool HasItem(string key)
+		{
+			return content.ContainsKey(key);
+		}
+
 		public T GetItem<T>(string key) where T : Component
 		{
 			return Instantiate<T>(content[key].GetComponent<T>());

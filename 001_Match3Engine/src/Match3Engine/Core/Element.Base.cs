@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Match3Engine.Events;
 using Match3Engine;
 using Core.InputModule.GameHandlers;
 using System;

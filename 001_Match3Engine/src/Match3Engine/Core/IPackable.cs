@@ -1,0 +1,6 @@
+namespace Match3Engine.Core
+{
+    public interface IPackable
+    {
+    }
+}

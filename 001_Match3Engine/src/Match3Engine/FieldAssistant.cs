@@ -1,0 +1,292 @@
+/*
+ * The board of the level in play: its slots on a grid (holes have none), every chip on it, and the
+ * special items cached by their type. Gravity lets each chip drop into the empty slot on its slot's
+ * gravity side, one cell at a time, until none can move; a chip under a gravity lock stays. Fill
+ * drops new chips of the level's colours into the empty slots that have no slot above them, and
+ * lets them fall, until the board is full. New elements come from the content's prefabs by name,
+ * else as a blank object holding the element.
+ */
+using System;
+using System.Collections.Generic;
+using Match3Engine.Core;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+namespace Match3Engine
+{
+    public class FieldAssistant : MonoSingleton<FieldAssistant>
+    {
+        public float slotOffset = 0.85f;
+
+        public List<Slot> allSlots = new List<Slot>();
+        public List<Chip> allChips = new List<Chip>();
+
+        /// <summary>
+        /// The colours (chip ids) that new chips take.
+        /// </summary>
+        public List<int> chipColors = new List<int>();
+
+        private Slot[,] _slots = new Slot[0, 0];
+        private readonly Dictionary<Type, List<object>> _cachedItems = new Dictionary<Type, List<object>>();
+
+        public int Width
+        {
+            get { return _slots.GetLength(0); }
+        }
+
+        public int Height
+        {
+            get { return _slots.GetLength(1); }
+        }
+
+        /// <summary>
+        /// Makes the board: a slot at each cell where hasSlot holds (every cell without it).
+        /// </summary>
+        public void CreateField(int width, int height, Func<int, int, bool> hasSlot = null)
+        {
+            RemoveField();
+            _slots = new Slot[width, height];
+            for (int x = 0; x < width; x++)
+            {
+                for (int y = 0; y < height; y++)
+                {
+                    if (hasSlot != null && !hasSlot(x, y))
+                    {
+                        continue;
+                    }
+                    Slot slot = new GameObject("Slot_" + x + "_" + y).AddComponent<Slot>();
+                    slot.transform.SetParent(transform, false);
+                    slot.transform.localPosition = new Vector3((x - (width - 1) * 0.5f) * slotOffset, (y - (height - 1) * 0.5f) * slotOffset, 0f);
+                    slot.x = x;
+                    slot.y = y;
+                    _slots[x, y] = slot;
+                    allSlots.Add(slot);
+                }
+            }
+        }
+
+        public void RemoveField()
+        {
+            foreach (Slot slot in allSlots)
+            {
+                if (slot != null)
+                {
+                    Destroy(slot.gameObject);
+                }
+            }
+            allSlots.Clear();
+            allChips.Clear();
+            _cachedItems.Clear();
+            _slots = new Slot[0, 0];
+        }
+
+        public Slot GetSlot(int x, int y)
+        {
+            if (x < 0 || y < 0 || x >= Width || y >= Height)
+            {
+                return null;
+            }
+            return _slots[x, y];
+        }
+
+        public bool IsSlotLocked(Slot slot)
+        {
+            return slot == null || slot.locked || slot.waitChip;
+        }
+
+        public List<T> GetChips<T>() where T : Chip
+        {
+            List<T> result = new List<T>();
+            foreach (Chip chip in allChips)
+            {
+                T typed = chip as T;
+                if (typed != null && !typed.destroing)
+                {
+                    result.Add(typed);
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Adds to result the slots of source that the predicate accepts.
+        /// </summary>
+        public void GetSlotlist(List<Slot> source, Func<Slot, bool> predicate, ref List<Slot> result)
+        {
+            if (result == null)
+            {
+                result = new List<Slot>();
+            }
+            foreach (Slot slot in source)
+            {
+                if (slot != null && predicate(slot))
+                {
+                    result.Add(slot);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A random slot that every condition accepts, or null.
+        /// </summary>
+        public Slot GetRandomSlot(params Func<Slot, bool>[] conditions)
+        {
+            List<Slot> found = allSlots.FindAll(slot =>
+            {
+                foreach (Func<Slot, bool> condition in conditions)
+                {
+                    if (!condition(slot))
+                    {
+                        return false;
+                    }
+                }
+                return true;
+            });
+            return found.Count > 0 ? found[Random.Range(0, found.Count)] : null;
+        }
+
+        public void CacheItem(object item)
+        {
+            List<object> items;
+            if (!_cachedItems.TryGetValue(item.GetType(), out items))
+            {
+                items = new List<object>();
+                _cachedItems.Add(item.GetType(), items);
+            }
+            if (!items.Contains(item))
+            {
+                items.Add(item);
+            }
+        }
+
+        public void RemoveCachedItem(object item)
+        {
+            List<object> items;
+            if (_cachedItems.TryGetValue(item.GetType(), out items))
+            {
+                items.Remove(item);
+            }
+        }
+
+        public List<T> GetItems<T>()
+        {
+            List<T> result = new List<T>();
+            foreach (KeyValuePair<Type, List<object>> pair in _cachedItems)
+            {
+                if (typeof(T).IsAssignableFrom(pair.Key))
+                {
+                    foreach (object item in pair.Value)
+                    {
+                        result.Add((T)item);
+                    }
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// A new element made from the content's prefab of that name.
+        /// </summary>
+        public T GetNewElement<T>(string elementName) where T : Element
+        {
+            T element;
+            if (ContentAssistant.HasInstance && ContentAssistant.Instance.HasItem(elementName))
+            {
+                element = ContentAssistant.Instance.GetItem<T>(elementName);
+            }
+            else
+            {
+                element = new GameObject(elementName).AddComponent<T>();
+            }
+            element.name = elementName;
+            return element;
+        }
+
+        /// <summary>
+        /// A new element made from the content's prefab of that name, put into parent.
+        /// </summary>
+        public T GetNewElement<T>(string elementName, Element parent) where T : Element
+        {
+            T element = GetNewElement<T>(elementName);
+            if (parent != null)
+            {
+                parent.Insert(element, parent.GetChilds().Count);
+            }
+            return element;
+        }
+
+        /// <summary>
+        /// A new plain chip of that colour in the slot.
+        /// </summary>
+        public Chip GetNewSimpleChip(Slot slot, int colorId)
+        {
+            Chip chip = GetNewElement<Chip>("SimpleChip");
+            chip.id = colorId;
+            slot.Insert(chip, slot.GetChilds().Count);
+            return chip;
+        }
+
+        /// <summary>
+        /// Drops chips into the empty slots below them until none can move; true when one moved.
+        /// </summary>
+        public bool Gravity()
+        {
+            bool movedAny = false;
+            bool moved = true;
+            while (moved)
+            {
+                moved = false;
+                foreach (Slot slot in allSlots)
+                {
+                    if (slot == null || slot.locked || slot.GetChip() != null)
+                    {
+                        continue;
+                    }
+                    Slot above = slot.topSlot;
+                    if (above == null)
+                    {
+                        continue;
+                    }
+                    Chip chip = above.GetChip();
+                    if (chip == null || chip.destroing || chip.LockGravity || above.LockGravity)
+                    {
+                        continue;
+                    }
+                    slot.Insert(chip, slot.GetChilds().Count);
+                    moved = true;
+                    movedAny = true;
+                }
+            }
+            return movedAny;
+        }
+
+        /// <summary>
+        /// Fills the board: new chips of the level's colours drop in at the top of each column
+        /// and fall; true when a chip moved or came in.
+        /// </summary>
+        public bool Fill()
+        {
+            bool changed = Gravity();
+            bool added = true;
+            while (added)
+            {
+                added = false;
+                foreach (Slot slot in allSlots)
+                {
+                    if (slot == null || slot.locked || slot.GetChip() != null || slot.topSlot != null || chipColors.Count == 0)
+                    {
+                        continue;
+                    }
+                    GetNewSimpleChip(slot, chipColors[Random.Range(0, chipColors.Count)]);
+                    added = true;
+                }
+                if (added)
+                {
+                    changed = true;
+                    Gravity();
+                }
+            }
+            return changed;
+        }
+    }
+}
