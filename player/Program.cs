@@ -24,6 +24,7 @@ namespace Player
         {
             new KeyValuePair<string, string>("MainScene", StartType),
             new KeyValuePair<string, string>("GardenScene", "GameController"),
+            new KeyValuePair<string, string>("Match3Scene", "Match3Engine.LevelLoadController"),
         };
 
         private static Assembly _game;

@@ -4,6 +4,8 @@ using UnityEngine.SceneManagement;
 
 public class SceneLoader : MonoSingleton<SceneLoader>
 {
+    public const string Match3SceneName = "Match3Scene";
+
     public string CurrentSceneName;
 
     private bool _loadingQueue = false;
@@ -13,6 +15,12 @@ public class SceneLoader : MonoSingleton<SceneLoader>
         DontDestroyOnLoad(this);
     }
     
+    // The match-3 level set in LevelLoadController starts in its own scene.
+    public void TryStartMatch3()
+    {
+        Load(Match3SceneName, () => { }, p => { });
+    }
+
     public void Load(string name, Action onComplete, Action<float> progress, Action actionBeforeLoad = null)
     {
         if (_loadingQueue)
@@ -50,6 +58,7 @@ public class SceneLoader : MonoSingleton<SceneLoader>
         }
         
         progress.Invoke(1f);
+        CurrentSceneName = name;
         
 
         yield return new UnityEngine.WaitForEndOfFrame();

@@ -1,15 +1,27 @@
 /*
- * The level to play: its match-3 type (the main levels, the tutorial's, an event's), its promo
- * type and its number, set before the level's scene loads, and the level's HUD. Declining an
- * event's level puts the type back to the main levels.
+ * The level to play and the root of the level's scene: its match-3 type (the main levels, the
+ * tutorial's, an event's), its promo type and its number, set before the scene loads. When the
+ * scene starts it loads that level: the level's asset (Match3Module/Levels/<type>/stNNN under
+ * Resources) gives the field, its fruits, its goals and its moves; the board is made from the
+ * field, its chips set or filled with the fruits, and the session starts with the goals. The
+ * level's HUD is the HUD controller. Declining an event's level puts the type back to the main
+ * levels.
  */
+using System;
+using System.Collections.Generic;
+using Match3Level;
+using UnityEngine;
+
 namespace Match3Engine
 {
     public class LevelLoadController : MonoSingleton<LevelLoadController>
     {
         public static Match3Type Match3Type = Match3Type.Default;
         public static string PromoType;
-        public static int CurrentLevel;
+        public static int CurrentLevel = 1;
+
+        [NonSerialized] public LevelDataSO currLevelData;
+        [NonSerialized] public FieldDataSO currFieldData;
 
         public HUDController HUDGetter
         {
@@ -20,6 +32,82 @@ namespace Match3Engine
         {
             Match3Type = Match3Type.Default;
             PromoType = null;
+        }
+
+        private void Start()
+        {
+            if (currLevelData == null)
+            {
+                LoadCurrLevel();
+            }
+        }
+
+        public void LoadCurrLevel()
+        {
+            LoadLevel(CurrentLevel);
+        }
+
+        /// <summary>
+        /// Loads the level of that number and starts its session; onLoaded when the board is
+        /// ready, false when the level has no asset.
+        /// </summary>
+        public void LoadLevel(int levelNum, Action<bool> onLoaded = null, bool showTasks = true)
+        {
+            string path = "Match3Module/Levels/" + Match3Type + "/st" + levelNum.ToString("000");
+            LevelDataSO levelData = Resources.Load<LevelDataSO>(path);
+            if (levelData == null || levelData.fieldData == null)
+            {
+                Debug.LogError("No level at " + path);
+                if (onLoaded != null) onLoaded(false);
+                return;
+            }
+            CurrentLevel = levelNum;
+            currLevelData = levelData;
+            currFieldData = levelData.fieldData;
+
+            CreateField(currFieldData);
+            SessionAssistant.Instance.StartSession(new CollectLevelLogic(levelData.steps, GetGoals(currFieldData)));
+            ControlAssistant.Instance.SetVisitor(global::Core.InputModule.GameHandlers.DefaultHandlerVisitor.GetInstance());
+            Debug.Log("Level " + levelNum + " started: " + currFieldData.width + "x" + currFieldData.height + ", " + levelData.steps + " moves");
+            if (onLoaded != null) onLoaded(true);
+        }
+
+        private static void CreateField(FieldDataSO fieldData)
+        {
+            FieldAssistant field = FieldAssistant.Instance;
+            int height = fieldData.height;
+            // The asset's first row is the top of the board.
+            field.CreateField(fieldData.width, height, (x, y) => fieldData.GetCell(x, height - 1 - y).slot);
+            field.chipColors.Clear();
+            foreach (Fruits fruit in fieldData.fruits)
+            {
+                for (int i = 0; i < Mathf.Max(fruit.probability, 0); i++)
+                {
+                    field.chipColors.Add(fruit.num);
+                }
+            }
+            foreach (Slot slot in field.allSlots)
+            {
+                int chip = fieldData.GetCell(slot.x, height - 1 - slot.y).chip;
+                if (chip >= 0)
+                {
+                    field.GetNewSimpleChip(slot, chip);
+                }
+            }
+            field.Fill();
+        }
+
+        private static List<CollectLevelLogic.CollectingProgressData> GetGoals(FieldDataSO fieldData)
+        {
+            List<CollectLevelLogic.CollectingProgressData> goals = new List<CollectLevelLogic.CollectingProgressData>();
+            foreach (Goal goal in new[] { fieldData.goal1, fieldData.goal2 })
+            {
+                if (goal != null && goal.count > 0)
+                {
+                    goals.Add(new CollectLevelLogic.CollectingProgressData { id = goal.id, need = goal.count });
+                }
+            }
+            return goals;
         }
     }
 }
