@@ -54,6 +54,8 @@ public partial class GameController : MonoSingleton<GameController>
 		get { return GameConstants.GARDEN_SCENE.Equals(SceneManager.GetActiveScene().name); }
 	}
 
+	partial void CreateSpecialEvents();
+
 	partial void CreateParts();
 
 	partial void CreateTownParts();
