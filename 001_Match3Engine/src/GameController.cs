@@ -133,9 +133,18 @@ public partial class GameController : MonoSingleton<GameController>
 
 		if (!GameConstants.GARDEN_SCENE.Equals(levelName))
 		{
+			// The window system outlives the garden: its main window goes with it.
+			if (UIMainController.HasInstance && UIMainController.Instance.HasWindow(UIWindowType.GameUI.ToString()))
+			{
+				UIMainController.Instance.MainUIDialog.CloseWindow(false);
+			}
 			return;
 		}
 		OnGardenLoaded();
+		if (UIMainController.HasInstance)
+		{
+			UIMainController.Instance.MainUIDialog.OpenWindow();
+		}
 		Action[] actions = _actionsOnGardenLoad.ToArray();
 		_actionsOnGardenLoad.Clear();
 		foreach (Action action in actions)
