@@ -3,7 +3,7 @@
  * OnConnectedToGPlayServices as the callback. Achievements are reported through Unity's active
  * Social platform.
  */
-using Referrals;
+using WSDK.Referrals;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using Debug = UnityEngine.Debug;

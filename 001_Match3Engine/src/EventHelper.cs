@@ -15,7 +15,23 @@ public static class EventHelper
 		}
 	}
 
-	public static void SafeCall<T>(Action<T> action, T arg)
+	public static void SafeCall(this UnityAction action)
+	{
+		if (action != null)
+		{
+			action();
+		}
+	}
+
+	public static void SafeCall<T>(this UnityAction<T> action, T arg)
+	{
+		if (action != null)
+		{
+			action(arg);
+		}
+	}
+
+	public static void SafeCall<T>(this Action<T> action, T arg)
 	{
 		if (action != null)
 		{

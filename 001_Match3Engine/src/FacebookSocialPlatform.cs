@@ -5,9 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Facebook.Unity;
-using Welbeno.AI.Managers;
-using Welbeno.AI.Managers.Global;
-using Welbeno.SceneControllers;
 using SimpleJSON;
 using UnityEngine;
 
@@ -301,7 +298,7 @@ public class FacebookSocialPlatform : ISocialPlatform, ISFBFriends
             
             FBCheckInvitee();
 
-            Referrals.RefferalsManager.GetInstance().
+            WSDK.Referrals.RefferalsManager.GetInstance().
                     SaveUser(null,       //description = null,
                              null,     //email = null,
                              int.MinValue,      //age = int.MinValue,

@@ -60,6 +60,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateTownParts();
 
+	partial void CreateSocialParts();
+
 	partial void OnPartsLevelChanged(string levelName);
 
 	partial void OnGardenLoaded();
@@ -84,6 +86,7 @@ public partial class GameController : MonoSingleton<GameController>
 
 		GardenSceneGameEventsQueue = new GameEventsQueue();
 		CreateTownParts();
+		CreateSocialParts();
 		CreateParts();
 
 		SceneManager.sceneLoaded += OnSceneLoaded;

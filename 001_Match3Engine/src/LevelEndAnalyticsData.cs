@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Match3Engine;
 using System.Linq;
 using UnityEngine;
-using MiniGames;
+using static Match3Engine.CollectLevelLogic;
 
 public class LevelEndAnalyticsData
 {

@@ -3,12 +3,13 @@
  * the settings asset bundle, then reports every auto-complete achievement. Each gameplay hook
  * looks up the matching achievement node and reports it. Reports go through a lazily created
  * platform, and only when it supports achievements and the player is authenticated. The hooks read
- * _achievementsSettings, so Init must run before them.
+ * _achievementsSettings, so Init must run before them. The hooks of a main level and a location
+ * stand in SocialServices.Levels.cs, as they wait on the match-3 module and the quests.
  */
 using System;
 using UnityEngine;
 
-public static class SocialServices
+public static partial class SocialServices
 {
 	private static ISocialServicePlatform _socialServicesPlatform;
 	private static AchievementsSettings _achievementsSettings;
@@ -108,26 +109,12 @@ public static class SocialServices
 		}
 	}
 
-	public static void OnMainLevelCompleted()
-	{
-		int level = GameManager.Match3Module.Match3Manager.GetMatch3TypeByType(Match3Engine.Match3Type.Default).GetMatch3Level();
-		// For example, finishing level 12 completes the node whose level is 12, if any, and posts
-		// 12 to the leaderboard.
-		CompleteAchievement(_achievementsSettings.GetNode<LevelCompletedAchievement>(x => x.level == level));
-		PostLevelToLeaderBoard(level);
-	}
-
 	public static void OnLevelCompleted()
 	{
         int amount = MonoSingleton<Assets.Scripts.Core.StorageController>.Instance.Progress.WinningStreak;
 		// The current winning streak picks the node, so a streak of 5 completes the node whose
 		// amount is 5.
 		CompleteAchievement(_achievementsSettings.GetNode<LevelsCompletedInRowAchievement>(x => x.amount == amount));
-	}
-
-	public static void OnLocationCompleted(int index)
-	{
-		CompleteAchievement(_achievementsSettings.GetNode<LocationCompletedAchievement>(x => x.locationIndex == index));
 	}
 
 	public static void OnBoosterUnlocked(BoosterType boosterType)

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using FacebookSocialPlatform;
+using static FacebookSocialPlatform;
 
 public class UIFrendiesContainer : UIContainer<UIFrendies, Friend>
 {

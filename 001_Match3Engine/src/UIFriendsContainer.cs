@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using Assets.Scripts.Network.DTOs.ConnectFriendResponse;
-using FacebookSocialPlatform;
+using static Assets.Scripts.Network.DTOs.ConnectFriendResponse;
+using static FacebookSocialPlatform;
 
 public class UIFriendsContainer : UIContainerWithPool<UIFriend, Friend>
 {

@@ -77,6 +77,9 @@ public partial class SavesData : IMainSavesData
     [ExtendedDataMember("in")]
     public InputBlock IB { get; set; }
 
+    [ExtendedDataMember("ih")]
+    public InvitationHistory IH { get; set; }
+
     [ExtendedDataMember("spp", DataMemberSerializationOptions.Compact)]
     public bool spendPrediction { get; set; }
 
@@ -120,6 +123,7 @@ public partial class SavesData : IMainSavesData
         if (ABT == null) ABT = new ABSavesData();
         if (Fixes == null) Fixes = new List<string>();
         if (GR == null) GR = new CrossResourcesBlock();
+        if (IH == null) IH = new InvitationHistory();
         if (IAPH == null) IAPH = new IAPHistory();
         if (DB == null) DB = new DailyBonusBlock();
         if (ADH == null) ADH = new AdsHistory();

@@ -13,7 +13,7 @@ using System.Linq;
 using Assets.Scripts.Core;
 using Assets.Scripts.Network.DTOs;
 using Core;
-using Referrals;
+using WSDK.Referrals;
 using Teams.Network;
 using UnityEngine;
 

@@ -1,0 +1,19 @@
+/*
+ * The achievements' hooks of a completed main level and a completed location (see SocialServices).
+ */
+public static partial class SocialServices
+{
+	public static void OnMainLevelCompleted()
+	{
+		int level = GameManager.Match3Module.Match3Manager.GetMatch3TypeByType(Match3Engine.Match3Type.Default).GetMatch3Level();
+		// For example, finishing level 12 completes the node whose level is 12, if any, and posts
+		// 12 to the leaderboard.
+		CompleteAchievement(_achievementsSettings.GetNode<LevelCompletedAchievement>(x => x.level == level));
+		PostLevelToLeaderBoard(level);
+	}
+
+	public static void OnLocationCompleted(int index)
+	{
+		CompleteAchievement(_achievementsSettings.GetNode<LocationCompletedAchievement>(x => x.locationIndex == index));
+	}
+}
