@@ -73,6 +73,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheFriendsListComesFromTheGameServerAfterTheLogin()
+        {
+            var server = new GameServerStandIn.StandInGameServer();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Start());
+            try
+            {
+                MonoSingleton<StorageController>.Instance.Load();
+                bool loggedIn = false;
+                GameServer.Instance.UpdateAccountData(() => loggedIn = true);
+                for (int i = 0; i < 600 && !loggedIn; i++) { EngineHost.Frame(); System.Threading.Thread.Sleep(5); }
+                Assert.True(GameServer.Instance.IsOnline());
+
+                Assets.Scripts.Network.DTOs.ConnectFriendResponse friends = null;
+                bool hasNewFriends = true;
+                MonoSingleton<GameController>.Instance.Invite.ConnectFriends((isNew, response) => { hasNewFriends = isNew; friends = response; });
+                for (int i = 0; i < 600 && friends == null; i++) { EngineHost.Frame(); System.Threading.Thread.Sleep(5); }
+
+                Assert.NotNull(friends);
+                Assert.Empty(friends.friends);
+                Assert.False(hasNewFriends);
+                Assert.Equal(0, MonoSingleton<StorageController>.Instance.InvitationHistory.FriendsInvited);
+            }
+            finally
+            {
+                server.Stop();
+                Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+            }
+        }
+
+        [Fact]
         public void ADtoBecomesOneEventOfItsFieldsWithArraysNumberedFromOneAndMissingStringsAsNone()
         {
             AnalyticsController analytics = StartAnalytics();
