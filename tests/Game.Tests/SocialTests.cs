@@ -38,6 +38,17 @@ namespace Game.Tests
             _log.Add(condition);
         }
 
+        // Runs frames until the condition holds, giving the stand-in server up to 30 seconds to answer.
+        private static void RunFramesUntil(Func<bool> condition)
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (!condition() && watch.Elapsed.TotalSeconds < 30)
+            {
+                EngineHost.Frame();
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+
         private AnalyticsController StartAnalytics()
         {
             MonoSingleton<StorageController>.Instance.Load();
@@ -82,13 +93,13 @@ namespace Game.Tests
                 MonoSingleton<StorageController>.Instance.Load();
                 bool loggedIn = false;
                 GameServer.Instance.UpdateAccountData(() => loggedIn = true);
-                for (int i = 0; i < 600 && !loggedIn; i++) { EngineHost.Frame(); System.Threading.Thread.Sleep(5); }
+                RunFramesUntil(() => loggedIn);
                 Assert.True(GameServer.Instance.IsOnline());
 
                 Assets.Scripts.Network.DTOs.ConnectFriendResponse friends = null;
                 bool hasNewFriends = true;
                 MonoSingleton<GameController>.Instance.Invite.ConnectFriends((isNew, response) => { hasNewFriends = isNew; friends = response; });
-                for (int i = 0; i < 600 && friends == null; i++) { EngineHost.Frame(); System.Threading.Thread.Sleep(5); }
+                RunFramesUntil(() => friends != null);
 
                 Assert.NotNull(friends);
                 Assert.Empty(friends.friends);
