@@ -199,6 +199,43 @@ public partial class AnalyticsController : MonoSingleton<AnalyticsController>
 		OnNewFriendsInvited(previousCount, count);
 	}
 
+	public void TrackReward(BaseReward reward, string sourceId, string category)
+	{
+		TrackReward(new RewardsList(new System.Collections.Generic.List<BaseReward> { reward }), sourceId, category);
+	}
+
+	/// <summary>
+	/// One event for the rewards received together, numbered from 1 with their amounts.
+	/// </summary>
+	public void TrackReward(RewardsList rewards, string sourceId, string category)
+	{
+		for (int i = 0; i < rewards.Rewards.Count; i++)
+		{
+			var reward = new RewardParams();
+			reward.rewardId = rewards.Rewards[i].GetAnalyticsName();
+			reward.amount = rewards.Rewards[i].GetAmount();
+			_sender.AddParam(string.Format(AnalyticsConstants.DTD_PARAM_REWARD_ID_FORMAT, i + 1), reward.rewardId);
+			_sender.AddParam(string.Format(AnalyticsConstants.DTD_PARAM_REWARD_ID_AMOUNT_FORMAT, i + 1), reward.amount);
+		}
+		_sender.AddParam(AnalyticsConstants.DTD_PARAM_SOURCE_ID, sourceId);
+		_sender.AddParam(AnalyticsConstants.DTD_PARAM_CATEGORY_LOWERCASE, category);
+		AddLevel();
+		_sender.Send(AnalyticsConstants.DTD_PARAM_REWARD);
+	}
+
+	public void TrackTournamentResult(TournamentResultData result)
+	{
+		var dto = new AnalyticsDto.TournamentEndDto();
+		dto.levelId = result.level;
+		dto.isClientDepositor = result.isDepositor;
+		dto.bundleVersion = ResourceManager.GetGeneralSettings().MajorBundleVersionInt;
+		dto.ranking = result.rank;
+		dto.finalScore = result.score;
+		int.TryParse(result.groupId, out dto.groupId);
+		dto.tournamentType = (int)result.type;
+		TrackCustom(dto);
+	}
+
 	public void TrackDayFinished(string chapterId, int dayId)
 	{
 		_sender.AddParam(AnalyticsConstants.DTD_PARAM_LOCATION_ID, chapterId);

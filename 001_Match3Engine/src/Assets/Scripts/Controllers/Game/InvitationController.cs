@@ -1,6 +1,5 @@
 using System;
 using Assets.Scripts.Core;
-using Assets.Scripts.UI.Windows;
 using SimpleJSON;
 using UnityEngine;
 
