@@ -114,6 +114,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheCopiedInviteLinkNamesThePlayerSignedWithTheSettingsKeyAndTheTextsIds()
+        {
+            MonoSingleton<StorageController>.Instance.Load();
+            _log.Clear();
+
+            MonoSingleton<GameController>.Instance.Invite.CopyInviteReferenceToClipboard();
+
+            string user = GameServer.Instance.GetActualId;
+            Assert.False(string.IsNullOrEmpty(user));
+            string hash;
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+            {
+                hash = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(user + "YOUR_SIGN_KEY"))).Replace("-", "").ToLowerInvariant();
+            }
+            // The title's key is the first of the mapping and the description's the second (x 100),
+            // in the first language (EN).
+            Assert.Contains("Clipboard: invite?u=" + user + "&h=" + hash + "&i=invite&t=0&d=100", _log);
+        }
+
+        [Fact]
         public void ADtoBecomesOneEventOfItsFieldsWithArraysNumberedFromOneAndMissingStringsAsNone()
         {
             AnalyticsController analytics = StartAnalytics();
