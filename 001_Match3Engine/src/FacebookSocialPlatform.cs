@@ -31,6 +31,11 @@ public class FacebookSocialPlatform : ISocialPlatform, ISFBFriends
     private Action<bool> _checkPermissionCallBack;
     private Action<bool> _FbRequestCallBack;
 
+    /// <summary>
+    /// Raised when the Facebook login reminder closes without a login, so that the login button shows.
+    /// </summary>
+    public event Action OnCallFbReminder;
+
     public bool IsFriendsReceived { get; private set; }
 
     #endregion
@@ -131,6 +136,14 @@ public class FacebookSocialPlatform : ISocialPlatform, ISFBFriends
     public FBFriend GetInvitableFriendById(string id)
     {
         return _invitableFriends.FirstOrDefault(x => x.FriendId == id);
+    }
+
+    public void CallFbReminderCb()
+    {
+        if (OnCallFbReminder != null)
+        {
+            OnCallFbReminder();
+        }
     }
 
     public void Login(Action callback)
