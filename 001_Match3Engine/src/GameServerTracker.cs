@@ -5,7 +5,7 @@ using Assets.Scripts.Uil;
 using Assets.Scripts.Core;
 using com.adjust.sdk;
 using Facebook.Unity;
-using GameManager.Match3Module;
+using static GameManager.Match3Module;
 using Assets.Scripts.Meta;
 
 public class GameServerTracker

@@ -1,4 +1,4 @@
-using GameManager.Match3Module;
+using static GameManager.Match3Module;
 using Match3Engine;
 
 public class LevelCompletedAchievement : AchievementNode

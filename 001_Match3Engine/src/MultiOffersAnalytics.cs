@@ -4,7 +4,7 @@ using Assets.Scripts.Core;
 
 using GameManager;
 
-using GameManager.Match3Module;
+using static GameManager.Match3Module;
 
 using UnityEngine;
 

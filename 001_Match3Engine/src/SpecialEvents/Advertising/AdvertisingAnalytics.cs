@@ -1,7 +1,7 @@
 using BenchmarkTool;
 using DevToDev.Analytics;
 using GameManager;
-using GameManager.Match3Module;
+using static GameManager.Match3Module;
 using UnityEngine;
 using Assets.Scripts.Core;
 using Assets.Scripts.Custom.Analytics;

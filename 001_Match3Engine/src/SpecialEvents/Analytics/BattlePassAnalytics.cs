@@ -1,6 +1,6 @@
 using BenchmarkTool;
 using DevToDev.Analytics;
-using GameManager.Match3Module;
+using static GameManager.Match3Module;
 using Match3Engine;
 using System;
 using Assets.Scripts.Core;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using BenchmarkTool;
-using GameManager.Match3Module;
+using static GameManager.Match3Module;
 using JetBrains.Annotations;
 using Match3Engine;
 using UnityEngine;

@@ -1,7 +1,7 @@
 using Assets.Devtodev;
 using Assets.Scripts.Core;
 using Core;
-using GameManager.Match3Module;
+using static GameManager.Match3Module;
 using UnityEngine;
 
 namespace SpecialEvents.Analytics
