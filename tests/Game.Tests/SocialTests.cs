@@ -156,6 +156,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RewardsReceivedTogetherAreOneEventNumberedFromOneWithTheirAmounts()
+        {
+            AnalyticsController analytics = StartAnalytics();
+            var rewards = new RewardsList(new List<BaseReward>
+            {
+                BaseReward.CreateRewardByType(RewardType.Coins, 50),
+                BaseReward.CreateRewardByType(RewardType.InfiniteLives, 2)
+            });
+
+            analytics.TrackReward(rewards, "invitation", "location");
+
+            string dtd = Assert.Single(_log, l => l.StartsWith("DevToDev: event reward"));
+            Assert.Contains("reward_id1: coins, reward_id1_amount: 50, reward_id2: infinite_lives, reward_id2_amount: 2", dtd);
+            Assert.Contains("source_id: invitation", dtd);
+            Assert.Contains("category: location", dtd);
+        }
+
+        [Fact]
         public void AnEventThatLeavesDevToDevOutGoesToTheBackOfficeAlone()
         {
             AnalyticsController analytics = StartAnalytics();
