@@ -1,5 +1,6 @@
 /*
- * GameController's social parts: the friends and invitations (Invite).
+ * GameController's social parts: the friends and invitations (Invite), and the invitation campaign
+ * (a game unit: it asks the game server for the campaign and offers the invite popup).
  */
 public partial class GameController
 {
@@ -8,5 +9,6 @@ public partial class GameController
 	partial void CreateSocialParts()
 	{
 		Invite = new InviteController();
+		_units.Add(new Assets.Scripts.Controllers.Game.InvitationController());
 	}
 }
