@@ -64,6 +64,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateTownParts();
 
+	partial void CreateSocialParts();
+
 	partial void OnPartsLevelChanged(string levelName);
 
 	partial void OnGardenLoaded();
@@ -90,6 +92,7 @@ public partial class GameController : MonoSingleton<GameController>
 		GardenSceneGameEventsQueue = new GameEventsQueue();
 		CreateSpecialEvents();
 		CreateTownParts();
+		CreateSocialParts();
 		CreateParts();
 
 		SceneManager.sceneLoaded += OnSceneLoaded;
