@@ -12,9 +12,9 @@ public class AndroidInAppReviewManager : MonoSingleton<AndroidInAppReviewManager
         StartCoroutine(LaunchReviewFlow());
     }
 
-    public void RequestInAppReview()
+    public Coroutine RequestInAppReview()
     {
-        StartCoroutine(RequestReview());
+        return StartCoroutine(RequestReview());
     }
 
     private IEnumerator RequestReview()

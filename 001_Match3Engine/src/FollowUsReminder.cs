@@ -1,4 +1,5 @@
 using Assets.Scripts.Core;
+using Assets.Scripts.UI.Popups.FollowUsPopUp;
 
 public class FollowUsReminder : ReminderEventItem
 {
@@ -23,9 +24,6 @@ public class FollowUsReminder : ReminderEventItem
 
     public override void OnIconClick()
     {
-        ManagerLocator.Get<IDialogManager>().Open<BaseDialog>(
-            "FollowUsDialog",
-            res => { }
-        );
+        UIMainController.Instance.GetWindow<UIFollowUsPopUp>("FollowUs").OpenWindow();
     }
 }

@@ -1,9 +1,8 @@
 /*
  * GameController's parts: the characters, special offers, the daily
  * bonus and challenges, the plantation, the calendar, the tournaments (idle, mock or real as the
- * tournament settings say, and whether the player may enter them), the notifications and the push
- * rewards, and the match-3 type getters. They are made at the start, hear of each scene
- * loaded, and the plantation is set up each time the garden loads.
+ * tournament settings say, and whether the player may enter them), the notifications, and the
+ * match-3 type getters. They are made at the start, hear of each scene loaded, and the plantation is set up each time the garden loads.
  */
 using Assets.Scripts.Core;
 using Notifications;
@@ -15,8 +14,6 @@ public partial class GameController
 
 	[SerializeField]
 	private TypeManagerImpl _match3ManagerGetter;
-
-	private PNController _pn;
 
 	public SpecialOffersController SpecialOffers { get; private set; }
 
@@ -53,13 +50,11 @@ public partial class GameController
 		Plantation = new PlantationController();
 		Calendar = new CalendarController();
 		M3Tournaments = CreateTournaments();
-		_pn = new PNController();
 		_units.Add(DailyBonus);
 		_units.Add(DailyChallenges);
 		_units.Add(Plantation);
 		_units.Add(Calendar);
 		_units.Add(M3Tournaments);
-		_units.Add(_pn);
 	}
 
 	private static IMatch3TournamentController CreateTournaments()
@@ -96,11 +91,6 @@ public partial class GameController
 	partial void OnGardenLoaded()
 	{
 		Plantation.Init();
-	}
-
-	public void OnPNReceived()
-	{
-		_pn.ReadRewardTokens();
 	}
 
 	public bool IsTournamentEnabled()

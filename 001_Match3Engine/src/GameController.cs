@@ -10,8 +10,8 @@
  * tells OnLoseLife; quitting one goes back to the garden. It hands out the currencies' manager and
  * finds the garden's camera; the town's parts (the garden's buildings) stand in
  * GameController.Town.cs. The parts that wait on classes still to come (offers, daily bonus and
- * challenges, plantation, calendar, tournaments, push rewards) stand in GameController.Parts.cs, the
- * special events in GameController.SpecialEvents.cs.
+ * challenges, plantation, calendar, tournaments) stand in GameController.Parts.cs, the special
+ * events in GameController.SpecialEvents.cs. A push notification's reward tokens are read as it comes.
  */
 using System;
 using System.Collections.Generic;
@@ -70,6 +70,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void OnGardenLoaded();
 
+	private PNController _pn;
+
 	private static StorageController Storage
 	{
 		get { return MonoSingleton<StorageController>.Instance; }
@@ -78,6 +80,12 @@ public partial class GameController : MonoSingleton<GameController>
 	private static ProgressData Progress
 	{
 		get { return Storage.Progress; }
+	}
+
+	// A push notification came: the reward tokens that it brought are read.
+	public void OnPNReceived()
+	{
+		_pn.ReadRewardTokens();
 	}
 
 	protected override void Init()
@@ -94,6 +102,8 @@ public partial class GameController : MonoSingleton<GameController>
 		CreateTownParts();
 		CreateSocialParts();
 		CreateParts();
+		_pn = new PNController();
+		_units.Add(_pn);
 
 		SceneManager.sceneLoaded += OnSceneLoaded;
 

@@ -18,6 +18,11 @@ public class ProfileSettings : ScriptableObject
     [SerializeField]
     private List<Avatar> _avatars = new List<Avatar>();
 
+    public List<Avatar> Avatars
+    {
+        get { return _avatars; }
+    }
+
     public Sprite GetSpriteByAvatarKey(int key)
     {
         Avatar avatar = _avatars.Find(x => x.key == key);

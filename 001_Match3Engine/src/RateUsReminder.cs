@@ -23,10 +23,8 @@ public class RateUsReminder : ReminderEventItem
 
 	public override void OnIconClick()
 	{
-		ManagerLocator.Get<IDialogManager>().Open<BaseDialog>(
-			"RateUsDialog",
-			null,
-			RateUsLocation.FromPopup
-		);
+		UIRateUsPopUp window = UIMainController.Instance.GetWindow<UIRateUsPopUp>("RateUs");
+		window.OpenWindow();
+		window.SetData(RateUsLocation.FromPopup);
 	}
 }

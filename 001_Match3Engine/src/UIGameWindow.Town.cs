@@ -1,7 +1,7 @@
 /*
  * The rest of the garden's main window: the members that lead to the town's, the teams' and the
- * match-3 level's classes (the plantation icons, the buildings' icons, the dialogue bubble, the teams button, the reward
- * animation, a level's window, the customization of a building or a pet, the invitation of friends).
+ * match-3 level's classes (the plantation icons, the buildings' icons, the dialogue bubble, the teams button, a level's
+ * window, the customization of a building or a pet, the invitation of friends).
  */
 using System;
 using Match3Engine;
@@ -23,11 +23,6 @@ public partial class UIGameWindow
 
 	[SerializeField]
 	private HUDTeamsButton _teamsButton;
-
-	public RewardAnimController RewardAnimation
-	{
-		get { return MonoSingleton<RewardAnimController>.Instance; }
-	}
 
 	// Sets up the level of that kind of match-3 and opens its window.
 	public void OnStartMatch3ButtonClick(Match3Type type = Match3Type.Default, string promoType = null)

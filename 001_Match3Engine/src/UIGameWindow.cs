@@ -16,6 +16,11 @@ using UnityEngine.UI;
 
 public partial class UIGameWindow : UIBaseWindow
 {
+	public RewardAnimController RewardAnimation
+	{
+		get { return MonoSingleton<RewardAnimController>.Instance; }
+	}
+
 	public Button MagicBoxButton;
 
 	[SerializeField]

@@ -1,4 +1,3 @@
-using Scripts.UI.Windows.PostGameWindow.PostLevelRewards.Base;
 using TMPro;
 using UnityEngine;
 

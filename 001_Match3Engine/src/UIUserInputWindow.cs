@@ -1,5 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
+using Assets.Scripts.Core;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,0 +1,113 @@
+// The settings window and the rate-us and follow-us popups as the start joins them: opened and
+// answered by clicks on their buttons, as the player clicks.
+using System;
+using System.IO;
+using Assets.Scripts.Core;
+using Assets.Scripts.UI.Popups.FollowUsPopUp;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class SettingsTests : IDisposable
+    {
+        private readonly string _dataDir = Path.Combine(Path.GetTempPath(), "settings-tests-" + Guid.NewGuid().ToString("N"));
+
+        public SettingsTests()
+        {
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
+            EngineHost.Reset();
+            EngineHost.SceneStarter = scene =>
+            {
+                if (scene != "GardenScene") return false;
+                new GameObject("GameController").AddComponent<GameController>();
+                return true;
+            };
+            new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
+            for (int i = 0; i < 60 && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
+            Assert.True(MainBootstrapper.IsInitialized);
+            EngineHost.RunFor(0.5f);
+        }
+
+        public void Dispose()
+        {
+            EngineHost.Reset();
+            EngineHost.SceneStarter = null;
+            MainBootstrapper.IsInitialized = false;
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
+            if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
+        }
+
+        // As the player's click: the object's pointer-click handlers, then a second for the window to move.
+        private static void Click(Component window, string name)
+        {
+            GameObject go = window.transform.Find(name).gameObject;
+            Assert.True(go.activeInHierarchy, name + " is not active");
+            var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left, pointerPress = go };
+            foreach (var handler in go.GetComponents<IPointerClickHandler>())
+                handler.OnPointerClick(data);
+            EngineHost.RunFor(1f);
+        }
+
+        private static bool IsOpen(UIBaseWindow window)
+        {
+            return window.gameObject.activeInHierarchy && window.IsWindowCompletelyOpen();
+        }
+
+        [Fact]
+        public void SettingsOpensFromTheMainWindowItsTogglesChangeTheSavedSettingsAndItCloses()
+        {
+            Click(UIMainController.Instance.MainUIDialog, "_settingsButton");
+            var settings = UIMainController.Instance.GetWindow<UISettingsWindow>("Settings");
+            Assert.True(IsOpen(settings));
+            Assert.True(settings.transform.Find("_soundToggle").GetComponent<Toggle>().isOn);
+
+            Click(settings, "_soundToggle");
+            Click(settings, "_musicToggle");
+            Assert.False(MonoSingleton<AudioManager>.Instance.IsSoundOn());
+            Assert.False(MonoSingleton<AudioManager>.Instance.IsMusicOn());
+
+            Click(settings, "_closeButton");
+            Assert.False(settings.gameObject.activeInHierarchy);
+
+            // Saved: the next start finds them off.
+            EngineHost.Reset();
+            new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
+            EngineHost.RunFor(2f);
+            Click(UIMainController.Instance.MainUIDialog, "_settingsButton");
+            settings = UIMainController.Instance.GetWindow<UISettingsWindow>("Settings");
+            Assert.False(settings.transform.Find("_soundToggle").GetComponent<Toggle>().isOn);
+            Assert.False(settings.transform.Find("_musicToggle").GetComponent<Toggle>().isOn);
+        }
+
+        [Fact]
+        public void TheRateUsAndFollowUsPopupsOpenAndAnswer()
+        {
+            Click(UIMainController.Instance.MainUIDialog, "_settingsButton");
+            Click(UIMainController.Instance.GetWindow<UISettingsWindow>("Settings"), "_rateUsButton");
+            var rateUs = UIMainController.Instance.GetWindow<UIRateUsPopUp>("RateUs");
+            Assert.True(IsOpen(rateUs));
+
+            // Five stars (the popup's first rating): the player is sent to the store's review.
+            Click(rateUs, "_okButton");
+            Assert.False(rateUs.gameObject.activeInHierarchy);
+            Assert.True(MonoSingleton<StorageController>.Instance.Progress.EverClickRateUs);
+
+            ResourceManager.GetGameSettings().follow_us_reward_value = 40;
+            int coins = GameController.Instance.GetCoins();
+            var followUs = UIMainController.Instance.GetWindow<UIFollowUsPopUp>("FollowUs");
+            followUs.OpenWindow();
+            EngineHost.RunFor(1f);
+            Assert.Equal("40", followUs.transform.Find("_rewardLabel").GetComponent<TMP_Text>().text);
+
+            Click(followUs, "_okButton");
+            Assert.False(followUs.gameObject.activeInHierarchy);
+            Assert.True(MonoSingleton<StorageController>.Instance.Progress.EverClickFollowUs);
+            Assert.Equal(coins + 40, GameController.Instance.GetCoins());
+            Assert.True(IsOpen(UIMainController.Instance.GetWindow<UIRewardWindow>("RewardReceived")));
+        }
+    }
+}
