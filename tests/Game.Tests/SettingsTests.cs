@@ -95,6 +95,7 @@ namespace Game.Tests
             Click(rateUs, "_okButton");
             Assert.False(rateUs.gameObject.activeInHierarchy);
             Assert.True(MonoSingleton<StorageController>.Instance.Progress.EverClickRateUs);
+            Assert.True(MonoSingleton<AndroidInAppReviewManager>.HasInstance);
 
             ResourceManager.GetGameSettings().follow_us_reward_value = 40;
             int coins = GameController.Instance.GetCoins();
@@ -108,6 +109,20 @@ namespace Game.Tests
             Assert.True(MonoSingleton<StorageController>.Instance.Progress.EverClickFollowUs);
             Assert.Equal(coins + 40, GameController.Instance.GetCoins());
             Assert.True(IsOpen(UIMainController.Instance.GetWindow<UIRewardWindow>("RewardReceived")));
+        }
+
+        [Fact]
+        public void ALowRatingClosesTheRateUsPopupWithoutTheStore()
+        {
+            var rateUs = UIMainController.Instance.GetWindow<UIRateUsPopUp>("RateUs");
+            rateUs.OpenWindow();
+            EngineHost.RunFor(1f);
+            rateUs.OnRateClick(3);
+
+            Click(rateUs, "_okButton");
+            Assert.False(rateUs.gameObject.activeInHierarchy);
+            Assert.False(MonoSingleton<StorageController>.Instance.Progress.EverClickRateUs);
+            Assert.False(MonoSingleton<AndroidInAppReviewManager>.HasInstance);
         }
     }
 }
