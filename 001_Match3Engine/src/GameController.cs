@@ -6,11 +6,12 @@
  * OnGameStart), of each scene loaded (OnLevelChanged) and of each game event (RaiseEvent), and the
  * updateable ones are updated each frame. In the garden it runs the garden's queue of popups and
  * actions and the actions kept for the next garden load, and opens the garden's main window (GameUI)
- * as the garden loads. Losing a match-3 level costs a heart and tells OnLoseLife; quitting one goes
- * back to the garden. It hands out the currencies' manager and finds the garden's camera; the town's
- * parts (the garden's buildings) stand in GameController.Town.cs. The parts that wait on classes
- * still to come (offers, daily bonus and challenges, plantation, calendar, tournaments, push rewards)
- * stand in GameController.Parts.cs, the special events in GameController.SpecialEvents.cs.
+ * as the garden loads. Losing a match-3 level costs a heart and
+ * tells OnLoseLife; quitting one goes back to the garden. It hands out the currencies' manager and
+ * finds the garden's camera; the town's parts (the garden's buildings) stand in
+ * GameController.Town.cs. The parts that wait on classes still to come (offers, daily bonus and
+ * challenges, plantation, calendar, tournaments) stand in GameController.Parts.cs, the special
+ * events in GameController.SpecialEvents.cs. A push notification's reward tokens are read as it comes.
  */
 using System;
 using System.Collections.Generic;
@@ -69,6 +70,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void OnGardenLoaded();
 
+	private PNController _pn;
+
 	private static StorageController Storage
 	{
 		get { return MonoSingleton<StorageController>.Instance; }
@@ -77,6 +80,12 @@ public partial class GameController : MonoSingleton<GameController>
 	private static ProgressData Progress
 	{
 		get { return Storage.Progress; }
+	}
+
+	// A push notification came: the reward tokens that it brought are read.
+	public void OnPNReceived()
+	{
+		_pn.ReadRewardTokens();
 	}
 
 	protected override void Init()
@@ -93,6 +102,8 @@ public partial class GameController : MonoSingleton<GameController>
 		CreateTownParts();
 		CreateSocialParts();
 		CreateParts();
+		_pn = new PNController();
+		_units.Add(_pn);
 
 		SceneManager.sceneLoaded += OnSceneLoaded;
 
