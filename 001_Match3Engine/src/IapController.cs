@@ -117,7 +117,7 @@ public partial class IapController : MonoSingleton<IapController>
 			return;
 		}
 		_callbacks[product] = callback;
-		if (PaymentSystem == null)
+		if (!IsInitialized())
 		{
 			OnProductStatusChanged(product, TXN_RESULT.UninitializedStore);
 			return;
