@@ -22,6 +22,14 @@ public class Building : MonoBehaviour
 	public State CurrentState { get; private set; }
 
 	/// <summary>
+	/// The object that shows it.
+	/// </summary>
+	public BuildingGameObject Object
+	{
+		get { return GetComponentInChildren<BuildingGameObject>(true); }
+	}
+
+	/// <summary>
 	/// The quest that builds it, while it is built.
 	/// </summary>
 	public Quest Parent { get; private set; }

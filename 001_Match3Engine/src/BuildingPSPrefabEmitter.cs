@@ -1,8 +1,7 @@
 /*
- * Building animation step that, after its delay, makes a copy of a particle system prefab at the
- * emit position, with the emit colour, and plays it; the copy goes when its effect has run.
+ * Building animation step that, after its delay, emits the particle system prefab's particles at
+ * the emit position through the scene's particle systems holder.
  */
-using System.Collections;
 using UnityEngine;
 
 public class BuildingPSPrefabEmitter : IBuildingAnimation
@@ -10,8 +9,7 @@ public class BuildingPSPrefabEmitter : IBuildingAnimation
 	private ParticleSystem _prefab;
 	private PSEmitParams _emitParams;
 	private float _delay;
-	private ParticleSystem _instance;
-	private bool _killed;
+	private Coroutine _emit;
 
 	public BuildingPSPrefabEmitter(ParticleSystem prefab, PSEmitParams emitParams, float delay)
 	{
@@ -22,41 +20,25 @@ public class BuildingPSPrefabEmitter : IBuildingAnimation
 
 	public void Play()
 	{
-		_killed = false;
-		InvokeHelper.Invoke(Emit());
+		if (_prefab == null)
+		{
+			return;
+		}
+		_emit = InvokeHelper.Invoke(Emit, _delay);
 	}
 
 	public void Kill()
 	{
-		_killed = true;
-		if (_instance != null)
+		if (_emit != null && InvokeHelper.HasInstance)
 		{
-			Object.Destroy(_instance.gameObject);
-			_instance = null;
+			InvokeHelper.Instance.StopCoroutine(_emit);
 		}
+		_emit = null;
 	}
 
-	private IEnumerator Emit()
+	private void Emit()
 	{
-		if (_delay > 0)
-		{
-			yield return new WaitForSeconds(_delay);
-		}
-		if (_killed || _prefab == null)
-		{
-			yield break;
-		}
-		_instance = Object.Instantiate(_prefab, _emitParams.position, Quaternion.identity);
-		_instance.startColor = _emitParams.startColor;
-		_instance.Play();
-		ParticleSystem instance = _instance;
-		while (instance != null && instance.isPlaying)
-		{
-			yield return null;
-		}
-		if (instance != null)
-		{
-			Object.Destroy(instance.gameObject);
-		}
+		_emit = null;
+		MonoSingleton<ParticleSystemsHolder>.Instance.Emit(_prefab, _emitParams);
 	}
 }

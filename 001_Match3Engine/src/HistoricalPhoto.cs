@@ -35,7 +35,7 @@ public class HistoricalPhoto
         for (var i = 0; i < fragments.Count; i++)
         {
             var fragment = fragments[i];
-            var value = (1L << fragment.Id);
+            var value = (1L << (fragment.Id - 1));
             if ((frags & value) == value)
                 fragment.Unlocked = true;
         }

@@ -1,5 +1,4 @@
 using Assets.Scripts.Cutscene;
-using Extensions;
 using System;
 using UnityEngine;
 

@@ -6,7 +6,7 @@ using UnityEngine;
 
 public enum ParticleSystemShapeType
 {
-    Default,
+    Box,
     Circle
 }
 

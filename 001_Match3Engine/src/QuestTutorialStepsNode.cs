@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Assets.Scripts.Quests;
-using Assets.Scripts.Quests.Options.Actions;
 using UnityEngine;
 
 public class QuestTutorialStepsNode : TutorialStepsNode

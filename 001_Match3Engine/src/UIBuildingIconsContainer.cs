@@ -107,7 +107,7 @@ public class UIBuildingIconsContainer : MonoBehaviour
 		}
 	}
 
-	private void UpdateBuildingIcon(Building building)
+	public void UpdateBuildingIcon(Building building)
 	{
 		UIBuildingIconBase prefab = GetIconPrefab(building.CurrentState);
 		UIBuildingIconBase icon;

@@ -1,6 +1,6 @@
 /*
  * The rest of the garden's main window: the members that lead to the town's, the teams' and the
- * match-3 level's classes (the plantation icons, the buildings' icons, the dialogue bubble, the teams button, the reward
+ * match-3 level's classes (the plantation icons, the dialogue bubble, the teams button, the reward
  * animation, a level's window, the customization of a building or a pet, the invitation of friends).
  */
 using System;
@@ -18,8 +18,6 @@ public partial class UIGameWindow
 	public UIPlantationIconsContainer plantationIconsContainer;
 
 	public UIDialogueBubble dialogueBubble;
-
-	public UIBuildingIconsContainer iconsContainer;
 
 	[SerializeField]
 	private HUDTeamsButton _teamsButton;
