@@ -1,6 +1,8 @@
 // The town's jobs: the garden's camera moved by the cutscenes' and the shop's commands (curves,
-// priorities, zoom, following a character).
+// priorities, zoom, following a character); a building's tap animation made from its templates; the
+// journal's historical photo fragments restored from their saved bits.
 using System;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -90,6 +92,78 @@ namespace Game.Tests
             Assert.Equal(9f, _camera.GetComponent<Camera>().orthographicSize, 3);
             _camera.ZoomCameraByQuest(4f, true);
             Assert.Equal(4f, _camera.GetComponent<Camera>().orthographicSize, 3);
+        }
+    }
+
+    public class TownBuildingTests : IDisposable
+    {
+        public TownBuildingTests()
+        {
+            EngineHost.Reset();
+        }
+
+        public void Dispose()
+        {
+            EngineHost.Reset();
+        }
+
+        private static void SetField(object target, string name, object value)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    field.SetValue(target, value);
+                    return;
+                }
+            }
+            throw new ArgumentException(name);
+        }
+
+        [Fact]
+        public void ATapOnABuildingPlaysItsTemplatesAndATapWhileTheyPlayIsIgnored()
+        {
+            var building = new GameObject("Bakery");
+            var clickAnimation = building.AddComponent<TemplateBuildingAnimation>();
+            var move = ScriptableObject.CreateInstance<TweenMoveScriptableAnimation>();
+            SetField(move, "_offset", new Vector3(0f, 1f, 0f));
+            SetField(move, "_duration", 0.5f);
+            SetField(move, "_movementType", MovementType.To);
+            clickAnimation.SetAnimations(new ScriptableAnimation[] { move });
+
+            clickAnimation.AnimateClick();
+            EngineHost.RunFor(0.25f);
+            Assert.InRange(building.transform.localPosition.y, 0.05f, 0.95f);
+
+            clickAnimation.AnimateClick();
+            EngineHost.RunFor(0.4f);
+            Assert.Equal(1f, building.transform.localPosition.y, 2);
+
+            clickAnimation.AnimateClick();
+            Assert.Equal(0f, building.transform.localPosition.y, 2);
+        }
+    }
+
+    public class TownJournalTests
+    {
+        [Fact]
+        public void APhotosSavedFragmentBitsUnlockTheFragmentsTheJournalSavedAndALockedOneIsLeftToFind()
+        {
+            var photo = new HistoricalPhoto { Id = "bridge" };
+            for (int id = 1; id <= 3; id++)
+            {
+                photo.fragments.Add(new PhotoFragment { Id = id });
+            }
+
+            // The journal saves fragment n as bit n - 1: fragments 1 and 3.
+            photo.ApplyProgress(0b101);
+
+            Assert.True(photo.fragments[0].Unlocked);
+            Assert.False(photo.fragments[1].Unlocked);
+            Assert.True(photo.fragments[2].Unlocked);
+            Assert.False(photo.IsAllFragmentsUnlocked());
+            Assert.Equal(2, photo.GetRandomPhotoFragment().Id);
         }
     }
 }
