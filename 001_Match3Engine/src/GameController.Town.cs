@@ -1,7 +1,11 @@
 /*
  * GameController's town parts: the garden's buildings (Locations) and waypoints (WayPoints), made at
- * the start.
+ * the start. Each time the garden loads, the quest system takes the garden's quest book (the meta
+ * scene's settings) and the quests that wait on nothing run, in the garden's queue.
  */
+using Assets.Scripts.Meta;
+using Assets.Scripts.Quests;
+
 public partial class GameController
 {
 	public LocationsController Locations { get; private set; }
@@ -12,5 +16,16 @@ public partial class GameController
 	{
 		Locations = new LocationsController();
 		WayPoints = new WaypointsController();
+	}
+
+	partial void OnTownGardenLoaded()
+	{
+		SceneSettingsSO settings = GameManager.SceneModule.CurrentSettings;
+		if (settings == null)
+		{
+			return;
+		}
+		MonoSingleton<QuestSystem>.Instance.Initialize(settings);
+		GardenSceneGameEventsQueue.Enqueue(new RunZeroQuestsGameEvent());
 	}
 }

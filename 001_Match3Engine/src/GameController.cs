@@ -65,6 +65,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void OnGardenLoaded();
 
+	partial void OnTownGardenLoaded();
+
 	private static StorageController Storage
 	{
 		get { return MonoSingleton<StorageController>.Instance; }
@@ -143,6 +145,7 @@ public partial class GameController : MonoSingleton<GameController>
 			return;
 		}
 		OnGardenLoaded();
+		OnTownGardenLoaded();
 		if (UIMainController.HasInstance)
 		{
 			UIMainController.Instance.MainUIDialog.OpenWindow();
