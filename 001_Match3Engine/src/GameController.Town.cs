@@ -1,8 +1,9 @@
 /*
  * GameController's town parts: the garden's buildings (Locations) and waypoints (WayPoints), made at
- * the start. Each time the garden loads, the quest system takes the garden's quest book (the meta
+ * the start, and its animated objects found by name. Each time the garden loads, the quest system takes the garden's quest book (the meta
  * scene's settings) and the quests that wait on nothing run, in the garden's queue.
  */
+using System.Collections.Generic;
 using Assets.Scripts.Meta;
 using Assets.Scripts.Quests;
 
@@ -16,6 +17,22 @@ public partial class GameController
 	{
 		Locations = new LocationsController();
 		WayPoints = new WaypointsController();
+	}
+
+	/// <summary>
+	/// The animated objects of the loaded scene that bear the name.
+	/// </summary>
+	public List<AnimationObject> GetAnimationObjectByName(string objectName)
+	{
+		List<AnimationObject> objects = new List<AnimationObject>();
+		foreach (AnimationObject animationObject in FindObjectsOfType<AnimationObject>())
+		{
+			if (animationObject.objectName == objectName)
+			{
+				objects.Add(animationObject);
+			}
+		}
+		return objects;
 	}
 
 	partial void OnTownGardenLoaded()
