@@ -112,6 +112,10 @@ namespace Assets.Scripts.Cutscene
 				return;
 			}
 			_isPlaying = true;
+			if (_speedupEnabled)
+			{
+				Time.timeScale = SPEEDUP_TIME_SCALE;
+			}
 			StartNextStage();
 		}
 
