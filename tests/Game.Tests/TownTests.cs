@@ -12,8 +12,11 @@ namespace Game.Tests
     {
         private readonly CameraController _camera;
 
+        private readonly string _dataDir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "town-tests-" + Guid.NewGuid().ToString("N"));
+
         public TownCameraTests()
         {
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
             EngineHost.Reset();
             var go = new GameObject("Main Camera");
             go.AddComponent<Camera>();
@@ -23,12 +26,17 @@ namespace Game.Tests
         public void Dispose()
         {
             EngineHost.Reset();
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
+            if (System.IO.Directory.Exists(_dataDir)) System.IO.Directory.Delete(_dataDir, true);
         }
 
         [Fact]
-        public void AQuestMovesTheCameraAlongItsCurveInTheGivenTimeThenFocusCallsBackWhenReached()
+        public void AQuestMovesTheGardensCameraAlongItsCurveInTheGivenTimeThenFocusCallsBackWhenReached()
         {
-            _camera.MoveCameraByQuestTargetPosition(new Vector3(10f, 0f), 1f);
+            CameraController camera = GameController.Instance.GetMainCamera();
+            Assert.Same(_camera, camera);
+
+            camera.MoveCameraByQuestTargetPosition(new Vector3(10f, 0f), 1f);
             EngineHost.RunFor(0.5f);
             float halfWay = _camera.transform.position.x;
             Assert.InRange(halfWay, 3f, 7f);
