@@ -1,6 +1,7 @@
 // The town's jobs: the garden's camera moved by the cutscenes' and the shop's commands (curves,
 // priorities, zoom, following a character); a building's tap animation made from its templates; the
-// journal's historical photo fragments restored from their saved bits.
+// journal's historical photo fragments restored from their saved bits; a polygon cut into triangles
+// for a generated mesh.
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -172,6 +173,35 @@ namespace Game.Tests
             Assert.True(photo.fragments[2].Unlocked);
             Assert.False(photo.IsAllFragmentsUnlocked());
             Assert.Equal(2, photo.GetRandomPhotoFragment().Id);
+        }
+    }
+
+    public class TownMeshTests
+    {
+        private static float Cross(Vector2 a, Vector2 b, Vector2 c)
+        {
+            return (b.x - a.x) * (c.y - a.y) - (b.y - a.y) * (c.x - a.x);
+        }
+
+        [Fact]
+        public void AConcavePolygonEitherWayRoundIsCutIntoClockwiseTrianglesThatCoverIt()
+        {
+            // An L: its inner corner (2, 1) is no ear.
+            var l = new[] { new Vector2(0, 0), new Vector2(3, 0), new Vector2(3, 1), new Vector2(1, 1), new Vector2(1, 3), new Vector2(0, 3) };
+            foreach (Vector2[] points in new[] { l, new[] { l[5], l[4], l[3], l[2], l[1], l[0] } })
+            {
+                int[] triangles = new Triangulator(points).Triangulate();
+
+                Assert.Equal(3 * (points.Length - 2), triangles.Length);
+                float area = 0f;
+                for (int i = 0; i < triangles.Length; i += 3)
+                {
+                    float cross = Cross(points[triangles[i]], points[triangles[i + 1]], points[triangles[i + 2]]);
+                    Assert.True(cross < 0f);
+                    area -= cross / 2f;
+                }
+                Assert.Equal(5f, area, 3);
+            }
         }
     }
 }
