@@ -2,8 +2,13 @@
  * A building of the garden, found by its name. A quest with a timer builds it: the building is under
  * construction until the quest's timer runs out (or is skipped), then it waits for the player's tap,
  * and the tap finishes it and completes the quest. Otherwise a tap plays its click animation. Its
- * skin objects show the state it is in.
+ * skin objects show the state it is in. Its current skin is a step of its progress (a cutscene or a
+ * reward moves it on, and the building is then built) or, once it is customizable, one of its skin
+ * options: given for free, or chosen among those the player owns or that are never sold. A skin can
+ * be shown as a preview without becoming the current one.
  */
+using System.Collections.Generic;
+using System.Linq;
 using Assets.Scripts.Quests;
 using UnityEngine;
 
@@ -19,7 +24,42 @@ public class Building : MonoBehaviour
 
 	public string buildingName;
 
+	[SerializeField]
+	private List<BuildingSkinOption> _skinOptions = new List<BuildingSkinOption>();
+
+	[SerializeField]
+	private string _defaultCustomizeSkinId;
+
+	[SerializeField]
+	private bool _customizable;
+
+	private Dictionary<string, BuildingSkinOption> _skinOptionsById;
+
 	public State CurrentState { get; private set; }
+
+	public string CurrentSkin { get; private set; }
+
+	/// <summary>
+	/// The skin options by id.
+	/// </summary>
+	public Dictionary<string, BuildingSkinOption> SkinOptions
+	{
+		get
+		{
+			if (_skinOptionsById == null)
+			{
+				_skinOptionsById = new Dictionary<string, BuildingSkinOption>();
+				foreach (BuildingSkinOption option in _skinOptions)
+				{
+					if (option != null && !string.IsNullOrEmpty(option.Id) && !_skinOptionsById.ContainsKey(option.Id))
+					{
+						_skinOptionsById.Add(option.Id, option);
+					}
+				}
+			}
+			return _skinOptionsById;
+		}
+	}
 
 	/// <summary>
 	/// The object that shows it.
@@ -65,6 +105,118 @@ public class Building : MonoBehaviour
 		if (clickAnimation != null)
 		{
 			clickAnimation.AnimateClick();
+		}
+	}
+
+	public bool IsDefaultState()
+	{
+		return CurrentState == State.Default;
+	}
+
+	public void SetInitialState(State state)
+	{
+		SetState(state);
+	}
+
+	/// <summary>
+	/// Moves the building on to the skin of a step of its progress; it is then built.
+	/// </summary>
+	public void StepProgress(string skinName)
+	{
+		string prevSkin = CurrentSkin;
+		CurrentSkin = skinName;
+		SetState(State.Built);
+		UpdateObjectSkin(skinName, BuildingTransitionType.Progress, prevSkin);
+	}
+
+	public bool IsCustomizable()
+	{
+		return _customizable;
+	}
+
+	/// <summary>
+	/// Makes the building customizable, showing the named skin if one is given.
+	/// </summary>
+	public void MakeCustomizeable(string skinName = null)
+	{
+		_customizable = true;
+		if (string.IsNullOrEmpty(skinName))
+		{
+			return;
+		}
+		string prevSkin = CurrentSkin;
+		CurrentSkin = skinName;
+		UpdateObjectSkin(skinName, BuildingTransitionType.MakeCustomizable, prevSkin);
+	}
+
+	public BuildingSkinOption GetBuildingSkinOptionById(string id)
+	{
+		BuildingSkinOption option;
+		return !string.IsNullOrEmpty(id) && SkinOptions.TryGetValue(id, out option) ? option : null;
+	}
+
+	public BuildingSkinOption GetCurrentBuildingSkin()
+	{
+		return SkinOptions.Values.FirstOrDefault(x => x.Name == CurrentSkin);
+	}
+
+	/// <summary>
+	/// The skin it wears when it becomes customizable: the one set for that, else its first option.
+	/// </summary>
+	public BuildingSkinOption GetDefaultCustomizeSkin()
+	{
+		return GetBuildingSkinOptionById(_defaultCustomizeSkinId) ?? SkinOptions.Values.FirstOrDefault();
+	}
+
+	/// <summary>
+	/// The player gets the skin for nothing and the building wears it.
+	/// </summary>
+	public void GetFreeCustomization(BuildingSkinOption skin, SourceParameters? sourceParams = null)
+	{
+		if (skin == null)
+		{
+			return;
+		}
+		skin.Purchased = true;
+		string prevSkin = CurrentSkin;
+		CurrentSkin = skin.Name;
+		UpdateObjectSkin(skin.Name, BuildingTransitionType.FreeCustomization, prevSkin);
+	}
+
+	/// <summary>
+	/// The building wears the skin if the player owns it or it is never sold; false otherwise.
+	/// </summary>
+	public bool TryUpdateCustomization(BuildingSkinOption skin)
+	{
+		if (skin == null || !(skin.Purchased || skin.NotPurchasable))
+		{
+			return false;
+		}
+		string prevSkin = CurrentSkin;
+		CurrentSkin = skin.Name;
+		UpdateObjectSkin(skin.Name, BuildingTransitionType.FreeCustomization, prevSkin);
+		return true;
+	}
+
+	/// <summary>
+	/// Shows the skin as a preview; the current skin stays.
+	/// </summary>
+	public void UpdateGameObjectSkin(string skinName, BuildingTransitionType transitionType)
+	{
+		UpdateObjectSkin(skinName, transitionType, CurrentSkin);
+	}
+
+	public void UpdateGameObjectCurrentSkin(BuildingTransitionType transitionType)
+	{
+		UpdateObjectSkin(CurrentSkin, transitionType, CurrentSkin);
+	}
+
+	private void UpdateObjectSkin(string skinName, BuildingTransitionType transitionType, string prevSkinName)
+	{
+		BuildingGameObject buildingObject = Object;
+		if (buildingObject != null && skinName != null)
+		{
+			buildingObject.UpdateSkin(skinName, transitionType, prevSkinName);
 		}
 	}
 

@@ -36,4 +36,12 @@ public abstract class BuildingTransitionAnimation : MonoBehaviour
 
 	public abstract void PlayAnimation();
 
+	/// <summary>
+	/// How long the animation plays; one that sets its objects at once takes no time.
+	/// </summary>
+	public virtual float Duration
+	{
+		get { return 0f; }
+	}
+
 }

@@ -1,5 +1,6 @@
 /*
- * The garden's buildings, found by name among the buildings of the scene that is loaded.
+ * The garden's buildings, found by name among the buildings of the scene that is loaded; a building
+ * moved on to a step of its progress by name.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -30,6 +31,15 @@ public class LocationsController
 		}
 		FindBuildings();
 		return _buildings.TryGetValue(buildingName, out building) ? building : null;
+	}
+
+	public void ProgressBuilding(string buildingName, string skinName)
+	{
+		Building building = GetBuildingByName(buildingName);
+		if (building != null)
+		{
+			building.StepProgress(skinName);
+		}
 	}
 
 	private void FindBuildings()

@@ -25,6 +25,11 @@ public class ScActionBase : ScBase
 
 	public State CurrentState { get; private set; }
 
+	/// <summary>
+	/// How long the action plays, for an action that waits for what it starts.
+	/// </summary>
+	protected float _duration;
+
 	public virtual ScActionBase GetAction(Quest ParentQuest)
 	{
 		this.ParentQuest = ParentQuest;
@@ -61,6 +66,11 @@ public class ScActionBase : ScBase
 	public virtual int GetStepsCount()
 	{
 		return 0;
+	}
+
+	protected virtual void CalculateDuration()
+	{
+		_duration = 0f;
 	}
 
 	public void ResetState()

@@ -1,6 +1,4 @@
-using Assets.Scripts.Common.Database;
 using System.Linq;
-using Assets.Scripts.Common.Log;
 using UnityEngine;
 
 namespace Assets.Scripts.Actions
