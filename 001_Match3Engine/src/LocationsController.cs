@@ -3,6 +3,7 @@
  * moved on to a step of its progress by name.
  */
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class LocationsController
@@ -11,7 +12,10 @@ public class LocationsController
 
 	public IEnumerable<Building> GetBuildings()
 	{
-		FindBuildings();
+		if (_buildings.Count == 0 || _buildings.Values.Any(x => x == null))
+		{
+			FindBuildings();
+		}
 		return _buildings.Values;
 	}
 
