@@ -5,7 +5,8 @@
  * skin objects show the state it is in. Its current skin is a step of its progress (a cutscene or a
  * reward moves it on, and the building is then built) or, once it is customizable, one of its skin
  * options: given for free, or chosen among those the player owns or that are never sold. A skin can
- * be shown as a preview without becoming the current one.
+ * be shown as a preview without becoming the current one. Its state, skin and owned skins are saved
+ * at each lasting change.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -25,6 +26,9 @@ public class Building : MonoBehaviour
 	public string buildingName;
 
 	[SerializeField]
+	private int _saveId;
+
+	[SerializeField]
 	private List<BuildingSkinOption> _skinOptions = new List<BuildingSkinOption>();
 
 	[SerializeField]
@@ -38,6 +42,11 @@ public class Building : MonoBehaviour
 	public State CurrentState { get; private set; }
 
 	public string CurrentSkin { get; private set; }
+
+	public int SaveId
+	{
+		get { return _saveId; }
+	}
 
 	/// <summary>
 	/// The skin options by id.
@@ -78,6 +87,7 @@ public class Building : MonoBehaviour
 	{
 		Parent = quest;
 		SetState(State.Building);
+		Save();
 	}
 
 	/// <summary>
@@ -86,6 +96,7 @@ public class Building : MonoBehaviour
 	public void BuildTimerTimeout(bool skipped)
 	{
 		SetState(State.WaitingForButton);
+		Save();
 	}
 
 	public void OnBuildingClick()
@@ -95,6 +106,7 @@ public class Building : MonoBehaviour
 			Quest quest = Parent;
 			Parent = null;
 			SetState(State.Built);
+			Save();
 			if (quest != null)
 			{
 				quest.Complete();
@@ -127,6 +139,7 @@ public class Building : MonoBehaviour
 		CurrentSkin = skinName;
 		SetState(State.Built);
 		UpdateObjectSkin(skinName, BuildingTransitionType.Progress, prevSkin);
+		Save();
 	}
 
 	public bool IsCustomizable()
@@ -181,6 +194,7 @@ public class Building : MonoBehaviour
 		string prevSkin = CurrentSkin;
 		CurrentSkin = skin.Name;
 		UpdateObjectSkin(skin.Name, BuildingTransitionType.FreeCustomization, prevSkin);
+		Save();
 	}
 
 	/// <summary>
@@ -195,6 +209,7 @@ public class Building : MonoBehaviour
 		string prevSkin = CurrentSkin;
 		CurrentSkin = skin.Name;
 		UpdateObjectSkin(skin.Name, BuildingTransitionType.FreeCustomization, prevSkin);
+		Save();
 		return true;
 	}
 
@@ -217,6 +232,57 @@ public class Building : MonoBehaviour
 		if (buildingObject != null && skinName != null)
 		{
 			buildingObject.UpdateSkin(skinName, transitionType, prevSkinName);
+		}
+	}
+
+	/// <summary>
+	/// Takes back what the saves keep of it: its state, its skin (by its place among the object's
+	/// skins) and the skin options the player owns (one bit each, in their order).
+	/// </summary>
+	public void ApplySave(State state, int skinIndex, int boughtSkins)
+	{
+		BuildingGameObject buildingObject = Object;
+		if (buildingObject != null && skinIndex >= 0 && skinIndex < buildingObject.buildingSkins.Length && buildingObject.buildingSkins[skinIndex] != null)
+		{
+			CurrentSkin = buildingObject.buildingSkins[skinIndex].name;
+		}
+		for (int i = 0; i < _skinOptions.Count && i < 32; i++)
+		{
+			_skinOptions[i].Purchased = (boughtSkins & (1 << i)) != 0;
+		}
+		CurrentState = state;
+		UpdateGameObjectCurrentSkin(BuildingTransitionType.None);
+		SetState(state);
+	}
+
+	public int GetSkinIndex()
+	{
+		BuildingGameObject buildingObject = Object;
+		if (buildingObject == null || CurrentSkin == null)
+		{
+			return -1;
+		}
+		return System.Array.FindIndex(buildingObject.buildingSkins, x => x != null && x.name == CurrentSkin);
+	}
+
+	public int GetBoughtSkins()
+	{
+		int bought = 0;
+		for (int i = 0; i < _skinOptions.Count && i < 32; i++)
+		{
+			if (_skinOptions[i].Purchased)
+			{
+				bought |= 1 << i;
+			}
+		}
+		return bought;
+	}
+
+	private void Save()
+	{
+		if (MonoSingleton<GameController>.HasInstance)
+		{
+			MonoSingleton<GameController>.Instance.Locations.SaveBuildings();
 		}
 	}
 

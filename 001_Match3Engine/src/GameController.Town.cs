@@ -1,9 +1,11 @@
 /*
  * GameController's town parts: the garden's buildings (Locations) and waypoints (WayPoints), made at
- * the start, and its animated objects found by name. Each time the garden loads, the quest system takes the garden's quest book (the meta
- * scene's settings) and the quests that wait on nothing run, in the garden's queue.
+ * the start, and its animated objects found by name. Each time the garden loads, its buildings take
+ * back what the saves keep of them, the quest system takes the garden's quest book (the meta scene's
+ * settings) and the quests that wait on nothing run, in the garden's queue.
  */
 using System.Collections.Generic;
+using Assets.Scripts.Core;
 using Assets.Scripts.Meta;
 using Assets.Scripts.Quests;
 
@@ -37,6 +39,7 @@ public partial class GameController
 
 	partial void OnTownGardenLoaded()
 	{
+		Locations.ApplySaves(MonoSingleton<StorageController>.Instance.SavesData.LB);
 		SceneSettingsSO settings = GameManager.SceneModule.CurrentSettings;
 		if (settings == null)
 		{

@@ -1,14 +1,20 @@
 /*
  * The garden's buildings, found by name among the buildings of the scene that is loaded; a building
- * moved on to a step of its progress by name.
+ * moved on to a step of its progress by name. As the garden loads, the buildings take back what the
+ * saves keep of them (the location block: the buildings by state, each with its skin and owned
+ * skins); once that is done (IsApplied) each lasting change of a building is saved, the saved
+ * buildings that the scene does not hold staying as they are.
  */
 using System.Collections.Generic;
 using System.Linq;
+using Assets.Scripts.Core;
 using UnityEngine;
 
 public class LocationsController
 {
 	private readonly Dictionary<string, Building> _buildings = new Dictionary<string, Building>();
+
+	public bool IsApplied { get; private set; }
 
 	public IEnumerable<Building> GetBuildings()
 	{
@@ -44,6 +50,73 @@ public class LocationsController
 		{
 			building.StepProgress(skinName);
 		}
+	}
+
+	public void ApplySaves(LocationBlock block)
+	{
+		IsApplied = false;
+		FindBuildings();
+		foreach (LocationSubBlock subBlock in block.SubBlocks)
+		{
+			if (subBlock == null || subBlock.Buildings == null)
+			{
+				continue;
+			}
+			foreach (LocationSaveItem2 item in subBlock.Buildings)
+			{
+				Building building = _buildings.Values.FirstOrDefault(x => x != null && x.SaveId == item.SaveId);
+				if (building != null)
+				{
+					building.ApplySave(subBlock.State, item.CurrentSkin, item.BoughtSkins);
+				}
+			}
+		}
+		IsApplied = true;
+	}
+
+	public void SaveBuildings()
+	{
+		if (!IsApplied)
+		{
+			return;
+		}
+		LocationBlock block = MonoSingleton<StorageController>.Instance.SavesData.LB;
+		Dictionary<int, KeyValuePair<Building.State, LocationSaveItem2>> items = new Dictionary<int, KeyValuePair<Building.State, LocationSaveItem2>>();
+		foreach (LocationSubBlock subBlock in block.SubBlocks)
+		{
+			if (subBlock == null || subBlock.Buildings == null)
+			{
+				continue;
+			}
+			foreach (LocationSaveItem2 item in subBlock.Buildings)
+			{
+				items[item.SaveId] = new KeyValuePair<Building.State, LocationSaveItem2>(subBlock.State, item);
+			}
+		}
+		foreach (Building building in GetBuildings())
+		{
+			if (building == null)
+			{
+				continue;
+			}
+			LocationSaveItem2 item = new LocationSaveItem2
+			{
+				SaveId = building.SaveId,
+				CurrentSkin = building.GetSkinIndex(),
+				BoughtSkins = building.GetBoughtSkins()
+			};
+			items[building.SaveId] = new KeyValuePair<Building.State, LocationSaveItem2>(building.CurrentState, item);
+		}
+		block.SubBlocks.Clear();
+		foreach (IGrouping<Building.State, KeyValuePair<Building.State, LocationSaveItem2>> group in items.Values.GroupBy(x => x.Key))
+		{
+			block.SubBlocks.Add(new LocationSubBlock
+			{
+				State = group.Key,
+				Buildings = group.Select(x => x.Value).OrderBy(x => x.SaveId).ToList()
+			});
+		}
+		MonoSingleton<StorageController>.Instance.SaveAll();
 	}
 
 	private void FindBuildings()

@@ -72,6 +72,15 @@ namespace Assets.Scripts.Quests
 
         public void SaveProgress()
         {
+            QuestsData data;
+            if (_questsDataDict.TryGetValue("GardenScene", out data))
+            {
+                StorageController.Instance.SavesData.QB.UpdateData(data);
+            }
+            if (_questsDataDict.TryGetValue("Island", out data))
+            {
+                StorageController.Instance.SavesData.IQB.UpdateData(data);
+            }
             StorageController.Instance.SaveAll(false);
         }
 
