@@ -1,6 +1,6 @@
 /*
- * A sound of an asset bundle, by bundle name and asset name, and the animator state that it plays
- * in (AudioGateController).
+ * A sound of an asset bundle, by bundle name and asset name, the animator state that it plays in
+ * (AudioGateController) and the volume it plays at.
  */
 using System;
 using UnityEngine;
@@ -9,4 +9,5 @@ using UnityEngine;
 public class AssetBundleAudioClip : AssetBundleObject<AudioClip>
 {
     public string animationName;
+    public float volumeScale = 1f;
 }

@@ -1,7 +1,14 @@
 /*
  * GameController's town parts: the garden's buildings (Locations) and waypoints (WayPoints), made at
- * the start.
+ * the start, and its animated objects found by name. Each time the garden loads, its buildings take
+ * back what the saves keep of them, the quest system takes the garden's quest book (the meta scene's
+ * settings) and the quests that wait on nothing run, in the garden's queue.
  */
+using System.Collections.Generic;
+using Assets.Scripts.Core;
+using Assets.Scripts.Meta;
+using Assets.Scripts.Quests;
+
 public partial class GameController
 {
 	public LocationsController Locations { get; private set; }
@@ -12,5 +19,33 @@ public partial class GameController
 	{
 		Locations = new LocationsController();
 		WayPoints = new WaypointsController();
+	}
+
+	/// <summary>
+	/// The animated objects of the loaded scene that bear the name.
+	/// </summary>
+	public List<AnimationObject> GetAnimationObjectByName(string objectName)
+	{
+		List<AnimationObject> objects = new List<AnimationObject>();
+		foreach (AnimationObject animationObject in FindObjectsOfType<AnimationObject>())
+		{
+			if (animationObject.objectName == objectName)
+			{
+				objects.Add(animationObject);
+			}
+		}
+		return objects;
+	}
+
+	partial void OnTownGardenLoaded()
+	{
+		Locations.ApplySaves(MonoSingleton<StorageController>.Instance.SavesData.LB);
+		SceneSettingsSO settings = GameManager.SceneModule.CurrentSettings;
+		if (settings == null)
+		{
+			return;
+		}
+		MonoSingleton<QuestSystem>.Instance.Initialize(settings);
+		GardenSceneGameEventsQueue.Enqueue(new RunZeroQuestsGameEvent());
 	}
 }

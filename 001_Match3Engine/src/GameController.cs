@@ -72,6 +72,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	private PNController _pn;
 
+	partial void OnTownGardenLoaded();
+
 	private static StorageController Storage
 	{
 		get { return MonoSingleton<StorageController>.Instance; }
@@ -161,6 +163,7 @@ public partial class GameController : MonoSingleton<GameController>
 			return;
 		}
 		OnGardenLoaded();
+		OnTownGardenLoaded();
 		if (UIMainController.HasInstance)
 		{
 			UIMainController.Instance.MainUIDialog.OpenWindow();
