@@ -5,12 +5,12 @@
  * and hands them out; the parts that are game units hear of the game's start (OnGameReset, then
  * OnGameStart), of each scene loaded (OnLevelChanged) and of each game event (RaiseEvent), and the
  * updateable ones are updated each frame. In the garden it runs the garden's queue of popups and
- * actions and the actions kept for the next garden load. Losing a match-3 level costs a heart and
- * tells OnLoseLife; quitting one goes back to the garden. It hands out the currencies' manager and
- * finds the garden's camera; the town's parts (the garden's buildings) stand in
- * GameController.Town.cs. The parts that wait on classes still to come (offers, daily bonus and
- * challenges, plantation, calendar, tournaments, push rewards) stand in GameController.Parts.cs, the
- * special events in GameController.SpecialEvents.cs.
+ * actions and the actions kept for the next garden load, and opens the garden's main window (GameUI)
+ * as the garden loads. Losing a match-3 level costs a heart and tells OnLoseLife; quitting one goes
+ * back to the garden. It hands out the currencies' manager and finds the garden's camera; the
+ * town's parts (the garden's buildings) stand in GameController.Town.cs. The parts that wait on
+ * classes still to come (offers, daily bonus and challenges, plantation, calendar, tournaments, push
+ * rewards) stand in GameController.Parts.cs, the special events in GameController.SpecialEvents.cs.
  */
 using System;
 using System.Collections.Generic;
@@ -84,8 +84,8 @@ public partial class GameController : MonoSingleton<GameController>
 		UpdateHearts();
 
 		GardenSceneGameEventsQueue = new GameEventsQueue();
-		CreateSpecialEvents();
 		CreateTownParts();
+		CreateSpecialEvents();
 		CreateParts();
 
 		SceneManager.sceneLoaded += OnSceneLoaded;
@@ -135,9 +135,18 @@ public partial class GameController : MonoSingleton<GameController>
 
 		if (!GameConstants.GARDEN_SCENE.Equals(levelName))
 		{
+			// The window system outlives the garden: its main window goes with it.
+			if (UIMainController.HasInstance && UIMainController.Instance.HasWindow(UIWindowType.GameUI.ToString()))
+			{
+				UIMainController.Instance.MainUIDialog.CloseWindow(false);
+			}
 			return;
 		}
 		OnGardenLoaded();
+		if (UIMainController.HasInstance)
+		{
+			UIMainController.Instance.MainUIDialog.OpenWindow();
+		}
 		Action[] actions = _actionsOnGardenLoad.ToArray();
 		_actionsOnGardenLoad.Clear();
 		foreach (Action action in actions)
