@@ -90,7 +90,13 @@ public enum GameServerResponseStatus
     /// <summary>
     /// Given when internal error in code during data parsing.
     /// </summary>
-    ParseError
+    ParseError,
+
+    /// <summary>
+    /// The request to the remote server failed: the names that the tournaments' windows give WWWError.
+    /// </summary>
+    NetworkError = WWWError,
+    OfflineError = WWWError
 }
 
 /// <summary>
