@@ -26,6 +26,11 @@ public class EventItem : Assets.Scripts.Cutscene.Node
 		protected set { _started = value; }
 	}
 
+	public bool IsStarted()
+	{
+		return _started;
+	}
+
 	[NonSerialized] private bool m_ServerSettingsLoaded;
 	public bool ServerSettingsLoaded
 	{

@@ -1,0 +1,6 @@
+/*
+ * The reminders' settings (RemindersLocalSettings).
+ */
+public interface IRemindersSettings
+{
+}
