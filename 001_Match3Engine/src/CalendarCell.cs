@@ -2,8 +2,9 @@
  * Fills one calendar day cell with the day number, the localized short weekday name, a background
  * chosen by comparing the day with the controller's current date, and as many event icons as there
  * are placements. Init first resets every optional element, then sets the state, then fills the
- * icons. That order lets FillIcons read State, so a past day never takes the highlighted look. The
- * controller is fetched lazily from GameController and cached.
+ * icons. That order lets FillIcons read State, so a past day never takes the highlighted look; the
+ * day's highlighted event is the cell's CalendarPart, whose text the tooltip shows. The controller is
+ * fetched lazily from GameController and cached.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -24,12 +25,14 @@ public class CalendarCell : MonoBehaviour
     [HideInInspector] public bool IsCurrent;
     public Button Button;
     public CalendarCellState State;
+    public CalendarPart CalendarPart { get; private set; }
 
     private CalendarController _controller;
 
     public void Init(DayData data, List<CalendarPart> eventData)
     {
         Day = data.DayNumber;
+        CalendarPart = null;
         _dayNumber.text = data.DayNumber.ToString();
         _dayName.text = Language.Get(Controller.Data.DaysLocalization
             .Find(x => (int)x.DayOfWeek == data.DayOfWeek).ShortNameKey.ToString(), "Common");
@@ -119,6 +122,7 @@ public class CalendarCell : MonoBehaviour
 
     private void SetWithPriority(CalendarPart data)
     {
+        CalendarPart = data;
         _title.gameObject.SetActive(true);
         _background.sprite = data.CalendarCellBackground.GetSource();
         _title.text = Language.Get(data.TitleLockalizationKey, data.TitleLocalizationSheet);
