@@ -15,10 +15,10 @@ public class MainBootstrapper : BaseBootstrapper
 	{
 		DontDestroyOnLoad(gameObject);
 		ManagerLocator.RegisterManager<IDialogManager>(new DialogManager(_dialogsParent));
+		DorberoIdOverlayManager.Init();
 	}
 
-	// Then analytics starts and the load operations run: the install referrer is read, the start's
-	// bundles load and the last scene the player was in loads.
+	// Then analytics starts and the load operations run: the last scene the player was in loads.
 	private void Start()
 	{
 		UIMainController windows = UIMainController.Instance;
