@@ -30,6 +30,11 @@ public class DailyBonusRewardItem : UIRewardItem
         return Array.Find(Presets, x => x.preset == preset);
     }
 
+    public void SetReward(RewardData data)
+    {
+        SetReward(BaseReward.CreateRewardByRewardData(data));
+    }
+
     public void PlayAnimation()
     {
         Animation.Play(_animName);
