@@ -1,6 +1,6 @@
 /*
  * GameController's parts: the interface's notifications, the characters, special offers, the daily
- * bonus and challenges, the plantation, the calendar, the tournaments (idle, mock or real as the
+ * bonus (made in GameController.DailyBonus.cs) and challenges, the plantation, the calendar, the tournaments (idle, mock or real as the
  * tournament settings say, and whether the player may enter them), the notifications and the push
  * rewards, and the match-3 type getters. They are made at the start, hear of each scene
  * loaded, and the plantation is set up each time the garden loads.
@@ -21,8 +21,6 @@ public partial class GameController
 	private PNController _pn;
 
 	public SpecialOffersController SpecialOffers { get; private set; }
-
-	public DailyBonusController DailyBonus { get; private set; }
 
 	public DailyChallengeSystem DailyChallenges { get; private set; }
 
@@ -51,13 +49,11 @@ public partial class GameController
 		Notifications = new NotificationsController();
 		SpecialOffers = new SpecialOffersController();
 
-		DailyBonus = new DailyBonusController();
 		DailyChallenges = new DailyChallengeSystem();
 		Plantation = new PlantationController();
 		Calendar = new CalendarController();
 		M3Tournaments = CreateTournaments();
 		_pn = new PNController();
-		_units.Add(DailyBonus);
 		_units.Add(DailyChallenges);
 		_units.Add(Plantation);
 		_units.Add(Calendar);

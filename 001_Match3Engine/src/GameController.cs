@@ -8,8 +8,9 @@
  * actions and the actions kept for the next garden load. Losing a match-3 level costs a heart and
  * tells OnLoseLife; quitting one goes back to the garden. It hands out the currencies' manager and
  * finds the garden's camera; the town's parts (the garden's buildings) stand in
- * GameController.Town.cs. The parts that wait on classes still to come (offers, daily bonus and
- * challenges, plantation, calendar, tournaments, push rewards) stand in GameController.Parts.cs.
+ * GameController.Town.cs. The parts that wait on classes still to come (offers, daily challenges,
+ * plantation, calendar, tournaments, push rewards) stand in GameController.Parts.cs, the special
+ * events in GameController.SpecialEvents.cs; the daily bonus is made in GameController.DailyBonus.cs.
  */
 using System;
 using System.Collections.Generic;
@@ -55,6 +56,8 @@ public partial class GameController : MonoSingleton<GameController>
 	}
 
 	partial void CreateSpecialEvents();
+
+	partial void CreateDailyBonus();
 
 	partial void CreateParts();
 
