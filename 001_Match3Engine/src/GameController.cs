@@ -88,6 +88,8 @@ public partial class GameController : MonoSingleton<GameController>
 		UpdateHearts();
 
 		GardenSceneGameEventsQueue = new GameEventsQueue();
+		CreateSpecialEvents();
+		CreateDailyBonus();
 		CreateTownParts();
 		CreateSocialParts();
 		CreateParts();

@@ -1,6 +1,8 @@
-// The tournaments: the place that the game server gives the player in a tournament picks the reward
-// of the tournament's rewards settings (its own, else its type's default), and that reward lands in
-// the saves; the rules of the places' ranges and of the tournament's state.
+// The daily bonus and the tournaments. The daily bonus counts the days in a row that the player came
+// back and gives the day's rewards into the saves; a missed day starts the count again and the last
+// day of the series starts a new one. The place that the game server gives the player in a tournament
+// picks the reward of the tournament's rewards settings (its own, else its type's default), and that
+// reward lands in the saves; the rules of the places' ranges and of the tournament's state.
 using System;
 using System.IO;
 using Assets.Scripts.Core;
@@ -24,12 +26,30 @@ namespace Game.Tests
         private const string DefaultDayRewards = "{\"rewards\":[" +
             "{\"minPosition\":1,\"maxPosition\":1,\"rewards\":[{\"type\":0,\"amount\":50}]}]}";
 
+        // Three days: 10, 20 and 30 coins; the bonus opens from the first match-3 level.
+        private const string DailyBonusData = "{\"Rewards\":[" +
+            "{\"dayId\":1,\"rewards\":[{\"type\":0,\"amount\":10}]}," +
+            "{\"dayId\":2,\"rewards\":[{\"type\":0,\"amount\":20}]}," +
+            "{\"dayId\":3,\"rewards\":[{\"type\":0,\"amount\":30}]}]," +
+            "\"ExtraRewards\":[],\"Assets\":[],\"ExtraRewardAssets\":[],\"maxDayCount\":3,\"minLevelToStart\":1}";
+
+        private readonly GeneralSettings.Environment _environment;
+        private readonly bool _localBonusSystem;
+
         public EventsTests()
         {
             CopyFolder(GameResources(), _resourcesDir);
             Directory.CreateDirectory(Path.Combine(_resourcesDir, "settings"));
             File.WriteAllText(Path.Combine(_resourcesDir, "settings", "events_tests_week.json"), WeekRewards);
             File.WriteAllText(Path.Combine(_resourcesDir, "settings", "DefaultDay.json"), DefaultDayRewards);
+            Directory.CreateDirectory(Path.Combine(_resourcesDir, "base_ui"));
+            File.WriteAllText(Path.Combine(_resourcesDir, "base_ui", "DailyBonusData.json"), DailyBonusData);
+            // The daily bonus counts the days by the device's clock (the local bonus system of the
+            // settings) rather than by the game server's.
+            _environment = ResourceManager.GetGeneralSettings().environment;
+            _localBonusSystem = ResourceManager.GetGameSettings().activateLocalBonusSystem;
+            ResourceManager.GetGeneralSettings().environment = GeneralSettings.Environment.Development;
+            ResourceManager.GetGameSettings().activateLocalBonusSystem = true;
             Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", _resourcesDir);
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
             EngineHost.Reset();
@@ -37,6 +57,8 @@ namespace Game.Tests
 
         public void Dispose()
         {
+            ResourceManager.GetGeneralSettings().environment = _environment;
+            ResourceManager.GetGameSettings().activateLocalBonusSystem = _localBonusSystem;
             EngineHost.Reset();
             Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", null);
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
@@ -60,6 +82,64 @@ namespace Game.Tests
                 File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
             foreach (string dir in Directory.GetDirectories(from))
                 CopyFolder(dir, Path.Combine(to, Path.GetFileName(dir)));
+        }
+
+        private static DailyBonusController DailyBonus
+        {
+            get { return MonoSingleton<GameController>.Instance.DailyBonus; }
+        }
+
+        [Fact]
+        public void TheNextDaysBonusGivesItsRewardsIntoTheSaves()
+        {
+            StorageController storage = MonoSingleton<StorageController>.Instance;
+            storage.Progress.Match3Level = 1;
+            DailyBonus.UpdateDailyBonus();
+            Assert.Equal(1, DailyBonus.CurrentDay);
+
+            storage.DailyBonus.LastDateUpdated -= DateTimeUtils.SECONDS_IN_DAY;
+            DailyBonus.UpdateDailyBonus();
+            Assert.Equal(2, DailyBonus.CurrentDay);
+
+            int coins = storage.Progress.Coins;
+            DailyBonus.RecieveReward(DailyBonus.CurrentDay);
+            DailyBonus.UpdateRewardDate();
+
+            EngineHost.Reset();
+            Assert.Equal(coins + 20, MonoSingleton<StorageController>.Instance.Progress.Coins);
+            Assert.Equal(2, DailyBonus.LastRewardDay);
+            Assert.False(DailyBonus.IsIconAvailable);
+        }
+
+        [Fact]
+        public void TheSameDayChangesNothingAndAMissedDayStartsTheSeriesAgain()
+        {
+            StorageController storage = MonoSingleton<StorageController>.Instance;
+            storage.Progress.Match3Level = 1;
+            DailyBonus.UpdateDailyBonus();
+            storage.DailyBonus.LastDateUpdated -= DateTimeUtils.SECONDS_IN_DAY;
+            DailyBonus.UpdateDailyBonus();
+            DailyBonus.LastRewardDay = 2;
+
+            DailyBonus.UpdateDailyBonus();
+            Assert.Equal(2, DailyBonus.CurrentDay);
+
+            storage.DailyBonus.LastDateUpdated -= 2 * DateTimeUtils.SECONDS_IN_DAY;
+            DailyBonus.UpdateDailyBonus();
+            Assert.Equal(1, DailyBonus.CurrentDay);
+            Assert.Equal(0, DailyBonus.LastRewardDay);
+            Assert.True(DailyBonus.IsIconAvailable);
+        }
+
+        [Fact]
+        public void TheLastDayOfTheSeriesStartsANewOneAndTheCountStopsThere()
+        {
+            DailyBonus.CurrentDay = 5;
+            Assert.Equal(3, DailyBonus.CurrentDay);
+
+            DailyBonus.UpdateRewardDate();
+            Assert.Equal(0, DailyBonus.CurrentDay);
+            Assert.Equal(0, DailyBonus.LastRewardDay);
         }
 
         private static M3TournamentDTO State(int position)
