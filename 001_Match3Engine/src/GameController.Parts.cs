@@ -1,8 +1,8 @@
 /*
- * GameController's parts: the characters, special offers, the daily
- * bonus and challenges, the plantation, the calendar, the tournaments (idle, mock or real as the
- * tournament settings say, and whether the player may enter them), the notifications, and the
- * match-3 type getters. They are made at the start, hear of each scene loaded, and the plantation is set up each time the garden loads.
+ * GameController's parts: the characters, special offers, the daily challenges, the plantation, the
+ * calendar, the tournaments (idle, mock or real as the tournament settings say, and whether the player
+ * may enter them), the notifications, and the match-3 type getters. They are made at the start, hear
+ * of each scene loaded, and the plantation is set up each time the garden loads.
  */
 using Assets.Scripts.Core;
 using Notifications;
@@ -16,8 +16,6 @@ public partial class GameController
 	private TypeManagerImpl _match3ManagerGetter;
 
 	public SpecialOffersController SpecialOffers { get; private set; }
-
-	public DailyBonusController DailyBonus { get; private set; }
 
 	public DailyChallengeSystem DailyChallenges { get; private set; }
 
@@ -45,12 +43,10 @@ public partial class GameController
 		Notifications = new NotificationsController();
 		SpecialOffers = new SpecialOffersController();
 
-		DailyBonus = new DailyBonusController();
 		DailyChallenges = new DailyChallengeSystem();
 		Plantation = new PlantationController();
 		Calendar = new CalendarController();
 		M3Tournaments = CreateTournaments();
-		_units.Add(DailyBonus);
 		_units.Add(DailyChallenges);
 		_units.Add(Plantation);
 		_units.Add(Calendar);

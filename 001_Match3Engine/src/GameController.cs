@@ -6,12 +6,12 @@
  * OnGameStart), of each scene loaded (OnLevelChanged) and of each game event (RaiseEvent), and the
  * updateable ones are updated each frame. In the garden it runs the garden's queue of popups and
  * actions and the actions kept for the next garden load, and opens the garden's main window (GameUI)
- * as the garden loads. Losing a match-3 level costs a heart and
- * tells OnLoseLife; quitting one goes back to the garden. It hands out the currencies' manager and
- * finds the garden's camera; the town's parts (the garden's buildings) stand in
- * GameController.Town.cs. The parts that wait on classes still to come (offers, daily bonus and
- * challenges, plantation, calendar, tournaments) stand in GameController.Parts.cs, the special
- * events in GameController.SpecialEvents.cs. A push notification's reward tokens are read as it comes.
+ * as the garden loads. Losing a match-3 level costs a heart and tells OnLoseLife; quitting one goes
+ * back to the garden. It hands out the currencies' manager and finds the garden's camera; the town's
+ * parts (the garden's buildings) stand in GameController.Town.cs. The parts that wait on classes still
+ * to come (offers, daily challenges, plantation, calendar, tournaments) stand in
+ * GameController.Parts.cs, the special events in GameController.SpecialEvents.cs; the daily bonus is
+ * made in GameController.DailyBonus.cs. A push notification's reward tokens are read as it comes.
  */
 using System;
 using System.Collections.Generic;
@@ -60,6 +60,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateSpecialEvents();
 
+	partial void CreateDailyBonus();
+
 	partial void CreateParts();
 
 	partial void CreateTownParts();
@@ -101,6 +103,7 @@ public partial class GameController : MonoSingleton<GameController>
 
 		GardenSceneGameEventsQueue = new GameEventsQueue();
 		CreateSpecialEvents();
+		CreateDailyBonus();
 		CreateTownParts();
 		CreateSocialParts();
 		CreateParts();
