@@ -1,5 +1,4 @@
 public interface IPower 
 {
     int Power { get; set; }
-    int MaxPower { get;  }
 }

@@ -22,6 +22,8 @@ namespace Match3Engine
 
         [SerializeField] private List<string> _tags = new List<string>();
 
+        public ArtRootVerticalGroup artRootComponent;
+
         protected Transform _tr;
 
         public int id
@@ -126,6 +128,14 @@ namespace Match3Engine
         public virtual bool OnSwapBoosterSwap(Side swapSide)
         {
             return parentSlot != null && !LockSwap;
+        }
+
+        /// <summary>
+        /// A hammer's tap: the chip is blown up.
+        /// </summary>
+        public virtual void OnHammerClick(HammerHandlerVisitor visitor)
+        {
+            visitor.ApplyHammer(this, OnExplode);
         }
 
         public override void OnPressDown(IHandlerVisitor visitor)

@@ -76,8 +76,8 @@ namespace Match3Engine
             TryCrush();
             return true;
         }
-        public override void OnClick(Core.InputModule.GameHandlers.IHandlerVisitor visitor) { visitor.OnClick(this); }
-        public override void OnHammerClick(Core.InputModule.GameHandlers.HammerHandlerVisitor visitor) { visitor.ApplyHammer(this, () => { TryCrush(); return true; }); }
+        public override void OnClick(global::Core.InputModule.GameHandlers.IHandlerVisitor visitor) { visitor.OnClick(this); }
+        public override void OnHammerClick(global::Core.InputModule.GameHandlers.HammerHandlerVisitor visitor) { visitor.ApplyHammer(this, () => { TryCrush(); return true; }); }
         public override bool OnDefaultClick(Slot selected)
         {
             MonoSingleton<AudioAssistant>.Instance.Shot(AudioFXData.ClickClipName);

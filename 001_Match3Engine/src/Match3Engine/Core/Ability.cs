@@ -3,11 +3,14 @@
  * reach what lies under it. OnInteract takes one hit; DestroyAbility takes it off the board.
  */
 using Core.InputModule.GameHandlers;
+using UnityEngine;
 
 namespace Match3Engine.Core
 {
     public abstract class Ability : ElementNode
     {
+        [SerializeField] protected ArtRootVerticalGroup artRoot;
+
         /// <summary>
         /// The slot the ability stands in, directly or over its chip.
         /// </summary>
@@ -35,6 +38,26 @@ namespace Match3Engine.Core
         public virtual bool OnInteract()
         {
             return false;
+        }
+
+        /// <summary>
+        /// Plays the clip, first stopping the one playing when stopPlaying.
+        /// </summary>
+        public void PlayAnimation(string animName, bool queued, bool stopPlaying)
+        {
+            if (stopPlaying && _animation != null && _animation.isPlaying)
+            {
+                _animation.Stop();
+            }
+            PlayAnimation(animName, queued);
+        }
+
+        /// <summary>
+        /// A hammer's tap: one hit.
+        /// </summary>
+        public virtual void OnHammerClick(HammerHandlerVisitor visitor)
+        {
+            visitor.ApplyHammer(this, OnInteract);
         }
 
         public virtual void DestroyAbility()
