@@ -57,6 +57,8 @@ public class HUDController : MonoSingleton<HUDController>
 
 	public Button PauseButton;
 
+	public Transform ContainerForPopups;
+
 	public BoosterButton[] boosterButtons;
 
 	[SerializeField]

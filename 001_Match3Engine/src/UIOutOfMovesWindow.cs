@@ -3,7 +3,7 @@ using UnityEngine;
 using Match3Engine;
 using TMPro;
 using System.Linq;
-using Match3Engine.CollectLevelLogic;
+using static Match3Engine.CollectLevelLogic;
 
 [UIWindow("OutOfMoves",false,UILayer.UpperWindow,"Match3Game")]
 public class UIOutOfMovesWindow : UIBaseWindow

@@ -1,6 +1,6 @@
 using UnityEngine;
 using Match3Engine;
-using Match3Engine.CollectLevelLogic;
+using static Match3Engine.CollectLevelLogic;
 
 [UIWindow("QuitMatch3Window",false,UILayer.UpperWindow, "Match3Game")]
 public class UIQuitMatch3Window : UIBaseWindow

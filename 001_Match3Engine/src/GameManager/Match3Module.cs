@@ -1,6 +1,6 @@
 /*
- * The match-3 module as the rest of the game reaches it: the mechanic sets of its board elements,
- * found by name under Resources/Mechanics and kept once loaded.
+ * The match-3 module as the rest of the game reaches it: the manager of the board in play, and the
+ * mechanic sets of its board elements, found by name under Resources/Mechanics and kept once loaded.
  */
 using System.Collections.Generic;
 using Match3Engine;
@@ -11,6 +11,14 @@ namespace GameManager
     public static class Match3Module
     {
         private static readonly Dictionary<string, MechanicSet> _mechanicSets = new Dictionary<string, MechanicSet>();
+
+        /// <summary>
+        /// The manager of the board in play.
+        /// </summary>
+        public static FieldAssistant FieldManager
+        {
+            get { return FieldAssistant.Instance; }
+        }
 
         public static MechanicSet GetMechanicSetByName(Match3Type type, string mechSetName)
         {

@@ -14,12 +14,30 @@ using Random = UnityEngine.Random;
 
 namespace Match3Engine
 {
-    public class FieldAssistant : MonoSingleton<FieldAssistant>
+    public class FieldAssistant : MonoSingleton<FieldAssistant>, Match3Field
     {
         public float slotOffset = 0.85f;
 
-        public List<Slot> allSlots = new List<Slot>();
-        public List<Chip> allChips = new List<Chip>();
+        private readonly List<Slot> _allSlots = new List<Slot>();
+        private readonly List<Chip> _allChips = new List<Chip>();
+
+        public List<Slot> allSlots
+        {
+            get { return _allSlots; }
+        }
+
+        public List<Chip> allChips
+        {
+            get { return _allChips; }
+        }
+
+        /// <summary>
+        /// The board that this field manager keeps.
+        /// </summary>
+        public Match3Field Match3Field
+        {
+            get { return this; }
+        }
 
         /// <summary>
         /// The colours (chip ids) that new chips take.

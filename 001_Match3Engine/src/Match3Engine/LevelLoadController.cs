@@ -23,6 +23,29 @@ namespace Match3Engine
         [NonSerialized] public LevelDataSO currLevelData;
         [NonSerialized] public FieldDataSO currFieldData;
 
+        private LevelSequenceMod _sequenceMode = LevelSequenceMod.None;
+        private int[] _sequence = new int[0];
+        private int _sequenceIndex;
+        private Action _onSequenceEnd;
+
+        public LevelSequenceMod SequenceMode
+        {
+            get { return _sequenceMode; }
+        }
+
+        /// <summary>
+        /// The place of the level in play in its sequence, from 1.
+        /// </summary>
+        public int CurrSequenceNum
+        {
+            get { return _sequenceIndex + 1; }
+        }
+
+        public int CurrSequenceLength
+        {
+            get { return _sequence.Length; }
+        }
+
         public HUDController HUDGetter
         {
             get { return HUDController.Instance; }
@@ -32,6 +55,62 @@ namespace Match3Engine
         {
             Match3Type = Match3Type.Default;
             PromoType = null;
+        }
+
+        /// <summary>
+        /// Plays the levels in a row from startIndex; onSequenceEnd when the last one is done.
+        /// </summary>
+        public void SetLevelSequence(LevelSequenceMod mode, int[] levels, int startIndex, Action onSequenceEnd)
+        {
+            _sequenceMode = mode;
+            _sequence = levels ?? new int[0];
+            _sequenceIndex = startIndex;
+            _onSequenceEnd = onSequenceEnd;
+            if (_sequenceIndex < _sequence.Length)
+            {
+                CurrentLevel = _sequence[_sequenceIndex];
+            }
+        }
+
+        public bool IsSequenceModeSequence()
+        {
+            return _sequenceMode != LevelSequenceMod.None && _sequence.Length > 0;
+        }
+
+        public void LoadNextLevelFromSequence()
+        {
+            _sequenceIndex++;
+            if (_sequenceIndex >= _sequence.Length)
+            {
+                Action onEnd = _onSequenceEnd;
+                SetLevelSequence(LevelSequenceMod.None, new int[0], 0, null);
+                if (onEnd != null) onEnd();
+                return;
+            }
+            LoadLevel(_sequence[_sequenceIndex]);
+        }
+
+        public void RestartLevelSequence()
+        {
+            _sequenceIndex = 0;
+            if (_sequence.Length > 0)
+            {
+                LoadLevel(_sequence[0]);
+            }
+        }
+
+        /// <summary>
+        /// The complexity of the level of that number (0 without its asset).
+        /// </summary>
+        public int GetLevelСomplexity(int levelNum)
+        {
+            LevelDataSO levelData = Resources.Load<LevelDataSO>(GetLevelPath(levelNum));
+            return levelData != null ? levelData.complexity : 0;
+        }
+
+        private static string GetLevelPath(int levelNum)
+        {
+            return "Match3Module/Levels/" + Match3Type + "/st" + levelNum.ToString("000");
         }
 
         private void Start()
@@ -53,7 +132,7 @@ namespace Match3Engine
         /// </summary>
         public void LoadLevel(int levelNum, Action<bool> onLoaded = null, bool showTasks = true)
         {
-            string path = "Match3Module/Levels/" + Match3Type + "/st" + levelNum.ToString("000");
+            string path = GetLevelPath(levelNum);
             LevelDataSO levelData = Resources.Load<LevelDataSO>(path);
             if (levelData == null || levelData.fieldData == null)
             {
