@@ -139,5 +139,31 @@ namespace Game.Tests
 
             Assert.Equal(new[] { "1#7", "372", ".74", "675" }, Rows(field));
         }
+
+        [Fact]
+        public void ABlockOverAChipTakesTheMatchesHitsUntilItBreaks()
+        {
+            FieldAssistant field = MakeBoard(
+                "4343",
+                "3434",
+                "1121");
+            var goal = new CollectLevelLogic.CollectingProgressData { id = 1, need = 5 };
+            SessionAssistant.Instance.StartSession(new CollectLevelLogic(10, new[] { goal }));
+            Block block = field.GetNewElement<Block>("Block", field.GetSlot(0, 0).GetChip());
+            block.sprites = new Sprite[2];
+            block.Initialize(2);
+
+            AnimationAssistant.Instance.SwapChipTo(field.GetSlot(2, 0).GetChip(), Side.Right, null, null);
+
+            // The blocked 1 stays under the block, one hit lighter; the other two go.
+            Assert.Equal(new[] { "4..3", "3344", "1432" }, Rows(field));
+            Assert.Equal(1, block.Power);
+            Assert.Equal(2, goal.collected);
+
+            block.OnMatchNear(4);
+
+            Assert.True(block.Parent == null);
+            Assert.Null(field.GetSlot(0, 0).GetFirstAbility());
+        }
     }
 }
