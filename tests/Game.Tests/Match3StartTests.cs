@@ -1,9 +1,8 @@
 // A match-3 level started from the game: from the garden, SceneLoader.TryStartMatch3 loads the
-// level's scene, whose root loads the level's asset, makes the board and starts the session; a
-// swap that makes a match then removes the chips and counts towards the level's goal.
+// level's scene, whose root loads the level's asset, makes the board and starts the session; the
+// player's swipe that makes a match then removes the chips and counts towards the level's goal.
 using System;
 using System.IO;
-using Core.InputModule.GameHandlers;
 using Match3Engine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -57,8 +56,15 @@ namespace Game.Tests
             Assert.Equal(20, SessionAssistant.Instance.MovesCount);
             Assert.Equal(1, SessionAssistant.Instance.TaskId);
 
-            // The bottom row reads 1 1 2 1 3 4: the 2 swiped right makes three 1s.
-            field.GetSlot(2, 0).HandleSwap(DefaultHandlerVisitor.GetInstance(), Side.Right);
+            // The bottom row reads 1 1 2 1 3 4: the player swipes the 2 right, which makes three 1s.
+            Vector3 from = FieldCamera.WorldToScreenPoint(field.GetSlot(2, 0).transform.position);
+            Vector3 to = FieldCamera.WorldToScreenPoint(field.GetSlot(3, 0).transform.position);
+            Input.HostPointer(Input.PointerAction.Down, from.x, from.y);
+            EngineHost.Frame();
+            Input.HostPointer(Input.PointerAction.Move, to.x, to.y);
+            EngineHost.Frame();
+            Input.HostPointer(Input.PointerAction.Up, to.x, to.y);
+            EngineHost.Frame();
 
             Assert.Equal(19, SessionAssistant.Instance.MovesCount);
             Assert.True(SessionAssistant.logic.Progress[0].collected >= 3);

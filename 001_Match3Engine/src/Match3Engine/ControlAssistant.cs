@@ -1,6 +1,6 @@
 /*
  * The player's input on the board: each frame the device's pointer (down, move, up) is turned into
- * world points and handed to the input adapter, which finds the slot under it and tells of presses,
+ * board points by the field camera and handed to the input adapter, which finds the slot under it and tells of presses,
  * clicks and swipes; those go to the slot with the current visitor (the default one plays the
  * game; a booster's visitor, the hammer's, takes its place while it is in use). While the input is
  * locked (a popup is open, a tutorial step waits) the pointer is left alone.
@@ -42,8 +42,7 @@ namespace Match3Engine
 
         private static Vector3 ToWorld(Vector3 screenPoint)
         {
-            Camera camera = Camera.main;
-            return camera != null ? camera.ScreenToWorldPoint(screenPoint) : screenPoint;
+            return FieldCamera.ScreenToWorldPoint(screenPoint);
         }
 
         public void SetVisitor(IHandlerVisitor visitor)

@@ -77,6 +77,7 @@ namespace Match3Engine
                     slot.transform.localPosition = new Vector3((x - (width - 1) * 0.5f) * slotOffset, (y - (height - 1) * 0.5f) * slotOffset, 0f);
                     slot.x = x;
                     slot.y = y;
+                    slot.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(slotOffset, slotOffset);
                     _slots[x, y] = slot;
                     allSlots.Add(slot);
                 }

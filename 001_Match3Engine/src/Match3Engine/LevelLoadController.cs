@@ -146,6 +146,7 @@ namespace Match3Engine
 
             CreateField(currFieldData);
             SessionAssistant.Instance.StartSession(new CollectLevelLogic(levelData.steps, GetGoals(currFieldData)));
+            FieldCamera.Instance.ShowField();
             ControlAssistant.Instance.SetVisitor(global::Core.InputModule.GameHandlers.DefaultHandlerVisitor.GetInstance());
             Debug.Log("Level " + levelNum + " started: " + currFieldData.width + "x" + currFieldData.height + ", " + levelData.steps + " moves");
             if (onLoaded != null) onLoaded(true);
