@@ -25,6 +25,15 @@ namespace Match3Engine
         public List<EffectItem> effects = new List<EffectItem>();
 
         /// <summary>
+        /// The named effect's prefab, or null when the set has none.
+        /// </summary>
+        public T GetEffect<T>(string effectName) where T : Component
+        {
+            EffectItem item = effects.Find(x => x.name == effectName);
+            return item != null && item.prefab != null ? item.prefab.GetComponent<T>() : null;
+        }
+
+        /// <summary>
         /// A new copy of the named effect, or null when the set has none.
         /// </summary>
         public T GetEffectCopy<T>(string effectName) where T : Component

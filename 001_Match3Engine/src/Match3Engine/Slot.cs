@@ -23,6 +23,8 @@ namespace Match3Engine
 
         [SerializeField] private GameObject _selection;
 
+        private Chip _linkedChip;
+
         public override int X
         {
             get { return x; }
@@ -135,6 +137,27 @@ namespace Match3Engine
                 }
             }
             return found;
+        }
+
+        /// <summary>
+        /// A big chip standing in a neighbouring slot covers this one too: the slot is locked.
+        /// </summary>
+        public void LinkChip(Chip chip)
+        {
+            _linkedChip = chip;
+            locked = true;
+        }
+
+        /// <summary>
+        /// The big chip that covered this slot has gone: the slot is free again.
+        /// </summary>
+        public void UnLinkChip(Chip chip)
+        {
+            if (_linkedChip == chip)
+            {
+                _linkedChip = null;
+                locked = false;
+            }
         }
 
         public void ShowSelection()
