@@ -3,7 +3,7 @@ using Assets.Scripts.Cutscene;
 using UnityEngine;
 using UnityEngine.Serialization;
 
-public abstract class TutorialStepsNode : Node
+public abstract class TutorialStepsNode : Assets.Scripts.Cutscene.Node
 {
     [DisplayWithoutEdit] public int MinStep;
     [DisplayWithoutEdit] public int MaxStep;

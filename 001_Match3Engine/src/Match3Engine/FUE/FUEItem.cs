@@ -3,7 +3,7 @@ using Assets.Scripts.Cutscene;
 
 namespace Match3Engine.FUE
 {
-    public class FUEItem : Node
+    public class FUEItem : Assets.Scripts.Cutscene.Node
     {
         public string key;
         public List<FUEMechanic> mechanic = new List<FUEMechanic>();
