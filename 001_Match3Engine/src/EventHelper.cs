@@ -23,6 +23,22 @@ public static class EventHelper
 		}
 	}
 
+	public static void SafeCall(UnityAction action)
+	{
+		if (action != null)
+		{
+			action();
+		}
+	}
+
+	public static void SafeCall<T>(UnityAction<T> action, T arg)
+	{
+		if (action != null)
+		{
+			action(arg);
+		}
+	}
+
 	public static void SafeCall<T1, T2>(Action<T1, T2> action, T1 arg1, T2 arg2)
 	{
 		if (action != null)
