@@ -3,6 +3,7 @@
 // player's swipe that makes a match then removes the chips and counts towards the level's goal.
 using System;
 using System.IO;
+using Core.InputModule.GameHandlers;
 using Match3Engine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -40,8 +41,7 @@ namespace Game.Tests
             if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
         }
 
-        [Fact]
-        public void ALevelStartsFromTheGardenAndAMatchingSwapCountsTowardsItsGoal()
+        private static void StartLevel()
         {
             new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
             for (int i = 0; i < 60 && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
@@ -49,6 +49,22 @@ namespace Game.Tests
 
             SceneLoader.Instance.TryStartMatch3();
             for (int i = 0; i < 60 && !SessionAssistant.HasInstance; i++) EngineHost.Frame();
+        }
+
+        private static void Tap(Vector3 from, Vector3 to)
+        {
+            Input.HostPointer(Input.PointerAction.Down, from.x, from.y);
+            EngineHost.Frame();
+            Input.HostPointer(Input.PointerAction.Move, to.x, to.y);
+            EngineHost.Frame();
+            Input.HostPointer(Input.PointerAction.Up, to.x, to.y);
+            EngineHost.Frame();
+        }
+
+        [Fact]
+        public void ALevelStartsFromTheGardenAndAMatchingSwapCountsTowardsItsGoal()
+        {
+            StartLevel();
 
             Assert.Equal("Match3Scene", SceneManager.GetActiveScene().name);
             FieldAssistant field = FieldAssistant.Instance;
@@ -59,18 +75,32 @@ namespace Game.Tests
             // The bottom row reads 1 1 2 1 3 4: the player swipes the 2 right, which makes three 1s.
             Vector3 from = FieldCamera.WorldToScreenPoint(field.GetSlot(2, 0).transform.position);
             Vector3 to = FieldCamera.WorldToScreenPoint(field.GetSlot(3, 0).transform.position);
-            Input.HostPointer(Input.PointerAction.Down, from.x, from.y);
-            EngineHost.Frame();
-            Input.HostPointer(Input.PointerAction.Move, to.x, to.y);
-            EngineHost.Frame();
-            Input.HostPointer(Input.PointerAction.Up, to.x, to.y);
-            EngineHost.Frame();
+            Tap(from, to);
 
             Assert.Equal(19, SessionAssistant.Instance.MovesCount);
             Assert.True(SessionAssistant.logic.Progress[0].collected >= 3);
             Assert.Equal(2, field.GetSlot(0, 0).GetChip().id);
             Assert.Equal(2, field.GetSlot(3, 0).GetChip().id);
             Assert.Equal(36, field.allSlots.FindAll(s => s.GetChip() != null).Count);
+        }
+
+        [Fact]
+        public void TheHammerBreaksTheTappedChipAndIsSpent()
+        {
+            StartLevel();
+            FieldAssistant field = FieldAssistant.Instance;
+            GameController.Instance.AddBooster(BoosterType.Hammer, 1);
+            ControlAssistant.Instance.SetVisitor(HammerHandlerVisitor.GetInstance());
+            Chip hit = field.GetSlot(5, 5).GetChip();
+
+            Vector3 at = FieldCamera.WorldToScreenPoint(hit.parentSlot.transform.position);
+            Tap(at, at);
+
+            Assert.True(hit == null);
+            Assert.NotNull(field.GetSlot(5, 5).GetChip());
+            Assert.Equal(0, GameController.Instance.GetBoosterCount(BoosterType.Hammer));
+            Assert.Equal(20, SessionAssistant.Instance.MovesCount);
+            Assert.NotNull(ControlAssistant.Instance.GetCurrentVisitor<DefaultHandlerVisitor>());
         }
     }
 }

@@ -5,8 +5,5 @@ namespace Match3Engine
 {
     public interface ILiquidBottle
     {
-        bool Filled { get; }
-        bool Emptied { get; }
-        void FillIn(float amount);
     }
 }
