@@ -1,8 +1,8 @@
 /*
  * GameController's parts: the characters, special offers, the daily challenges, the plantation, the
  * calendar, the tournaments (idle, mock or real as the tournament settings say, and whether the player
- * may enter them), the notifications, and the match-3 type getters. They are made at the start, hear
- * of each scene loaded, and the plantation is set up each time the garden loads.
+ * may enter them) and the notifications (the match-3 type getters are in GameController.Match3.cs).
+ * They are made at the start, hear of each scene loaded, and the plantation is set up each time the garden loads.
  */
 using Assets.Scripts.Core;
 using Notifications;
@@ -11,9 +11,6 @@ using UnityEngine;
 public partial class GameController
 {
 	public CharactersController Characters { get; private set; }
-
-	[SerializeField]
-	private TypeManagerImpl _match3ManagerGetter;
 
 	public SpecialOffersController SpecialOffers { get; private set; }
 
@@ -26,16 +23,6 @@ public partial class GameController
 	public IMatch3TournamentController M3Tournaments { get; private set; }
 
 	public NotificationsController Notifications { get; private set; }
-
-	public ITypeManager Match3ManagerGetter
-	{
-		get { return _match3ManagerGetter; }
-	}
-
-	public IMatch3Manager CurrentMatch3Getter
-	{
-		get { return Match3ManagerGetter.GetCurrentMatch3Type(); }
-	}
 
 	partial void CreateParts()
 	{

@@ -59,6 +59,11 @@ public class HUDController : MonoSingleton<HUDController>
 
 	public Transform ContainerForPopups;
 
+	/// <summary>
+	/// Where the coins won on the board fly to.
+	/// </summary>
+	public RewardAnimController AnimController;
+
 	public BoosterButton[] boosterButtons;
 
 	[SerializeField]

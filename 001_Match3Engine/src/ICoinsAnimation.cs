@@ -4,6 +4,7 @@
  */
 using System.Collections.Generic;
 using UnityEngine;
+using UI.Window.OSdsd;
 
 public interface ICoinsAnimation : IEventHandler
 {

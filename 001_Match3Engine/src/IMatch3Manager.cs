@@ -7,6 +7,7 @@ using System;
 using Match3Engine;
 using TMPro;
 using UnityEngine;
+using UI.Window.OSdsd;
 
 
 public interface IMatch3Manager : IBaseManager

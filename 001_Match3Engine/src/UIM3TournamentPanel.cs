@@ -1,4 +1,5 @@
 using M3Tournaments;
+using Match3Engine;
 using System.Collections;
 using DG.Tweening;
 using TMPro;

@@ -1,14 +1,18 @@
 /*
- * The match-3 module as the rest of the game reaches it: the manager of the board in play, and the
+ * The match-3 module as the rest of the game reaches it: the manager of the board in play (the
+ * managers of the match-3 types are in Match3Module.Managers.cs), a level prepared to be played
+ * next (with what to do when it ends, won or not) and its start once the caller is done, and the
  * mechanic sets of its board elements, found by name under Resources/Mechanics and kept once loaded.
  */
+using System;
+using System.Collections;
 using System.Collections.Generic;
 using Match3Engine;
 using UnityEngine;
 
 namespace GameManager
 {
-    public static class Match3Module
+    public static partial class Match3Module
     {
         private static readonly Dictionary<string, MechanicSet> _mechanicSets = new Dictionary<string, MechanicSet>();
 
@@ -18,6 +22,54 @@ namespace GameManager
         public static FieldAssistant FieldManager
         {
             get { return FieldAssistant.Instance; }
+        }
+
+        private static Action<bool> _onPreparedLevelEnd;
+
+        /// <summary>
+        /// Sets the level of that number and type to be played next; onLevelEnd hears once whether
+        /// it was won.
+        /// </summary>
+        public static void PrepareLevel(int levelNum, Match3Type type, Action<bool> onLevelEnd)
+        {
+            LevelLoadController.Match3Type = type;
+            LevelLoadController.CurrentLevel = levelNum;
+            _onPreparedLevelEnd = onLevelEnd;
+        }
+
+        /// <summary>
+        /// Tells the prepared level's caller that the level ended.
+        /// </summary>
+        public static void OnLevelEnd(bool won)
+        {
+            Action<bool> onLevelEnd = _onPreparedLevelEnd;
+            _onPreparedLevelEnd = null;
+            if (onLevelEnd != null)
+            {
+                onLevelEnd(won);
+            }
+        }
+
+        /// <summary>
+        /// Runs onStart, then loads the level's scene once the wait is over.
+        /// </summary>
+        public static void TryStartMatch3(Action onStart, CustomYieldInstruction wait)
+        {
+            SceneLoader loader = MonoSingleton<SceneLoader>.Instance;
+            loader.StartCoroutine(StartAfter(loader, wait));
+            if (onStart != null)
+            {
+                onStart();
+            }
+        }
+
+        private static IEnumerator StartAfter(SceneLoader loader, CustomYieldInstruction wait)
+        {
+            if (wait != null)
+            {
+                yield return wait;
+            }
+            loader.TryStartMatch3();
         }
 
         public static MechanicSet GetMechanicSetByName(Match3Type type, string mechSetName)

@@ -4,8 +4,8 @@
  * scene starts it loads that level: the level's asset (Match3Module/Levels/<type>/stNNN under
  * Resources) gives the field, its fruits, its goals and its moves; the board is made from the
  * field, its chips set or filled with the fruits, and the session starts with the goals. The
- * level's HUD is the HUD controller. Declining an event's level puts the type back to the main
- * levels.
+ * level's HUD is the HUD controller. When the level ends, won or not, the caller that prepared it
+ * hears of it. Declining an event's level puts the type back to the main levels.
  */
 using System;
 using System.Collections.Generic;
@@ -49,6 +49,14 @@ namespace Match3Engine
         public HUDController HUDGetter
         {
             get { return HUDController.Instance; }
+        }
+
+        /// <summary>
+        /// The level in play ended, won or not: the caller that prepared it hears of it.
+        /// </summary>
+        public void OnLevelEnd(bool won)
+        {
+            GameManager.Match3Module.OnLevelEnd(won);
         }
 
         public static void DisableEvent()

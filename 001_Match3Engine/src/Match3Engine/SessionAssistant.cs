@@ -3,7 +3,8 @@
  * While nothing animates, matches or waits, the board resolves: every row or column of three or
  * more matchable chips of one colour matches; each matched chip counts towards the goals and is
  * destroyed, and the chips beside the match hear of it (OnMatchNear); then chips fall and new ones
- * fill the board, until no match is left. The session ends when the level is finished.
+ * fill the board, until no match is left. The session ends when the level is finished; a level
+ * whose goals are reached ends won.
  */
 using System.Collections.Generic;
 using Match3Engine.Core;
@@ -114,7 +115,12 @@ namespace Match3Engine
             if (_active && CanIWait())
             {
                 Resolve();
-                if (logic != null && logic.IsFinished)
+                if (logic != null && logic.IsComplete)
+                {
+                    EndSession();
+                    LevelLoadController.Instance.OnLevelEnd(true);
+                }
+                else if (logic != null && logic.IsFinished)
                 {
                     EndSession();
                 }

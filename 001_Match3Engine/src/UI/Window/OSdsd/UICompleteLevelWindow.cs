@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using Match3Engine;
 using TMPro;
-using UI.Settings;
 using UI.Window.OSdsd;
 using UnityEngine;
 using UnityEngine.Events;
@@ -131,7 +130,7 @@ namespace UI.Window.OSdsd
         {
             base.OnWindowStateChanged();
 
-            if (CurrentState == StateWindow.Maximized)
+            if (CurrentState == WindowState.Opened)
             {
                 if (AudioManager.HasInstance)
                     AudioManager.Instance.PlayDefaultUISound(AudioClipType.GirlWin);

@@ -1,0 +1,30 @@
+/*
+ * GameController's match-3 type getters: the managers of the match-3 types (the main levels' one
+ * unless the game's settings give others) and the manager of the current type.
+ */
+using Match3Engine;
+using UnityEngine;
+
+public partial class GameController
+{
+	[SerializeField]
+	private TypeManagerImpl _match3ManagerGetter;
+
+	public ITypeManager Match3ManagerGetter
+	{
+		get
+		{
+			if (_match3ManagerGetter == null)
+			{
+				_match3ManagerGetter = ScriptableObject.CreateInstance<TypeManagerImpl>();
+				_match3ManagerGetter.GetType.Add(new GetType { Type = Match3Type.Default, GetSO = ScriptableObject.CreateInstance<DefaultMatch3Manager>() });
+			}
+			return _match3ManagerGetter;
+		}
+	}
+
+	public IMatch3Manager CurrentMatch3Getter
+	{
+		get { return Match3ManagerGetter.GetCurrentMatch3Type(); }
+	}
+}
