@@ -1,0 +1,70 @@
+// A level's end: a caller prepares a level (Match3Module.PrepareLevel), starts it once it is done
+// (Match3Module.TryStartMatch3); when the level's goals are reached the session ends and the
+// caller hears that the level was won.
+using System;
+using System.IO;
+using Match3Engine;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class LevelEndTests : IDisposable
+    {
+        private readonly string _dataDir = Path.Combine(Path.GetTempPath(), "levelend-tests-" + Guid.NewGuid().ToString("N"));
+
+        public LevelEndTests()
+        {
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
+            EngineHost.Reset();
+            SessionAssistant.logic = null;
+            LevelLoadController.Match3Type = Match3Type.Default;
+            LevelLoadController.CurrentLevel = 1;
+            EngineHost.SceneStarter = scene =>
+            {
+                if (scene == "GardenScene") new GameObject("GameController").AddComponent<GameController>();
+                else if (scene == "Match3Scene") new GameObject("LevelLoadController").AddComponent<LevelLoadController>();
+                else return false;
+                return true;
+            };
+        }
+
+        public void Dispose()
+        {
+            EngineHost.Reset();
+            EngineHost.SceneStarter = null;
+            SessionAssistant.logic = null;
+            MainBootstrapper.IsInitialized = false;
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
+            if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
+        }
+
+        [Fact]
+        public void APreparedLevelWhoseGoalsAreReachedEndsWonAndTellsItsCaller()
+        {
+            new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
+            for (int i = 0; i < 60 && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
+            Assert.Equal("GardenScene", SceneManager.GetActiveScene().name);
+
+            bool? won = null;
+            bool closed = false;
+            GameManager.Match3Module.PrepareLevel(1, Match3Type.Default, result => won = result);
+            GameManager.Match3Module.TryStartMatch3(() => closed = true, new WaitUntil(() => closed));
+            for (int i = 0; i < 60 && !SessionAssistant.HasInstance; i++) EngineHost.Frame();
+            Assert.Equal("Match3Scene", SceneManager.GetActiveScene().name);
+            Assert.True(SessionAssistant.Instance.IsActive);
+
+            EngineHost.Frame();
+            Assert.Null(won);
+            foreach (CollectLevelLogic.CollectingProgressData goal in SessionAssistant.logic.Progress)
+            {
+                while (!goal.IsReached) SessionAssistant.logic.Collect(new CollectItemData { id = goal.id });
+            }
+            EngineHost.Frame();
+
+            Assert.True(won);
+            Assert.False(SessionAssistant.Instance.IsActive);
+        }
+    }
+}
