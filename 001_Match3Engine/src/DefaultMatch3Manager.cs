@@ -8,7 +8,7 @@ using System;
 using Assets.Scripts.Core;
 using Match3Engine;
 using TMPro;
-using UI.Window.OSdsd;
+using UI.Window;
 using UnityEngine;
 
 public class DefaultMatch3Manager : ScriptableObject, IMatch3Manager

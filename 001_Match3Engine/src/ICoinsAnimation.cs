@@ -4,7 +4,7 @@
  */
 using System.Collections.Generic;
 using UnityEngine;
-using UI.Window.OSdsd;
+using UI.Window;
 
 public interface ICoinsAnimation : IEventHandler
 {

@@ -7,7 +7,7 @@ using System;
 using Match3Engine;
 using TMPro;
 using UnityEngine;
-using UI.Window.OSdsd;
+using UI.Window;
 
 
 public interface IMatch3Manager : IBaseManager

@@ -1,10 +1,8 @@
 using DG.Tweening;
-using UI.Scene;
 using UnityEngine;
 using UnityEngine.Events;
 using Match3Engine;
 using System;
-using Core.Manager;
 
 namespace UI.Window
 {
