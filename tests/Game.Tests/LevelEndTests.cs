@@ -1,6 +1,7 @@
 // A level's end: a caller prepares a level (Match3Module.PrepareLevel), starts it once it is done
 // (Match3Module.TryStartMatch3); when the level's goals are reached the session ends and the
-// caller hears that the level was won.
+// caller hears that the level was won; when the moves run out the out-of-moves window opens and
+// the level is not won.
 using System;
 using System.IO;
 using Match3Engine;
@@ -40,31 +41,49 @@ namespace Game.Tests
             if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
         }
 
-        [Fact]
-        public void APreparedLevelWhoseGoalsAreReachedEndsWonAndTellsItsCaller()
+        private bool? _won;
+
+        private void StartPreparedLevel()
         {
             new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
             for (int i = 0; i < 60 && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
             Assert.Equal("GardenScene", SceneManager.GetActiveScene().name);
 
-            bool? won = null;
             bool closed = false;
-            GameManager.Match3Module.PrepareLevel(1, Match3Type.Default, result => won = result);
+            GameManager.Match3Module.PrepareLevel(1, Match3Type.Default, result => _won = result);
             GameManager.Match3Module.TryStartMatch3(() => closed = true, new WaitUntil(() => closed));
             for (int i = 0; i < 60 && !SessionAssistant.HasInstance; i++) EngineHost.Frame();
             Assert.Equal("Match3Scene", SceneManager.GetActiveScene().name);
             Assert.True(SessionAssistant.Instance.IsActive);
-
             EngineHost.Frame();
-            Assert.Null(won);
+        }
+
+        [Fact]
+        public void APreparedLevelWhoseGoalsAreReachedEndsWonAndTellsItsCaller()
+        {
+            StartPreparedLevel();
+            Assert.Null(_won);
             foreach (CollectLevelLogic.CollectingProgressData goal in SessionAssistant.logic.Progress)
             {
                 while (!goal.IsReached) SessionAssistant.logic.Collect(new CollectItemData { id = goal.id });
             }
             EngineHost.Frame();
 
-            Assert.True(won);
+            Assert.True(_won);
             Assert.False(SessionAssistant.Instance.IsActive);
+            Assert.False(UIMainController.Instance.HasWindow("OutOfMoves"));
+        }
+
+        [Fact]
+        public void WhenTheMovesRunOutTheOutOfMovesWindowOpensAndTheLevelIsNotWon()
+        {
+            StartPreparedLevel();
+
+            SessionAssistant.Instance.MovesCount = 0;
+            EngineHost.Frame();
+
+            Assert.True(UIMainController.Instance.GetWindow("OutOfMoves").IsWindowVisible());
+            Assert.Null(_won);
         }
     }
 }

@@ -3,8 +3,8 @@
  * While nothing animates, matches or waits, the board resolves: every row or column of three or
  * more matchable chips of one colour matches; each matched chip counts towards the goals and is
  * destroyed, and the chips beside the match hear of it (OnMatchNear); then chips fall and new ones
- * fill the board, until no match is left. The session ends when the level is finished; a level
- * whose goals are reached ends won.
+ * fill the board, until no match is left. A level whose goals are reached ends the session, won;
+ * when the moves run out the out-of-moves window offers more, or ends the level lost.
  */
 using System.Collections.Generic;
 using Match3Engine.Core;
@@ -38,6 +38,7 @@ namespace Match3Engine
         private int _animate;
         private int _waiting;
         private bool _active;
+        private bool _outOfMoves;
 
         public bool IsActive
         {
@@ -96,6 +97,7 @@ namespace Match3Engine
             _animate = 0;
             _waiting = 0;
             EventCount = 0;
+            _outOfMoves = false;
             _active = true;
             Resolve();
         }
@@ -122,7 +124,16 @@ namespace Match3Engine
                 }
                 else if (logic != null && logic.IsFinished)
                 {
-                    EndSession();
+                    // The moves ran out: the player is offered more, or gives the level up.
+                    if (!_outOfMoves && UIMainController.HasInstance)
+                    {
+                        _outOfMoves = true;
+                        UIMainController.Instance.GetWindow("OutOfMoves").OpenWindow();
+                    }
+                }
+                else
+                {
+                    _outOfMoves = false;
                 }
             }
         }
