@@ -63,6 +63,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateTownParts();
 
+	partial void CreateMailSystem();
+
 	partial void OnPartsLevelChanged(string levelName);
 
 	partial void OnGardenLoaded();
@@ -89,6 +91,7 @@ public partial class GameController : MonoSingleton<GameController>
 		GardenSceneGameEventsQueue = new GameEventsQueue();
 		CreateSpecialEvents();
 		CreateTownParts();
+		CreateMailSystem();
 		CreateParts();
 
 		SceneManager.sceneLoaded += OnSceneLoaded;
