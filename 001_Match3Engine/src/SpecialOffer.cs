@@ -64,6 +64,11 @@ public abstract class SpecialOffer : ISpecialOffer
 		}
 	}
 
+	public string GetPercentText()
+	{
+		return string.Format("{0}%", Percent);
+	}
+
 	public bool IsTimedOffer()
 	{
 		return _endTime > 0;
