@@ -68,6 +68,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateSocialParts();
 
+	partial void CreateMailSystem();
+
 	partial void OnPartsLevelChanged(string levelName);
 
 	partial void OnGardenLoaded();
@@ -106,6 +108,7 @@ public partial class GameController : MonoSingleton<GameController>
 		CreateDailyBonus();
 		CreateTownParts();
 		CreateSocialParts();
+		CreateMailSystem();
 		CreateParts();
 		_pn = new PNController();
 		_units.Add(_pn);
