@@ -1,10 +1,8 @@
 using System;
 using Advertising;
 using System.Collections.Generic;
-using EventManagerPattern;
 using GoogleMobileAds.Api;
 using UnityEngine;
-using NorskaLib.Utilites;
 using UnityEngine.Assertions;
 using Assets.Scripts.Core;
 using Firebase.Crashlytics;

@@ -1,7 +1,7 @@
 /*
  * Runs delayed work for classes that have no MonoBehaviour of their own: a callback after a delay
  * (in game time, or in real time when scaledTime is false), a callback after a yield instruction,
- * or a coroutine. The work runs on the one persistent InvokeHelper object.
+ * or a coroutine; a callback with no delay runs at the next frame. The work runs on the one persistent InvokeHelper object.
  */
 using System;
 using System.Collections;
@@ -12,6 +12,11 @@ public class InvokeHelper : MonoSingleton<InvokeHelper>
 	protected override void Init()
 	{
 		DontDestroyOnLoad(gameObject);
+	}
+
+	public static Coroutine Invoke(Action action)
+	{
+		return Instance.StartCoroutine(CallAfter(action, null));
 	}
 
 	public static Coroutine Invoke(Action action, float callDelay, bool scaledTime = true)
