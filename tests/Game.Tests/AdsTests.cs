@@ -19,6 +19,8 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
             EngineHost.Reset();
+            // The provider asset stays loaded from earlier runs, as assets do: each run starts its own video unit.
+            Resources.Load<AdmobAdsProvider>("AdmobAdsProvider").Unitialize();
             EngineHost.SceneStarter = scene =>
             {
                 if (scene != "GardenScene") return false;
@@ -29,8 +31,6 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            // The provider asset stays loaded between runs, as assets do: its video unit goes with the run.
-            Resources.Load<AdmobAdsProvider>("AdmobAdsProvider").Unitialize();
             EngineHost.Reset();
             EngineHost.SceneStarter = null;
             MainBootstrapper.IsInitialized = false;
