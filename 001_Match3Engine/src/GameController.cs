@@ -70,6 +70,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateMailSystem();
 
+	partial void CreateAdsParts();
+
 	partial void OnPartsLevelChanged(string levelName);
 
 	partial void OnGardenLoaded();
@@ -109,6 +111,7 @@ public partial class GameController : MonoSingleton<GameController>
 		CreateTownParts();
 		CreateSocialParts();
 		CreateMailSystem();
+		CreateAdsParts();
 		CreateParts();
 		_pn = new PNController();
 		_units.Add(_pn);
