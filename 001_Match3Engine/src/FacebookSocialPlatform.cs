@@ -5,9 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Facebook.Unity;
-using Welbeno.AI.Managers;
-using Welbeno.AI.Managers.Global;
-using Welbeno.SceneControllers;
 using SimpleJSON;
 using UnityEngine;
 

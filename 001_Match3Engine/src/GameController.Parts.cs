@@ -1,19 +1,16 @@
 /*
- * GameController's parts: the interface's notifications, the characters, special offers, the daily
- * bonus and challenges, the plantation, the calendar, the tournaments (idle, mock or real as the
- * tournament settings say, and whether the player may enter them), the notifications and the push
- * rewards, and the match-3 type getters. They are made at the start, hear of each scene
+ * GameController's parts: the characters, special offers, the daily bonus and challenges, the
+ * plantation, the calendar, the tournaments (idle, mock or real as the tournament settings say, and
+ * whether the player may enter them), the push rewards, and the match-3 type getters (the
+ * notifications stand in GameController.Notifications.cs). They are made at the start, hear of each scene
  * loaded, and the plantation is set up each time the garden loads.
  */
 using Assets.Scripts.Core;
-using Notifications;
 using UnityEngine;
 
 public partial class GameController
 {
 	public CharactersController Characters { get; private set; }
-
-	public UINotificationsController UINotifications { get; private set; }
 
 	[SerializeField]
 	private TypeManagerImpl _match3ManagerGetter;
@@ -32,8 +29,6 @@ public partial class GameController
 
 	public IMatch3TournamentController M3Tournaments { get; private set; }
 
-	public NotificationsController Notifications { get; private set; }
-
 	public ITypeManager Match3ManagerGetter
 	{
 		get { return _match3ManagerGetter; }
@@ -47,8 +42,6 @@ public partial class GameController
 	partial void CreateParts()
 	{
 		Characters = new CharactersController();
-		UINotifications = new UINotificationsController();
-		Notifications = new NotificationsController();
 		SpecialOffers = new SpecialOffersController();
 
 		DailyBonus = new DailyBonusController();
@@ -81,7 +74,6 @@ public partial class GameController
 
 	partial void OnPartsLevelChanged(string levelName)
 	{
-		UINotifications.OnLevelChanged(levelName);
 		DailyBonus.OnLevelChanged(levelName);
 		DailyChallenges.OnLevelChanged(levelName);
 		Plantation.OnLevelChanged(levelName);

@@ -59,6 +59,10 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateParts();
 
+	partial void CreateNotifications();
+
+	partial void OnNotificationsLevelChanged(string levelName);
+
 	partial void CreateTownParts();
 
 	partial void OnPartsLevelChanged(string levelName);
@@ -86,6 +90,7 @@ public partial class GameController : MonoSingleton<GameController>
 		GardenSceneGameEventsQueue = new GameEventsQueue();
 		CreateSpecialEvents();
 		CreateTownParts();
+		CreateNotifications();
 		CreateParts();
 
 		SceneManager.sceneLoaded += OnSceneLoaded;
@@ -131,6 +136,7 @@ public partial class GameController : MonoSingleton<GameController>
 
 	private void OnLevelChanged(string levelName)
 	{
+		OnNotificationsLevelChanged(levelName);
 		OnPartsLevelChanged(levelName);
 
 		if (!GameConstants.GARDEN_SCENE.Equals(levelName))

@@ -2,7 +2,7 @@
  * Facebook friends provider that loads friends and invitable friends through list callbacks. It
  * also returns those lists, or a single friend found by id.
  */
-using FacebookSocialPlatform;
+using static FacebookSocialPlatform;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using UI;
 using DevToDev;
 using System;
 using System.Linq;

@@ -1,5 +1,5 @@
 using GooglePlayGames;
-using SocialServices;
+using static SocialServices;
 
 public class SocialServicesUserAccount : UserAccount
 {
