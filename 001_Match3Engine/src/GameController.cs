@@ -65,6 +65,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateTownParts();
 
+	partial void CreateSocialParts();
+
 	partial void OnPartsLevelChanged(string levelName);
 
 	partial void OnGardenLoaded();
@@ -91,6 +93,7 @@ public partial class GameController : MonoSingleton<GameController>
 		CreateSpecialEvents();
 		CreateTownParts();
 		CreateNotifications();
+		CreateSocialParts();
 		CreateParts();
 
 		SceneManager.sceneLoaded += OnSceneLoaded;

@@ -38,6 +38,17 @@ namespace Game.Tests
             _log.Add(condition);
         }
 
+        // Runs frames until the condition holds, giving the stand-in server up to 30 seconds to answer.
+        private static void RunFramesUntil(Func<bool> condition)
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (!condition() && watch.Elapsed.TotalSeconds < 30)
+            {
+                EngineHost.Frame();
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+
         private AnalyticsController StartAnalytics()
         {
             MonoSingleton<StorageController>.Instance.Load();
@@ -73,6 +84,56 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheFriendsListComesFromTheGameServerAfterTheLogin()
+        {
+            var server = new GameServerStandIn.StandInGameServer();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Start());
+            try
+            {
+                MonoSingleton<StorageController>.Instance.Load();
+                bool loggedIn = false;
+                GameServer.Instance.UpdateAccountData(() => loggedIn = true);
+                RunFramesUntil(() => loggedIn);
+                Assert.True(GameServer.Instance.IsOnline());
+
+                Assets.Scripts.Network.DTOs.ConnectFriendResponse friends = null;
+                bool hasNewFriends = true;
+                MonoSingleton<GameController>.Instance.Invite.ConnectFriends((isNew, response) => { hasNewFriends = isNew; friends = response; });
+                RunFramesUntil(() => friends != null);
+
+                Assert.NotNull(friends);
+                Assert.Empty(friends.friends);
+                Assert.False(hasNewFriends);
+                Assert.Equal(0, MonoSingleton<StorageController>.Instance.InvitationHistory.FriendsInvited);
+            }
+            finally
+            {
+                server.Stop();
+                Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+            }
+        }
+
+        [Fact]
+        public void TheCopiedInviteLinkNamesThePlayerSignedWithTheSettingsKeyAndTheTextsIds()
+        {
+            MonoSingleton<StorageController>.Instance.Load();
+            _log.Clear();
+
+            MonoSingleton<GameController>.Instance.Invite.CopyInviteReferenceToClipboard();
+
+            string user = GameServer.Instance.GetActualId;
+            Assert.False(string.IsNullOrEmpty(user));
+            string hash;
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+            {
+                hash = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(user + "YOUR_SIGN_KEY"))).Replace("-", "").ToLowerInvariant();
+            }
+            // The title's key is the first of the mapping and the description's the second (x 100),
+            // in the first language (EN).
+            Assert.Contains("Clipboard: invite?u=" + user + "&h=" + hash + "&i=invite&t=0&d=100", _log);
+        }
+
+        [Fact]
         public void ADtoBecomesOneEventOfItsFieldsWithArraysNumberedFromOneAndMissingStringsAsNone()
         {
             AnalyticsController analytics = StartAnalytics();
@@ -92,6 +153,24 @@ namespace Game.Tests
             analytics.TrackLevelFeedback(3, 4);
             string feedback = Assert.Single(_log, l => l.StartsWith("DevToDev: event LevelFeedback"));
             Assert.DoesNotContain("level_id", feedback);
+        }
+
+        [Fact]
+        public void RewardsReceivedTogetherAreOneEventNumberedFromOneWithTheirAmounts()
+        {
+            AnalyticsController analytics = StartAnalytics();
+            var rewards = new RewardsList(new List<BaseReward>
+            {
+                BaseReward.CreateRewardByType(RewardType.Coins, 50),
+                BaseReward.CreateRewardByType(RewardType.InfiniteLives, 2)
+            });
+
+            analytics.TrackReward(rewards, "invitation", "location");
+
+            string dtd = Assert.Single(_log, l => l.StartsWith("DevToDev: event reward"));
+            Assert.Contains("reward_id1: coins, reward_id1_amount: 50, reward_id2: infinite_lives, reward_id2_amount: 2", dtd);
+            Assert.Contains("source_id: invitation", dtd);
+            Assert.Contains("category: location", dtd);
         }
 
         [Fact]
