@@ -19,7 +19,8 @@ public class MainBootstrapper : BaseBootstrapper
 	}
 
 	// Then analytics starts and the load operations run: the install referrer is read, the start's
-	// bundles load and the last scene the player was in loads.
+	// bundles load, the progress is compared with the server's and the last scene the player was in
+	// loads.
 	private void Start()
 	{
 		UIMainController windows = UIMainController.Instance;
@@ -33,6 +34,7 @@ public class MainBootstrapper : BaseBootstrapper
 			new LoadInitialBundleOperation("uibundle"),
 			new LoadInitialBundleOperation("commonresources"),
 			new LoadInitialBundleOperation("audioresources"),
+			new CompareProgressOperation(),
 			new InitialLoadSceneOperation()
 		}, null, success => Initialize());
 	}
