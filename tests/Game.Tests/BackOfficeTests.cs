@@ -45,6 +45,7 @@ namespace Game.Tests
         {
             _server.Stop();
             NewStart();
+            Facebook.Unity.FB.LogOut();
             Environment.SetEnvironmentVariable("BACKOFFICE_URL", null);
             Environment.SetEnvironmentVariable("GAME_SIGNIN", null);
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
