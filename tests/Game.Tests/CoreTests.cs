@@ -1,5 +1,6 @@
-// The game's start and its saves together: what the game saved through GameController (coins, the
-// match-3 level, boosters) is there when the game starts again on the same data folder.
+// The game's start: a Facebook player's start logs in to the game server and compares the progress
+// before the garden loads; what the game saved through GameController (coins, the match-3 level,
+// boosters) is there when the game starts again on the same data folder.
 using System;
 using System.IO;
 using UnityEngine;
@@ -42,6 +43,43 @@ namespace Game.Tests
             for (int i = 0; i < 120 && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
             Assert.True(MainBootstrapper.IsInitialized);
             return GameController.Instance;
+        }
+
+        [Fact]
+        public void AFacebookPlayersStartLogsInToTheGameServerBeforeTheGarden()
+        {
+            var server = new GameServerStandIn.StandInGameServer();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Start());
+            Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
+            try
+            {
+                bool fbLoggedIn = false;
+                Facebook.Unity.FB.LogInWithReadPermissions(null, result => fbLoggedIn = true);
+                for (int i = 0; i < 10 && !fbLoggedIn; i++) EngineHost.Frame();
+                Assert.True(Facebook.Unity.FB.IsLoggedIn);
+
+                MainBootstrapper.IsInitialized = false;
+                new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
+                var watch = System.Diagnostics.Stopwatch.StartNew();
+                while (!MainBootstrapper.IsInitialized && watch.Elapsed.TotalSeconds < 30)
+                {
+                    EngineHost.Frame();
+                    System.Threading.Thread.Sleep(5);
+                }
+
+                Assert.True(MainBootstrapper.IsInitialized);
+                Assert.True(GameServer.Instance.IsOnline());
+                Assert.False(string.IsNullOrEmpty(GameServer.Instance.Account.UserId));
+                Assert.Equal(ResolveStatus.Resolved, GameServer.Instance.conflictResolver.CurrentResolveStatus);
+                Assert.Equal("GardenScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            }
+            finally
+            {
+                Facebook.Unity.FB.LogOut();
+                server.Stop();
+                Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+                Environment.SetEnvironmentVariable("GAME_SIGNIN", null);
+            }
         }
 
         [Fact]
