@@ -1,11 +1,11 @@
 /*
  * GameController's parts: the characters, special offers, the daily challenges, the plantation, the
- * calendar, the tournaments (idle, mock or real as the tournament settings say, and whether the player
- * may enter them) and the notifications (the match-3 type getters are in GameController.Match3.cs).
- * They are made at the start, hear of each scene loaded, and the plantation is set up each time the garden loads.
+ * calendar and the tournaments (idle, mock or real as the tournament settings say, and whether the
+ * player may enter them); the match-3 type getters are in GameController.Match3.cs, the notifications in
+ * GameController.Notifications.cs. They are made at the start, hear of each scene loaded, and the
+ * plantation is set up each time the garden loads.
  */
 using Assets.Scripts.Core;
-using Notifications;
 using UnityEngine;
 
 public partial class GameController
@@ -22,12 +22,9 @@ public partial class GameController
 
 	public IMatch3TournamentController M3Tournaments { get; private set; }
 
-	public NotificationsController Notifications { get; private set; }
-
 	partial void CreateParts()
 	{
 		Characters = new CharactersController();
-		Notifications = new NotificationsController();
 		SpecialOffers = new SpecialOffersController();
 
 		DailyChallenges = new DailyChallengeSystem();

@@ -64,6 +64,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateParts();
 
+	partial void CreateNotifications();
+
 	partial void CreateTownParts();
 
 	partial void CreateSocialParts();
@@ -109,6 +111,7 @@ public partial class GameController : MonoSingleton<GameController>
 		CreateSpecialEvents();
 		CreateDailyBonus();
 		CreateTownParts();
+		CreateNotifications();
 		CreateSocialParts();
 		CreateMailSystem();
 		CreateAdsParts();
