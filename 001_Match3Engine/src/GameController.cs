@@ -70,6 +70,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void OnGardenLoaded();
 
+	partial void OnTeamsGardenLoaded();
+
 	private PNController _pn;
 
 	private static StorageController Storage
@@ -165,6 +167,7 @@ public partial class GameController : MonoSingleton<GameController>
 		{
 			UIMainController.Instance.MainUIDialog.OpenWindow();
 		}
+		OnTeamsGardenLoaded();
 		Action[] actions = _actionsOnGardenLoad.ToArray();
 		_actionsOnGardenLoad.Clear();
 		foreach (Action action in actions)

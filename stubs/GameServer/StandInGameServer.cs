@@ -14,7 +14,7 @@ using Newtonsoft.Json;
 
 namespace GameServerStandIn
 {
-    public sealed class StandInGameServer
+    public sealed partial class StandInGameServer
     {
         private const string MethodPrefix = "/v2/";
         private static readonly object[] Empty = new object[0];
@@ -66,7 +66,8 @@ namespace GameServerStandIn
                 return;
             }
 
-            object reply = Reply(path.Substring(MethodPrefix.Length), context.Request.Headers["Authorization"] ?? "");
+            string request = new System.IO.StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+            object reply = Reply(path.Substring(MethodPrefix.Length), context.Request.Headers["Authorization"] ?? "", request);
             byte[] body = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(reply));
             context.Response.ContentType = "application/json";
             context.Response.ContentLength64 = body.Length;
@@ -74,7 +75,7 @@ namespace GameServerStandIn
             context.Response.Close();
         }
 
-        private object Reply(string method, string authorization)
+        private object Reply(string method, string authorization, string request)
         {
             switch (method)
             {
@@ -106,6 +107,8 @@ namespace GameServerStandIn
                 case "tournament.score_v2":
                     return Ok(Empty);
                 default:
+                    object teams;
+                    if (TryTeams(method, authorization, request, out teams)) return teams;
                     return Ok(null);
             }
         }
@@ -120,7 +123,9 @@ namespace GameServerStandIn
                 id = _accounts.Count + 1;
                 _accounts.Add(authorization, id);
             }
-            return new { id = id.ToString(), sid = Guid.NewGuid().ToString("N"), country = "", ab = Empty };
+            string sid = Guid.NewGuid().ToString("N");
+            RememberSession(sid, id);
+            return new { id = id.ToString(), sid = sid, country = "", ab = Empty };
         }
 
         private static object Ok(object data)

@@ -3,7 +3,7 @@
  */
 namespace GameManager
 {
-	public static class Managers
+	public static partial class Managers
 	{
 		public static ICrossCurrencyManager CurrencyGetter
 		{
