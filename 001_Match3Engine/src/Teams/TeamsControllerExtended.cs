@@ -588,12 +588,17 @@ namespace Teams
         }
 
         /// <summary>
-        /// Empties the sent-request list after the base handling and before the friends callback
-        /// runs. The join event reports the team's type, id, minimum level and size, the number of
-        /// friends in this team, and the number of distinct teams with friends.
+        /// Takes the sent-request entry of the joined team first, then empties the sent-request
+        /// list after the base handling and before the friends callback runs. The join event
+        /// reports the team's type, id, minimum level and size, the number of friends in this
+        /// team, and the number of distinct teams with friends.
         /// </summary>
         protected override void OnGetMyTeamAfterJoin(GameServerResponse<MyTeamResponse> response)
         {
+            SentRequestData requestData = response.responseData != null && response.responseData.data != null
+                ? _sentRequestsData.Find(t => t.teamId == response.responseData.data.teamId)
+                : null;
+
             base.OnGetMyTeamAfterJoin(response);
 
             _sentRequestsData.Clear();
@@ -605,9 +610,6 @@ namespace Teams
                 RequestFriendsList(friends =>
                 {
                     MyTeamResponse team = response.responseData.data;
-
-                    SentRequestData requestData = _sentRequestsData
-                            .Find(t => t.teamId == team.teamId);
 
                     // The label is "tourn" when no entry is found for the team or its trigger is
                     // not None; it is "none" only for an entry recorded with None.
