@@ -1,6 +1,6 @@
 /*
- * The rest of the garden's main window: the members that lead to the town's, the teams' and the
- * match-3 level's classes (the plantation icons, the buildings' icons, the dialogue bubble, the teams button, a level's
+ * The rest of the garden's main window: the members that lead to the town's and the
+ * match-3 level's classes (the plantation icons, the buildings' icons, the dialogue bubble, a level's
  * window, the customization of a building or a pet, the invitation of friends).
  */
 using System;
@@ -20,9 +20,6 @@ public partial class UIGameWindow
 	public UIDialogueBubble dialogueBubble;
 
 	public UIBuildingIconsContainer iconsContainer;
-
-	[SerializeField]
-	private HUDTeamsButton _teamsButton;
 
 	// Sets up the level of that kind of match-3 and opens its window.
 	public void OnStartMatch3ButtonClick(Match3Type type = Match3Type.Default, string promoType = null)
@@ -52,16 +49,6 @@ public partial class UIGameWindow
 	public void OnInviteFriendsButtonClick()
 	{
 		UIMainController.Instance.GetWindow<UIInviteFriendsPopUp>(INVITE_FRIENDS_WINDOW).OpenPopUpWithRewardSet();
-	}
-
-	public void InitTeamsIcon()
-	{
-		_teamsButton.Init();
-	}
-
-	public void UpdateTeamsIcon()
-	{
-		_teamsButton.gameObject.SetActive(true);
 	}
 
 	private UICustomizeBuildingWindow CustomizeWindow()

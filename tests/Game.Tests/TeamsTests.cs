@@ -1,28 +1,36 @@
-// Teams: the game server's teams section as the game reaches it through its game-server client,
-// against the game server's stand-in on a free loopback port.
+// Teams: the teams controller as the game hosts it (GameManager.Managers.TeamsController), reaching the
+// game server's teams section through the game-server client, against the game server's stand-in on a
+// free loopback port.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Net.Http;
 using Assets.Scripts.Core;
-using Teams.Network;
+using Newtonsoft.Json.Linq;
+using Teams;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    public class TeamsTests : IDisposable
+    public class TeamsTests : IDisposable, ITeamsAnalytics
     {
         private readonly string _dataDir = Path.Combine(Path.GetTempPath(), "teams-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn.StandInGameServer _server = new GameServerStandIn.StandInGameServer();
+        private readonly string _url;
+        private string _joinTrigger;
 
         public TeamsTests()
         {
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
             EngineHost.Reset();
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Start());
+            _url = _server.Start();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _url);
         }
 
         public void Dispose()
         {
+            EventManager.Instance.RemoveHandler(this);
             _server.Stop();
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
             EngineHost.Reset();
@@ -31,6 +39,19 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
             if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
         }
+
+        public void CreateTeam(int teamType, int teamId, int league, int requiredLevel, int coinsSpent, int groupsWithFriendsCount, string triggerId) { }
+
+        public void JoinTeam(int teamType, int teamId, int league, int teamLevel, int membersCount, int groupsWithFriednsCount, int friendsInGroup, string triggerId)
+        {
+            _joinTrigger = triggerId;
+        }
+
+        public void DisplayTeamInfo(int groupsWithFriendsCount) { }
+
+        public void NoInternet() { }
+
+        public void Statistics(List<PlayerRating.RatingItem> ratingItems, int rating, bool isAuto) { }
 
         // Runs frames until the condition holds, giving the stand-in server up to 30 seconds to answer.
         private static void RunFramesUntil(Func<bool> condition)
@@ -43,46 +64,76 @@ namespace Game.Tests
             }
         }
 
-        private static TeamsGameServerInterface LogIn()
+        // Logs the player in and starts the teams controller, as the garden's load does.
+        private static TeamsControllerExtended StartTeams()
         {
             MonoSingleton<StorageController>.Instance.Load();
             bool loggedIn = false;
             GameServer.Instance.UpdateAccountData(() => loggedIn = true);
             RunFramesUntil(() => loggedIn);
-            Assert.True(GameServer.Instance.IsOnline());
-            return new TeamsGameServerInterface(GameServerAPI.Instance);
+            TeamsControllerExtended teams = GameManager.Managers.TeamsController;
+            teams.Init();
+            RunFramesUntil(() => teams.MyTeamState != MyTeamState.Undefined);
+            Assert.Equal(MyTeamState.NoTeam, teams.MyTeamState);
+            return teams;
+        }
+
+        // Another player, straight to the server, makes an open team.
+        private void AnotherPlayerCreates(string name)
+        {
+            var http = new HttpClient();
+            var login = new HttpRequestMessage(HttpMethod.Post, _url + "v2/link.login");
+            login.Headers.TryAddWithoutValidation("Authorization", "Device another");
+            string sid = (string)JObject.Parse(http.Send(login).Content.ReadAsStringAsync().Result)["data"]["sid"];
+            var create = new HttpRequestMessage(HttpMethod.Post, _url + "v2/teams.create") { Content = new StringContent("{\"name\":\"" + name + "\",\"tt\":0}") };
+            create.Headers.TryAddWithoutValidation("Authorization", "Session " + sid);
+            Assert.Contains("\"ok\"", http.Send(create).Content.ReadAsStringAsync().Result);
         }
 
         [Fact]
-        public void ATeamCreatedIsFoundByItsIdAndNameAndADonationCountsInThePlayersTeam()
+        public void ATeamCreatedIsThePlayersTeam_FoundBySearch_AndDonationsRaiseItsLevel()
         {
-            TeamsGameServerInterface teams = LogIn();
+            TeamsControllerExtended teams = StartTeams();
+            bool created = false;
+            teams.OnCreateTeam += () => created = true;
 
-            GameServerResponse<TeamResponse> created = null;
-            teams.CreateTeam(new CreateTeamData { teamName = "Rose Garden", description = "roses", avatarId = 2, teamType = 0, minMatch3Level = 5 }, x => created = x);
-            RunFramesUntil(() => created != null);
-            Assert.Equal(GameServerResponseStatus.Ok, created.status);
+            teams.CreateTeam("Rose Garden", "roses", 1, TeamType.Open, 3);
+            RunFramesUntil(() => created);
 
-            TeamResponseData[] byName = null;
-            teams.FindTeam(new FindTeamData { teamName = "rose" }, x => byName = x);
-            RunFramesUntil(() => byName != null);
-            TeamResponseData team = Assert.Single(byName);
-            Assert.Equal("Rose Garden", team.teamName);
-            Assert.Equal(5, team.minMatch3Level);
-            Assert.Equal(1, team.membersCount);
+            Assert.Equal("Rose Garden", teams.CurrentTeam.Name);
+            Assert.Equal(MyTeamState.InTeam, teams.MyTeamState);
+            Assert.True(teams.GetJoinedDate() < int.MaxValue);
+            Assert.Equal(1, teams.CurrentTeam.Level);
 
-            TeamResponseData[] byId = null;
-            teams.FindTeam(new FindTeamData { teamName = "id:" + team.teamId }, x => byId = x);
-            RunFramesUntil(() => byId != null);
-            Assert.Equal(team.teamId, Assert.Single(byId).teamId);
+            List<TeamItem> found = null;
+            teams.SearchTeamsProvider.Search("rose", x => found = x);
+            RunFramesUntil(() => found != null);
+            Assert.Equal(teams.CurrentTeam.Id, Assert.Single(found).Id);
 
-            GameServerResponse<MyTeamResponse> donated = null;
-            teams.Donate(new DonateData { donatedCoins = 40 }, x => donated = x);
-            RunFramesUntil(() => donated != null);
-            MyTeamResponse mine = donated.responseData.data;
-            Assert.Equal(team.teamId, mine.teamId);
-            Assert.Equal(40, mine.teamCoins);
-            Assert.Equal(GameServer.Instance.Account.UserId, Assert.Single(mine.teamMembers).id.ToString());
+            GameServerResponseStatus? donated = null;
+            teams.DonateTeam(150, x => donated = x);
+            RunFramesUntil(() => donated != null && teams.CurrentTeam.Coins == 150);
+            Assert.Equal(GameServerResponseStatus.Ok, donated);
+            Assert.Equal(2, teams.CurrentTeam.Level);
+        }
+
+        [Fact]
+        public void JoiningATeamOpenedWithoutATriggerReportsNone()
+        {
+            AnotherPlayerCreates("Lilies");
+            TeamsControllerExtended teams = StartTeams();
+            EventManager.Instance.AddHandler(this);
+            List<TeamItem> available = null;
+            teams.AvailableTeamsProvider.Get(x => available = x);
+            RunFramesUntil(() => available != null);
+
+            teams.teamOpenedTriggerId = TeamsControllerExtended.AnalyticsPopupTriggerId.None;
+            Assert.True(teams.JoinRequest(Assert.Single(available)));
+            RunFramesUntil(() => _joinTrigger != null);
+
+            Assert.Equal("Lilies", teams.CurrentTeam.Name);
+            Assert.Equal(2, teams.CurrentTeam.MembersCount);
+            Assert.Equal("none", _joinTrigger);
         }
     }
 }
