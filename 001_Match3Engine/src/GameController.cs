@@ -78,6 +78,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void OnGardenLoaded();
 
+	partial void OnTeamsGardenLoaded();
+
 	private PNController _pn;
 
 	partial void OnTownGardenLoaded();
@@ -180,6 +182,7 @@ public partial class GameController : MonoSingleton<GameController>
 		{
 			UIMainController.Instance.MainUIDialog.OpenWindow();
 		}
+		OnTeamsGardenLoaded();
 		Action[] actions = _actionsOnGardenLoad.ToArray();
 		_actionsOnGardenLoad.Clear();
 		foreach (Action action in actions)
