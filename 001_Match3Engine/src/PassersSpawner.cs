@@ -5,6 +5,7 @@
  * action, the delay is 6 s.
  */
 using System;
+using Match3Engine;
 using UnityEngine;
 
 public class PassersSpawner : ISpawner
