@@ -204,6 +204,34 @@ public class HUDController : MonoSingleton<HUDController>
 		return _energyBar;
 	}
 
+	public EnergyBar EnergyBarSlider
+	{
+		get { return _energyBar; }
+	}
+
+	public UIBoosterButton SwapBoosterButton
+	{
+		get { return GetBoosterButton(BoosterType.Swap); }
+	}
+
+	public UIBoosterButton HammerBoosterButton
+	{
+		get { return GetBoosterButton(BoosterType.Hammer); }
+	}
+
+	private UIBoosterButton GetBoosterButton(BoosterType type)
+	{
+		BoosterButton booster = boosterButtons == null ? null : System.Array.Find(boosterButtons, x => x.type == type);
+		return booster != null ? booster.button : null;
+	}
+
+	// The place of the task panel's slot of that index (the panel's own place when it has no such slot).
+	public Vector2 GetCollectPanelSlotPos(int id)
+	{
+		Transform tasks = UIMainController.Instance.GetWindow<UITaskPanelWindow>(TASK_PANEL_WINDOW).LevelTasks;
+		return id >= 0 && id < tasks.childCount ? tasks.GetChild(id).position : tasks.position;
+	}
+
 	public void HideTaskPanel()
 	{
 		UIMainController.Instance.GetWindow<UITaskPanelWindow>(TASK_PANEL_WINDOW).CloseWindow();

@@ -13,6 +13,11 @@ public class UIBoosterButton : MonoBehaviour
 
 	public Button buttonRef;
 
+	public RectTransform Rect
+	{
+		get { return (RectTransform)transform; }
+	}
+
 	private TMP_Text counterText;
 
 	private Sequence _highlightSq;

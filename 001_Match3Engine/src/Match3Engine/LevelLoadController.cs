@@ -148,6 +148,7 @@ namespace Match3Engine
             SessionAssistant.Instance.StartSession(new CollectLevelLogic(levelData.steps, GetGoals(currFieldData)));
             FieldCamera.Instance.ShowField();
             ControlAssistant.Instance.SetVisitor(global::Core.InputModule.GameHandlers.DefaultHandlerVisitor.GetInstance());
+            FUEController.TryStart(levelNum, Match3Type, string.Empty);
             Debug.Log("Level " + levelNum + " started: " + currFieldData.width + "x" + currFieldData.height + ", " + levelData.steps + " moves");
             if (onLoaded != null) onLoaded(true);
         }

@@ -153,6 +153,10 @@ public class ProgressData
     [ExtendedDataMember("rt")]
     public List<string> RewardTokens { get; set; }
 
+    // The keys of the match-3 tutorial mechanics played through.
+    [ExtendedDataMember("fuek")]
+    public List<string> FUEMechanics { get; set; }
+
     // When the progress was last brought up to date in this run (not saved: read from SaveTime).
     public int LastUpdateTime { get; set; }
 
@@ -161,6 +165,7 @@ public class ProgressData
         Hearts = DefaultHearts;
         BoostsUsedCounter = new Dictionary<string, int>();
         RewardTokens = new List<string>();
+        FUEMechanics = new List<string>();
     }
 
     public void AddFUEFlags(FUEFlags flags)
