@@ -155,6 +155,12 @@ public class HUDController : MonoSingleton<HUDController>
 		}
 	}
 
+	// The booster buttons brought in, as the settings button does (a tutorial step points at them).
+	public void EnableBoosterPanel()
+	{
+		OnSettingsPressed(true);
+	}
+
 	public void EnableButtons()
 	{
 		SetButtonsInteractable(true);
