@@ -66,6 +66,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateSocialParts();
 
+	partial void CreateShopParts();
+
 	partial void OnPartsLevelChanged(string levelName);
 
 	partial void OnGardenLoaded();
@@ -101,6 +103,7 @@ public partial class GameController : MonoSingleton<GameController>
 		CreateSpecialEvents();
 		CreateTownParts();
 		CreateSocialParts();
+		CreateShopParts();
 		CreateParts();
 		_pn = new PNController();
 		_units.Add(_pn);
