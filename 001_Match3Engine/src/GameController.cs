@@ -74,6 +74,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateAdsParts();
 
+	partial void CreateShopParts();
+
 	partial void OnPartsLevelChanged(string levelName);
 
 	partial void OnGardenLoaded();
@@ -117,6 +119,7 @@ public partial class GameController : MonoSingleton<GameController>
 		CreateSocialParts();
 		CreateMailSystem();
 		CreateAdsParts();
+		CreateShopParts();
 		CreateParts();
 		_pn = new PNController();
 		_units.Add(_pn);
