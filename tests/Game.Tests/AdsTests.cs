@@ -2,7 +2,6 @@
 // its rewarded video unit (the Mobile Ads stand-in fills or not as GAME_ADS says), and the ads history's
 // window of views per location.
 using System;
-using System.IO;
 using System.Linq;
 using Assets.Scripts.Core;
 using GameDevWare.Serialization;
@@ -11,32 +10,18 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class AdsTests : IDisposable
+    public class AdsTests : GameStartFixture
     {
-        private readonly string _dataDir = Path.Combine(Path.GetTempPath(), "ads-tests-" + Guid.NewGuid().ToString("N"));
-
         public AdsTests()
         {
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
-            EngineHost.Reset();
             // The provider asset stays loaded from earlier runs, as assets do: each run starts its own video unit.
             Resources.Load<AdmobAdsProvider>("AdmobAdsProvider").Unitialize();
-            EngineHost.SceneStarter = scene =>
-            {
-                if (scene != "GardenScene") return false;
-                new GameObject("GameController").AddComponent<GameController>();
-                return true;
-            };
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            EngineHost.Reset();
-            EngineHost.SceneStarter = null;
-            MainBootstrapper.IsInitialized = false;
+            base.Dispose();
             Environment.SetEnvironmentVariable("GAME_ADS", null);
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
-            if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
         }
 
         [Theory]
@@ -45,8 +30,7 @@ namespace Game.Tests
         public void AWatchedAdPaysItsRewardOnceAndIsCounted(string ads, int views)
         {
             Environment.SetEnvironmentVariable("GAME_ADS", ads);
-            new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
-            for (int i = 0; i < 60 && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
+            StartGame();
             for (int i = 0; i < 5; i++) EngineHost.Frame();
 
             var controller = GameController.Instance;

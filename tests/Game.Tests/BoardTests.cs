@@ -64,15 +64,23 @@ namespace Game.Tests
             return rows.ToArray();
         }
 
-        [Fact]
-        public void ASwapThatMakesAMatchRemovesTheChipsAndCountsTowardsTheGoal()
+        // The board of the swap tests, with a session of 10 moves for the goals: the bottom row's 2 swapped
+        // right makes three 1s.
+        private static FieldAssistant StartSwapBoard(params CollectLevelLogic.CollectingProgressData[] goals)
         {
             FieldAssistant field = MakeBoard(
                 "4343",
                 "3434",
                 "1121");
+            SessionAssistant.Instance.StartSession(new CollectLevelLogic(10, goals));
+            return field;
+        }
+
+        [Fact]
+        public void ASwapThatMakesAMatchRemovesTheChipsAndCountsTowardsTheGoal()
+        {
             var goal = new CollectLevelLogic.CollectingProgressData { id = 1, need = 5 };
-            SessionAssistant.Instance.StartSession(new CollectLevelLogic(10, new[] { goal }));
+            FieldAssistant field = StartSwapBoard(goal);
 
             // The player swipes the chip of colour 2 to the right, as the input hands it on.
             field.GetSlot(2, 0).HandleSwap(DefaultHandlerVisitor.GetInstance(), Side.Right);
@@ -87,11 +95,7 @@ namespace Game.Tests
         [Fact]
         public void ASwapThatMakesNoMatchGoesBackAndTakesNoMove()
         {
-            FieldAssistant field = MakeBoard(
-                "4343",
-                "3434",
-                "1121");
-            SessionAssistant.Instance.StartSession(new CollectLevelLogic(10, new CollectLevelLogic.CollectingProgressData[0]));
+            FieldAssistant field = StartSwapBoard();
             bool failed = false;
 
             AnimationAssistant.Instance.SwapChipTo(field.GetSlot(0, 0).GetChip(), Side.Top, null, () => failed = true);
@@ -143,12 +147,8 @@ namespace Game.Tests
         [Fact]
         public void ABlockOverAChipTakesTheMatchesHitsUntilItBreaks()
         {
-            FieldAssistant field = MakeBoard(
-                "4343",
-                "3434",
-                "1121");
             var goal = new CollectLevelLogic.CollectingProgressData { id = 1, need = 5 };
-            SessionAssistant.Instance.StartSession(new CollectLevelLogic(10, new[] { goal }));
+            FieldAssistant field = StartSwapBoard(goal);
             Block block = field.GetNewElement<Block>("Block", field.GetSlot(0, 0).GetChip());
             block.sprites = new Sprite[2];
             block.Initialize(2);

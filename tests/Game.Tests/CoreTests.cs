@@ -2,45 +2,19 @@
 // before the garden loads; what the game saved through GameController (coins, the match-3 level,
 // boosters) is there when the game starts again on the same data folder.
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    public class CoreTests : IDisposable
+    public class CoreTests : GameStartFixture
     {
-        private readonly string _dataDir = Path.Combine(Path.GetTempPath(), "core-tests-" + Guid.NewGuid().ToString("N"));
-
-        public CoreTests()
-        {
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
-            EngineHost.Reset();
-            EngineHost.SceneStarter = scene =>
-            {
-                if (scene != "GardenScene") return false;
-                new GameObject("GameController").AddComponent<GameController>();
-                return true;
-            };
-        }
-
-        public void Dispose()
-        {
-            EngineHost.Reset();
-            EngineHost.SceneStarter = null;
-            MainBootstrapper.IsInitialized = false;
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
-            if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
-        }
-
-        // A start of the game as the player makes it: the first scene's object, then frames until
-        // the load operations are done.
-        private static GameController StartGame()
+        // A start of the game as after a restart: the engine's objects gone, the saves in the data folder kept.
+        private static GameController StartAfresh()
         {
             EngineHost.Reset();
             MainBootstrapper.IsInitialized = false;
-            new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
-            for (int i = 0; i < 120 && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
+            StartGame(120);
             Assert.True(MainBootstrapper.IsInitialized);
             return GameController.Instance;
         }
@@ -85,7 +59,7 @@ namespace Game.Tests
         [Fact]
         public void WhatTheGameSavedIsThereAtTheNextStart()
         {
-            GameController game = StartGame();
+            GameController game = StartAfresh();
             int coins = game.GetCoins();
             int bombs = game.GetBoosterCount(BoosterType.Bomb);
 
@@ -93,7 +67,7 @@ namespace Game.Tests
             game.AddBooster(BoosterType.Bomb, 2);
             game.AddCoins(150);
 
-            game = StartGame();
+            game = StartAfresh();
             Assert.Equal(coins + 150, game.GetCoins());
             Assert.Equal(9, game.GetMatch3Level());
             Assert.Equal(bombs + 2, game.GetBoosterCount(BoosterType.Bomb));

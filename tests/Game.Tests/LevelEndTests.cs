@@ -2,8 +2,6 @@
 // (Match3Module.TryStartMatch3); when the level's goals are reached the session ends and the
 // caller hears that the level was won; when the moves run out the out-of-moves window opens and
 // the level is not won.
-using System;
-using System.IO;
 using Match3Engine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -11,42 +9,17 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class LevelEndTests : IDisposable
+    public class LevelEndTests : GameStartFixture
     {
-        private readonly string _dataDir = Path.Combine(Path.GetTempPath(), "levelend-tests-" + Guid.NewGuid().ToString("N"));
-
-        public LevelEndTests()
+        public LevelEndTests() : base(match3Scene: true)
         {
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
-            EngineHost.Reset();
-            SessionAssistant.logic = null;
-            LevelLoadController.Match3Type = Match3Type.Default;
-            LevelLoadController.CurrentLevel = 1;
-            EngineHost.SceneStarter = scene =>
-            {
-                if (scene == "GardenScene") new GameObject("GameController").AddComponent<GameController>();
-                else if (scene == "Match3Scene") new GameObject("LevelLoadController").AddComponent<LevelLoadController>();
-                else return false;
-                return true;
-            };
-        }
-
-        public void Dispose()
-        {
-            EngineHost.Reset();
-            EngineHost.SceneStarter = null;
-            SessionAssistant.logic = null;
-            MainBootstrapper.IsInitialized = false;
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
-            if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
         }
 
         private bool? _won;
 
         private void StartPreparedLevel()
         {
-            new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
-            for (int i = 0; i < 60 && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
+            StartGame();
             Assert.Equal("GardenScene", SceneManager.GetActiveScene().name);
 
             bool closed = false;

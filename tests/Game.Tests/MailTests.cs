@@ -1,8 +1,6 @@
 // The mailbox: a mail with a reward, sent as the story's reward actions send it, opens in its popup from the
 // garden's queue and is paid as the player takes it; the rules the mailbox rests on: a mail is paid once,
 // even after a restart, and an unknown mail is no fault.
-using System;
-using System.IO;
 using Assets.Scripts.Core;
 using TMPro;
 using UnityEngine;
@@ -10,35 +8,11 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class MailTests : IDisposable
+    public class MailTests : GameStartFixture
     {
-        private readonly string _dataDir = Path.Combine(Path.GetTempPath(), "mail-tests-" + Guid.NewGuid().ToString("N"));
-
-        public MailTests()
-        {
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
-            EngineHost.Reset();
-            EngineHost.SceneStarter = scene =>
-            {
-                if (scene != "GardenScene") return false;
-                new GameObject("GameController").AddComponent<GameController>();
-                return true;
-            };
-        }
-
-        public void Dispose()
-        {
-            EngineHost.Reset();
-            EngineHost.SceneStarter = null;
-            MainBootstrapper.IsInitialized = false;
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
-            if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
-        }
-
         private static void Start()
         {
-            new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
-            for (int i = 0; i < 60 && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
+            StartGame();
             Assert.True(MainBootstrapper.IsInitialized);
             EngineHost.RunFor(0.5f);
         }

@@ -1,8 +1,6 @@
 // A match-3 level started from the game: from the garden, SceneLoader.TryStartMatch3 loads the
 // level's scene, whose root loads the level's asset, makes the board and starts the session; the
 // player's swipe that makes a match then removes the chips and counts towards the level's goal.
-using System;
-using System.IO;
 using Core.InputModule.GameHandlers;
 using Match3Engine;
 using UnityEngine;
@@ -11,40 +9,15 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class Match3StartTests : IDisposable
+    public class Match3StartTests : GameStartFixture
     {
-        private readonly string _dataDir = Path.Combine(Path.GetTempPath(), "match3-tests-" + Guid.NewGuid().ToString("N"));
-
-        public Match3StartTests()
+        public Match3StartTests() : base(match3Scene: true)
         {
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
-            EngineHost.Reset();
-            SessionAssistant.logic = null;
-            LevelLoadController.Match3Type = Match3Type.Default;
-            LevelLoadController.CurrentLevel = 1;
-            EngineHost.SceneStarter = scene =>
-            {
-                if (scene == "GardenScene") new GameObject("GameController").AddComponent<GameController>();
-                else if (scene == "Match3Scene") new GameObject("LevelLoadController").AddComponent<LevelLoadController>();
-                else return false;
-                return true;
-            };
-        }
-
-        public void Dispose()
-        {
-            EngineHost.Reset();
-            EngineHost.SceneStarter = null;
-            SessionAssistant.logic = null;
-            MainBootstrapper.IsInitialized = false;
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
-            if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
         }
 
         private static void StartLevel()
         {
-            new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
-            for (int i = 0; i < 60 && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
+            StartGame();
             Assert.Equal("GardenScene", SceneManager.GetActiveScene().name);
 
             SceneLoader.Instance.TryStartMatch3();

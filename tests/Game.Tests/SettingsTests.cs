@@ -1,7 +1,5 @@
 // The settings window and the rate-us and follow-us popups as the start joins them: opened and
 // answered by clicks on their buttons, as the player clicks.
-using System;
-using System.IO;
 using Assets.Scripts.Core;
 using Assets.Scripts.UI.Popups.FollowUsPopUp;
 using TMPro;
@@ -12,33 +10,13 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class SettingsTests : IDisposable
+    public class SettingsTests : GameStartFixture
     {
-        private readonly string _dataDir = Path.Combine(Path.GetTempPath(), "settings-tests-" + Guid.NewGuid().ToString("N"));
-
         public SettingsTests()
         {
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
-            EngineHost.Reset();
-            EngineHost.SceneStarter = scene =>
-            {
-                if (scene != "GardenScene") return false;
-                new GameObject("GameController").AddComponent<GameController>();
-                return true;
-            };
-            new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
-            for (int i = 0; i < 60 && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
+            StartGame();
             Assert.True(MainBootstrapper.IsInitialized);
             EngineHost.RunFor(0.5f);
-        }
-
-        public void Dispose()
-        {
-            EngineHost.Reset();
-            EngineHost.SceneStarter = null;
-            MainBootstrapper.IsInitialized = false;
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
-            if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
         }
 
         // As the player's click: the object's pointer-click handlers, then a second for the window to move.

@@ -1,7 +1,5 @@
 // The windows and dialogs as the start joins them: the garden's main window with the saved counters,
 // dialogs queued with OpenInQueue opening one after the other as each closes, and the UI's "new" marks.
-using System;
-using System.IO;
 using System.Reflection;
 using Assets.Scripts.Core;
 using TMPro;
@@ -10,35 +8,11 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class WindowsTests : IDisposable
+    public class WindowsTests : GameStartFixture
     {
-        private readonly string _dataDir = Path.Combine(Path.GetTempPath(), "windows-tests-" + Guid.NewGuid().ToString("N"));
-
-        public WindowsTests()
-        {
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
-            EngineHost.Reset();
-            EngineHost.SceneStarter = scene =>
-            {
-                if (scene != "GardenScene") return false;
-                new GameObject("GameController").AddComponent<GameController>();
-                return true;
-            };
-        }
-
-        public void Dispose()
-        {
-            EngineHost.Reset();
-            EngineHost.SceneStarter = null;
-            MainBootstrapper.IsInitialized = false;
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
-            if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
-        }
-
         private static void Start()
         {
-            new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
-            for (int i = 0; i < 60 && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
+            StartGame();
             Assert.True(MainBootstrapper.IsInitialized);
             EngineHost.RunFor(0.5f);
         }

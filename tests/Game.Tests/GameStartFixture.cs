@@ -1,0 +1,57 @@
+// The setup that the tests of the game's start share: a data folder of their own, the scene roots as the
+// player's scene table has them (the garden's GameController, and the match-3 scene's LevelLoadController
+// for the classes that play levels), a start as the first scene makes it, and the reset after each test.
+using System;
+using System.IO;
+using Match3Engine;
+using UnityEngine;
+
+namespace Game.Tests
+{
+    public abstract class GameStartFixture : IDisposable
+    {
+        private readonly string _dataDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+
+        private readonly bool _match3Scene;
+
+        protected GameStartFixture(bool match3Scene = false)
+        {
+            _match3Scene = match3Scene;
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
+            EngineHost.Reset();
+            if (match3Scene)
+            {
+                SessionAssistant.logic = null;
+                LevelLoadController.Match3Type = Match3Type.Default;
+                LevelLoadController.CurrentLevel = 1;
+            }
+            EngineHost.SceneStarter = StartScene;
+        }
+
+        public virtual void Dispose()
+        {
+            EngineHost.Reset();
+            EngineHost.SceneStarter = null;
+            if (_match3Scene) SessionAssistant.logic = null;
+            MainBootstrapper.IsInitialized = false;
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
+            if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
+        }
+
+        private bool StartScene(string scene)
+        {
+            if (scene == "GardenScene") new GameObject("GameController").AddComponent<GameController>();
+            else if (scene == "Match3Scene" && _match3Scene) new GameObject("LevelLoadController").AddComponent<LevelLoadController>();
+            else return false;
+            return true;
+        }
+
+        // A start of the game as the player makes it: the first scene's object, then frames until the
+        // load operations are done.
+        protected static void StartGame(int frames = 60)
+        {
+            new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
+            for (int i = 0; i < frames && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
+        }
+    }
+}
