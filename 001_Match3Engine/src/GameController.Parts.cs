@@ -1,5 +1,5 @@
 /*
- * GameController's parts: the characters, special offers, the daily challenges, the plantation, the
+ * GameController's parts: the characters, the daily challenges, the plantation, the
  * calendar and the tournaments (idle, mock or real as the tournament settings say, and whether the
  * player may enter them); the match-3 type getters are in GameController.Match3.cs, the notifications in
  * GameController.Notifications.cs. They are made at the start, hear of each scene loaded, and the
@@ -12,8 +12,6 @@ public partial class GameController
 {
 	public CharactersController Characters { get; private set; }
 
-	public SpecialOffersController SpecialOffers { get; private set; }
-
 	public DailyChallengeSystem DailyChallenges { get; private set; }
 
 	public PlantationController Plantation { get; private set; }
@@ -25,7 +23,6 @@ public partial class GameController
 	partial void CreateParts()
 	{
 		Characters = new CharactersController();
-		SpecialOffers = new SpecialOffersController();
 
 		DailyChallenges = new DailyChallengeSystem();
 		Plantation = new PlantationController();

@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using TMPro;
 using UnityEngine.UI;
-using Assets.Scripts.Rewards;
 using Assets.Scripts.Utils;
 using System;
 
