@@ -10,4 +10,5 @@ public interface IPaymentSystem
     bool IsRestorePurchasesRequired();
     void RestorePurchases();
     IIapProduct CreateProductByData(IIapProductData data);
+    int GetPaymentMethodId();
 }

@@ -1,5 +1,4 @@
 using System;
-using GameManager.Facebook;
 using UnityEngine;
 using Assets.Scripts.Network.DTOs;
 

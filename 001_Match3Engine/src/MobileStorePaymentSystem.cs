@@ -24,6 +24,11 @@ public abstract class MobileStorePaymentSystem : IPaymentSystem, IStoreListener
     {
     }
 
+    public int GetPaymentMethodId()
+    {
+        return 0;
+    }
+
     public void InitializePaymentSystem(IapController iapController)
     {
         _iapController = iapController;

@@ -153,7 +153,7 @@ public class SessionTracker
         }
 
         var iapContr = MonoSingleton<IapController>.Instance;
-        var prevProduct = iapProduct.IsOfferProduct ? iapContr.ProductsStorage.GetItemByProductKey(iapProduct.PreviousKey) : null;
+        var prevProduct = iapProduct.IsOfferProduct ? iapContr.ProductsStorage.GetItemByProductKey(iapProduct.PreviousKey) as IAPProduct : null;
         
         var data = new Dictionary<string, object>();
         data.Add("deposit_amount", Convert.ToSingle(metaData.localizedPrice));
