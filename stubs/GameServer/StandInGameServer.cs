@@ -1,7 +1,7 @@
 // Stand-in for the game's server (the one that GameServerAPI posts to at <base>/v2/<method>): an HTTP
 // server on a free port of 127.0.0.1 that answers each method in the server's envelope
 // {"status":"ok","data":...} with a plain working answer. A login gives an account id (one for each
-// credential it is given) and a new session; a check gives the server time and nothing new; lists are
+// credential it is given) and a new session; a check gives the server time and the count of friends' messages waiting; lists are
 // empty; a purchase is never verified as paid. Any other method answers ok with no data, and any other
 // path 404. Start returns the base URL that GAME_SERVER_URL takes; Stop closes it.
 using System;
@@ -85,8 +85,8 @@ namespace GameServerStandIn
                     return Ok(new
                     {
                         payments = Empty,
-                        requests = 0,
-                        gifts = 0,
+                        requests = CountMessages(authorization, true),
+                        gifts = CountMessages(authorization, false),
                         ts = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
                         m3Tournaments = Empty
                     });
@@ -109,6 +109,8 @@ namespace GameServerStandIn
                 default:
                     object teams;
                     if (TryTeams(method, authorization, request, out teams)) return teams;
+                    object messages;
+                    if (TryMessages(method, authorization, request, out messages)) return messages;
                     return Ok(null);
             }
         }
