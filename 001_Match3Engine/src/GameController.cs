@@ -76,6 +76,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateShopParts();
 
+	partial void CreateMagicBoxParts();
+
 	partial void OnPartsLevelChanged(string levelName);
 
 	partial void OnGardenLoaded();
@@ -120,6 +122,7 @@ public partial class GameController : MonoSingleton<GameController>
 		CreateMailSystem();
 		CreateAdsParts();
 		CreateShopParts();
+		CreateMagicBoxParts();
 		CreateParts();
 		_pn = new PNController();
 		_units.Add(_pn);
