@@ -1,17 +1,15 @@
 /*
- * GameController's parts: the characters, special offers, the daily challenges, the plantation, the
+ * GameController's parts: special offers, the daily challenges, the plantation, the
  * calendar and the tournaments (idle, mock or real as the tournament settings say, and whether the
  * player may enter them); the match-3 type getters are in GameController.Match3.cs, the notifications in
- * GameController.Notifications.cs. They are made at the start, hear of each scene loaded, and the
- * plantation is set up each time the garden loads.
+ * GameController.Notifications.cs, the characters in GameController.Characters.cs. They are made at the
+ * start, hear of each scene loaded, and the plantation is set up each time the garden loads.
  */
 using Assets.Scripts.Core;
 using UnityEngine;
 
 public partial class GameController
 {
-	public CharactersController Characters { get; private set; }
-
 	public SpecialOffersController SpecialOffers { get; private set; }
 
 	public DailyChallengeSystem DailyChallenges { get; private set; }
@@ -24,7 +22,6 @@ public partial class GameController
 
 	partial void CreateParts()
 	{
-		Characters = new CharactersController();
 		SpecialOffers = new SpecialOffersController();
 
 		DailyChallenges = new DailyChallengeSystem();

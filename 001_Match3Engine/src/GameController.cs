@@ -78,6 +78,10 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateMagicBoxParts();
 
+	partial void CreateFUEParts();
+
+	partial void CreateCharacters();
+
 	partial void OnPartsLevelChanged(string levelName);
 
 	partial void OnGardenLoaded();
@@ -123,6 +127,8 @@ public partial class GameController : MonoSingleton<GameController>
 		CreateAdsParts();
 		CreateShopParts();
 		CreateMagicBoxParts();
+		CreateFUEParts();
+		CreateCharacters();
 		CreateParts();
 		_pn = new PNController();
 		_units.Add(_pn);
