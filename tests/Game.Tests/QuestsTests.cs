@@ -1,0 +1,93 @@
+// The quests' unlock condition on a lot of the garden's shop catalogue, as the game joins it: the
+// condition read from its XML finds the lot in GameController.MagicBox (its data asset under
+// Resources/MagicBox) and holds once the player owns the lot.
+using System;
+using System.IO;
+using System.Xml;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class QuestsTests : IDisposable
+    {
+        private readonly string _dataDir = Path.Combine(Path.GetTempPath(), "quests-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly string _resourcesDir = Path.Combine(Path.GetTempPath(), "quests-resources-" + Guid.NewGuid().ToString("N"));
+
+        public QuestsTests()
+        {
+            // The game's own resources, with one catalogue lot beside them.
+            string resources = Path.Combine(FindTop(), "Resources");
+            Directory.CreateDirectory(_resourcesDir);
+            foreach (string entry in Directory.GetFileSystemEntries(resources))
+            {
+                string link = Path.Combine(_resourcesDir, Path.GetFileName(entry));
+                if (Directory.Exists(entry)) Directory.CreateSymbolicLink(link, entry);
+                else File.CreateSymbolicLink(link, entry);
+            }
+            Directory.CreateDirectory(Path.Combine(_resourcesDir, "MagicBox"));
+            File.WriteAllText(Path.Combine(_resourcesDir, "MagicBox", "fountain_gold.json"),
+                "{ \"id\": \"fountain_gold\", \"SaveId\": 7, \"prices\": [ { \"currencyType\": 0, \"value\": 300 } ] }");
+            Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", _resourcesDir);
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
+            EngineHost.Reset();
+            EngineHost.SceneStarter = scene =>
+            {
+                if (scene != "GardenScene") return false;
+                new GameObject("GameController").AddComponent<GameController>();
+                return true;
+            };
+            new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
+            for (int i = 0; i < 60 && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
+            Assert.True(MainBootstrapper.IsInitialized);
+            EngineHost.RunFor(0.5f);
+        }
+
+        public void Dispose()
+        {
+            EngineHost.Reset();
+            EngineHost.SceneStarter = null;
+            MainBootstrapper.IsInitialized = false;
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
+            Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", null);
+            if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
+            if (Directory.Exists(_resourcesDir)) Directory.Delete(_resourcesDir, true);
+        }
+
+        private static string FindTop()
+        {
+            for (var d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+            {
+                if (File.Exists(Path.Combine(d.FullName, "Game.csproj"))) return d.FullName;
+            }
+            throw new InvalidOperationException("Game.csproj not found");
+        }
+
+        private static UnlockQuestCondition Condition(string elementId)
+        {
+            var condition = new UnlockQuestCondition();
+            using (XmlReader reader = XmlReader.Create(new StringReader("<condition elementId=\"" + elementId + "\" />")))
+            {
+                reader.Read();
+                Assert.True(condition.ReadXml(reader));
+            }
+            return condition;
+        }
+
+        [Fact]
+        public void AQuestUnlockedByALotWaitsUntilThePlayerOwnsIt()
+        {
+            UnlockQuestCondition condition = Condition("fountain_gold");
+            Assert.False(condition.IsFullfilled());
+
+            ShopElement lot = GameController.Instance.MagicBox.GetShopElementById("fountain_gold");
+            Assert.NotNull(lot);
+            Assert.Equal(300, lot.CostCoins);
+            GameController.Instance.MyShop.UnlockElement(lot);
+
+            Assert.True(condition.IsFullfilled());
+            // A lot that the catalogue does not hold never unlocks the quest.
+            Assert.False(Condition("no_such_lot").IsFullfilled());
+        }
+    }
+}
