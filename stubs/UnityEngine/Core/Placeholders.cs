@@ -54,7 +54,19 @@ namespace UnityEngine
                 var child = Child(name, owner, rect || ft == typeof(RectTransform));
                 return typeof(Transform).IsAssignableFrom(ft) ? child.transform : child.AddComponent(ft);
             }
-            if (typeof(ScriptableObject).IsAssignableFrom(ft)) return Resources.AssetOfType(ft) ?? ScriptableObject.CreateInstance(ft);
+            if (typeof(ScriptableObject).IsAssignableFrom(ft))
+            {
+                var asset = Resources.AssetOfType(ft);
+                if (asset != null) return asset;
+                // A fresh instance's own lists, arrays and strings are empty, as the engine leaves them.
+                var fresh = ScriptableObject.CreateInstance(ft);
+                foreach (var f in SerializedFields.GameFields(ft))
+                {
+                    if (f.GetValue(fresh) == null && (f.FieldType == typeof(string) || f.FieldType.IsArray || SerializedFields.ListElement(f.FieldType) != null))
+                        f.SetValue(fresh, Make(f.FieldType, f.Name, owner, depth + 1));
+                }
+                return fresh;
+            }
             if (typeof(Object).IsAssignableFrom(ft))
             {
                 if (ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
