@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's Resources: loads from the project's Resources/ folder (the
 // GAME_RESOURCES_DIR setting can point elsewhere). A TextAsset is the file itself; a ScriptableObject is
-// JSON of its serialized fields (a string in place of an asset reference is that asset's path); art and
-// media are blank placeholders. Loaded assets are kept, so a path gives the same object each time.
+// JSON of its serialized fields (a string in place of an asset reference is that asset's path, whose
+// file name is the asset's class where the field names only a base class); art and media are blank
+// placeholders. Loaded assets are kept, so a path gives the same object each time.
 // A prefab (a GameObject, or a component of one) is JSON of its object: {"components": {"Full.Type.Name":
 // {serialized fields}}, "children": {"name": {the same}}, "click": "Method"}. The template is made once,
 // outside the scene (no Awake runs on it); its components get the fields given and the placeholders for
@@ -252,7 +253,19 @@ namespace UnityEngine
 
             public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
             {
-                return reader.TokenType == JsonToken.String ? Load((string)reader.Value, objectType) : null;
+                if (reader.TokenType != JsonToken.String) return null;
+                string path = (string)reader.Value;
+                return Load(path, NamedType(Path.GetFileName(path), objectType) ?? objectType);
+            }
+
+            // Where the field names only a base class (a settings asset of some kind), the asset's file
+            // name is its class's name, as the engine keeps the asset's class with it.
+            private static Type NamedType(string name, Type baseType)
+            {
+                if (baseType != typeof(ScriptableObject) && !baseType.IsAbstract) return null;
+                return AppDomain.CurrentDomain.GetAssemblies()
+                    .SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
+                    .FirstOrDefault(t => t.Name == name && baseType.IsAssignableFrom(t) && !t.IsAbstract);
             }
 
             public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) { writer.WriteNull(); }
