@@ -1,8 +1,9 @@
 /*
- * GameController's parts: the characters, the daily challenges, the plantation, the
+ * GameController's parts: the daily challenges, the plantation, the
  * calendar and the tournaments (idle, mock or real as the tournament settings say, and whether the
  * player may enter them); the match-3 type getters are in GameController.Match3.cs, the notifications in
- * GameController.Notifications.cs. They are made at the start, hear of each scene loaded, and the
+ * GameController.Notifications.cs, the characters in GameController.Characters.cs, the special offers in
+ * GameController.SpecialOffers.cs. They are made at the start, hear of each scene loaded, and the
  * plantation is set up each time the garden loads.
  */
 using Assets.Scripts.Core;
@@ -10,8 +11,6 @@ using UnityEngine;
 
 public partial class GameController
 {
-	public CharactersController Characters { get; private set; }
-
 	public DailyChallengeSystem DailyChallenges { get; private set; }
 
 	public PlantationController Plantation { get; private set; }
@@ -22,8 +21,6 @@ public partial class GameController
 
 	partial void CreateParts()
 	{
-		Characters = new CharactersController();
-
 		DailyChallenges = new DailyChallengeSystem();
 		Plantation = new PlantationController();
 		Calendar = new CalendarController();

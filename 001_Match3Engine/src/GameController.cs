@@ -76,6 +76,12 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateShopParts();
 
+	partial void CreateMagicBoxParts();
+
+	partial void CreateFUEParts();
+
+	partial void CreateCharacters();
+
 	partial void CreateSpecialOffersParts();
 
 	partial void OnPartsLevelChanged(string levelName);
@@ -122,6 +128,9 @@ public partial class GameController : MonoSingleton<GameController>
 		CreateMailSystem();
 		CreateAdsParts();
 		CreateShopParts();
+		CreateMagicBoxParts();
+		CreateFUEParts();
+		CreateCharacters();
 		CreateSpecialOffersParts();
 		CreateParts();
 		_pn = new PNController();
