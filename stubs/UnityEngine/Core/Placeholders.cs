@@ -1,6 +1,7 @@
 // Part of the Unity engine stand-in: in place of a scene's or prefab's wiring, a serialized reference
 // field that is still null when its component is created gets a blank placeholder before Awake: a child
-// object named after the field (holding the field's component), an empty art or media asset, or the
+// object named after the field (holding the field's component; a template outside the scene where the
+// field names a prefab), an empty art or media asset, or the
 // settings asset that ships under Resources/. Lists and arrays are empty, strings empty, serializable
 // classes new, as the engine's deserialization leaves them. Cycles stop at a type already being filled.
 using System;
@@ -47,12 +48,17 @@ namespace UnityEngine
             if (SerializedFields.ListElement(ft) != null) return Activator.CreateInstance(ft);
             if (ft.IsAbstract || ft.IsInterface || ft.ContainsGenericParameters) return null;
             bool rect = owner.transform is RectTransform;
-            if (ft == typeof(GameObject)) return Child(name, owner, rect || ft == typeof(RectTransform));
-            if (typeof(Component).IsAssignableFrom(ft))
+            if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
             {
                 if (Filling.Contains(ft)) return null;
-                var child = Child(name, owner, rect || ft == typeof(RectTransform));
-                return typeof(Transform).IsAssignableFrom(ft) ? child.transform : child.AddComponent(ft);
+                // A field that names a prefab holds a template, as a prefab asset is: outside the scene, its
+                // copies wake and it doesn't.
+                bool template = name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
+                var child = template ? new GameObject(name, rect, true) : Child(name, owner, rect || ft == typeof(RectTransform));
+                if (template) child.transform.SetParent(Resources.TemplateHolder(), false);
+                object c = ft == typeof(GameObject) ? child : typeof(Transform).IsAssignableFrom(ft) ? child.transform : (object)child.AddComponent(ft);
+                if (template) Resources.OutOfScene(child);
+                return c;
             }
             if (typeof(ScriptableObject).IsAssignableFrom(ft))
             {

@@ -110,14 +110,23 @@ namespace UnityEngine
         {
             var json = JToken.Parse(File.ReadAllText(file)) as JObject;
             if (json == null || json["components"] == null) return null; // not a prefab
-            var holder = new GameObject("Prefabs", false, false);
-            var prefab = MakePrefabObject(json, name, holder.transform);
-            foreach (var go in Subtree(prefab))
+            var prefab = MakePrefabObject(json, name, TemplateHolder());
+            return OutOfScene(prefab);
+        }
+
+        internal static Transform TemplateHolder()
+        {
+            return new GameObject("Prefabs", false, false).transform;
+        }
+
+        internal static GameObject OutOfScene(GameObject template)
+        {
+            foreach (var go in Subtree(template))
             {
                 EngineHost.objects.Remove(go);
                 foreach (var mb in go.components.OfType<MonoBehaviour>()) EngineHost.behaviours.Remove(mb);
             }
-            return prefab;
+            return template;
         }
 
         private static GameObject MakePrefabObject(JObject json, string name, Transform parent)
