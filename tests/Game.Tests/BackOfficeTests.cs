@@ -455,15 +455,49 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheDorberoIdRewardPaysTheSettingsCoinsAndKeepsThatItWasPaid()
+        public void InTheGameTheDorberoIdDialogPaysItsRewardOnceForARegisteredAccount()
         {
-            var storage = MonoSingleton<StorageController>.Instance;
-            int coins = storage.Progress.Coins;
-            Assert.False(storage.Progress.WhaleConnectRewardReceived);
+            var gameServer = new GameServerStandIn.StandInGameServer();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", gameServer.Start());
+            EngineHost.SceneStarter = scene =>
+            {
+                if (scene != "GardenScene") return false;
+                new GameObject("GameController").AddComponent<GameController>();
+                return true;
+            };
+            try
+            {
+                // The game's start (which starts Dorbero ID), online, then the player logs in with an e-mail.
+                new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
+                RunUntil(() => MainBootstrapper.IsInitialized && DorberoId.IsInitialized);
+                GameServer.Instance.UpdateAccountData(null);
+                RunUntil(() => GameServer.Instance.IsOnline());
+                Register("player@example.com");
+                var progress = MonoSingleton<StorageController>.Instance.Progress;
+                int coins = progress.Coins;
+                int reward = ResourceManager.GetGameSettings().facebook_login_reward_coins;
 
-            new DorberoIdRewardManager().AddRewardCoins();
-            Assert.Equal(coins + ResourceManager.GetGameSettings().facebook_login_reward_coins, storage.Progress.Coins);
-            Assert.True(storage.Progress.WhaleConnectRewardReceived);
+                // The dialog, as a special event's window opens it; its connect button shows the overlay,
+                // whose quit button closes it with the account.
+                ManagerLocator.Get<IDialogManager>().Open<DorberoIdDialog>("DorberoIdDialog");
+                var dialog = UnityEngine.Object.FindObjectOfType<DorberoIdDialog>();
+                for (int time = 0; time < 2; time++)
+                {
+                    dialog.ClickWhaleConnectButton();
+                    WaitFor(MainWindow);
+                    Click("Window - Head Portrait(Clone)/_quitButton");
+                    RunUntil(() => Find(MainWindow) == null);
+                    Assert.Equal(coins + reward, progress.Coins);
+                    Assert.True(progress.WhaleConnectRewardReceived);
+                }
+            }
+            finally
+            {
+                gameServer.Stop();
+                Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+                EngineHost.SceneStarter = null;
+                MainBootstrapper.IsInitialized = false;
+            }
         }
     }
 }
