@@ -19,8 +19,8 @@ public class MainBootstrapper : BaseBootstrapper
 	}
 
 	// Then analytics starts and the load operations run: the install referrer is read, the start's
-	// bundles load, the progress is compared with the server's and the last scene the player was in
-	// loads.
+	// bundles load, the progress is compared with the server's, the last scene the player was in
+	// loads and the size of its location's bundles still to download is shown.
 	private void Start()
 	{
 		UIMainController windows = UIMainController.Instance;
@@ -35,7 +35,8 @@ public class MainBootstrapper : BaseBootstrapper
 			new LoadInitialBundleOperation("commonresources"),
 			new LoadInitialBundleOperation("audioresources"),
 			new CompareProgressOperation(),
-			new InitialLoadSceneOperation()
+			new InitialLoadSceneOperation(),
+			new ShowLocationBundlesSizeOperation(!ResourceManager.GetGeneralSettings().DisableBundles)
 		}, null, success => Initialize());
 	}
 

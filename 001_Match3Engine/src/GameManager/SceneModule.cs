@@ -1,6 +1,6 @@
 /*
- * The meta scene the game is in (the active scene's name) and the settings of the meta scenes, read
- * once from the ScenesSettingsContainer asset under Resources.
+ * The meta scene the game is in (the active scene's name), its location bundles' prefix and the settings
+ * of the meta scenes, read once from the ScenesSettingsContainer asset under Resources.
  */
 using Assets.Scripts.Meta;
 using UnityEngine;
@@ -29,6 +29,16 @@ namespace GameManager
 		public static string CurrentScene
 		{
 			get { return SceneManager.GetActiveScene().name; }
+		}
+
+		/// <summary>
+		/// The prefix of the location bundles of the meta scene the game is in (the island's "island_");
+		/// empty in a scene that has none.
+		/// </summary>
+		public static string GetCurrentSceneBundlePrefix()
+		{
+			SceneSettingsSO settings = CurrentSettings;
+			return settings != null ? settings.bundlesPrefix : string.Empty;
 		}
 
 		/// <summary>

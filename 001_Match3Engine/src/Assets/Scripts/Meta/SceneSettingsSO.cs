@@ -1,6 +1,7 @@
 /*
- * The settings of one meta scene (the garden, the island): its id (the scene's name), the quest book
- * of its story (an XML asset of a bundle) and the database of the passers who walk through it.
+ * The settings of one meta scene (the garden, the island): its id (the scene's name), the prefix of its
+ * location bundles, the quest book of its story (an XML asset of a bundle) and the database of the
+ * passers who walk through it.
  */
 using UnityEngine;
 
@@ -9,6 +10,8 @@ namespace Assets.Scripts.Meta
 	public class SceneSettingsSO : ScriptableObject
 	{
 		public string sceneId;
+
+		public string bundlesPrefix;
 
 		public AssetBundleObject<TextAsset> questsXml;
 
