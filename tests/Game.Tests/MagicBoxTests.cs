@@ -1,40 +1,18 @@
 // The customisation catalogue's purchase as the game joins it: the confirm-purchase popup buys a lot
 // with coins through GameController.MyShop; the lot is the player's and the coins' balance is saved.
-using System;
-using System.IO;
 using Assets.Scripts.Core;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    public class MagicBoxTests : IDisposable
+    public class MagicBoxTests : GameStartFixture
     {
-        private readonly string _dataDir = Path.Combine(Path.GetTempPath(), "magicbox-tests-" + Guid.NewGuid().ToString("N"));
-
         public MagicBoxTests()
         {
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
-            EngineHost.Reset();
-            EngineHost.SceneStarter = scene =>
-            {
-                if (scene != "GardenScene") return false;
-                new GameObject("GameController").AddComponent<GameController>();
-                return true;
-            };
-            new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
-            for (int i = 0; i < 60 && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
+            StartGame();
             Assert.True(MainBootstrapper.IsInitialized);
             EngineHost.RunFor(0.5f);
-        }
-
-        public void Dispose()
-        {
-            EngineHost.Reset();
-            EngineHost.SceneStarter = null;
-            MainBootstrapper.IsInitialized = false;
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
-            if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
         }
 
         private static ShopElement Lot(int coins)

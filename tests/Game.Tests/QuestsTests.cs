@@ -13,9 +13,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class QuestsTests : IDisposable
+    public class QuestsTests : GameStartFixture
     {
-        private readonly string _dataDir = Path.Combine(Path.GetTempPath(), "quests-tests-" + Guid.NewGuid().ToString("N"));
         private readonly string _resourcesDir = Path.Combine(Path.GetTempPath(), "quests-resources-" + Guid.NewGuid().ToString("N"));
 
         public QuestsTests()
@@ -33,28 +32,15 @@ namespace Game.Tests
             File.WriteAllText(Path.Combine(_resourcesDir, "MagicBox", "fountain_gold.json"),
                 "{ \"id\": \"fountain_gold\", \"SaveId\": 7, \"prices\": [ { \"currencyType\": 0, \"value\": 300 } ] }");
             Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", _resourcesDir);
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
-            EngineHost.Reset();
-            EngineHost.SceneStarter = scene =>
-            {
-                if (scene != "GardenScene") return false;
-                new GameObject("GameController").AddComponent<GameController>();
-                return true;
-            };
-            new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
-            for (int i = 0; i < 60 && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
+            StartGame();
             Assert.True(MainBootstrapper.IsInitialized);
             EngineHost.RunFor(0.5f);
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            EngineHost.Reset();
-            EngineHost.SceneStarter = null;
-            MainBootstrapper.IsInitialized = false;
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
+            base.Dispose();
             Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", null);
-            if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
             if (Directory.Exists(_resourcesDir)) Directory.Delete(_resourcesDir, true);
         }
 
