@@ -38,6 +38,9 @@ namespace Player
             // port, and the game is pointed at it.
             if (Environment.GetEnvironmentVariable("GAME_SERVER_URL") == "standin")
                 Environment.SetEnvironmentVariable("GAME_SERVER_URL", new GameServerStandIn.StandInGameServer().Start());
+            // BACKOFFICE_URL=standin: so do the back-office servers' (Dorbero ID and remote configs).
+            if (Environment.GetEnvironmentVariable("BACKOFFICE_URL") == "standin")
+                Environment.SetEnvironmentVariable("BACKOFFICE_URL", new BackOfficeServerStandIn.BackOfficeServer().Start());
             EngineHost.BuildScenes.AddRange(Scenes.Select(s => s.Key));
             EngineHost.SceneStarter = StartScene;
 

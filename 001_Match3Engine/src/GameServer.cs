@@ -106,9 +106,8 @@ public partial class GameServer : MonoSingleton<GameServer>
     private void OnLogin(GameServerResponse response, Action onComplete)
     {
         _isLoggingIn = false;
-        SetOnline(response.status != GameServerResponseStatus.WWWError);
-
-        if (response.status == GameServerResponseStatus.Ok && response.data != null)
+        bool loggedIn = response.status == GameServerResponseStatus.Ok && response.data != null;
+        if (loggedIn)
         {
             _account.SessionId = response.data["sid"].Value;
             _account.UserId = response.data["id"].Value;
@@ -119,7 +118,12 @@ public partial class GameServer : MonoSingleton<GameServer>
             {
                 _abGroups[i] = ab[i].Value;
             }
+        }
 
+        // The session is kept before the game hears that it is online, so its calls then go with it.
+        SetOnline(response.status != GameServerResponseStatus.WWWError);
+        if (loggedIn)
+        {
             OnLoggedIn();
             CheckServerForce();
         }

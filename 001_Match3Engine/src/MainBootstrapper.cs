@@ -10,10 +10,11 @@ public class MainBootstrapper : BaseBootstrapper
 	public static bool IsInitialized;
 
 	// The first scene's start: the bootstrapper and the dialogs' parent stay across scenes, the dialog
-	// manager is registered, the window system is made and the saves load (a new player gets new ones).
+	// manager is registered with the dialogs' prefabs (the dialog database that ships under Resources), the window system is made and the saves load (a new player gets new ones).
 	private void Awake()
 	{
 		DontDestroyOnLoad(gameObject);
+		ResourceLocator.DialogDataBaseSO = Resources.Load<DialogDataBase>(DialogDataBase.NAME);
 		ManagerLocator.RegisterManager<IDialogManager>(new DialogManager(_dialogsParent));
 		DorberoIdOverlayManager.Init();
 	}

@@ -2,7 +2,8 @@
  * The special events (GameController.SpecialEvents): the event items of the special event settings.
  * At the game's start each item is set up and reads its save (SavesData.SpecialEvents); the game
  * server's list of the running events gives each listed item its dates and settings
- * (EventItem.LoadServerSettings, OnGotSpecialEvents), and then everyone hears SpecialEventsUpdated.
+ * (EventItem.LoadServerSettings, OnGotSpecialEvents), and then the game and the open windows hear
+ * SpecialEventsUpdated.
  * UpdateEvents, run then and every updateEventsDelay seconds, starts the events that have become
  * available, updates the started ones, ends those whose time is over and writes their state into the
  * save. The items hear the game's events. It finds the items by id or type and gathers their parts.
@@ -100,6 +101,7 @@ public partial class SpecialEventsController : IGameUnit, IUpdateableUnit
 		}
 		UpdateEvents();
 		MonoSingleton<GameController>.Instance.RaiseEvent(new GameEventArgs { eventType = GameEventType.SpecialEventsUpdated });
+		UIMainController.Instance.NotifyActiveWindows(new UIEventsArgs { eventType = UIEventType.SpecialEventsUpdated });
 	}
 
 	public void UpdateEvents()

@@ -6,7 +6,8 @@
  * or a pet, the invitation of friends. The back key does not close it. The members that lead to the
  * town's and the match-3 level's classes stand in UIGameWindow.Town.cs. The top panel shows the
  * player's coins, stars and lives, read as the window opens and kept up by the UI events that
- * GameController sends as they change.
+ * GameController sends as they change; the special events' icons are made and refreshed as the
+ * events are updated.
  */
 using System;
 using Match3Engine;
@@ -53,6 +54,10 @@ public partial class UIGameWindow : UIBaseWindow
 	public override void ReceiveUIEvents(UIEventsArgs args)
 	{
 		base.ReceiveUIEvents(args);
+		if (args.eventType == UIEventType.SpecialEventsUpdated)
+		{
+			specialEventPlacements.UpdateIcons();
+		}
 		UIEventsValueChangedArgs valueArgs = args as UIEventsValueChangedArgs;
 		if (valueArgs == null)
 		{

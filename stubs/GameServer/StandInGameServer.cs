@@ -1,9 +1,10 @@
 // Stand-in for the game's server (the one that GameServerAPI posts to at <base>/v2/<method>): an HTTP
 // server on a free port of 127.0.0.1 that answers each method in the server's envelope
 // {"status":"ok","data":...} with a plain working answer. A login gives an account id (one for each
-// credential it is given) and a new session; a check gives the server time and the count of friends' messages waiting; lists are
-// empty; a purchase is never verified as paid. Any other method answers ok with no data, and any other
-// path 404. Start returns the base URL that GAME_SERVER_URL takes; Stop closes it.
+// credential it is given) and a new session; a check gives the server time and the count of friends'
+// messages waiting; the running special events are those of its data (StandInGameServer.Events.cs);
+// other lists are empty; a purchase is never verified as paid. Any other method answers ok with no
+// data, and any other path 404. Start returns the base URL that GAME_SERVER_URL takes; Stop closes it.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -100,12 +101,13 @@ namespace GameServerStandIn
                     return Ok(new { newIds = Empty, list = Empty });
                 case "advertising":
                 case "events.calendar":
-                case "events.list.authorize":
                 case "pnrewards":
                 case "tournament.lb":
                 case "tournament.list_v2":
                 case "tournament.score_v2":
                     return Ok(Empty);
+                case "events.list.authorize":
+                    return Ok(RunningEvents());
                 default:
                     object teams;
                     if (TryTeams(method, authorization, request, out teams)) return teams;

@@ -339,6 +339,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AGuestLogsInWithFacebook_AFacebookAccountNoOneHoldsIsLinkedToTheEmailItGives()
+        {
+            Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
+            StartGame();
+            ShowOverlay();
+            WaitFor("_authView/facebook/_button");
+            Click("_authView/facebook/_button");
+            WaitFor("_emailInputField");
+            Type("_emailInputField", "player@example.com");
+            Click("_submitEmailButton");
+            WaitFor(CodeWindow);
+            Type("_codeInputField", SentCode().ToString());
+            Click(CodeWindow + "/_submitCodeButton");
+            WaitFor("Window - SuccessfulConnection(Clone)/Accept");
+            Assert.True(DorberoId.CurrentAccount.IsRegistered);
+            Assert.True(DorberoId.CurrentAccount.IsAnyFacebookLinked());
+        }
+
+        [Fact]
         public void TheMainWindowListsThePlayersGamesAndTheOthers()
         {
             _server.AddApplication(2, "Garden Quest", "com.example.garden");
@@ -467,28 +486,29 @@ namespace Game.Tests
             };
             try
             {
-                // The game's start (which starts Dorbero ID), online, then the player logs in with an e-mail.
+                // The game's start (which starts Dorbero ID and logs in to the game server), then the player
+                // logs in with an e-mail.
                 new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
                 RunUntil(() => MainBootstrapper.IsInitialized && DorberoId.IsInitialized);
-                GameServer.Instance.UpdateAccountData(null);
-                RunUntil(() => GameServer.Instance.IsOnline());
+                RunUntil(() => Find("DorberoIdIcon(Clone)") != null);
                 Register("player@example.com");
                 var progress = MonoSingleton<StorageController>.Instance.Progress;
                 int coins = progress.Coins;
                 int reward = ResourceManager.GetGameSettings().facebook_login_reward_coins;
 
-                // The dialog, as a special event's window opens it; its connect button shows the overlay,
-                // whose quit button closes it with the account.
-                ManagerLocator.Get<IDialogManager>().Open<DorberoIdDialog>("DorberoIdDialog");
-                var dialog = UnityEngine.Object.FindObjectOfType<DorberoIdDialog>();
+                // The game server runs the Dorbero ID event: its icon on the main window opens the dialog,
+                // whose connect button shows the overlay; the overlay's quit button closes it with the account.
                 for (int time = 0; time < 2; time++)
                 {
-                    dialog.ClickWhaleConnectButton();
+                    Click("specialEventPlacements/LeftTop/DorberoIdIcon(Clone)");
+                    WaitFor("DorberoIdDialog/ConnectButton");
+                    Click("DorberoIdDialog/ConnectButton");
                     WaitFor(MainWindow);
                     Click("Window - Head Portrait(Clone)/_quitButton");
                     RunUntil(() => Find(MainWindow) == null);
                     Assert.Equal(coins + reward, progress.Coins);
                     Assert.True(progress.WhaleConnectRewardReceived);
+                    RunUntil(() => Find("DorberoIdDialog") == null);
                 }
             }
             finally

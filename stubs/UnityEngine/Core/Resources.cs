@@ -1,13 +1,16 @@
 // Stand-in for the Unity engine's Resources: loads from the project's Resources/ folder (the
 // GAME_RESOURCES_DIR setting can point elsewhere). A TextAsset is the file itself; a ScriptableObject is
-// JSON of its serialized fields (a string in place of an asset reference is that asset's path, whose
-// file name is the asset's class where the field names only a base class); art and media are blank
+// JSON of its serialized fields (a string in place of an asset reference, alone or in a list, is that
+// asset's path, whose file name is the asset's class where the field names only a base class, unless
+// the file names its class in "m_Script", as the engine's asset file does); art and media are blank
 // placeholders. Loaded assets are kept, so a path gives the same object each time.
 // A prefab (a GameObject, or a component of one) is JSON of its object: {"components": {"Full.Type.Name":
 // {serialized fields}}, "children": {"name": {the same}}, "click": "Method"}. The template is made once,
 // outside the scene (no Awake runs on it); its components get the fields given and the placeholders for
-// the rest; "click" stands for the wiring of a button's On Click list in the prefab: the object's Button
-// calls that method of the first component, on the object or above it, that has one (PrefabClick).
+// the rest (in a component's fields, a string names first an object of the prefab, by its path from the
+// component's object, else an asset); "click" stands for the wiring of a button's On Click list in the
+// prefab: the object's Button calls that method of the first component, on the object or above it, that
+// has one (PrefabClick).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -74,6 +77,12 @@ namespace UnityEngine
         {
             string file = FindFile(path, type);
             string name = Path.GetFileName(path);
+            if (typeof(ScriptableObject).IsAssignableFrom(type) && file != null && TextExtensions.Contains(Path.GetExtension(file)))
+            {
+                var script = (JToken.Parse(File.ReadAllText(file)) as JObject)?["m_Script"];
+                Type named = script != null ? Lifecycle.FindType((string)script) : null;
+                if (named != null && type.IsAssignableFrom(named)) type = named;
+            }
             if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract)
                 return file == null ? null : LoadScriptableObject(file, type, name);
             if (file != null && Path.GetExtension(file) == ".json" && type == typeof(GameObject))
@@ -160,7 +169,11 @@ namespace UnityEngine
             foreach (var pair in added)
             {
                 if (pair.Value != null)
-                    JsonSerializer.Create(AssetSettings).Populate(pair.Value.CreateReader(), pair.Key);
+                {
+                    _prefabScope = pair.Key.transform;
+                    try { JsonSerializer.Create(AssetSettings).Populate(pair.Value.CreateReader(), pair.Key); }
+                    finally { _prefabScope = null; }
+                }
                 Placeholders.Fill(pair.Key);
             }
             return go;
@@ -231,6 +244,9 @@ namespace UnityEngine
 
         public static void UnloadAsset(Object assetToUnload) { }
 
+        // While a prefab's component is read: its object, under which a reference may name an object of the prefab.
+        [ThreadStatic] private static Transform _prefabScope;
+
         private static readonly JsonSerializerSettings AssetSettings = new JsonSerializerSettings
         {
             ContractResolver = new AssetContractResolver(),
@@ -252,6 +268,9 @@ namespace UnityEngine
                 p.Readable = true;
                 p.Writable = true;
                 if (typeof(Object).IsAssignableFrom(p.PropertyType)) p.Converter = new AssetPathConverter();
+                Type item = p.PropertyType.IsArray ? p.PropertyType.GetElementType()
+                    : p.PropertyType.IsGenericType && p.PropertyType.GetGenericTypeDefinition() == typeof(List<>) ? p.PropertyType.GetGenericArguments()[0] : null;
+                if (item != null && typeof(Object).IsAssignableFrom(item)) p.ItemConverter = new AssetPathConverter();
                 return p;
             }
         }
@@ -264,6 +283,9 @@ namespace UnityEngine
             {
                 if (reader.TokenType != JsonToken.String) return null;
                 string path = (string)reader.Value;
+                Transform inside = _prefabScope != null ? _prefabScope.Find(path) : null;
+                if (inside != null)
+                    return objectType == typeof(GameObject) ? inside.gameObject : (object)inside.GetComponent(objectType);
                 return Load(path, NamedType(Path.GetFileName(path), objectType) ?? objectType);
             }
 

@@ -1,0 +1,25 @@
+// Stand-in for the game server's list of the running special events (events.list.authorize): the events
+// of the server's data (SpecialEvents.json beside this file, built into the stand-in), each with its
+// start and end in Unix milliseconds (0: open on that side); a list gives those running when asked.
+using System;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace GameServerStandIn
+{
+    public sealed partial class StandInGameServer
+    {
+        private static readonly Lazy<JArray> Events = new Lazy<JArray>(() =>
+        {
+            using (var data = typeof(StandInGameServer).Assembly.GetManifestResourceStream("GameServer.SpecialEvents.json"))
+                return JArray.Parse(new StreamReader(data).ReadToEnd());
+        });
+
+        private static JToken[] RunningEvents()
+        {
+            long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            return Events.Value.Where(e => (long)e["start"] <= now && ((long)e["end"] == 0 || now < (long)e["end"])).ToArray();
+        }
+    }
+}
