@@ -72,6 +72,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateMailSystem();
 
+	partial void CreateJournal();
+
 	partial void CreateAdsParts();
 
 	partial void CreateShopParts();
@@ -126,6 +128,7 @@ public partial class GameController : MonoSingleton<GameController>
 		CreateNotifications();
 		CreateSocialParts();
 		CreateMailSystem();
+		CreateJournal();
 		CreateAdsParts();
 		CreateShopParts();
 		CreateMagicBoxParts();

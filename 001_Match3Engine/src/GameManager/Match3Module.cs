@@ -27,6 +27,14 @@ namespace GameManager
         private static Action<bool> _onPreparedLevelEnd;
 
         /// <summary>
+        /// Whether the match-3 scene is the one on.
+        /// </summary>
+        public static bool IsActive
+        {
+            get { return MonoSingleton<GameController>.Instance.IsMatch3State; }
+        }
+
+        /// <summary>
         /// Sets the level of that number and type to be played next; onLevelEnd hears once whether
         /// it was won.
         /// </summary>

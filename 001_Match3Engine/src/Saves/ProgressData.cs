@@ -90,6 +90,10 @@ public class ProgressData
     [ExtendedDataMember("wcr", DataMemberSerializationOptions.Compact)]
     public bool WhaleConnectRewardReceived { get; set; }
 
+    // An update of the game waits for its reward (the game-updated popup's).
+    [ExtendedDataMember("gru", DataMemberSerializationOptions.Compact)]
+    public bool GetRewardForUpdate { get; set; }
+
     [ExtendedDataMember("ifa", DataMemberSerializationOptions.Compact)]
     public int InviteFriendsAttemtsCount { get; set; }
 

@@ -66,4 +66,22 @@ using System.Globalization;
                 );
             }
         }
+
+        /// <summary>
+        /// Whether the device's local clock is in that time of day: morning from 6 to 12, day from
+        /// 12 to 18, evening from 18 to 22, night from 22 to 6.
+        /// </summary>
+        public static bool IsTimeOfDay (TimeOfDay timeOfDay) {
+            int hour = DateTime.Now.Hour;
+            switch (timeOfDay) {
+                case TimeOfDay.Morning:
+                    return hour >= 6 && hour < 12;
+                case TimeOfDay.Day:
+                    return hour >= 12 && hour < 18;
+                case TimeOfDay.Evening:
+                    return hour >= 18 && hour < 22;
+                default:
+                    return hour >= 22 || hour < 6;
+            }
+        }
     }

@@ -18,7 +18,7 @@ namespace Assets.Scripts.Actions
         {
             if(CompareType == CompareType.Equal)
                 _state = LevelCount == GameManager.Match3Module.Match3Manager.GetMatch3TypeByType(Match3Type.Default).GetMatch3Level();
-	        else if(CompareType == CompareType.GraterOrEqual)
+	        else if(CompareType == CompareType.Greater)
                 _state = LevelCount >= GameManager.Match3Module.Match3Manager.GetMatch3TypeByType(Match3Type.Default).GetMatch3Level();
 	        else if(CompareType == CompareType.Less)
                 _state = LevelCount < GameManager.Match3Module.Match3Manager.GetMatch3TypeByType(Match3Type.Default).GetMatch3Level();

@@ -1,0 +1,34 @@
+/*
+ * The journal's dialog (UIGameWindow.OpenJournal): its friends page, shown unless the journal's
+ * settings switch it off, and its historical photos, both filled from GameController.Journal as it
+ * opens.
+ */
+using UnityEngine;
+
+public class JournalDialog : BaseDialog
+{
+	[SerializeField]
+	private UIJournalFriendsContainer _friendsContainer;
+
+	[SerializeField]
+	private UIHistoricalPhotosContainer _historicalPhotosContainer;
+
+	public override void OnCreateDialog()
+	{
+		base.OnCreateDialog();
+		_friendsContainer.Init();
+		_historicalPhotosContainer.Init();
+	}
+
+	protected override void OnOpen(params object[] param)
+	{
+		base.OnOpen(param);
+		bool friendsTab = ResourceManager.GetJournalSettings().IsFriendsTabEnabled();
+		_friendsContainer.gameObject.SetActive(friendsTab);
+		if (friendsTab)
+		{
+			_friendsContainer.UpdateContainer();
+		}
+		_historicalPhotosContainer.UpdateContainer();
+	}
+}
