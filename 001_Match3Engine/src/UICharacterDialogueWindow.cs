@@ -6,7 +6,7 @@ using TMPro;
 using DG.Tweening;
 using Assets.Scripts.Cutscene;
 
-public class UICharacterDialogueWindow : UIBaseWindow
+public class CharacterDialog : BaseDialog
 {
 	public Image characterImage;
 	
@@ -91,9 +91,9 @@ public class UICharacterDialogueWindow : UIBaseWindow
 		}
 	}
 
-	protected override void CreateWindow ()
+	public override void OnCreateDialog ()
 	{
-		base.CreateWindow ();
+		base.OnCreateDialog ();
 		
 		_fastForwardTweeners = speedupGO.GetComponentsInChildren<DOTweenAnimation>();
 		_normalSpeedTweeners = normalSpeedGO.GetComponentsInChildren<DOTweenAnimation>();
@@ -103,9 +103,9 @@ public class UICharacterDialogueWindow : UIBaseWindow
 		HideDialoguePanel (true);
 	}
 	
-	public override void CloseWindow ()
+	public override void Close ()
 	{
-		base.CloseWindow ();
+		base.Close ();
 		
 		DisableSpeedupToggle();
 		HideDialoguePanel (true);
@@ -128,7 +128,7 @@ public class UICharacterDialogueWindow : UIBaseWindow
 			EnableSpeedupToggle();
 		}
 
-		SwitchWindow(nameId);
+		Open();
 
 		StopAnimations(_acceptButtonTweenAnimations);
 		PlayAnimations(_acceptButtonTweenAnimations, "fadeout");
@@ -145,7 +145,7 @@ public class UICharacterDialogueWindow : UIBaseWindow
 	{
 		HideDialoguePanel (true);
 		
-		CloseWindow ();
+		Close ();
 	}
 	
 	public void HideDialoguePanel (bool immediately = false)

@@ -1,7 +1,7 @@
 /*
  * The rest of the garden's main window: the members that lead to the town's and the
- * match-3 level's classes (the plantation icons, the dialogue bubble, a level's
- * window, the customization of a building or a pet, the invitation of friends).
+ * match-3 level's classes (the plantation icons, a level's window, the customization of
+ * a building or a pet, the invitation of friends).
  */
 using System;
 using Match3Engine;
@@ -16,8 +16,6 @@ public partial class UIGameWindow
 	private const string INVITE_FRIENDS_WINDOW = "InviteFriends";
 
 	public UIPlantationIconsContainer plantationIconsContainer;
-
-	public UIDialogueBubble dialogueBubble;
 
 	// Sets up the level of that kind of match-3 and opens its window.
 	public void OnStartMatch3ButtonClick(Match3Type type = Match3Type.Default, string promoType = null)

@@ -1,6 +1,7 @@
 // The garden's meta layer as the game joins it: the journal (GameController.Journal) takes the friends and
 // story photos that the story's actions unlock, marks its page new, keeps them in the saves through a
-// restart and shows the friends in its dialog; the cutscenes' conditions on the match-3 scene, the
+// restart and shows the friends in its dialog; a cutscene's pause waits for the character dialog's accept
+// button; the cutscenes' conditions on the match-3 scene, the
 // player's level and the time of day; the game-updated popup pays its reward once.
 using System;
 using System.Linq;
@@ -86,6 +87,28 @@ namespace Game.Tests
             var friends = dialog.GetComponentInChildren<UIJournalFriendsContainer>();
             Assert.Equal(new[] { "alice", "veronica" }, friends.GetAllItems().Keys.OrderBy(x => x));
             Assert.All(friends.GetAllItems().Values, x => Assert.True(x.gameObject.activeSelf));
+        }
+
+        [Fact]
+        public void ACutscenesPauseOnAnyKeyWaitsForTheCharacterDialogsAcceptButton()
+        {
+            Start();
+            var pause = new PauseAction { WaitForAnyKey = true };
+            pause.Start();
+            EngineHost.RunFor(1f);
+            pause.Update();
+            Assert.Equal(ScActionBase.State.Running, pause.CurrentState);
+
+            var dialog = ManagerLocator.Get<IDialogManager>().GetDialog<CharacterDialog>(UIConstants.DIALOG_CHARACTER_DIALOGUE);
+            Assert.True(dialog.goSkipButton.activeSelf);
+            dialog.OnAcceptedButtonClick();
+
+            Assert.Equal(ScActionBase.State.Completed, pause.CurrentState);
+            var timed = new PauseAction { Duration = 0.5f };
+            timed.Start();
+            EngineHost.RunFor(0.6f);
+            timed.Update();
+            Assert.Equal(ScActionBase.State.Completed, timed.CurrentState);
         }
 
         [Fact]
