@@ -1,6 +1,7 @@
 /*
  * The customisation catalogue's purchases (GameController.MyShop): a lot bought with coins costs its
- * coin price, and an unlocked lot is the player's. Without the coins the bank opens.
+ * coin price, and an unlocked lot is the player's. Without the coins the bank opens. The story unlocks a
+ * lot by its id.
  */
 using UnityEngine;
 
@@ -31,6 +32,18 @@ public class MyShopController
 	public void UnlockElement(ShopElement shopElement)
 	{
 		shopElement.UnlockElementSilent();
+	}
+
+	/// <summary>
+	/// Unlocks the catalogue's lot of that id, as the story gives it; an unknown id unlocks nothing.
+	/// </summary>
+	public void UnlockLotSilent(string lotId)
+	{
+		ShopElement shopElement = Game.MagicBox.GetShopElementById(lotId);
+		if (shopElement != null)
+		{
+			shopElement.UnlockElementSilent();
+		}
 	}
 
 	public void ShowBankOffersPopUp(ShopElement shopElement, bool immediately)
