@@ -1,7 +1,5 @@
 using Assets.Scripts.Cutscene;
 using Assets.Scripts.Quests;
-using Assets.Scripts.UI.Common;
-using Extensions;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -8,7 +8,7 @@ public class TweenDisabler : MonoBehaviour
 
     private void Start()
     {
-        if (AppUtils.GetAssetBundleVariant() == AssetBundleVariant.Normal)
+        if (AppUtils.GetAssetBundleVariant() == AssetBundlesVariant.GraphicsHD)
         {
             OnEnable();
         }
