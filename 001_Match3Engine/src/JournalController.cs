@@ -2,7 +2,8 @@
  * The garden's journal (GameController.Journal): the story photos, the friends met and the historical
  * photos that the player holds. The story's actions unlock a story photo or a friend by its id; each
  * one unlocked goes into the saves' journal block (SavesData.JB, JournalBlock.UpdateBlock), is read
- * back from it at the start, and sets the journal's "new" mark of its page.
+ * back from it (at the start, or when the saves are replaced), and sets the journal's "new" mark of
+ * its page.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -16,14 +17,27 @@ public class JournalController
 
 	private readonly List<HistoricalPhoto> _historicalPhotos = new List<HistoricalPhoto>();
 
+	private JournalBlock _block;
+
 	private static StorageController Storage
 	{
 		get { return MonoSingleton<StorageController>.Instance; }
 	}
 
-	public JournalController()
+	/// <summary>
+	/// Reads the saves' journal block again whenever the saves are another's (a new save taken).
+	/// </summary>
+	private void Load()
 	{
 		JournalBlock block = Storage.SavesData.JB;
+		if (block == _block)
+		{
+			return;
+		}
+		_block = block;
+		_storyPhotos.Clear();
+		_friends.Clear();
+		_historicalPhotos.Clear();
 		foreach (string id in block.stories)
 		{
 			_storyPhotos.Add(new StoryPhoto { Id = id, Unlocked = true });
@@ -49,21 +63,25 @@ public class JournalController
 
 	public IEnumerable<StoryPhoto> GetUnlockedStoryPhotos()
 	{
+		Load();
 		return _storyPhotos.Where(x => x.Unlocked);
 	}
 
 	public IEnumerable<JournalFriend> GetAllJournalFriends()
 	{
+		Load();
 		return _friends;
 	}
 
 	public IEnumerable<HistoricalPhoto> GetAllHistoricalPhotos()
 	{
+		Load();
 		return _historicalPhotos;
 	}
 
 	public void UnlockStoryPhoto(string photoId)
 	{
+		Load();
 		if (_storyPhotos.Any(x => x.Id == photoId))
 		{
 			return;
@@ -74,6 +92,7 @@ public class JournalController
 
 	public void UnlockJournalFriend(string friendId)
 	{
+		Load();
 		if (_friends.Any(x => x.Id == friendId))
 		{
 			return;

@@ -72,6 +72,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheJournalFollowsTheSavesWhenAnotherSaveIsTaken()
+        {
+            Start();
+            Journal.UnlockJournalFriend("veronica");
+            var other = new SavesData();
+            other.JB.friends.Add("alice");
+
+            MonoSingleton<StorageController>.Instance.SetSavesData(other);
+
+            Assert.Equal(new[] { "alice" }, Journal.GetAllJournalFriends().Select(x => x.Id));
+            Journal.UnlockJournalFriend("veronica");
+            Assert.Equal(new[] { "alice", "veronica" }, other.JB.friends);
+        }
+
+        [Fact]
         public void TheJournalOpenedFromTheGardenShowsTheFriendsMet()
         {
             Start();
