@@ -2,7 +2,8 @@
  * The match-3 module as the rest of the game reaches it: the manager of the board in play (the
  * managers of the match-3 types are in Match3Module.Managers.cs), a level prepared to be played
  * next (with what to do when it ends, won or not) and its start once the caller is done, and the
- * mechanic sets of its board elements, found by name under Resources/Mechanics and kept once loaded.
+ * mechanic sets of its board elements, found by name first in the mechanics settings that an event
+ * added, else under Resources/Mechanics and kept once loaded.
  */
 using System;
 using System.Collections;
@@ -15,6 +16,7 @@ namespace GameManager
     public static partial class Match3Module
     {
         private static readonly Dictionary<string, MechanicSet> _mechanicSets = new Dictionary<string, MechanicSet>();
+        private static readonly List<MechanicsSettings> _eventMechanics = new List<MechanicsSettings>();
 
         /// <summary>
         /// The manager of the board in play.
@@ -72,9 +74,28 @@ namespace GameManager
             loader.TryStartMatch3();
         }
 
+        /// <summary>
+        /// Adds an event's mechanic sets to those that the board's elements find by name.
+        /// </summary>
+        public static void AddEventMechanicsSO(MechanicsSettings settings)
+        {
+            if (settings != null && !_eventMechanics.Contains(settings))
+            {
+                _eventMechanics.Add(settings);
+            }
+        }
+
         public static MechanicSet GetMechanicSetByName(Match3Type type, string mechSetName)
         {
             MechanicSet set;
+            for (int i = _eventMechanics.Count - 1; i >= 0; i--)
+            {
+                set = _eventMechanics[i].GetMechanicSetByName(mechSetName);
+                if (set != null)
+                {
+                    return set;
+                }
+            }
             if (!_mechanicSets.TryGetValue(mechSetName, out set) || set == null)
             {
                 set = Resources.Load<MechanicSet>("Mechanics/" + mechSetName);

@@ -235,11 +235,11 @@ namespace Match3Engine
         }
 
         /// <summary>
-        /// A new plain chip of that colour in the slot.
+        /// A new plain chip (a berry) of that colour in the slot.
         /// </summary>
         public Chip GetNewSimpleChip(Slot slot, int colorId)
         {
-            Chip chip = GetNewElement<Chip>("SimpleChip");
+            Chip chip = GetNewElement<Berry>(Constants.BERRY);
             chip.id = colorId;
             slot.Insert(chip, slot.GetChilds().Count);
             return chip;

@@ -1,0 +1,110 @@
+// The board's fruits and the event chips that take their place, through the game's own classes: the
+// board's fruits are berries, counted towards a goal only while it wants their colour; an event's
+// reskinned berry and its event chip match as their colour and are reported to the colour-chip
+// listeners when crushed; an event's mechanics settings give the board's elements their mechanic
+// sets.
+using System;
+using System.Collections.Generic;
+using Match3Engine;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class Board3Tests : IDisposable, IMatch3ColorChipHandler
+    {
+        private readonly List<Chip> _reported = new List<Chip>();
+
+        public Board3Tests()
+        {
+            EngineHost.Reset();
+            SessionAssistant.logic = null;
+            EventManager.Instance.AddHandler(this);
+        }
+
+        public void Dispose()
+        {
+            EventManager.Instance.RemoveHandler(this);
+            EngineHost.Reset();
+            SessionAssistant.logic = null;
+        }
+
+        public void OnColorChipCollect(Chip chip)
+        {
+            _reported.Add(chip);
+        }
+
+        // A row of two berries of colour 1 and a chip of that kind and colour on the right.
+        private static T MakeRow<T>(string name) where T : Chip
+        {
+            FieldAssistant field = FieldAssistant.Instance;
+            field.CreateField(3, 1);
+            field.GetNewSimpleChip(field.GetSlot(0, 0), 1);
+            field.GetNewSimpleChip(field.GetSlot(1, 0), 1);
+            T third = field.GetNewElement<T>(name, field.GetSlot(2, 0));
+            third.Id = 1;
+            return third;
+        }
+
+        // The session starts with the goal and resolves the board.
+        private static void StartSession(CollectLevelLogic.CollectingProgressData goal)
+        {
+            SessionAssistant.Instance.StartSession(new CollectLevelLogic(10, new[] { goal }));
+        }
+
+        [Fact]
+        public void TheBoardsFruitsAreBerriesCountedWhileAGoalWantsTheirColour()
+        {
+            var wanted = new CollectLevelLogic.CollectingProgressData { id = 1, need = 2 };
+            MakeRow<Berry>(Constants.BERRY);
+            FieldAssistant field = FieldAssistant.Instance;
+            Assert.IsType<Berry>(field.GetSlot(0, 0).GetChip());
+
+            StartSession(wanted);
+
+            Assert.Equal(2, wanted.collected);
+            Assert.Empty(field.allChips);
+            Assert.Empty(_reported);
+        }
+
+        [Fact]
+        public void EventChipsMatchAsTheirColourAndAreReportedToTheColourChipListeners()
+        {
+            var goal = new CollectLevelLogic.CollectingProgressData { id = 1, need = 10 };
+            BerryReskin reskin = MakeRow<BerryReskin>(Constants.BERRY);
+
+            StartSession(goal);
+
+            Assert.Equal(new Chip[] { reskin }, _reported);
+            Assert.Equal(3, goal.collected);
+
+            // The event item is counted by its listener, not towards the level's goals.
+            goal = new CollectLevelLogic.CollectingProgressData { id = 1, need = 10 };
+            HalloweenElement item = MakeRow<HalloweenElement>(Constants.HALLOWEEN_ELEMENT);
+            FieldAssistant field = FieldAssistant.Instance;
+            _reported.Clear();
+
+            StartSession(goal);
+
+            Assert.Equal(new Chip[] { item }, _reported);
+            Assert.Equal(2, goal.collected);
+            Assert.Null(field.GetSlot(2, 0).GetChip());
+            Assert.DoesNotContain(item, field.allChips);
+        }
+
+        [Fact]
+        public void AnEventsMechanicsSettingsGiveTheBoardsElementsTheirMechanicSets()
+        {
+            HalloweenElement item = new GameObject("HalloweenElement").AddComponent<HalloweenElement>();
+            Assert.Null(item.MechSet);
+
+            MechanicSet set = ScriptableObject.CreateInstance<MechanicSet>();
+            set.name = "HalloweenElement";
+            MechanicsSettings settings = ScriptableObject.CreateInstance<MechanicsSettings>();
+            settings.mechanicSets.Add(set);
+            GameManager.Match3Module.AddEventMechanicsSO(settings);
+
+            Assert.Same(set, item.MechSet);
+        }
+    }
+}
