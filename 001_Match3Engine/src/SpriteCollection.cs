@@ -1,6 +1,6 @@
 /*
  * Sprites in numbered groups (an item's art in each colour, one group a variant): GetSpriteGroup
- * returns the group at that index, the default group is the first.
+ * returns the group at that index, or of that name (a state's art), the default group is the first.
  */
 using System;
 using System.Collections.Generic;
@@ -12,6 +12,7 @@ public class SpriteCollection : ScriptableObject
 	[Serializable]
 	public class SpriteGroup
 	{
+		public string name;
 		public Sprite[] sprites = new Sprite[0];
 	}
 
@@ -20,6 +21,11 @@ public class SpriteCollection : ScriptableObject
 	public SpriteGroup GetSpriteGroup(int index)
 	{
 		return index >= 0 && index < _groups.Count ? _groups[index] : null;
+	}
+
+	public SpriteGroup GetSpriteGroup(string groupName)
+	{
+		return _groups.Find(x => x.name == groupName);
 	}
 
 	public SpriteGroup GetDefaultSpriteGroup()

@@ -1,8 +1,8 @@
 // The board's fruits and the event chips that take their place, through the game's own classes: the
 // board's fruits are berries, counted towards a goal only while it wants their colour; an event's
 // reskinned berry and its event chip match as their colour and are reported to the colour-chip
-// listeners when crushed; an event's mechanics settings give the board's elements their mechanic
-// sets.
+// listeners when crushed; a lifebuoy breaks under a match of its colour beside it and counts towards
+// its goal; an event's mechanics settings give the board's elements their mechanic sets.
 using System;
 using System.Collections.Generic;
 using Match3Engine;
@@ -90,6 +90,32 @@ namespace Game.Tests
             Assert.Equal(2, goal.collected);
             Assert.Null(field.GetSlot(2, 0).GetChip());
             Assert.DoesNotContain(item, field.allChips);
+        }
+
+        [Fact]
+        public void ALifebuoyBreaksUnderAMatchOfItsColourBesideItAndCountsTowardsItsGoal()
+        {
+            // A row of three 0s under a chip of colour 5 that wears a lifebuoy of colour 0 with one
+            // hit left, and a 2 beside it.
+            FieldAssistant field = FieldAssistant.Instance;
+            field.CreateField(3, 2);
+            for (int x = 0; x < 3; x++) field.GetNewSimpleChip(field.GetSlot(x, 0), 0);
+            Chip worn = field.GetNewSimpleChip(field.GetSlot(0, 1), 5);
+            field.GetNewSimpleChip(field.GetSlot(1, 1), 2);
+            Lifebuoy lifebuoy = field.GetNewElement<Lifebuoy>("Lifebuoy", worn);
+            lifebuoy.Power = 1;
+            var goal = new CollectLevelLogic.CollectingProgressData { id = (int)CollectItemId.Lifebuoy, need = 1 };
+
+            Assert.False(lifebuoy.OnMatchNear(2));
+            Assert.Equal(1, lifebuoy.Power);
+
+            StartSession(goal);
+
+            // The match took the 0s; the worn chip fell, its lifebuoy broken and collected.
+            Assert.True(goal.IsReached);
+            Assert.Same(worn, field.GetSlot(0, 0).GetChip());
+            Assert.Null(worn.GetChild<Lifebuoy>());
+            Assert.Empty(field.GetItems<Lifebuoy>());
         }
 
         [Fact]

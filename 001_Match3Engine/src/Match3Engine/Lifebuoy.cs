@@ -159,7 +159,7 @@ namespace Match3Engine
             });
 
             var match3Field = GameManager.Match3Module.FieldManager.Match3Field;
-            if (match3Field)
+            if (match3Field != null)
             {
                 match3Field.RemoveCachedItem(this);
             }

@@ -188,7 +188,12 @@ namespace Match3Engine
                     {
                         continue;
                     }
+                    // The element on top of the slot hears it: an ability over the chip, else the chip.
                     Element top = nearSlot.GetChild(true);
+                    while (top != null && top.GetChild(true) != null)
+                    {
+                        top = top.GetChild(true);
+                    }
                     if (top != null && near.Add(top))
                     {
                         top.OnMatchNear(id);

@@ -2,7 +2,6 @@
  * XML data for one color bottle, with grid position, capacity and goal priority stored as
  * attributes.
  */
-using Color = Match3Engine.Color;
 
 namespace Match3Level
 {

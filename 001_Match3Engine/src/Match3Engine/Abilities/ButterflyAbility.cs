@@ -217,7 +217,7 @@ namespace Match3Engine.Abilities
             }
 
             var match3Field = GameManager.Match3Module.FieldManager.Match3Field;
-            if (match3Field)
+            if (match3Field != null)
             {
                 match3Field.RemoveCachedItem(this);
             }
