@@ -1,4 +1,3 @@
-using Assets.AppClient.Scripts.Project.Common.Interfaces;
 using Assets.Scripts.Core;
 using System.Runtime.CompilerServices;
 
@@ -32,7 +31,7 @@ public class UserFeedbackController : IGameUnit
 			return false;
 		}
 
-		ManagerLocator.Get<IDialogManager>().OpenInQueue<BaseDialog>(DialogType.LevelFeedbackDialog,
+		ManagerLocator.Get<IDialogManager>().OpenInQueue<BaseDialog>(UIConstants.DIALOG_LEVEL_FEEDBACK,
 			(res) =>
 			{
 				//Запоминаем время последнего показа
