@@ -2,9 +2,10 @@
  * The session of a level: the moves left, the level's rules (logic) and the board's resolution.
  * While nothing animates, matches or waits, the board resolves: every row or column of three or
  * more matchable chips of one colour matches; each matched chip counts towards the goals and is
- * destroyed, and the chips beside the match hear of it (OnMatchNear); then chips fall and new ones
- * fill the board, until no match is left. A level whose goals are reached ends the session, won;
- * when the moves run out the out-of-moves window offers more, or ends the level lost.
+ * destroyed, and the chips beside the match (or the abilities over them) hear of it (OnMatchNear);
+ * then chips fall and new ones fill the board, until no match is left. A level whose goals are
+ * reached ends the session, won; when the moves run out the out-of-moves window offers more, or
+ * ends the level lost.
  */
 using System.Collections.Generic;
 using Match3Engine.Core;
