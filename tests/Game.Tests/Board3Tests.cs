@@ -2,9 +2,11 @@
 // board's fruits are berries, counted towards a goal only while it wants their colour; an event's
 // reskinned berry and its event chip match as their colour and are reported to the colour-chip
 // listeners when crushed; a lifebuoy breaks under a match of its colour beside it and counts towards
-// its goal; an event's mechanics settings give the board's elements their mechanic sets.
+// its goal; an event's mechanics settings give the board's elements their mechanic sets; a won
+// level raises LevelCompleted.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Match3Engine;
 using UnityEngine;
 using Xunit;
@@ -131,6 +133,47 @@ namespace Game.Tests
             GameManager.Match3Module.AddEventMechanicsSO(settings);
 
             Assert.Same(set, item.MechSet);
+        }
+    }
+
+    // A won level raises the LevelCompleted game event, which an event's level part counts (its
+    // progress moves on); a lost level raises none.
+    public class Board3LevelEndTests : GameStartFixture
+    {
+        public Board3LevelEndTests() : base(match3Scene: true)
+        {
+        }
+
+        [Fact]
+        public void AWonLevelMovesAnEventsLevelProgressOnAndALostOneDoesNot()
+        {
+            StartGame();
+            SpecialEventItem item = GameController.Instance.SpecialEvents.Items.OfType<SpecialEventItem>().First();
+            LevelEventPart part = ScriptableObject.CreateInstance<LevelEventPart>();
+            part.match3Data = new AdditionalMatch3Data { type = Match3Type.Default };
+            item.parts.Add(part);
+            try
+            {
+                GameManager.Match3Module.PrepareLevel(1, Match3Type.Default, null);
+                SceneLoader.Instance.TryStartMatch3();
+                for (int i = 0; i < 60 && !SessionAssistant.HasInstance; i++) EngineHost.Frame();
+                EngineHost.Frame();
+
+                LevelLoadController.Instance.OnLevelEnd(false);
+                Assert.Equal(0, part.Progress);
+
+                foreach (CollectLevelLogic.CollectingProgressData goal in SessionAssistant.logic.Progress)
+                {
+                    while (!goal.IsReached) SessionAssistant.logic.Collect(new CollectItemData { id = goal.id });
+                }
+                EngineHost.Frame();
+
+                Assert.Equal(1, part.Progress);
+            }
+            finally
+            {
+                item.parts.Remove(part);
+            }
         }
     }
 }

@@ -5,8 +5,8 @@
  * Resources) gives the field, its fruits, its goals and its moves; the board is made from the
  * field, its chips set or filled with the fruits, and the session starts with the goals. The
  * level's HUD is the HUD controller. When the level ends, won or not, the caller that prepared it
- * hears of it and the game raises LevelCompleted. Declining an event's level puts the type back to
- * the main levels.
+ * hears of it, and a won level raises LevelCompleted. Declining an event's level puts the type back
+ * to the main levels.
  */
 using System;
 using System.Collections.Generic;
@@ -57,7 +57,7 @@ namespace Match3Engine
         /// </summary>
         public void OnLevelEnd(bool won)
         {
-            if (GameController.HasInstance)
+            if (won && GameController.HasInstance)
             {
                 GameController.Instance.RaiseEvent(new LevelCompletedEventArgs
                 {
