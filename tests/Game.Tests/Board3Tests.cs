@@ -2,8 +2,9 @@
 // board's fruits are berries, counted towards a goal only while it wants their colour; an event's
 // reskinned berry and its event chip match as their colour and are reported to the colour-chip
 // listeners when crushed; a lifebuoy breaks under a match of its colour beside it and counts towards
-// its goal; an event's mechanics settings give the board's elements their mechanic sets; a won
-// level raises LevelCompleted.
+// its goal; a digger loses a hit to each match beside it and is reported when it has none left; an
+// event's mechanics settings give the board's elements their mechanic sets; a won level raises
+// LevelCompleted.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -118,6 +119,25 @@ namespace Game.Tests
             Assert.Same(worn, field.GetSlot(0, 0).GetChip());
             Assert.Null(worn.GetChild<Lifebuoy>());
             Assert.Empty(field.GetItems<Lifebuoy>());
+        }
+
+        [Fact]
+        public void ADiggerLosesAHitToEachMatchBesideItAndIsReportedWhenItHasNoneLeft()
+        {
+            // A row of three 1s under a digger with one hit left.
+            FieldAssistant field = FieldAssistant.Instance;
+            field.CreateField(3, 2);
+            for (int x = 0; x < 3; x++) field.GetNewSimpleChip(field.GetSlot(x, 0), 1);
+            DiggerElement digger = field.GetNewElement<DiggerElement>(Constants.DIGGER_ELEMENT, field.GetSlot(0, 1));
+            digger.Id = 9;
+            digger.Power = 1;
+            var goal = new CollectLevelLogic.CollectingProgressData { id = 1, need = 10 };
+
+            StartSession(goal);
+
+            Assert.Equal(new Chip[] { digger }, _reported);
+            Assert.Equal(0, digger.Power);
+            Assert.DoesNotContain(digger, field.allChips);
         }
 
         [Fact]
