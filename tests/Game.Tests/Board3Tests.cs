@@ -2,9 +2,9 @@
 // board's fruits are berries, counted towards a goal only while it wants their colour; an event's
 // reskinned berry and its event chip match as their colour and are reported to the colour-chip
 // listeners when crushed; a lifebuoy breaks under a match of its colour beside it and counts towards
-// its goal; a digger loses a hit to each match beside it and is reported when it has none left; an
-// event's mechanics settings give the board's elements their mechanic sets; a won level raises
-// LevelCompleted.
+// its goal; a match beside ice reaches it only over the chips that let it; a digger loses a hit to
+// each match beside it and is reported when it has none left; an event's mechanics settings give the
+// board's elements their mechanic sets; a won level raises LevelCompleted.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -138,6 +138,29 @@ namespace Game.Tests
             Assert.Equal(new Chip[] { digger }, _reported);
             Assert.Equal(0, digger.Power);
             Assert.DoesNotContain(digger, field.allChips);
+        }
+
+        [Fact]
+        public void AMatchBesideIceReachesItOnlyOverANutACapAnUmbrellaOrAShovel()
+        {
+            // A row of three 1s under a nut and a berry of colour 5, each under ice with two hits.
+            FieldAssistant field = FieldAssistant.Instance;
+            field.CreateField(3, 2);
+            for (int x = 0; x < 3; x++) field.GetNewSimpleChip(field.GetSlot(x, 0), 1);
+            Nut nut = field.GetNewElement<Nut>(Constants.NUT, field.GetSlot(0, 1));
+            nut.Id = 9;
+            Chip berry = field.GetNewSimpleChip(field.GetSlot(1, 1), 5);
+            Ice nutIce = field.GetNewElement<Ice>(Constants.ICE_ABILITY, nut);
+            Ice berryIce = field.GetNewElement<Ice>(Constants.ICE_ABILITY, berry);
+            nutIce.sprites = berryIce.sprites = new Sprite[2];
+            nutIce.Initialize(2);
+            berryIce.Initialize(2);
+
+            StartSession(new CollectLevelLogic.CollectingProgressData { id = 1, need = 10 });
+
+            Assert.Equal(1, nutIce.Power);
+            Assert.Equal(2, berryIce.Power);
+            Assert.Same(nutIce, field.GetSlot(0, 0).GetChip().GetChild<Ice>());
         }
 
         [Fact]

@@ -39,11 +39,12 @@ namespace Match3Engine
         }
 
         /// <summary>
-        /// Whether matches leave this chip out.
+        /// Whether matches leave this chip out, by its own flag: an ability over it (ice, a lock, a
+        /// butterfly) takes its match lock from here.
         /// </summary>
         public bool LockMatching
         {
-            get { return LockMatch; }
+            get { return _lockMatch; }
         }
 
         public override string MechSetName
