@@ -42,6 +42,14 @@ public class Roulette
 
 	public int GiftSpins { get; private set; }
 
+	/// <summary>
+	/// The in-app product that sells a spin: the store's product keyed by the roulette's id.
+	/// </summary>
+	public IAPProduct GetIAPProduct()
+	{
+		return MonoSingleton<IapController>.Instance.ProductsStorage.GetItemByProductKey(Id) as IAPProduct;
+	}
+
 	public RouletteSector Spin(SavesData savesData, RouletteCheat cheat = null)
 	{
 		var summaryWeight = 0;

@@ -61,9 +61,9 @@ namespace UnityEngine
             return (T)Cloner.Instantiate(original, parent, false, null, null);
         }
 
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
         {
-            return (T)Cloner.Instantiate(original, parent, instantiateInWorldSpace, null, null);
+            return (T)Cloner.Instantiate(original, parent, worldPositionStays, null, null);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
