@@ -44,6 +44,11 @@ public class IconPart : EventPart, ISpecialEventIcon
 	public virtual void OnIconClick()
 	{
 		_clicked = true;
+		OpenEventPopup();
+	}
+
+	protected virtual void OpenEventPopup()
+	{
 		EventItem.OnIconClick();
 	}
 
