@@ -1,5 +1,6 @@
 /*
- * GameController's daily bonus (DailyBonusController): made at the start as one of its units.
+ * GameController's daily bonus (DailyBonusController): made at the start as one of its units and told
+ * of each scene loaded.
  */
 public partial class GameController
 {
@@ -9,5 +10,10 @@ public partial class GameController
 	{
 		DailyBonus = new DailyBonusController();
 		_units.Add(DailyBonus);
+	}
+
+	partial void OnDailyBonusLevelChanged(string levelName)
+	{
+		DailyBonus.OnLevelChanged(levelName);
 	}
 }

@@ -9,9 +9,9 @@
  * as the garden loads. Losing a match-3 level costs a heart and tells OnLoseLife; quitting one goes
  * back to the garden. It hands out the currencies' manager and finds the garden's camera; the town's
  * parts (the garden's buildings) stand in GameController.Town.cs. The parts that wait on classes still
- * to come (offers, daily challenges, plantation, calendar, tournaments) stand in
- * GameController.Parts.cs, the special events in GameController.SpecialEvents.cs; the daily bonus is
- * made in GameController.DailyBonus.cs. A push notification's reward tokens are read as it comes.
+ * to come (daily challenges, plantation) stand in GameController.Parts.cs, the calendar and the
+ * tournaments in GameController.Calendar.cs and GameController.Tournaments.cs, the special events in
+ * GameController.SpecialEvents.cs; the daily bonus is made in GameController.DailyBonus.cs. A push notification's reward tokens are read as it comes.
  */
 using System;
 using System.Collections.Generic;
@@ -64,6 +64,10 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateParts();
 
+	partial void CreateTournamentsParts();
+
+	partial void CreateCalendarParts();
+
 	partial void CreateNotifications();
 
 	partial void CreateTownParts();
@@ -85,6 +89,10 @@ public partial class GameController : MonoSingleton<GameController>
 	partial void CreateSpecialOffersParts();
 
 	partial void OnPartsLevelChanged(string levelName);
+
+	partial void OnDailyBonusLevelChanged(string levelName);
+
+	partial void OnTournamentsLevelChanged(string levelName);
 
 	partial void OnGardenLoaded();
 
@@ -133,6 +141,8 @@ public partial class GameController : MonoSingleton<GameController>
 		CreateCharacters();
 		CreateSpecialOffersParts();
 		CreateParts();
+		CreateCalendarParts();
+		CreateTournamentsParts();
 		_pn = new PNController();
 		_units.Add(_pn);
 
@@ -180,7 +190,9 @@ public partial class GameController : MonoSingleton<GameController>
 	private void OnLevelChanged(string levelName)
 	{
 		UINotifications.OnLevelChanged(levelName);
+		OnDailyBonusLevelChanged(levelName);
 		OnPartsLevelChanged(levelName);
+		OnTournamentsLevelChanged(levelName);
 
 		if (!GameConstants.GARDEN_SCENE.Equals(levelName))
 		{
