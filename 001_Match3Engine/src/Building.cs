@@ -125,6 +125,11 @@ public class Building : MonoBehaviour
 		return CurrentState == State.Default;
 	}
 
+	public bool IsBuilt()
+	{
+		return CurrentState == State.Built;
+	}
+
 	public void SetInitialState(State state)
 	{
 		SetState(state);

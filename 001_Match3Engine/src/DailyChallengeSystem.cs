@@ -425,7 +425,7 @@ public class DailyChallengeSystem : IGameUnit
 			_canShowProgressPopUp = false;
 			MonoSingleton<GameController>.Instance.GardenSceneGameEventsQueue.Enqueue(new ShowPopupGameEvent<UIChallengesProgressPopup>("ChallengeProgressPopup", delegate(UIChallengesProgressPopup x)
 			{
-				x.SetData(_previousPlayingChallenge, animate: true);
+				x.SetData(_previousPlayingChallenge, fromM3: true);
 				x.OpenWindow();
 			}, GameEventsPriority.Normal, string.Empty));
 		}
@@ -501,7 +501,7 @@ public class DailyChallengeSystem : IGameUnit
 				_canShowProgressPopUp = false;
 				MonoSingleton<GameController>.Instance.GardenSceneGameEventsQueue.Enqueue(new ShowPopupGameEvent<UIChallengesProgressPopup>("ChallengeProgressPopup", delegate(UIChallengesProgressPopup x)
 				{
-					x.SetData(_previousPlayingChallenge, animate: true);
+					x.SetData(_previousPlayingChallenge, fromM3: true);
 					x.OpenWindow();
 				}, GameEventsPriority.Normal, string.Empty));
 			}

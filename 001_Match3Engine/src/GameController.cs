@@ -9,9 +9,10 @@
  * as the garden loads. Losing a match-3 level costs a heart and tells OnLoseLife; quitting one goes
  * back to the garden. It hands out the currencies' manager and finds the garden's camera; the town's
  * parts (the garden's buildings) stand in GameController.Town.cs. The parts that wait on classes still
- * to come (daily challenges, plantation) stand in GameController.Parts.cs, the calendar and the
- * tournaments in GameController.Calendar.cs and GameController.Tournaments.cs, the special events in
- * GameController.SpecialEvents.cs; the daily bonus is made in GameController.DailyBonus.cs. A push notification's reward tokens are read as it comes.
+ * to come stand in files of their own: the plantation in GameController.Parts.cs, the daily challenges,
+ * the calendar and the tournaments in GameController.DailyChallenges.cs, GameController.Calendar.cs and
+ * GameController.Tournaments.cs, the special events in GameController.SpecialEvents.cs; the daily bonus
+ * is made in GameController.DailyBonus.cs. A push notification's reward tokens are read as it comes.
  */
 using System;
 using System.Collections.Generic;
@@ -62,6 +63,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateDailyBonus();
 
+	partial void CreateDailyChallengesParts();
+
 	partial void CreateParts();
 
 	partial void CreateTournamentsParts();
@@ -87,6 +90,8 @@ public partial class GameController : MonoSingleton<GameController>
 	partial void CreateCharacters();
 
 	partial void CreateSpecialOffersParts();
+
+	partial void OnDailyChallengesLevelChanged(string levelName);
 
 	partial void OnPartsLevelChanged(string levelName);
 
@@ -140,6 +145,7 @@ public partial class GameController : MonoSingleton<GameController>
 		CreateFUEParts();
 		CreateCharacters();
 		CreateSpecialOffersParts();
+		CreateDailyChallengesParts();
 		CreateParts();
 		CreateCalendarParts();
 		CreateTournamentsParts();
@@ -191,6 +197,7 @@ public partial class GameController : MonoSingleton<GameController>
 	{
 		UINotifications.OnLevelChanged(levelName);
 		OnDailyBonusLevelChanged(levelName);
+		OnDailyChallengesLevelChanged(levelName);
 		OnPartsLevelChanged(levelName);
 		OnTournamentsLevelChanged(levelName);
 

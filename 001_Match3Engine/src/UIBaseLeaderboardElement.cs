@@ -7,6 +7,10 @@ public class UIBaseLeaderboardElement : MonoBehaviour
     {
     }
 
+    public virtual void SetUIItemData(M3TournamentLeaderboardDTO itemDTO, M3Tournament tournament)
+    {
+    }
+
     public virtual void ClearUIItemData()
     {
     }
