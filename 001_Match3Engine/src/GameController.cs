@@ -9,9 +9,10 @@
  * as the garden loads. Losing a match-3 level costs a heart and tells OnLoseLife; quitting one goes
  * back to the garden. It hands out the currencies' manager and finds the garden's camera; the town's
  * parts (the garden's buildings) stand in GameController.Town.cs. The parts that wait on classes still
- * to come (offers, daily challenges, plantation, calendar, tournaments) stand in
- * GameController.Parts.cs, the special events in GameController.SpecialEvents.cs; the daily bonus is
- * made in GameController.DailyBonus.cs. A push notification's reward tokens are read as it comes.
+ * to come stand in files of their own: the plantation in GameController.Parts.cs, the daily challenges,
+ * the calendar and the tournaments in GameController.DailyChallenges.cs, GameController.Calendar.cs and
+ * GameController.Tournaments.cs, the special events in GameController.SpecialEvents.cs; the daily bonus
+ * is made in GameController.DailyBonus.cs. A push notification's reward tokens are read as it comes.
  */
 using System;
 using System.Collections.Generic;
@@ -62,7 +63,13 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateDailyBonus();
 
+	partial void CreateDailyChallengesParts();
+
 	partial void CreateParts();
+
+	partial void CreateTournamentsParts();
+
+	partial void CreateCalendarParts();
 
 	partial void CreateNotifications();
 
@@ -86,7 +93,13 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateSpecialOffersParts();
 
+	partial void OnDailyChallengesLevelChanged(string levelName);
+
 	partial void OnPartsLevelChanged(string levelName);
+
+	partial void OnDailyBonusLevelChanged(string levelName);
+
+	partial void OnTournamentsLevelChanged(string levelName);
 
 	partial void OnGardenLoaded();
 
@@ -135,7 +148,10 @@ public partial class GameController : MonoSingleton<GameController>
 		CreateFUEParts();
 		CreateCharacters();
 		CreateSpecialOffersParts();
+		CreateDailyChallengesParts();
 		CreateParts();
+		CreateCalendarParts();
+		CreateTournamentsParts();
 		_pn = new PNController();
 		_units.Add(_pn);
 
@@ -183,7 +199,10 @@ public partial class GameController : MonoSingleton<GameController>
 	private void OnLevelChanged(string levelName)
 	{
 		UINotifications.OnLevelChanged(levelName);
+		OnDailyBonusLevelChanged(levelName);
+		OnDailyChallengesLevelChanged(levelName);
 		OnPartsLevelChanged(levelName);
+		OnTournamentsLevelChanged(levelName);
 
 		if (!GameConstants.GARDEN_SCENE.Equals(levelName))
 		{
