@@ -13,9 +13,7 @@ namespace Game.Tests
     {
         public Events3Tests()
         {
-            StartGame();
-            Assert.True(MainBootstrapper.IsInitialized);
-            EngineHost.RunFor(0.5f);
+            StartInGarden();
         }
 
         private static void SetField(object target, string name, object value)

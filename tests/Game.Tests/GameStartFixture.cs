@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using Match3Engine;
 using UnityEngine;
+using Xunit;
 
 namespace Game.Tests
 {
@@ -52,6 +53,14 @@ namespace Game.Tests
         {
             new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
             for (int i = 0; i < frames && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
+        }
+
+        // The start, then half a second in the garden.
+        protected static void StartInGarden()
+        {
+            StartGame();
+            Assert.True(MainBootstrapper.IsInitialized);
+            EngineHost.RunFor(0.5f);
         }
     }
 }

@@ -10,9 +10,7 @@ namespace Game.Tests
     {
         public MagicBoxTests()
         {
-            StartGame();
-            Assert.True(MainBootstrapper.IsInitialized);
-            EngineHost.RunFor(0.5f);
+            StartInGarden();
         }
 
         private static ShopElement Lot(int coins)

@@ -10,13 +10,6 @@ namespace Game.Tests
 {
     public class MailTests : GameStartFixture
     {
-        private static void Start()
-        {
-            StartGame();
-            Assert.True(MainBootstrapper.IsInitialized);
-            EngineHost.RunFor(0.5f);
-        }
-
         private static ProgressData Progress
         {
             get { return MonoSingleton<StorageController>.Instance.Progress; }
@@ -25,7 +18,7 @@ namespace Game.Tests
         [Fact]
         public void AMailFromTheQueueShowsItsCoinsAndPaysThemWhenTaken()
         {
-            Start();
+            StartInGarden();
             MailSystem mails = MonoSingleton<GameController>.Instance.MailSystem;
             int coins = Progress.Coins;
             Mail mail = mails.GetMailById("Chapter1Reward");

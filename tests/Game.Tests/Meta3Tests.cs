@@ -15,13 +15,6 @@ namespace Game.Tests
 {
     public class Meta3Tests : GameStartFixture
     {
-        private static void Start()
-        {
-            StartGame();
-            Assert.True(MainBootstrapper.IsInitialized);
-            EngineHost.RunFor(0.5f);
-        }
-
         private static JournalController Journal
         {
             get { return MonoSingleton<GameController>.Instance.Journal; }
@@ -35,7 +28,7 @@ namespace Game.Tests
         [Fact]
         public void AFriendMetInTheStoryIsInTheJournalMarkedNewAndStaysAfterARestart()
         {
-            Start();
+            StartInGarden();
             Assert.False(Saves.Progress.CheckUINotificationFlags(UINotificationsFlags.NewFriend));
 
             var action = new UnlockJournalFriendAction { friendId = "veronica" };
@@ -48,7 +41,7 @@ namespace Game.Tests
 
             new UnlockStoryPhotoAction { photoId = "photo1" }.Start();
             EngineHost.Reset();
-            Start();
+            StartInGarden();
 
             Assert.Equal(new[] { "veronica" }, Journal.GetAllJournalFriends().Where(x => x.Unlocked).Select(x => x.Id));
             Assert.Equal(new[] { "photo1" }, Journal.GetUnlockedStoryPhotos().Select(x => x.Id));
@@ -57,7 +50,7 @@ namespace Game.Tests
         [Fact]
         public void AFriendOrPhotoUnlockedTwiceIsHeldOnceAndAViewedMarkStaysViewed()
         {
-            Start();
+            StartInGarden();
             Journal.UnlockJournalFriend("veronica");
             Journal.UnlockStoryPhoto("photo1");
             MonoSingleton<GameController>.Instance.UINotifications.SetViewedNotifier(UIConstants.UI_NOTIFICATION_KEY_FRIENDS, true);
@@ -74,7 +67,7 @@ namespace Game.Tests
         [Fact]
         public void TheJournalFollowsTheSavesWhenAnotherSaveIsTaken()
         {
-            Start();
+            StartInGarden();
             Journal.UnlockJournalFriend("veronica");
             var other = new SavesData();
             other.JB.friends.Add("alice");
@@ -89,7 +82,7 @@ namespace Game.Tests
         [Fact]
         public void TheJournalOpenedFromTheGardenShowsTheFriendsMet()
         {
-            Start();
+            StartInGarden();
             Journal.UnlockJournalFriend("veronica");
             Journal.UnlockJournalFriend("alice");
 
@@ -107,7 +100,7 @@ namespace Game.Tests
         [Fact]
         public void ACutscenesPauseOnAnyKeyWaitsForTheCharacterDialogsAcceptButton()
         {
-            Start();
+            StartInGarden();
             var pause = new PauseAction { WaitForAnyKey = true };
             pause.Start();
             EngineHost.RunFor(1f);
@@ -129,7 +122,7 @@ namespace Game.Tests
         [Fact]
         public void TheCutscenesConditionsReadTheMatch3SceneTheLevelAndTheClock()
         {
-            Start();
+            StartInGarden();
             Assert.False(GameManager.Match3Module.IsActive);
             var inGarden = new Match3ModuleConditionNode { isActive = false };
             inGarden.Update();
@@ -150,7 +143,7 @@ namespace Game.Tests
         [Fact]
         public void TheGameUpdatedPopupPaysItsRewardOnce()
         {
-            Start();
+            StartInGarden();
             GameSettings settings = ResourceManager.GetGameSettings();
             int shipped = settings.rewardForUpdateGame;
             settings.rewardForUpdateGame = 50;

@@ -32,9 +32,7 @@ namespace Game.Tests
             File.WriteAllText(Path.Combine(_resourcesDir, "MagicBox", "fountain_gold.json"),
                 "{ \"id\": \"fountain_gold\", \"SaveId\": 7, \"prices\": [ { \"currencyType\": 0, \"value\": 300 } ] }");
             Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", _resourcesDir);
-            StartGame();
-            Assert.True(MainBootstrapper.IsInitialized);
-            EngineHost.RunFor(0.5f);
+            StartInGarden();
         }
 
         public override void Dispose()

@@ -14,9 +14,7 @@ namespace Game.Tests
     {
         public SettingsTests()
         {
-            StartGame();
-            Assert.True(MainBootstrapper.IsInitialized);
-            EngineHost.RunFor(0.5f);
+            StartInGarden();
         }
 
         // As the player's click: the object's pointer-click handlers, then a second for the window to move.

@@ -11,9 +11,7 @@ namespace Game.Tests
     {
         public Shop3Tests()
         {
-            StartGame();
-            Assert.True(MainBootstrapper.IsInitialized);
-            EngineHost.RunFor(0.5f);
+            StartInGarden();
         }
 
         private static RouletteSystem Roulettes

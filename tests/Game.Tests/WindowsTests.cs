@@ -10,13 +10,6 @@ namespace Game.Tests
 {
     public class WindowsTests : GameStartFixture
     {
-        private static void Start()
-        {
-            StartGame();
-            Assert.True(MainBootstrapper.IsInitialized);
-            EngineHost.RunFor(0.5f);
-        }
-
         private static string Text(Component window, string name)
         {
             return window.transform.Find(name).GetComponent<TMP_Text>().text;
@@ -32,7 +25,7 @@ namespace Game.Tests
             storage.SaveAll(force: true);
             EngineHost.Reset();
 
-            Start();
+            StartInGarden();
 
             UIGameWindow window = UIMainController.Instance.MainUIDialog;
             Assert.True(window.gameObject.activeInHierarchy);
@@ -51,7 +44,7 @@ namespace Game.Tests
         [Fact]
         public void QueuedDialogsOpenOneAfterTheOtherAsEachCloses()
         {
-            Start();
+            StartInGarden();
             IDialogManager dialogs = ManagerLocator.Get<IDialogManager>();
             string closed = "";
 
@@ -96,7 +89,7 @@ namespace Game.Tests
         [Fact]
         public void AMarkCountsTheNewThingsUnderItsKeyUntilTheyAreViewed()
         {
-            Start();
+            StartInGarden();
             ProgressData progress = MonoSingleton<StorageController>.Instance.Progress;
             progress.AddUInotificationFlags(UINotificationsFlags.NewQuest);
             progress.AddUInotificationFlags(UINotificationsFlags.NewStoryPhoto);
