@@ -1,7 +1,8 @@
 // The stand-in for the Unity player: it does the host's part and nothing more. It creates the first
 // scene's start object (MainBootstrapper, found by its type name as a scene names its scripts), creates
 // the root object of each scene that the game loads, runs frames (30 a second of game time, in real time
-// while no command waits), and reads the commands click, mouse, wait, show and quit from standard input.
+// while no command waits), and reads the commands click, mouse, type, wait, show and quit from standard
+// input. At quit and at the end of the input the program goes to the background and ends, as on a device.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -74,6 +75,7 @@ namespace Player
                 if (ahead > 0) Thread.Sleep(TimeSpan.FromSeconds(ahead));
                 else gameTime = clock.Elapsed.TotalSeconds;
             }
+            EngineHost.PauseAndQuit();
             Console.WriteLine("player: stopped");
             return 0;
         }
@@ -119,11 +121,14 @@ namespace Player
                 case "click":
                     Click(arg);
                     break;
+                case "type":
+                    Type(arg);
+                    break;
                 case "show":
                     Show(arg);
                     break;
                 default:
-                    Console.WriteLine("player: unknown command '" + parts[0] + "' (click NAME, mouse down|move|up X Y, wait SECONDS, show [NAME], quit)");
+                    Console.WriteLine("player: unknown command '" + parts[0] + "' (click NAME, mouse down|move|up X Y, type NAME TEXT, wait SECONDS, show [NAME], quit)");
                     break;
             }
             return true;
@@ -189,6 +194,24 @@ namespace Player
                 pointerPress = go
             };
             foreach (var h in handlers) h.OnPointerClick(data);
+        }
+
+        // Puts the text into the input field of the object of that name or path, as typing it and leaving
+        // the field would.
+        private static void Type(string arg)
+        {
+            var parts = arg.Split(new[] { ' ' }, 2);
+            var go = FindActive(parts[0]);
+            string text = parts.Length > 1 ? parts[1] : "";
+            var field = go == null ? null : go.GetComponent<UnityEngine.UI.InputField>();
+            var tmpField = go == null ? null : go.GetComponent<TMPro.TMP_InputField>();
+            if (field != null)
+            {
+                field.text = text;
+                field.onEndEdit.Invoke(field.text);
+            }
+            else if (tmpField != null) tmpField.text = text;
+            else Console.WriteLine("player: no active input field '" + parts[0] + "'");
         }
 
         private static void Show(string name)

@@ -122,7 +122,7 @@ public class ClientSocket
             {
                 if (!fromWorkerFlag)
                 {
-                    m_workerThread.Abort();
+                    m_stopFlag = true;
                 }
                 m_workerThread = null;
             }

@@ -1,5 +1,7 @@
 // The game's start as the first scene runs it: MainBootstrapper loads the saves, runs the load
 // operations and the last scene loads (the garden for a new player), whose root brings up GameController.
+// At the end, as on a device, the game goes to the background and the local notifications are scheduled.
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -17,6 +19,19 @@ namespace Game.Tests
             Assert.Equal("GardenScene", SceneManager.GetActiveScene().name);
             Assert.True(GameController.HasInstance);
             Assert.NotNull(UnityEngine.Object.FindObjectOfType<MainBootstrapper>());
+        }
+
+        [Fact]
+        public void AtTheEndTheLocalNotificationsAreScheduled()
+        {
+            StartInGarden();
+            var logs = new List<string>();
+            Application.LogCallback onLog = (text, trace, type) => logs.Add(text);
+            Application.logMessageReceived += onLog;
+            try { EngineHost.PauseAndQuit(); }
+            finally { Application.logMessageReceived -= onLog; }
+
+            Assert.Contains(logs, l => l.Contains("scheduleNotification") && l.Contains("The garden misses you"));
         }
     }
 }

@@ -172,6 +172,16 @@ namespace UnityEngine
             }
         }
 
+        // The end of the program on a device: the application goes to the background
+        // (OnApplicationPause(true)) and then quits (OnApplicationQuit); each active script hears both.
+        public static void PauseAndQuit()
+        {
+            foreach (var mb in behaviours.ToArray())
+                if (mb.isActiveAndEnabled) Lifecycle.CallByName(mb, "OnApplicationPause", true);
+            foreach (var mb in behaviours.ToArray())
+                if (mb.isActiveAndEnabled) Lifecycle.Call(mb, "OnApplicationQuit");
+        }
+
         // Destroys every object and clears the engine's state, as a new start of the program would.
         public static void Reset()
         {

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's Java bridge (AndroidJavaObject, AndroidJavaClass, AndroidJavaProxy):
 // there is no Android runtime here, so no Java class or object is ever reached. Objects are made but
-// stay empty; calls do nothing and return the type's default (null for objects and strings).
+// stay empty; calls return the type's default (null for objects and strings), and a call that returns
+// nothing is logged as the device's side would receive it (e.g. a local notification scheduled).
 using System;
 
 namespace UnityEngine
@@ -11,11 +12,11 @@ namespace UnityEngine
 
         internal string className { get; }
 
-        public void Call(string methodName, params object[] args) { }
+        public void Call(string methodName, params object[] args) { Received(methodName, args); }
 
         public T Call<T>(string methodName, params object[] args) { return default(T); }
 
-        public void CallStatic(string methodName, params object[] args) { }
+        public void CallStatic(string methodName, params object[] args) { Received(methodName, args); }
 
         public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
 
@@ -24,6 +25,11 @@ namespace UnityEngine
         public T GetStatic<T>(string fieldName) { return default(T); }
 
         public void Dispose() { }
+
+        private void Received(string methodName, object[] args)
+        {
+            Debug.Log("Android: " + className + "." + methodName + "(" + string.Join(", ", args ?? new object[0]) + ")");
+        }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
