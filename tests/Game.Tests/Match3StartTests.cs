@@ -15,9 +15,10 @@ namespace Game.Tests
         {
         }
 
-        private static void StartLevel()
+        private static void StartLevel(bool tutorialDone = false)
         {
             StartGame();
+            if (tutorialDone) Assets.Scripts.Core.StorageController.Instance.Progress.FUEMechanics.Add("first_swap");
             Assert.Equal("GardenScene", SceneManager.GetActiveScene().name);
 
             SceneLoader.Instance.TryStartMatch3();
@@ -60,7 +61,8 @@ namespace Game.Tests
         [Fact]
         public void TheHammerBreaksTheTappedChipAndIsSpent()
         {
-            StartLevel();
+            // A player past level 1's tutorial (which leaves only its own swap open).
+            StartLevel(tutorialDone: true);
             FieldAssistant field = FieldAssistant.Instance;
             GameController.Instance.AddBooster(BoosterType.Hammer, 1);
             ControlAssistant.Instance.SetVisitor(HammerHandlerVisitor.GetInstance());
