@@ -1,5 +1,4 @@
 using Assets.Scripts.Core;
-using Assets.Scripts.UI.Windows;
 using UnityEngine;
 
 public class UIFUEObjectCustomization : UIRichFUEObject

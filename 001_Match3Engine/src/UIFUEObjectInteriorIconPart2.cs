@@ -1,4 +1,3 @@
-using Assets.Scripts.UI.Windows;
 using UnityEngine;
 
 public class UIFUEObjectInteriorIconPart2 : UIRichFUEObject

@@ -1,5 +1,4 @@
 using Assets.Scripts.Core;
-using Assets.Scripts.UI.Windows;
 using System.Linq;
 
 public class UIFUEQuestByFrendies : UIRichFUEObject

@@ -3,6 +3,7 @@
 // done, not again.
 using Assets.Scripts.Core;
 using Match3Engine;
+using Match3Engine.Abilities;
 using UnityEngine;
 using Xunit;
 
@@ -63,6 +64,31 @@ namespace Game.Tests
             for (int i = 0; i < 60; i++) EngineHost.Frame();
             Assert.Equal(20, SessionAssistant.Instance.MovesCount);
             Assert.Null(FUEController.fueInProgress);
+        }
+
+        [Fact]
+        public void LevelTwosLocksTakeTheHitsOfAMatchOfTheirChipAndOfOneBesideANut()
+        {
+            StartGame();
+            LevelLoadController.CurrentLevel = 2;
+            StartLevel();
+            FieldAssistant field = FieldAssistant.Instance;
+            Chip locked = field.GetSlot(0, 0).GetChip();
+            LockAbility lockOverFruit = locked.GetChild<LockAbility>();
+            Nut nut = field.GetSlot(1, 1).GetChip<Nut>();
+            LockAbility lockOverNut = nut.GetChild<LockAbility>();
+            Assert.Equal(1, lockOverFruit.Power);
+            Assert.Equal(2, lockOverNut.Power);
+            Assert.NotNull(field.GetSlot(5, 5).GetChip<Roach>());
+
+            // The bottom row reads 1 1 2 1 3 4: the swap matches the locked 1, which loses its lock and stays.
+            Swipe(2, 0, 3, 0);
+            for (int i = 0; i < 10; i++) EngineHost.Frame();
+
+            Assert.True(lockOverFruit == null);
+            Assert.Same(locked, field.GetSlot(0, 0).GetChip());
+            Assert.Equal(1, lockOverNut.Power);
+            Assert.Same(nut, field.GetSlot(1, 0).GetChip());
         }
     }
 }

@@ -10,6 +10,7 @@
  */
 using System;
 using System.Collections.Generic;
+using Match3Engine.Core;
 using Match3Level;
 using UnityEngine;
 
@@ -188,13 +189,49 @@ namespace Match3Engine
             }
             foreach (Slot slot in field.allSlots)
             {
-                int chip = fieldData.GetCell(slot.x, height - 1 - slot.y).chip;
-                if (chip >= 0)
+                CellData cell = fieldData.GetCell(slot.x, height - 1 - slot.y);
+                if (!string.IsNullOrEmpty(cell.element))
                 {
-                    field.GetNewSimpleChip(slot, chip);
+                    Chip element = NewElement(cell.element, slot) as Chip;
+                    ChipType type;
+                    if (element != null)
+                    {
+                        element.id = Enum.TryParse(cell.element, out type) ? (int)type : cell.chip;
+                    }
+                }
+                else if (cell.chip >= 0)
+                {
+                    field.GetNewSimpleChip(slot, cell.chip);
                 }
             }
             field.Fill();
+            foreach (Slot slot in field.allSlots)
+            {
+                CellData cell = fieldData.GetCell(slot.x, height - 1 - slot.y);
+                if (!string.IsNullOrEmpty(cell.ability) && slot.GetChip() != null)
+                {
+                    IPower ability = NewElement(cell.ability, slot.GetChip()) as IPower;
+                    if (ability != null)
+                    {
+                        ability.Power = cell.power;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// A new board element of the class of that name (Match3Engine's, or its abilities'), put into parent.
+        /// </summary>
+        private static Element NewElement(string name, Element parent)
+        {
+            Type type = typeof(Chip).Assembly.GetType("Match3Engine." + name) ?? typeof(Chip).Assembly.GetType("Match3Engine.Abilities." + name);
+            if (type == null || !typeof(Element).IsAssignableFrom(type) || type.IsAbstract)
+            {
+                Debug.LogError("No board element " + name);
+                return null;
+            }
+            var make = typeof(FieldAssistant).GetMethod("GetNewElement", new[] { typeof(string), typeof(Element) }).MakeGenericMethod(type);
+            return (Element)make.Invoke(FieldAssistant.Instance, new object[] { name, parent });
         }
 
         private static List<CollectLevelLogic.CollectingProgressData> GetGoals(FieldDataSO fieldData)

@@ -240,5 +240,13 @@ namespace Match3Engine
         {
             return y;
         }
+
+        /// <summary>
+        /// The slot's place on the board (x, y).
+        /// </summary>
+        public Vector2 GetPosition()
+        {
+            return new Vector2(x, y);
+        }
     }
 }

@@ -1,7 +1,4 @@
 using Assets.Scripts.Cutscene;
-using Assets.Scripts.Harvest;
-using Assets.Scripts.UI.Managers;
-using Match3Engine.FUE.Data;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
