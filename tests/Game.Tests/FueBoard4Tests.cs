@@ -80,6 +80,7 @@ namespace Game.Tests
             Assert.Equal(1, lockOverFruit.Power);
             Assert.Equal(2, lockOverNut.Power);
             Assert.NotNull(field.GetSlot(5, 5).GetChip<Roach>());
+            Assert.NotNull(field.GetSlot(5, 0).GetChip().GetChild<Snail>());
 
             // The bottom row reads 1 1 2 1 3 4: the swap matches the locked 1, which loses its lock and stays.
             Swipe(2, 0, 3, 0);
@@ -89,6 +90,42 @@ namespace Game.Tests
             Assert.Same(locked, field.GetSlot(0, 0).GetChip());
             Assert.Equal(1, lockOverNut.Power);
             Assert.Same(nut, field.GetSlot(1, 0).GetChip());
+        }
+
+        // The snail shows, idles for its move, creeps onto a fruit beside it, hides from a blast
+        // (its chip stays) and, blasted while it sleeps, is cleared and counted towards its goal.
+        [Fact]
+        public void TheSnailCreepsAfterItsIdleMovesHidesFromABlastAndIsClearedByTheNext()
+        {
+            FieldAssistant field = FieldAssistant.Instance;
+            field.CreateField(3, 1);
+            for (int x = 0; x < 3; x++) field.GetNewSimpleChip(field.GetSlot(x, 0), x + 1);
+            Snail snail = field.GetNewElement<Snail>(Constants.SNAIL_ABILITY, field.GetSlot(1, 0).GetChip());
+            var goal = new CollectLevelLogic.CollectingProgressData { id = (int)CollectItemId.Snail, need = 1 };
+            SessionAssistant session = SessionAssistant.Instance;
+            session.StartSession(new CollectLevelLogic(10, new[] { goal }));
+            EngineHost.RunFor(0.3f);
+            Assert.IsType<Match3Engine.StatebleItem.SnailStates.IdleState>(snail.State);
+            Assert.True(field.GetSlot(1, 0).GetChip().LockSwap);
+
+            for (int move = 0; move < 2; move++)
+            {
+                session.EventCount++;
+                EngineHost.RunFor(0.5f);
+            }
+            Assert.NotEqual(1, snail.GetSlot().x);
+            Assert.False(field.GetSlot(1, 0).GetChip().LockSwap);
+
+            Chip held = snail.Parent as Chip;
+            Assert.True(snail.OnExplode());
+            Assert.IsType<Match3Engine.StatebleItem.SnailStates.SleepingState>(snail.State);
+            Assert.True(held != null && held.GetChild<Snail>() == snail);
+            Assert.Equal(0, goal.collected);
+
+            snail.OnExplode();
+            EngineHost.Frame();
+            Assert.True(snail == null);
+            Assert.Equal(1, goal.collected);
         }
     }
 }

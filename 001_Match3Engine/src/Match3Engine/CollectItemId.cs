@@ -8,6 +8,7 @@ namespace Match3Engine
     public enum CollectItemId
     {
         Butterfly = 100,
-        Lifebuoy = 101
+        Lifebuoy = 101,
+        Snail = 102
     }
 }

@@ -147,7 +147,7 @@ namespace Match3Engine.StatebleItem.SnailStates
         {
             while (snail.position != position)
             {
-                if (MonoSingleton<FieldCamera>.Instance.IsFieldMoving())
+                if (MonoSingleton<FieldCamera>.Instance.IsFieldMoving)
                 {
                     snail.position = position;
                     yield break;
