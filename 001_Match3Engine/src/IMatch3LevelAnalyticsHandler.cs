@@ -9,7 +9,7 @@ using static GameSettings;
 
 public interface IMatch3LevelAnalyticsHandler : IEventHandler
 {
-    void OnLevelLogicInit(LevelLogic levelLogic);
+    void OnLevelLogicInit(CollectLevelLogic levelLogic);
     void OnTutorStepSeen(FUEMechanic mechanic, int index);
     void OnTutorStepDone(FUEMechanic mechanic, int index);
 

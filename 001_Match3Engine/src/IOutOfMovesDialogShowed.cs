@@ -3,5 +3,5 @@
 /// </summary>
 public interface IOutOfMovesDialogShowed : IEventHandler
 {
-    void Handle(OutOfMovesDialog dialog);
+    void Handle(UIOutOfMovesWindow dialog);
 }

@@ -281,7 +281,7 @@ public class UILevelCompleteWindow : UIBaseWindow
         CloseWindow();
         if(ResourceManager.GetGameSettings().IsNewBoosterUnlocked(MonoSingleton<GameController>.Instance.GetMatch3Level(), out BoosterType type))
         {
-            MonoSingleton<Achievements>.Instance.BoosterUnlocked(type);
+            SocialServices.OnBoosterUnlocked(type);
             UIMainController.Instance.GetWindow<UIBoosterUnlockedWindow>("BoosterUnlocked").SetData(type).OpenPopup(LoadGarden);
         }
         else

@@ -3,7 +3,8 @@
  * outlives scene loads, and keeps one window per name. GetWindow returns the window of a name; the
  * first time it is asked for, the window is made from its class (the T of GetWindow<T>, else the
  * class that names it with UIWindowAttribute, else a plain window): a new object of that name in the
- * canvas layer of its class, holding the window component, hidden until the game opens it. A window
+ * canvas layer of its class, holding the window component (a copy of the window's prefab where one
+ * ships under Resources/Windows), hidden until the game opens it. A window
  * first asked for by name alone takes its class when it is asked for with one. Child popups and
  * windows loaded from prefabs are kept under their names too. NotifyActiveWindows passes a UI event
  * to the windows that are shown, and the escape (back) key reaches the top shown window unless
@@ -175,6 +176,18 @@ public class UIMainController : MonoSingleton<UIMainController>
 
 	private UIBaseWindow MakeWindow(string name, Type type)
 	{
+		// A window whose prefab ships (Resources/Windows/<name>) is made from it.
+		GameObject prefab = Resources.Load<GameObject>("Windows/" + name);
+		UIBaseWindow source = prefab != null ? prefab.GetComponent(type) as UIBaseWindow : null;
+		if (source != null)
+		{
+			UIBaseWindow copy = Instantiate(source, LayerOf(type), false);
+			copy.nameId = name;
+			copy.name = name;
+			Register(copy);
+			copy.Prepare();
+			return copy;
+		}
 		GameObject windowObject = new GameObject(name, typeof(RectTransform));
 		RectTransform rect = (RectTransform)windowObject.transform;
 		rect.SetParent(LayerOf(type), false);

@@ -6,7 +6,7 @@ using System.Linq;
 using static Match3Engine.CollectLevelLogic;
 
 [UIWindow("OutOfMoves",false,UILayer.UpperWindow,"Match3Game")]
-public class UIOutOfMovesWindow : UIBaseWindow
+public partial class UIOutOfMovesWindow : UIBaseWindow
 {
 	public Transform TaskItemsContainer;
 	public Transform BoostersContainer;
@@ -103,10 +103,10 @@ public class UIOutOfMovesWindow : UIBaseWindow
 		}
 
 		GameSettings gameSettings = ResourceManager.GetGameSettings();
-		if (gameSettings.failDeals != null)
+		if (gameSettings.FailMoveSO != null)
 		{
-			failNumber = Mathf.Clamp(failNumber, 0, gameSettings.failDeals.Length - 1);
-			_actualDeal = gameSettings.failDeals[failNumber];
+			failNumber = Mathf.Clamp(failNumber, 0, gameSettings.FailMoveSO.GetItems().Length - 1);
+			_actualDeal = gameSettings.FailMoveSO.GetItems()[failNumber];
 
 			_boostersData = new System.Collections.Generic.Dictionary<BoosterType, int>
 			{
@@ -219,19 +219,21 @@ public class UIOutOfMovesWindow : UIBaseWindow
             }
 			else
 			{
-				UIBankPopup window = UIMainController.Instance.GetWindow<UIBankPopup>("BankPopup");
+				UIPopupWindow window = UIMainController.Instance.GetWindow<UIPopupWindow>("BankPopup");
 				window.OpenPopup(x =>
 				{
 					MonoSingleton<HUDController>.Instance.ShowAlice(animated: false, careBoosters: false);
 				});
                 window.BringToTheForeground();
-				window.SetSource(AnalyticsUtils.GetLevelSourceTypeId(), "out_of_moves", AnalyticsUtils.GetChallengeId());
-                window.HideHUDAndShowOnClose();
+				SetBankSource(window);
 
                 MonoSingleton<HUDController>.Instance.HideAlice(false);
 			}
 		}
 	}
+
+	// The bank's source and its HUD (UIOutOfMovesWindow.Bank.cs, with the bank's popup).
+	partial void SetBankSource(UIPopupWindow window);
 
     public void ButtonCloseAction()
 	{

@@ -85,10 +85,10 @@ public class UISeqLevelOutOfMovesWindow : UIBaseWindow
         }
 
         var set = ResourceManager.GetGameSettings();
-        if (set.failDeals != null)
+        if (set.FailMoveSO != null)
         {
-            failNumber = Mathf.Clamp(failNumber, 0, set.failDeals.Length - 1);
-            _actualDeal = set.failDeals[failNumber];
+            failNumber = Mathf.Clamp(failNumber, 0, set.FailMoveSO.GetItems().Length - 1);
+            _actualDeal = set.FailMoveSO.GetItems()[failNumber];
             _boostersData = new Dictionary<BoosterType, int>
             {
                 {BoosterType.Bomb, _actualDeal.BombsCount},

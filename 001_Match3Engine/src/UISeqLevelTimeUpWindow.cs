@@ -61,12 +61,12 @@ public class UISeqLevelTimeUpWindow : UIBaseWindow {
         }
         
         var gameSettings = ResourceManager.GetGameSettings();
-        if(gameSettings.failDeals == null) {
+        if(gameSettings.FailMoveSO == null) {
             return;
         }
 
-        failNumber = Mathf.Clamp(failNumber, 0, gameSettings.failDeals.Length - 1);
-        _actualDeal = gameSettings.failDeals[failNumber];
+        failNumber = Mathf.Clamp(failNumber, 0, gameSettings.FailMoveSO.GetItems().Length - 1);
+        _actualDeal = gameSettings.FailMoveSO.GetItems()[failNumber];
 
         _boostersData = new System.Collections.Generic.Dictionary<BoosterType, int> {
             { BoosterType.Bomb, _actualDeal.BombsCount },

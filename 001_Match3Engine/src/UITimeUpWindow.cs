@@ -65,12 +65,12 @@ public class UITimeUpWindow : UIBaseWindow {
         }
         
         var gameSettings = ResourceManager.GetGameSettings();
-        if(gameSettings.failDeals == null) {
+        if(gameSettings.FailMoveSO == null) {
             return this;
         }
 
-        failNumber = Mathf.Clamp(failNumber, 0, gameSettings.failDeals.Length - 1);
-        _actualDeal = gameSettings.failDeals[failNumber];
+        failNumber = Mathf.Clamp(failNumber, 0, gameSettings.FailMoveSO.GetItems().Length - 1);
+        _actualDeal = gameSettings.FailMoveSO.GetItems()[failNumber];
 
         _boostersData = new Dictionary<BoosterType, int> {
             { BoosterType.Bomb, _actualDeal.BombsCount },

@@ -163,7 +163,7 @@ public class UITryLevelAgainWindow : UIPreLevelWindow
 
     public void WatchAd()
     {
-        AdUnit adUnit;
+        IAdUnit adUnit;
         if(MonoSingleton<GameController>.Instance.Ads.IsAdAvailable(AdLocation.LostOneLife, out adUnit)) {
             MonoSingleton<GameController>.Instance.Ads.ShowAd(adUnit, AdLocation.LostOneLife);
         }

@@ -25,6 +25,11 @@ namespace Match3Engine
         public int MovesCount;
         public int TournamentPoints;
 
+        /// <summary>
+        /// The level's analytics.
+        /// </summary>
+        public readonly LevelAnalyticsCollector AnalyticsCollector = new LevelAnalyticsCollector();
+
         private readonly List<CollectingProgressData> _progress = new List<CollectingProgressData>();
         private bool _firstMoveMaked;
 
