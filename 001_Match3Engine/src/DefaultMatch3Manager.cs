@@ -1,6 +1,6 @@
 /*
  * The manager of the main match-3 levels: the level the player is on is kept in the progress saves
- * and goes past each level completed (the level's coins are added); a lost level costs a heart
+ * and goes past each level completed (the level's coins and its star are added); a lost level costs a heart
  * and a quit one goes back to the garden. Starting the level puts its number on the level's root and
  * loads the level's scene.
  */
@@ -60,6 +60,7 @@ public class DefaultMatch3Manager : ScriptableObject, IMatch3Manager
 	public void CompleteMatch3Level(LevelFinishData data)
 	{
 		Match3LevelStarted(false);
+		Progress.Stars += data.addKeys;
 		if (data.coins > 0)
 		{
 			MonoSingleton<GameController>.Instance.AddCoins(data.coins, true);

@@ -5,7 +5,8 @@
  * Resources) gives the field, its fruits, its goals and its moves; the board is made from the
  * field, its chips set or filled with the fruits, and the session starts with the goals. The
  * level's HUD is the HUD controller. When the level ends, won or not, the caller that prepared it
- * hears of it, and a won level raises LevelCompleted. Declining an event's level puts the type back
+ * hears of it; a won level raises LevelCompleted, is recorded by its match-3 type's manager (coins,
+ * a star, the next level) and opens the level-complete window. Declining an event's level puts the type back
  * to the main levels.
  */
 using System;
@@ -15,7 +16,7 @@ using UnityEngine;
 
 namespace Match3Engine
 {
-    public class LevelLoadController : MonoSingleton<LevelLoadController>
+    public partial class LevelLoadController : MonoSingleton<LevelLoadController>
     {
         public static Match3Type Match3Type = Match3Type.Default;
         public static string PromoType;
@@ -66,9 +67,27 @@ namespace Match3Engine
                     id = CurrentLevel,
                     isCompleted = won
                 });
+                CompleteLevel();
             }
             GameManager.Match3Module.OnLevelEnd(won);
         }
+
+        /// <summary>
+        /// The won level: the match-3 type's manager records it (the level's coins, a star but in the
+        /// endless mode, the next level) and the level-complete window shows what it gave.
+        /// </summary>
+        private void CompleteLevel()
+        {
+            LevelFinishData lfd = new LevelFinishData(CurrentLevel, currLevelData != null ? currLevelData.complexity : 0,
+                0, 0, 0, currLevelData != null ? currLevelData.rewardCoinsCount : 0);
+            lfd.addKeys = _sequenceMode != LevelSequenceMod.InfinityMode ? 1 : 0;
+            lfd.tPoints = SessionAssistant.logic != null ? SessionAssistant.logic.TournamentPoints : 0;
+            GameManager.Match3Module.CurrentMatch3Getter.CompleteMatch3Level(lfd);
+            ShowLevelComplete(lfd);
+        }
+
+        // The level-complete window (LevelLoadController.Windows.cs, with UILevelCompleteWindow).
+        partial void ShowLevelComplete(LevelFinishData lfd);
 
         public static void DisableEvent()
         {

@@ -4,15 +4,15 @@
  * more matchable chips of one colour matches; each matched chip counts towards the goals and is
  * destroyed, and the chips beside the match (or the abilities over them) hear of it (OnMatchNear);
  * then chips fall and new ones fill the board, until no match is left. A level whose goals are
- * reached ends the session, won; when the moves run out the out-of-moves window offers more, or
- * ends the level lost.
+ * reached ends the session, won; when the moves run out the out-of-moves window offers more (a
+ * dearer deal at each fail of the level), or ends the level lost.
  */
 using System.Collections.Generic;
 using Match3Engine.Core;
 
 namespace Match3Engine
 {
-    public class SessionAssistant : MonoSingleton<SessionAssistant>
+    public partial class SessionAssistant : MonoSingleton<SessionAssistant>
     {
         public static CollectLevelLogic logic;
 
@@ -40,6 +40,7 @@ namespace Match3Engine
         private int _waiting;
         private bool _active;
         private bool _outOfMoves;
+        private int _failCount;
 
         public bool IsActive
         {
@@ -99,6 +100,7 @@ namespace Match3Engine
             _waiting = 0;
             EventCount = 0;
             _outOfMoves = false;
+            _failCount = 0;
             _active = true;
             Resolve();
         }
@@ -129,7 +131,9 @@ namespace Match3Engine
                     if (!_outOfMoves && UIMainController.HasInstance)
                     {
                         _outOfMoves = true;
-                        UIMainController.Instance.GetWindow("OutOfMoves").OpenWindow();
+                        UIBaseWindow window = UIMainController.Instance.GetWindow("OutOfMoves");
+                        SetOutOfMovesData(window, _failCount++);
+                        window.OpenWindow();
                     }
                 }
                 else
@@ -138,6 +142,10 @@ namespace Match3Engine
                 }
             }
         }
+
+        // The goals and the deal for the fail of that number (SessionAssistant.Windows.cs, with
+        // UIOutOfMovesWindow).
+        partial void SetOutOfMovesData(UIBaseWindow window, int failNumber);
 
         /// <summary>
         /// Matches and refills until the board is still; true when anything matched.
