@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using Assets.Scripts.Core;
 using UnityEngine;
 
-public class DailyBonusController : IGameUnit
+public class DailyBonusController : IGameUnit, IGameServerEventHandler
 {
     private DailyBonusData _data = null;
+
+    private int _shownDate;
 
     public bool Disabled;
 
@@ -156,7 +158,7 @@ public class DailyBonusController : IGameUnit
 
         uiBonusElement.button.gameObject.SetActive(false);
         uiBonusElement.Origin.rewardReceived = true;
-        LastRewardDay = CurrentDay;
+        UpdateRewardDate();
         if (uiBonusElement.IsExtraReward)
         {
             ExtraRewardId += 1;
@@ -238,6 +240,39 @@ public class DailyBonusController : IGameUnit
         var tomorrow = DateTime.Now.AddDays(1).Date;
         var timeToNextReward = (int)(tomorrow - DateTime.Now).TotalSeconds;
         return timeToNextReward;
+    }
+
+    /// <summary>
+    /// In the garden, the first start of a day opens the bonus's popup once, with the day's reward.
+    /// </summary>
+    public void TryShowDialog()
+    {
+        if (!MonoSingleton<GameController>.Instance.IsLocationState || !UIMainController.HasInstance || !UIMainController.Instance.HasWindow("GameUI"))
+            return;
+        Refresh();
+        if (!IsAvailable || !IsIconAvailable || !IsReliable || _shownDate == LastUpdateDate)
+            return;
+        _shownDate = LastUpdateDate;
+        var dialogs = ManagerLocator.Get<IDialogManager>();
+        if (!dialogs.IsDialogueOpened(UIConstants.DIALOG_DAILY_BONUS) && !dialogs.IsDialogueQueued(UIConstants.DIALOG_DAILY_BONUS))
+            dialogs.OpenInQueue<DailyBonusDialog>(UIConstants.DIALOG_DAILY_BONUS);
+    }
+
+    public void OnGameServerTimerUpdated()
+    {
+        TryShowDialog();
+    }
+
+    public void OnCheckDataReceived(CheckData checkData)
+    {
+    }
+
+    public void OnM3TournamentDataReceived(List<M3Tournaments.M3TournamentDTO> m3Tournaments)
+    {
+    }
+
+    public void ConnectionStatusChanged(bool isConnected)
+    {
     }
 
     public void OnGameStart()

@@ -25,7 +25,8 @@ public class DailyBonusDialog : BaseDialog
 
 		UIDailyBonusElement uIDailyBonusElement = container.GetAllItems().Values.FirstOrDefault((UIDailyBonusElement x) => x.Origin.dayId == MonoSingleton<StorageController>.Instance.DailyBonus.DaysCounter);
 
-		UIRewardItem[] componentsInChildren = uIDailyBonusElement.rewardsRoot.GetComponentsInChildren<UIRewardItem>();
+		// After the last day's reward the days start again from none, so no card is the current day's.
+		UIRewardItem[] componentsInChildren = uIDailyBonusElement != null ? uIDailyBonusElement.rewardsRoot.GetComponentsInChildren<UIRewardItem>() : new UIRewardItem[0];
 
 		bool isBooster = false;
 		for (int i = 0; i < componentsInChildren.Length; i++)

@@ -18,7 +18,7 @@ namespace GameServerStandIn
 
         private static JToken[] RunningEvents()
         {
-            long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            long now = Clock().ToUnixTimeMilliseconds();
             return Events.Value.Where(e => (long)e["start"] <= now && ((long)e["end"] == 0 || now < (long)e["end"])).ToArray();
         }
     }

@@ -5,6 +5,8 @@
 // messages waiting; the running special events are those of its data (StandInGameServer.Events.cs);
 // other lists are empty; a purchase is never verified as paid. Any other method answers ok with no
 // data, and any other path 404. Start returns the base URL that GAME_SERVER_URL takes; Stop closes it.
+// The server's clock is this machine's, moved on by GAME_SERVER_DAYS days (read at each answer), so that
+// a run can stand on a later day.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -88,7 +90,7 @@ namespace GameServerStandIn
                         payments = Empty,
                         requests = CountMessages(authorization, true),
                         gifts = CountMessages(authorization, false),
-                        ts = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
+                        ts = Clock().ToUnixTimeMilliseconds(),
                         m3Tournaments = Empty
                     });
                 case "purchase.verification":
@@ -130,6 +132,13 @@ namespace GameServerStandIn
             string sid = Guid.NewGuid().ToString("N");
             RememberSession(sid, id);
             return new { id = id.ToString(), sid = sid, country = "", ab = Empty };
+        }
+
+        private static DateTimeOffset Clock()
+        {
+            int days;
+            int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_DAYS"), out days);
+            return DateTimeOffset.UtcNow.AddDays(days);
         }
 
         private static object Ok(object data)

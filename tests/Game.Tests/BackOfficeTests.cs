@@ -491,6 +491,9 @@ namespace Game.Tests
                 new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
                 RunUntil(() => MainBootstrapper.IsInitialized && DorberoId.IsInitialized);
                 RunUntil(() => Find("DorberoIdIcon(Clone)") != null);
+                // The first start of the day opens the daily bonus first; the player closes it.
+                WaitFor("DailyBonusDialog/CloseButton");
+                Click("DailyBonusDialog/CloseButton");
                 Register("player@example.com");
                 var progress = MonoSingleton<StorageController>.Instance.Progress;
                 int coins = progress.Coins;

@@ -33,17 +33,22 @@ namespace UnityEngine
             {
                 string dir = Environment.GetEnvironmentVariable("GAME_RESOURCES_DIR");
                 if (!string.IsNullOrEmpty(dir)) return dir;
-                foreach (var start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
-                {
-                    for (var d = new DirectoryInfo(start); d != null; d = d.Parent)
-                    {
-                        if (File.Exists(Path.Combine(d.FullName, "Game.csproj")) && Directory.Exists(Path.Combine(d.FullName, "Resources")))
-                            return Path.Combine(d.FullName, "Resources");
-                    }
-                }
-                return null;
+                return DefaultRoot.Value;
             }
         }
+
+        private static readonly Lazy<string> DefaultRoot = new Lazy<string>(() =>
+        {
+            foreach (var start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+            {
+                for (var d = new DirectoryInfo(start); d != null; d = d.Parent)
+                {
+                    if (File.Exists(Path.Combine(d.FullName, "Game.csproj")) && Directory.Exists(Path.Combine(d.FullName, "Resources")))
+                        return Path.Combine(d.FullName, "Resources");
+                }
+            }
+            return null;
+        });
 
         private static string FindFile(string path, Type type)
         {
@@ -65,7 +70,8 @@ namespace UnityEngine
 
         public static Object Load(string path, Type systemTypeInstance)
         {
-            string key = systemTypeInstance.FullName + ":" + path;
+            // Kept by folder too: a test that points GAME_RESOURCES_DIR at a folder of its own reads its own files.
+            string key = Root + "|" + systemTypeInstance.FullName + ":" + path;
             Object cached;
             if (Loaded.TryGetValue(key, out cached) && cached != null) return cached;
             var asset = LoadNew(path, systemTypeInstance);

@@ -1,0 +1,97 @@
+// The daily bonus, challenges and tasks, the tournaments and the PvP battle, as the player's start joins
+// them: one test a job, then the rules they rest on (a day in a row and a missed day, ...).
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class Daily4Tests : GameStartFixture
+    {
+        private readonly GameServerStandIn.StandInGameServer _server = new GameServerStandIn.StandInGameServer();
+
+        public Daily4Tests()
+        {
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Start());
+        }
+
+        public override void Dispose()
+        {
+            _server.Stop();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+            Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", null);
+            base.Dispose();
+        }
+
+        private static void RunFramesUntil(Func<bool> condition)
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (!condition() && watch.Elapsed.TotalSeconds < 30)
+            {
+                EngineHost.Frame();
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+
+        private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
+
+        private static bool BonusOpen => Dialogs.IsDialogueOpened(UIConstants.DIALOG_DAILY_BONUS);
+
+        // The day card whose button waits to be clicked (the day's reward not taken yet).
+        private static Button TakeButton()
+        {
+            var dialog = Dialogs.GetDialogByName<DailyBonusDialog>(UIConstants.DIALOG_DAILY_BONUS);
+            return dialog.container.GetAllItems().Values.Select(x => x.button).Single(x => x.gameObject.activeSelf);
+        }
+
+        // The server's clock moved on by some days, and a check that brings it to the game.
+        private static void ServerDay(int days)
+        {
+            Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", days.ToString());
+            GameServer.Instance.CheckServerForce();
+        }
+
+        [Fact]
+        public void TheFirstStartOfADayOpensTheDailyBonus_AndItsRewardIsTakenOnce()
+        {
+            StartGame();
+            RunFramesUntil(() => BonusOpen);
+            Assert.True(BonusOpen);
+            int coins = GameController.Instance.GetCoins();
+
+            Button take = TakeButton();
+            take.onClick.Invoke();
+            take.onClick.Invoke();
+
+            Assert.Equal(coins + 50, GameController.Instance.GetCoins());
+            Assert.Equal(1, GameController.Instance.DailyBonus.LastRewardDay);
+        }
+
+        [Fact]
+        public void DailyBonus_ADayInARowGivesTheNextDay_AMissedDayStartsAgain()
+        {
+            StartGame();
+            RunFramesUntil(() => BonusOpen);
+            TakeButton().onClick.Invoke();
+            Dialogs.GetDialogByName<DailyBonusDialog>(UIConstants.DIALOG_DAILY_BONUS).Close();
+            DailyBonusController bonus = GameController.Instance.DailyBonus;
+            RunFramesUntil(() => !BonusOpen);
+
+            ServerDay(1);
+            RunFramesUntil(() => BonusOpen);
+            Assert.Equal(2, bonus.CurrentDay);
+            int coins = GameController.Instance.GetCoins();
+            TakeButton().onClick.Invoke();
+            Assert.Equal(coins + 100, GameController.Instance.GetCoins());
+            Dialogs.GetDialogByName<DailyBonusDialog>(UIConstants.DIALOG_DAILY_BONUS).Close();
+            RunFramesUntil(() => !BonusOpen);
+
+            ServerDay(3);
+            RunFramesUntil(() => BonusOpen);
+            Assert.Equal(1, bonus.CurrentDay);
+            Assert.Equal(0, bonus.LastRewardDay);
+        }
+    }
+}
