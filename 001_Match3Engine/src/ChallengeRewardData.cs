@@ -30,8 +30,13 @@ public struct ChallengeRewardData : IWeightObject
 
 	public float Weight => chanceToWin;
 
+	// A reward that names no object to check has no requirement.
 	public BaseReward GetRequirement()
 	{
+		if (string.IsNullOrEmpty(reqName))
+		{
+			return null;
+		}
 		return BaseReward.CreateRewardByType(type, 1, reqName, additionalName);
 	}
 }

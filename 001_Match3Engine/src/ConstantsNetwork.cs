@@ -25,6 +25,7 @@ public static class ConstantsNetwork
     public const string ADVERTISING = "advertising";
     public const string EVENTS = "events.list.authorize";
     public const string EVENTS_CALENDAR = "events.calendar";
+    public const string DAILY_CHALLENGES = "challenges.list";
     public const string INVITATIONS = "invitations";
     public const string PN_REWARDS = "pnrewards";
     public const string FB_NOTIFICATIONS         = "notifications.enqueue";

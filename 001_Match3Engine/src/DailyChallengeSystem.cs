@@ -63,10 +63,15 @@ public class DailyChallengeSystem : IGameUnit
 
 	private void LoadDailyChallengesFromServer()
 	{
+		MonoSingleton<Assets.Scripts.Server.Server>.Instance.GetDailyChallenges(OnGotDailyChallenges);
 	}
 
 	private void LoadFromServerByEvent()
 	{
+		if (GameServer.Instance.IsOnline())
+		{
+			LoadDailyChallengesFromServer();
+		}
 	}
 
 	public Dictionary<string, DailyChallenge> GetDailyChallenges()
@@ -507,6 +512,8 @@ public class DailyChallengeSystem : IGameUnit
 			}
 			else
 			{
+				// The reward is given once; a reward's cutscene is followed by the progress popup (OnQuestCompleted).
+				_canShowProgressPopUp = !string.IsNullOrEmpty(curChallengeRD.questToPlay);
 				BaseReward bReward = BaseReward.CreateRewardByType(curChallengeRD.type, curChallengeRD.amount, curChallengeRD.reqName, curChallengeRD.additionalName);
 				bReward.ReceiveReward(default(RecieveRewardData));
 				MonoSingleton<GameController>.Instance.GardenSceneGameEventsQueue.Enqueue(new ShowPopupGameEvent<UIChallengeRewardPopUp>("ChallengeRewardPopup", delegate(UIChallengeRewardPopUp x)
@@ -528,7 +535,18 @@ public class DailyChallengeSystem : IGameUnit
 		}
 	}
 
+	// The challenges come from the game server once it is online; a level won while the current
+	// challenge is played moves it on.
 	public void OnGameEvent(GameEventArgs args)
 	{
+		if (args.eventType == GameEventType.ConnectionStatusChanged)
+		{
+			LoadFromServerByEvent();
+		}
+		else if (args.eventType == GameEventType.LevelCompleted && GetCurrentPlayingChallenge() != null && GetCurrentPlayingChallenge().CurrentState == DailyChallengeState.Progress)
+		{
+			OnLevelFinished();
+			MonoSingleton<StorageController>.Instance.SaveAll(immediately: false);
+		}
 	}
 }

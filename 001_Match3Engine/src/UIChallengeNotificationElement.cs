@@ -4,9 +4,10 @@
  */
 using TMPro;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public class UIChallengeNotificationElement : MonoBehaviour
+public class UIChallengeNotificationElement : MonoBehaviour, IPointerClickHandler
 {
     public Image defaultIcon;
     public Image specialIcon;
@@ -18,5 +19,11 @@ public class UIChallengeNotificationElement : MonoBehaviour
     {
         UIChallengesProgressPopup window = UIMainController.Instance.GetWindow<UIChallengesProgressPopup>(UIWindowType.ChallengeProgressPopup.ToString());
         window.OpenWindow();
+    }
+
+    // The element is the button: a click on it opens the popup.
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        OnButtonClick();
     }
 }

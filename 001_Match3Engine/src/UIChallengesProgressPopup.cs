@@ -52,6 +52,13 @@ public class UIChallengesProgressPopup : UIPopupWindow
 	private Sprite[] _tracks;
 	#endregion
 
+	// The play button starts the challenge's next level.
+	protected override void CreateWindow()
+	{
+		base.CreateWindow();
+		playButton.AddComponent<Button>().onClick.AddListener(OpenStartMatch3Window);
+	}
+
 	public void SetData(DailyChallenge dc, bool fromM3 = false)
 	{
 		_challenge = dc;

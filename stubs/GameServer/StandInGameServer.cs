@@ -2,7 +2,8 @@
 // server on a free port of 127.0.0.1 that answers each method in the server's envelope
 // {"status":"ok","data":...} with a plain working answer. A login gives an account id (one for each
 // credential it is given) and a new session; a check gives the server time and the count of friends'
-// messages waiting; the running special events are those of its data (StandInGameServer.Events.cs);
+// messages waiting; the running special events are those of its data (StandInGameServer.Events.cs), the day's
+// challenges those of StandInGameServer.Challenges.cs;
 // other lists are empty; a purchase is never verified as paid. Any other method answers ok with no
 // data, and any other path 404. Start returns the base URL that GAME_SERVER_URL takes; Stop closes it.
 // The server's clock is this machine's, moved on by GAME_SERVER_DAYS days (read at each answer), so that
@@ -110,6 +111,8 @@ namespace GameServerStandIn
                     return Ok(Empty);
                 case "events.list.authorize":
                     return Ok(RunningEvents());
+                case "challenges.list":
+                    return Ok(DaysChallenges());
                 default:
                     object teams;
                     if (TryTeams(method, authorization, request, out teams)) return teams;

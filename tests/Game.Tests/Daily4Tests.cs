@@ -2,7 +2,10 @@
 // them: one test a job, then the rules they rest on (a day in a row and a missed day, ...).
 using System;
 using System.Linq;
+using Assets.Scripts.Core;
+using Match3Engine;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -12,7 +15,7 @@ namespace Game.Tests
     {
         private readonly GameServerStandIn.StandInGameServer _server = new GameServerStandIn.StandInGameServer();
 
-        public Daily4Tests()
+        public Daily4Tests() : base(match3Scene: true)
         {
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Start());
         }
@@ -92,6 +95,69 @@ namespace Game.Tests
             RunFramesUntil(() => BonusOpen);
             Assert.Equal(1, bonus.CurrentDay);
             Assert.Equal(0, bonus.LastRewardDay);
+        }
+    
+        // The start with the day's bonus taken out of the way (closed), and the day's challenges come.
+        private static DailyChallenge StartWithChallenge()
+        {
+            StartGame();
+            RunFramesUntil(() => BonusOpen);
+            Dialogs.GetDialogByName<DailyBonusDialog>(UIConstants.DIALOG_DAILY_BONUS).Close();
+            RunFramesUntil(() => GameController.Instance.DailyChallenges.GetCurrentPlayingChallenge() != null);
+            return GameController.Instance.DailyChallenges.GetCurrentPlayingChallenge();
+        }
+
+        // The challenge's next level from its popup's play button, won.
+        private static void WinChallengeLevel()
+        {
+            UIMainController.Instance.GetWindow<UIGameWindow>("GameUI").notificationsPanel.challengeNotificationElement.OnButtonClick();
+            var popup = UIMainController.Instance.GetWindow<UIChallengesProgressPopup>("ChallengeProgressPopup");
+            popup.playButton.GetComponent<Button>().onClick.Invoke();
+            RunFramesUntil(() => SessionAssistant.HasInstance && SessionAssistant.Instance.IsActive);
+            foreach (CollectLevelLogic.CollectingProgressData goal in SessionAssistant.logic.Progress)
+            {
+                while (!goal.IsReached) SessionAssistant.logic.Collect(new CollectItemData { id = goal.id });
+            }
+            EngineHost.Frame();
+            SceneManager.LoadScene("GardenScene");
+            RunFramesUntil(() => SceneManager.GetActiveScene().name == "GardenScene" && UIMainController.Instance.HasWindow("GameUI"));
+            EngineHost.RunFor(0.5f);
+        }
+
+        [Fact]
+        public void TheDaysChallengeShowsWithItsTimeLeft_AndALevelWonMovesItOn()
+        {
+            DailyChallenge challenge = StartWithChallenge();
+            var icon = UIMainController.Instance.GetWindow<UIGameWindow>("GameUI").notificationsPanel.challengeNotificationElement;
+            Assert.True(icon.gameObject.activeSelf);
+            Assert.Matches(@"\d+h \d+m", icon.timerText.text);
+
+            WinChallengeLevel();
+
+            Assert.Equal(1, challenge.GetCurrentMatch3UnlockCount());
+            Assert.True(UIMainController.Instance.GetWindow<UIChallengesProgressPopup>("ChallengeProgressPopup").IsWindowVisible());
+            EngineHost.Reset();
+            Assert.Equal(1, MonoSingleton<StorageController>.Instance.DCHistory.GetItemById("dc_garden").M3Index);
+        }
+    
+        [Fact]
+        public void AChallenge_ItsLastLevelWonGivesItsRewardOnce()
+        {
+            DailyChallenge challenge = StartWithChallenge();
+            WinChallengeLevel();
+            WinChallengeLevel();
+            int coins = GameController.Instance.GetCoins();
+            Assert.False(UIMainController.Instance.HasWindow("ChallengeRewardPopup"));
+
+            WinChallengeLevel();
+
+            Assert.Equal(3, challenge.GetCurrentMatch3UnlockCount());
+            Assert.Equal(coins + 200, GameController.Instance.GetCoins());
+            Assert.True(UIMainController.Instance.GetWindow<UIChallengeRewardPopUp>("ChallengeRewardPopup").IsWindowVisible());
+            SceneManager.LoadScene("GardenScene");
+            RunFramesUntil(() => UIMainController.Instance.HasWindow("GameUI"));
+            EngineHost.RunFor(0.5f);
+            Assert.Equal(coins + 200, GameController.Instance.GetCoins());
         }
     }
 }

@@ -1,6 +1,6 @@
 /*
  * The older client of the game server, for the calls whose answer is read as raw JSON: the
- * special offers and the advertising units. Each posts through the game server's API with the
+ * special offers, the advertising units and the daily challenges. Each posts through the game server's API with the
  * player's session and passes on whether the call succeeded and the text of the answer.
  * IgnoreServerSave and Cheat are the flags that the debug reset and cheat buttons set.
  */
@@ -22,6 +22,11 @@ namespace Assets.Scripts.Server
         public void GetAdvertising(Action<bool, string> callback)
         {
             Post(ConstantsNetwork.ADVERTISING, callback);
+        }
+
+        public void GetDailyChallenges(Action<bool, string> callback)
+        {
+            Post(ConstantsNetwork.DAILY_CHALLENGES, callback);
         }
 
         private void Post(string path, Action<bool, string> callback)
