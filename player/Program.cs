@@ -42,6 +42,9 @@ namespace Player
             // BACKOFFICE_URL=standin: so do the back-office servers' (Dorbero ID and remote configs).
             if (Environment.GetEnvironmentVariable("BACKOFFICE_URL") == "standin")
                 Environment.SetEnvironmentVariable("BACKOFFICE_URL", new BackOfficeServerStandIn.BackOfficeServer().Start());
+            // BATTLE_SERVER_URL=standin: so does the PvP battle server's (a WebSocket server).
+            if (Environment.GetEnvironmentVariable("BATTLE_SERVER_URL") == "standin")
+                Environment.SetEnvironmentVariable("BATTLE_SERVER_URL", new BattleServerStandIn.StandInBattleServer().Start());
             EngineHost.BuildScenes.AddRange(Scenes.Select(s => s.Key));
             EngineHost.SceneStarter = StartScene;
 

@@ -51,11 +51,19 @@ public class GeneralSettings : ScriptableObject
     }
 
     /// <summary>
-    /// The entry of the current environment, or null when the asset lists none for it.
+    /// The entry of the current environment, or null when the asset lists none for it; its webSocketUrl
+    /// is BATTLE_SERVER_URL's when that is set.
     /// </summary>
     public EnvironmentSettings GetCurrentEnvironmentSettings()
     {
-        return environments.Find(x => x.environment == environment);
+        EnvironmentSettings settings = environments.Find(x => x.environment == environment);
+        // BATTLE_SERVER_URL, when set, names the battle server in place of the settings' address.
+        string battleServer = System.Environment.GetEnvironmentVariable("BATTLE_SERVER_URL");
+        if (settings != null && !string.IsNullOrEmpty(battleServer))
+        {
+            settings.webSocketUrl = battleServer;
+        }
+        return settings;
     }
 
     public string GetBaseURL()

@@ -159,5 +159,53 @@ namespace Game.Tests
             EngineHost.RunFor(0.5f);
             Assert.Equal(coins + 200, GameController.Instance.GetCoins());
         }
+    
+        // Two players of the battle server's stand-in: each WServer connects (as WSocket.Example does) and
+        // asks for a battle; both hear that it is made, and a move of one reaches the other, both ways.
+        [Fact]
+        public void TwoPlayersAskingForABattleAreConnected_AndTheirMovesGoBothWays()
+        {
+            var battleServer = new BattleServerStandIn.StandInBattleServer();
+            Environment.SetEnvironmentVariable("BATTLE_SERVER_URL", battleServer.Start());
+            try
+            {
+                StartGame();
+                var first = new WSocket.WServer("10");
+                var second = new WSocket.WServer("20");
+                WSocket.ConnectedToBattle firstBattle = null, secondBattle = null;
+                WSocket.GameStep toFirst = null, toSecond = null;
+                first.Subscribe(new WSocket.Listener<WSocket.ConnectedToBattle>(WSocket.EventConstants.CONNECTED_TO_BATTLE, (l, dto) => firstBattle = dto));
+                second.Subscribe(new WSocket.Listener<WSocket.ConnectedToBattle>(WSocket.EventConstants.CONNECTED_TO_BATTLE, (l, dto) => secondBattle = dto));
+                first.Subscribe(new WSocket.Listener<WSocket.GameStep>(WSocket.EventConstants.GAME_STEP, (l, dto) => toFirst = dto));
+                second.Subscribe(new WSocket.Listener<WSocket.GameStep>(WSocket.EventConstants.GAME_STEP, (l, dto) => toSecond = dto));
+                first.Connect();
+                second.Connect();
+                RunFramesUntil(() => first.IsOpen() && second.IsOpen());
+
+                first.SendMessage(new WSocket.ConnectToBattle(300));
+                System.Threading.Thread.Sleep(100);
+                second.SendMessage(new WSocket.ConnectToBattle(250));
+                RunFramesUntil(() => firstBattle != null && secondBattle != null);
+                Assert.True(firstBattle.isMyTurn);
+                Assert.False(secondBattle.isMyTurn);
+                Assert.Equal("20", firstBattle.opponent.id);
+                Assert.Equal(300, secondBattle.opponent.score);
+
+                first.SendMessage(new WSocket.GameStep(new[] { new WSocket.GameInputEvent("S", 2, 3) { side = 1 } }));
+                RunFramesUntil(() => toSecond != null);
+                second.SendMessage(new WSocket.GameStep(new[] { new WSocket.GameInputEvent("N", 0, 0) }));
+                RunFramesUntil(() => toFirst != null);
+                Assert.Equal("S", toSecond.ie[0].iid);
+                Assert.Equal(3, toSecond.ie[0].y);
+                Assert.Equal("N", toFirst.ie[0].iid);
+                first.Close();
+                second.Close();
+            }
+            finally
+            {
+                battleServer.Stop();
+                Environment.SetEnvironmentVariable("BATTLE_SERVER_URL", null);
+            }
+        }
     }
 }
