@@ -2,9 +2,12 @@
 // server on a free port of 127.0.0.1 that answers each method in the server's envelope
 // {"status":"ok","data":...} with a plain working answer. A login gives an account id (one for each
 // credential it is given) and a new session; a check gives the server time and the count of friends'
-// messages waiting; the running special events are those of its data (StandInGameServer.Events.cs);
+// messages waiting; the running special events are those of its data (StandInGameServer.Events.cs), the day's
+// challenges those of StandInGameServer.Challenges.cs;
 // other lists are empty; a purchase is never verified as paid. Any other method answers ok with no
 // data, and any other path 404. Start returns the base URL that GAME_SERVER_URL takes; Stop closes it.
+// The server's clock is this machine's, moved on by GAME_SERVER_DAYS days (read at each answer), so that
+// a run can stand on a later day.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -88,7 +91,7 @@ namespace GameServerStandIn
                         payments = Empty,
                         requests = CountMessages(authorization, true),
                         gifts = CountMessages(authorization, false),
-                        ts = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
+                        ts = Clock().ToUnixTimeMilliseconds(),
                         m3Tournaments = Empty
                     });
                 case "purchase.verification":
@@ -108,6 +111,8 @@ namespace GameServerStandIn
                     return Ok(Empty);
                 case "events.list.authorize":
                     return Ok(RunningEvents());
+                case "challenges.list":
+                    return Ok(DaysChallenges());
                 default:
                     object teams;
                     if (TryTeams(method, authorization, request, out teams)) return teams;
@@ -130,6 +135,13 @@ namespace GameServerStandIn
             string sid = Guid.NewGuid().ToString("N");
             RememberSession(sid, id);
             return new { id = id.ToString(), sid = sid, country = "", ab = Empty };
+        }
+
+        private static DateTimeOffset Clock()
+        {
+            int days;
+            int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_DAYS"), out days);
+            return DateTimeOffset.UtcNow.AddDays(days);
         }
 
         private static object Ok(object data)

@@ -1,0 +1,211 @@
+// The daily bonus, challenges and tasks, the tournaments and the PvP battle, as the player's start joins
+// them: one test a job, then the rules they rest on (a day in a row and a missed day, ...).
+using System;
+using System.Linq;
+using Assets.Scripts.Core;
+using Match3Engine;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class Daily4Tests : GameStartFixture
+    {
+        private readonly GameServerStandIn.StandInGameServer _server = new GameServerStandIn.StandInGameServer();
+
+        public Daily4Tests() : base(match3Scene: true)
+        {
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Start());
+        }
+
+        public override void Dispose()
+        {
+            _server.Stop();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+            Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", null);
+            base.Dispose();
+        }
+
+        private static void RunFramesUntil(Func<bool> condition)
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (!condition() && watch.Elapsed.TotalSeconds < 30)
+            {
+                EngineHost.Frame();
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+
+        private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
+
+        private static bool BonusOpen => Dialogs.IsDialogueOpened(UIConstants.DIALOG_DAILY_BONUS);
+
+        // The day card whose button waits to be clicked (the day's reward not taken yet).
+        private static Button TakeButton()
+        {
+            var dialog = Dialogs.GetDialogByName<DailyBonusDialog>(UIConstants.DIALOG_DAILY_BONUS);
+            return dialog.container.GetAllItems().Values.Select(x => x.button).Single(x => x.gameObject.activeSelf);
+        }
+
+        // The server's clock moved on by some days, and a check that brings it to the game.
+        private static void ServerDay(int days)
+        {
+            Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", days.ToString());
+            GameServer.Instance.CheckServerForce();
+        }
+
+        [Fact]
+        public void TheFirstStartOfADayOpensTheDailyBonus_AndItsRewardIsTakenOnce()
+        {
+            StartGame();
+            RunFramesUntil(() => BonusOpen);
+            Assert.True(BonusOpen);
+            int coins = GameController.Instance.GetCoins();
+
+            Button take = TakeButton();
+            take.onClick.Invoke();
+            take.onClick.Invoke();
+
+            Assert.Equal(coins + 50, GameController.Instance.GetCoins());
+            Assert.Equal(1, GameController.Instance.DailyBonus.LastRewardDay);
+        }
+
+        [Fact]
+        public void DailyBonus_ADayInARowGivesTheNextDay_AMissedDayStartsAgain()
+        {
+            StartGame();
+            RunFramesUntil(() => BonusOpen);
+            TakeButton().onClick.Invoke();
+            Dialogs.GetDialogByName<DailyBonusDialog>(UIConstants.DIALOG_DAILY_BONUS).Close();
+            DailyBonusController bonus = GameController.Instance.DailyBonus;
+            RunFramesUntil(() => !BonusOpen);
+
+            ServerDay(1);
+            RunFramesUntil(() => BonusOpen);
+            Assert.Equal(2, bonus.CurrentDay);
+            int coins = GameController.Instance.GetCoins();
+            TakeButton().onClick.Invoke();
+            Assert.Equal(coins + 100, GameController.Instance.GetCoins());
+            Dialogs.GetDialogByName<DailyBonusDialog>(UIConstants.DIALOG_DAILY_BONUS).Close();
+            RunFramesUntil(() => !BonusOpen);
+
+            ServerDay(3);
+            RunFramesUntil(() => BonusOpen);
+            Assert.Equal(1, bonus.CurrentDay);
+            Assert.Equal(0, bonus.LastRewardDay);
+        }
+    
+        // The start with the day's bonus taken out of the way (closed), and the day's challenges come.
+        private static DailyChallenge StartWithChallenge()
+        {
+            StartGame();
+            RunFramesUntil(() => BonusOpen);
+            Dialogs.GetDialogByName<DailyBonusDialog>(UIConstants.DIALOG_DAILY_BONUS).Close();
+            RunFramesUntil(() => GameController.Instance.DailyChallenges.GetCurrentPlayingChallenge() != null);
+            return GameController.Instance.DailyChallenges.GetCurrentPlayingChallenge();
+        }
+
+        // The challenge's next level from its popup's play button, won.
+        private static void WinChallengeLevel()
+        {
+            UIMainController.Instance.GetWindow<UIGameWindow>("GameUI").notificationsPanel.challengeNotificationElement.OnButtonClick();
+            var popup = UIMainController.Instance.GetWindow<UIChallengesProgressPopup>("ChallengeProgressPopup");
+            popup.playButton.GetComponent<Button>().onClick.Invoke();
+            RunFramesUntil(() => SessionAssistant.HasInstance && SessionAssistant.Instance.IsActive);
+            foreach (CollectLevelLogic.CollectingProgressData goal in SessionAssistant.logic.Progress)
+            {
+                while (!goal.IsReached) SessionAssistant.logic.Collect(new CollectItemData { id = goal.id });
+            }
+            EngineHost.Frame();
+            SceneManager.LoadScene("GardenScene");
+            RunFramesUntil(() => SceneManager.GetActiveScene().name == "GardenScene" && UIMainController.Instance.HasWindow("GameUI"));
+            EngineHost.RunFor(0.5f);
+        }
+
+        [Fact]
+        public void TheDaysChallengeShowsWithItsTimeLeft_AndALevelWonMovesItOn()
+        {
+            DailyChallenge challenge = StartWithChallenge();
+            var icon = UIMainController.Instance.GetWindow<UIGameWindow>("GameUI").notificationsPanel.challengeNotificationElement;
+            Assert.True(icon.gameObject.activeSelf);
+            Assert.Matches(@"\d+h \d+m", icon.timerText.text);
+
+            WinChallengeLevel();
+
+            Assert.Equal(1, challenge.GetCurrentMatch3UnlockCount());
+            Assert.True(UIMainController.Instance.GetWindow<UIChallengesProgressPopup>("ChallengeProgressPopup").IsWindowVisible());
+            EngineHost.Reset();
+            Assert.Equal(1, MonoSingleton<StorageController>.Instance.DCHistory.GetItemById("dc_garden").M3Index);
+        }
+    
+        [Fact]
+        public void AChallenge_ItsLastLevelWonGivesItsRewardOnce()
+        {
+            DailyChallenge challenge = StartWithChallenge();
+            WinChallengeLevel();
+            WinChallengeLevel();
+            int coins = GameController.Instance.GetCoins();
+            Assert.False(UIMainController.Instance.HasWindow("ChallengeRewardPopup"));
+
+            WinChallengeLevel();
+
+            Assert.Equal(3, challenge.GetCurrentMatch3UnlockCount());
+            Assert.Equal(coins + 200, GameController.Instance.GetCoins());
+            Assert.True(UIMainController.Instance.GetWindow<UIChallengeRewardPopUp>("ChallengeRewardPopup").IsWindowVisible());
+            SceneManager.LoadScene("GardenScene");
+            RunFramesUntil(() => UIMainController.Instance.HasWindow("GameUI"));
+            EngineHost.RunFor(0.5f);
+            Assert.Equal(coins + 200, GameController.Instance.GetCoins());
+        }
+    
+        // Two players of the battle server's stand-in: each WServer connects (as WSocket.Example does) and
+        // asks for a battle; both hear that it is made, and a move of one reaches the other, both ways.
+        [Fact]
+        public void TwoPlayersAskingForABattleAreConnected_AndTheirMovesGoBothWays()
+        {
+            var battleServer = new BattleServerStandIn.StandInBattleServer();
+            Environment.SetEnvironmentVariable("BATTLE_SERVER_URL", battleServer.Start());
+            try
+            {
+                StartGame();
+                var first = new WSocket.WServer("10");
+                var second = new WSocket.WServer("20");
+                WSocket.ConnectedToBattle firstBattle = null, secondBattle = null;
+                WSocket.GameStep toFirst = null, toSecond = null;
+                first.Subscribe(new WSocket.Listener<WSocket.ConnectedToBattle>(WSocket.EventConstants.CONNECTED_TO_BATTLE, (l, dto) => firstBattle = dto));
+                second.Subscribe(new WSocket.Listener<WSocket.ConnectedToBattle>(WSocket.EventConstants.CONNECTED_TO_BATTLE, (l, dto) => secondBattle = dto));
+                first.Subscribe(new WSocket.Listener<WSocket.GameStep>(WSocket.EventConstants.GAME_STEP, (l, dto) => toFirst = dto));
+                second.Subscribe(new WSocket.Listener<WSocket.GameStep>(WSocket.EventConstants.GAME_STEP, (l, dto) => toSecond = dto));
+                first.Connect();
+                second.Connect();
+                RunFramesUntil(() => first.IsOpen() && second.IsOpen());
+
+                first.SendMessage(new WSocket.ConnectToBattle(300));
+                System.Threading.Thread.Sleep(100);
+                second.SendMessage(new WSocket.ConnectToBattle(250));
+                RunFramesUntil(() => firstBattle != null && secondBattle != null);
+                Assert.True(firstBattle.isMyTurn);
+                Assert.False(secondBattle.isMyTurn);
+                Assert.Equal("20", firstBattle.opponent.id);
+                Assert.Equal(300, secondBattle.opponent.score);
+
+                first.SendMessage(new WSocket.GameStep(new[] { new WSocket.GameInputEvent("S", 2, 3) { side = 1 } }));
+                RunFramesUntil(() => toSecond != null);
+                second.SendMessage(new WSocket.GameStep(new[] { new WSocket.GameInputEvent("N", 0, 0) }));
+                RunFramesUntil(() => toFirst != null);
+                Assert.Equal("S", toSecond.ie[0].iid);
+                Assert.Equal(3, toSecond.ie[0].y);
+                Assert.Equal("N", toFirst.ie[0].iid);
+                first.Close();
+                second.Close();
+            }
+            finally
+            {
+                battleServer.Stop();
+                Environment.SetEnvironmentVariable("BATTLE_SERVER_URL", null);
+            }
+        }
+    }
+}
