@@ -145,13 +145,16 @@ namespace Game.Tests
         {
             DailyChallenge challenge = StartWithChallenge();
             WinChallengeLevel();
+            int levelCoins = GameController.Instance.GetCoins();
             WinChallengeLevel();
             int coins = GameController.Instance.GetCoins();
+            levelCoins = coins - levelCoins;
             Assert.False(UIMainController.Instance.HasWindow("ChallengeRewardPopup"));
 
             WinChallengeLevel();
 
             Assert.Equal(3, challenge.GetCurrentMatch3UnlockCount());
+            coins += levelCoins;
             Assert.Equal(coins + 200, GameController.Instance.GetCoins());
             Assert.True(UIMainController.Instance.GetWindow<UIChallengeRewardPopUp>("ChallengeRewardPopup").IsWindowVisible());
             SceneManager.LoadScene("GardenScene");
