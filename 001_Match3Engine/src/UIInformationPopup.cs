@@ -1,7 +1,12 @@
+/*
+ * The information popup (window InformationPopup): an information asset's title and text; a plant's
+ * text, with its pours, hours between pours and reward, stands in UIInformationPopup.Plants.cs, which
+ * waits on the plantation's PlantElement.
+ */
 using UnityEngine;
 using TMPro;
 
-public class UIInformationPopup : UIPopupWindow
+public partial class UIInformationPopup : UIPopupWindow
 {
     public TMP_Text textMesh;
     public TMP_Text titleMesh;
@@ -43,6 +48,9 @@ public class UIInformationPopup : UIPopupWindow
         }
     }
 
+    // A plant's text (UIInformationPopup.Plants.cs, with the plantation).
+    partial void SetPlantationText(string textKey, string contentId);
+
     private void SetText(InformationType informType, string textKey, string contentId)
     {
         switch (informType)
@@ -53,13 +61,7 @@ public class UIInformationPopup : UIPopupWindow
             case InformationType.Pet:
                 break;
             case InformationType.Plantation:
-                PlantElement _plant = MonoSingleton<GameController>.Instance.MagicBox.GetPlantElementByName(contentId);
-
-                if (_plant != null)
-                {
-                    textMesh.text = string.Format(Language.Get(textKey, "Journal"), _plant.pourCount, (_plant.timeBetweenPour / 3600), _plant.rewardCount);
-                }
-                
+                SetPlantationText(textKey, contentId);
                 break;
         }
     }

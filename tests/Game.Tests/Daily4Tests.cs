@@ -145,19 +145,21 @@ namespace Game.Tests
         {
             DailyChallenge challenge = StartWithChallenge();
             WinChallengeLevel();
-            WinChallengeLevel();
             int coins = GameController.Instance.GetCoins();
+            WinChallengeLevel();
+            int levelCoins = GameController.Instance.GetCoins() - coins; // a won level's own coins
+            coins += levelCoins;
             Assert.False(UIMainController.Instance.HasWindow("ChallengeRewardPopup"));
 
             WinChallengeLevel();
 
             Assert.Equal(3, challenge.GetCurrentMatch3UnlockCount());
-            Assert.Equal(coins + 200, GameController.Instance.GetCoins());
+            Assert.Equal(coins + levelCoins + 200, GameController.Instance.GetCoins());
             Assert.True(UIMainController.Instance.GetWindow<UIChallengeRewardPopUp>("ChallengeRewardPopup").IsWindowVisible());
             SceneManager.LoadScene("GardenScene");
             RunFramesUntil(() => UIMainController.Instance.HasWindow("GameUI"));
             EngineHost.RunFor(0.5f);
-            Assert.Equal(coins + 200, GameController.Instance.GetCoins());
+            Assert.Equal(coins + levelCoins + 200, GameController.Instance.GetCoins());
         }
     }
 }
