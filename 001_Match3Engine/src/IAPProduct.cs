@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Assets.Scripts.Core;
 using System.Linq;
 using SimpleJSON;
 
@@ -35,7 +36,7 @@ public class IAPProduct : IIapProduct
 	{
 		Key = data.Key;
 		HistoryKey = string.IsNullOrEmpty( data.HistoryKey ) ? data.Key : data.HistoryKey;
-		RewardsList = new RewardsList( new List<BaseReward>() );
+		RewardsList = data.CreateRewardsList() ?? new RewardsList( new List<BaseReward>() );
 		PriceUSD = data.UsdPrice;
 	}
 
@@ -98,13 +99,18 @@ public class IAPProduct : IIapProduct
 	}
 
 	/// <summary>
-	/// The product was paid and validated: its handler gives what it sells.
+	/// The product was paid and validated: its handler gives what it sells; a product that no offer
+	/// sells (a bank pack) gives its own rewards, and the purchase is kept in the history.
 	/// </summary>
 	public void Consume( bool sandbox )
 	{
 		if ( _handler != null )
 		{
 			_handler.OnProductPurchased( this, sandbox );
+			return;
 		}
+		MonoSingleton<StorageController>.Instance.IAPHistory.AddNewPurchase( this, MonoSingleton<IapController>.Instance.SourceParams, OfferVersion );
+		RewardsList.ReceiveAllRewards( RewardSourceType.Purchase );
+		UIMainController.Instance.NotifyActiveWindows( new UIEventsArgs { eventType = UIEventType.ProductPurchased } );
 	}
 }

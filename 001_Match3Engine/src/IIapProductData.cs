@@ -1,6 +1,7 @@
 /*
  * Configuration of an in-app product. Key is the project id and MobileStoreKey is the store id, so
- * the two can differ. ProductType is a plain string, not the IAPProductType enum.
+ * the two can differ. ProductType is a plain string, not the IAPProductType enum. CreateRewardsList
+ * gives what the product sells (none: the offer that sells it gives its rewards).
  */
 using UnityEngine;
 
@@ -30,4 +31,9 @@ public interface IIapProductData
     /// Product Id that shows in GooglePlay or Apple store
     /// </summary>
     string MobileStoreKey { get; }
+
+    /// <summary>
+    /// The rewards that the product gives, or null where an offer's pack gives them
+    /// </summary>
+    RewardsList CreateRewardsList();
 }

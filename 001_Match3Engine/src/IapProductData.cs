@@ -20,6 +20,9 @@ public class IapProductData : ScriptableObject, IIapProductData
 
     [SerializeField]
     private float _priceUsd;
+
+    [SerializeField]
+    private RewardData[] _rewardsData;
     public string Key { get { return _key; } }
 
     public string ProductType { get { return _type; } }
@@ -29,4 +32,9 @@ public class IapProductData : ScriptableObject, IIapProductData
     public float UsdPrice { get { return _priceUsd; } }
 
     public string MobileStoreKey { get { return _gpKey; } }
+
+    public RewardsList CreateRewardsList()
+    {
+        return _rewardsData == null ? null : new RewardsList(_rewardsData);
+    }
 }

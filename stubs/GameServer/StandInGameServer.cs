@@ -4,7 +4,8 @@
 // credential it is given) and a new session; a check gives the server time and the count of friends'
 // messages waiting; the running special events are those of its data (StandInGameServer.Events.cs), the day's
 // challenges those of StandInGameServer.Challenges.cs;
-// other lists are empty; a purchase is never verified as paid. Any other method answers ok with no
+// other lists are empty; a purchase is verified only when the store's stand-in was paid for its order
+// (StandInStore.IsPaidOrder: the order id of the deposit's receipt). Any other method answers ok with no
 // data, and any other path 404. Start returns the base URL that GAME_SERVER_URL takes; Stop closes it.
 // The server's clock is this machine's, moved on by GAME_SERVER_DAYS days (read at each answer), so that
 // a run can stand on a later day.
@@ -95,7 +96,7 @@ namespace GameServerStandIn
                         m3Tournaments = Empty
                     });
                 case "purchase.verification":
-                    return new { status = "error", message = "purchase not verified", code = 0 };
+                    return IsPaidDeposit(request) ? Ok(new { test = false }) : new { status = "error", message = "purchase not verified", code = 0 };
                 case "offers.list":
                     return Ok(new { segments = Empty, list = Empty, offers = Empty, products = Empty });
                 case "invitations":
@@ -142,6 +143,18 @@ namespace GameServerStandIn
             int days;
             int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_DAYS"), out days);
             return DateTimeOffset.UtcNow.AddDays(days);
+        }
+
+        // The deposit's receipt ({"json": the purchase, "signature"}) names an order that the store was paid for.
+        private static bool IsPaidDeposit(string request)
+        {
+            try
+            {
+                var receipt = Newtonsoft.Json.Linq.JObject.Parse((string)Newtonsoft.Json.Linq.JObject.Parse(request)["receipt"]);
+                var purchase = Newtonsoft.Json.Linq.JObject.Parse((string)receipt["json"]);
+                return UnityEngine.Purchasing.StandInStore.IsPaidOrder((string)purchase["orderId"]);
+            }
+            catch (Exception) { return false; }
         }
 
         private static object Ok(object data)

@@ -27,6 +27,7 @@ namespace Game.Tests
                 LevelLoadController.CurrentLevel = 1;
             }
             EngineHost.SceneStarter = StartScene;
+            ForgetStore();
         }
 
         public virtual void Dispose()
@@ -35,8 +36,19 @@ namespace Game.Tests
             EngineHost.SceneStarter = null;
             if (_match3Scene) SessionAssistant.logic = null;
             MainBootstrapper.IsInitialized = false;
+            ForgetStore();
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
             if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
+        }
+
+        // The payment system keeps the store that a start began in statics for the process's life; each
+        // test is a new start of the game, whose store starts again.
+        internal static void ForgetStore()
+        {
+            foreach (string field in new[] { "_mStoreController", "_mStoreExtensionProvider" })
+            {
+                typeof(MobileStorePaymentSystem).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            }
         }
 
         private bool StartScene(string scene)

@@ -19,6 +19,7 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
             EngineHost.Reset();
+            GameStartFixture.ForgetStore();
         }
 
         public void Dispose()

@@ -2,6 +2,7 @@
 // defined and answers every purchase UNPAID: the listener gets OnPurchaseFailed (PurchasingUnavailable).
 // Only a test sets Paid, which decides per product id that a purchase is paid; then the product gets a
 // receipt and the listener's ProcessPurchase runs. Answers come during the next frame, as from a store.
+// The store keeps the order ids it was paid for: IsPaidOrder answers the game server's verification.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,6 +15,8 @@ namespace UnityEngine.Purchasing
     {
         // Set by tests alone: true for a product id whose purchase is paid. Null (unpaid) otherwise.
         public static Func<string, bool> Paid;
+
+        private static readonly HashSet<string> PaidOrders = new HashSet<string>();
 
         private readonly IStoreListener _listener;
         private readonly List<Product> _pending = new List<Product>();
@@ -53,10 +56,17 @@ namespace UnityEngine.Purchasing
                     return;
                 }
                 product.transactionID = Guid.NewGuid().ToString("N");
+                lock (PaidOrders) PaidOrders.Add(product.transactionID);
                 product.receipt = Receipt(product);
                 if (_listener.ProcessPurchase(new PurchaseEventArgs(product)) == PurchaseProcessingResult.Pending)
                     _pending.Add(product);
             });
+        }
+
+        // Whether the store was paid for that order (the order id of a receipt it gave).
+        public static bool IsPaidOrder(string orderId)
+        {
+            lock (PaidOrders) return orderId != null && PaidOrders.Contains(orderId);
         }
 
         public void ConfirmPendingPurchase(Product product) { _pending.Remove(product); }

@@ -1,0 +1,99 @@
+// The shop as the player's start joins it: the bank (window BankPopup) lists the coin packs of
+// Resources/IAPSettings and sells them through the store, the special offers come from the game
+// server's stand-in; then the rules they rest on (a purchase given once, an offer's end, ...).
+using System;
+using System.Linq;
+using System.Reflection;
+using Assets.Scripts.Core;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class Shop4Tests : GameStartFixture
+    {
+        private readonly GameServerStandIn.StandInGameServer _server = new GameServerStandIn.StandInGameServer();
+
+        public Shop4Tests()
+        {
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Start());
+        }
+
+        public override void Dispose()
+        {
+            StandInStore.Paid = null;
+            _server.Stop();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+            base.Dispose();
+        }
+
+        private static void RunFramesUntil(Func<bool> condition)
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (!condition() && watch.Elapsed.TotalSeconds < 30)
+            {
+                EngineHost.Frame();
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+
+        private static IAPHistory History => MonoSingleton<StorageController>.Instance.IAPHistory;
+
+        // The start, until the offers are in and the store has started; then the bank, as a lot's
+        // purchase short of coins opens it.
+        private static UIBankPopup StartAndOpenBank()
+        {
+            StartInGarden();
+            RunFramesUntil(() => IapController.Instance.GetAvaliableProducts().Count > 0 && GameController.Instance.SpecialOffers.IsOffersReceived());
+            GameController.Instance.MyShop.ShowBankOffersPopUp(null, true);
+            return UIMainController.Instance.GetWindow<UIBankPopup>("BankPopup");
+        }
+
+        private static UIProductBase Pack(UIBankPopup bank, string key)
+        {
+            return bank.GetComponentsInChildren<UIProductBase>().Single(x => x.Origin.Key == key);
+        }
+
+        [Fact]
+        public void TheBankListsTheCoinPacks_AndAnUnpaidPurchaseGivesNothing()
+        {
+            UIBankPopup bank = StartAndOpenBank();
+            Assert.True(bank.IsWindowVisible());
+            Assert.Equal(new[] { "500", "3 000", "7 000" }, bank.GetComponentsInChildren<UIProductBase>().Select(x => x.coinsTextElement.text));
+            int coins = GameController.Instance.GetCoins();
+
+            UIProductBase pack = Pack(bank, "coins_small");
+            pack.GetComponent<Button>().onClick.Invoke();
+            EngineHost.RunFor(0.5f);
+
+            Assert.Equal(coins, GameController.Instance.GetCoins());
+            Assert.False(History.IsProductPurchased(pack.Origin));
+        }
+
+        // Paid, the pack's coins are given once and the purchase is kept; the store's report of the same
+        // purchase again gives nothing, and the next start finds the purchase in the saves.
+        [Fact]
+        public void APaidPurchase_IsGivenOnce_AndKeptInTheHistory()
+        {
+            StandInStore.Paid = id => true;
+            UIBankPopup bank = StartAndOpenBank();
+            int coins = GameController.Instance.GetCoins();
+
+            IAPMobileProduct product = (IAPMobileProduct)Pack(bank, "coins_medium").Origin;
+            Pack(bank, "coins_medium").GetComponent<Button>().onClick.Invoke();
+            RunFramesUntil(() => GameController.Instance.GetCoins() != coins);
+            Assert.Equal(coins + 3000, GameController.Instance.GetCoins());
+            Assert.Equal(1, History.GetPurchaseCount(product));
+
+            var again = (PurchaseEventArgs)Activator.CreateInstance(typeof(PurchaseEventArgs), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { product.MobileProductData }, null);
+            ((IStoreListener)IapController.Instance.PaymentSystem).ProcessPurchase(again);
+            EngineHost.RunFor(0.5f);
+            Assert.Equal(coins + 3000, GameController.Instance.GetCoins());
+
+            EngineHost.Reset();
+            Assert.Equal(1, History.GetPurchaseCount(product));
+        }
+    }
+}
