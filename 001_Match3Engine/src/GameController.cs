@@ -93,6 +93,10 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateSpecialOffersParts();
 
+	partial void OnSpecialOffersGardenLoaded();
+
+	partial void UpdateSpecialOffers();
+
 	partial void OnDailyChallengesLevelChanged(string levelName);
 
 	partial void OnPartsLevelChanged(string levelName);
@@ -185,6 +189,7 @@ public partial class GameController : MonoSingleton<GameController>
 				updateable.Update();
 			}
 		}
+		UpdateSpecialOffers();
 		if (IsLocationState)
 		{
 			GardenSceneGameEventsQueue.Update();
@@ -219,6 +224,7 @@ public partial class GameController : MonoSingleton<GameController>
 		{
 			UIMainController.Instance.MainUIDialog.OpenWindow();
 		}
+		OnSpecialOffersGardenLoaded();
 		OnTeamsGardenLoaded();
 		Action[] actions = _actionsOnGardenLoad.ToArray();
 		_actionsOnGardenLoad.Clear();

@@ -14,6 +14,17 @@ public class IAPProductsStorage
           
         return _dict[data.Key];
     }
+    // A product that an offer brings, made by the offer; one of a key already kept stays.
+    public IIapProduct AddProduct(IIapProduct product)
+    {
+        if (!_dict.ContainsKey(product.Key))
+        {
+            _dict.Add(product.Key, product);
+        }
+
+        return _dict[product.Key];
+    }
+
     public IIapProduct GetItemByProductKey(string productKey)
     {
         if (_dict.ContainsKey(productKey)) 

@@ -62,7 +62,7 @@ public partial class IapController : MonoSingleton<IapController>
 	}
 
 	/// <summary>
-	/// Starts the store with the products known so far, once.
+	/// Starts the store with the products known so far (the special offers' too), once.
 	/// </summary>
 	public void InitializePaymentSystem()
 	{
@@ -71,6 +71,13 @@ public partial class IapController : MonoSingleton<IapController>
 			return;
 		}
 		_initializing = true;
+		if (GameController.HasInstance && GameController.Instance.SpecialOffers != null)
+		{
+			foreach (ISpecialOfferProduct offerProduct in GameController.Instance.SpecialOffers.GetSpecialOffersProducts())
+			{
+				ProductsStorage.AddProduct(new IAPMobileProduct(offerProduct));
+			}
+		}
 		PaymentSystem.InitializePaymentSystem(this);
 	}
 

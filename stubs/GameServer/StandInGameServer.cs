@@ -4,7 +4,7 @@
 // credential it is given) and a new session; a check gives the server time and the count of friends'
 // messages waiting; the running special events are those of its data (StandInGameServer.Events.cs), the day's
 // challenges those of StandInGameServer.Challenges.cs;
-// other lists are empty; a purchase is verified only when the store's stand-in was paid for its order
+// the special offers those of its data (StandInGameServer.Offers.cs); other lists are empty; a purchase is verified only when the store's stand-in was paid for its order
 // (StandInStore.IsPaidOrder: the order id of the deposit's receipt). Any other method answers ok with no
 // data, and any other path 404. Start returns the base URL that GAME_SERVER_URL takes; Stop closes it.
 // The server's clock is this machine's, moved on by GAME_SERVER_DAYS days (read at each answer), so that
@@ -98,7 +98,7 @@ namespace GameServerStandIn
                 case "purchase.verification":
                     return IsPaidDeposit(request) ? Ok(new { test = false }) : new { status = "error", message = "purchase not verified", code = 0 };
                 case "offers.list":
-                    return Ok(new { segments = Empty, list = Empty, offers = Empty, products = Empty });
+                    return Ok(new { segments = Empty, list = SpecialOffers(), offers = Empty, products = Empty });
                 case "invitations":
                     return Ok(new { list = Empty });
                 case "ifriends.list":

@@ -95,5 +95,24 @@ namespace Game.Tests
             EngineHost.Reset();
             Assert.Equal(1, History.GetPurchaseCount(product));
         }
+   
+        // The game server lists a special offer: its popup opens in the garden's queue and the main
+        // window's sale notification shows it; buying it asks the store, which answers unpaid.
+        [Fact]
+        public void TheServersOfferOpensItsPopup_AndTheSaleNotificationShowsIt()
+        {
+            StartInGarden();
+            var game = UIMainController.Instance.GetWindow<UIGameWindow>("GameUI");
+            RunFramesUntil(() => UIMainController.Instance.HasWindow("CoinsSaleOfferPopupcoins_sale") && UIMainController.Instance.GetWindow("CoinsSaleOfferPopupcoins_sale").IsWindowVisible());
+            var popup = UIMainController.Instance.GetWindow<UISpecialOfferPopup>("CoinsSaleOfferPopupcoins_sale");
+            Assert.True(popup.IsWindowVisible());
+            Assert.NotNull(game.notificationsPanel.saleNotificationContainer.GetComponentInChildren<UISaleNotificationElement>());
+            Assert.True(History.IsOfferViewed(GameController.Instance.SpecialOffers.GetByKey("coins_sale")));
+
+            int coins = GameController.Instance.GetCoins();
+            popup.transform.Find("BuyButton").GetComponent<Button>().onClick.Invoke();
+            EngineHost.RunFor(0.5f);
+            Assert.Equal(coins, GameController.Instance.GetCoins());
+        }
     }
 }
