@@ -114,5 +114,41 @@ namespace Game.Tests
             EngineHost.RunFor(0.5f);
             Assert.Equal(coins, GameController.Instance.GetCoins());
         }
+   
+        // A one-time offer paid: its coins are given once, and it is sold no more where it showed.
+        [Fact]
+        public void AOneTimeOfferPaid_IsGivenOnce_AndNoLongerOffered()
+        {
+            StandInStore.Paid = id => true;
+            StartInGarden();
+            RunFramesUntil(() => UIMainController.Instance.HasWindow("CoinsSaleOfferPopupcoins_sale"));
+            SpecialOffer offer = GameController.Instance.SpecialOffers.GetByKey("coins_sale");
+            Assert.True(offer.IsAvailableOnLocation(SpecialOfferLocation.Game));
+            int coins = GameController.Instance.GetCoins();
+
+            offer.Use();
+            RunFramesUntil(() => GameController.Instance.GetCoins() != coins);
+            EngineHost.RunFor(0.5f);
+
+            Assert.Equal(coins + 6000, GameController.Instance.GetCoins());
+            Assert.False(offer.IsAvailableOnLocation(SpecialOfferLocation.Game));
+            Assert.Equal(1, History.Purchases.Single(x => x.ProductKey == "offer_coins_sale").OfferVersion);
+        }
+
+        // An offer lasts until its end time: then it is expired, once, and shown nowhere.
+        [Fact]
+        public void AnOfferEndsAtItsTime()
+        {
+            int now = DateTimeUtils.GetCurrentTime();
+            SpecialOffer lasting = SpecialOffer.CreateSpecialOfferByJSON(SimpleJSON.JSONNode.Parse("{\"id\":\"a\",\"type\":\"store\",\"locations\":[\"Game\"],\"endTime\":" + (now + 3600) + "}"));
+            SpecialOffer ended = SpecialOffer.CreateSpecialOfferByJSON(SimpleJSON.JSONNode.Parse("{\"id\":\"b\",\"type\":\"store\",\"locations\":[\"Game\"],\"endTime\":" + (now - 1) + "}"));
+
+            Assert.False(lasting.CheckExpiredNow());
+            Assert.InRange(lasting.GetSecondsLeft(), 3590, 3600);
+            Assert.Equal(0, ended.GetSecondsLeft());
+            Assert.True(ended.CheckExpiredNow());
+            Assert.False(ended.CheckExpiredNow());
+            Assert.True(ended.Expired);
+        }
     }
 }
