@@ -103,6 +103,9 @@ namespace Game.Tests
             StartGame();
             RunFramesUntil(() => BonusOpen);
             Dialogs.GetDialogByName<DailyBonusDialog>(UIConstants.DIALOG_DAILY_BONUS).Close();
+            // The server's special offer opens its popup in the garden's queue once the store has started.
+            RunFramesUntil(() => UnityEngine.Object.FindObjectsOfType<UIBaseSpecialOfferPopup>().Any(x => x.IsWindowVisible()));
+            foreach (var offer in UnityEngine.Object.FindObjectsOfType<UIBaseSpecialOfferPopup>().Where(x => x.IsWindowVisible())) offer.CloseWindow();
             RunFramesUntil(() => GameController.Instance.DailyChallenges.GetCurrentPlayingChallenge() != null);
             return GameController.Instance.DailyChallenges.GetCurrentPlayingChallenge();
         }
