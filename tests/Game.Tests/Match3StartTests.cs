@@ -44,7 +44,7 @@ namespace Game.Tests
             FieldAssistant field = FieldAssistant.Instance;
             Assert.Equal(36, field.allSlots.Count);
             Assert.Equal(20, SessionAssistant.Instance.MovesCount);
-            Assert.Equal(1, SessionAssistant.Instance.TaskId);
+            Assert.Equal(1, SessionAssistant.logic.GetNeedCollectList(false)[0]);
 
             // The bottom row reads 1 1 2 1 3 4: the player swipes the 2 right, which makes three 1s.
             Vector3 from = FieldCamera.WorldToScreenPoint(field.GetSlot(2, 0).transform.position);

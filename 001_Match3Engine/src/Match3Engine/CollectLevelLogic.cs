@@ -2,9 +2,10 @@
  * The rules of a level whose goals are to collect items: each goal names an item id and how many
  * to collect. Collect counts an item towards its goal while the goal is short; the level is
  * complete when every goal is reached, and finished when it is complete or the moves have run out.
- * Extra moves (bought or rewarded) add to the moves left.
+ * Extra moves (bought or rewarded) add to the moves left. The pieces set off give the level energy.
  */
 using System.Collections.Generic;
+using UnityEngine.Events;
 
 namespace Match3Engine
 {
@@ -92,6 +93,22 @@ namespace Match3Engine
         public bool IsTileNeedForCompleteTarget(int id)
         {
             return _progress.Exists(x => x.id == id && !x.IsReached);
+        }
+
+        /// <summary>
+        /// The energy that the pieces set off have given the level; OnCollectEnergy hears each gift.
+        /// </summary>
+        public int Energy;
+
+        public UnityAction<int> OnCollectEnergy;
+
+        public void CollectEnergy(int count, Chip source)
+        {
+            Energy += count;
+            if (OnCollectEnergy != null)
+            {
+                OnCollectEnergy(count);
+            }
         }
 
         public void AddExtraMoves(int count)

@@ -48,7 +48,7 @@ namespace Match3Engine
 
 		public T GetItem<T>(string key, Vector3 position) where T : Component
 		{
-			zObj = Instantiate(content[key]) as GameObject;
+			zObj = content.ContainsKey(key) ? Instantiate(content[key]) as GameObject : new GameObject(key, typeof(T));
 			zObj.transform.position = position;
 			return zObj.GetComponent<T>();
 		}

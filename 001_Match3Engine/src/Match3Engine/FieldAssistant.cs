@@ -32,6 +32,14 @@ namespace Match3Engine
         }
 
         /// <summary>
+        /// The berries on the board.
+        /// </summary>
+        public List<Berry> allBerries
+        {
+            get { return GetChips<Berry>(); }
+        }
+
+        /// <summary>
         /// The board that this field manager keeps.
         /// </summary>
         public Match3Field Match3Field

@@ -24,16 +24,26 @@ namespace Match3Engine
         public int EventCount;
 
         /// <summary>
-        /// The id of the first goal still short.
+        /// The ids of the goals that are no fruit and no chip's collect id, as the pieces that seek
+        /// them name them. The first commit gives no numbers: these are the project's own, past
+        /// the fruits' colours, the chips' collect ids, CollectItemId and ChipType.
         /// </summary>
-        public int TaskId
+        public enum TaskId
         {
-            get
-            {
-                List<int> need = logic != null ? logic.GetNeedCollectList(false) : null;
-                return need != null && need.Count > 0 ? need[0] : -1;
-            }
+            GRASS = 120,
+            CLEAR_TILE = 121,
+            CAGE = 122,
+            FRUIT_BOX = 123,
+            FRUIT_TREE = 124,
+            COLLECT_BOTTLE = 125,
+            SHOVEL = 126
         }
+
+        /// <summary>
+        /// The fewest chips in a line that make a rocket bomb, and those that make one of two rockets.
+        /// </summary>
+        public const int ROCKET_BOMB_MATCH = 4;
+        public const int DOUBLE_ROCKET_BOMB_MATCH = 5;
 
         private int _matching;
         private int _animate;
@@ -168,9 +178,14 @@ namespace Match3Engine
                 return false;
             }
             HashSet<Chip> matched = new HashSet<Chip>();
+            List<KeyValuePair<Slot, int>> rocketBombs = new List<KeyValuePair<Slot, int>>();
             foreach (List<Chip> solution in solutions)
             {
                 matched.UnionWith(solution);
+                if (solution.Count >= ROCKET_BOMB_MATCH)
+                {
+                    rocketBombs.Add(new KeyValuePair<Slot, int>(solution[0].parentSlot, solution.Count >= DOUBLE_ROCKET_BOMB_MATCH ? 2 : 1));
+                }
             }
             HashSet<Element> near = new HashSet<Element>();
             foreach (Chip chip in matched)
@@ -218,7 +233,26 @@ namespace Match3Engine
                     logic.Collect(data);
                 }
             }
+            foreach (KeyValuePair<Slot, int> made in rocketBombs)
+            {
+                CreateRocketBomb(made.Key, made.Value);
+            }
             return true;
+        }
+
+        /// <summary>
+        /// A line of four or more collapses into a rocket bomb in the slot of its first chip (one
+        /// rocket, two from a line of five or more), unless that slot holds a chip still.
+        /// </summary>
+        private void CreateRocketBomb(Slot slot, int rocketCount)
+        {
+            if (slot == null || slot.GetChip() != null)
+            {
+                return;
+            }
+            BombRocket bomb = FieldAssistant.Instance.GetNewElement<BombRocket>(Constants.BOMB_ROCKET, slot);
+            bomb.id = Bomb.ROCKET_BOMB_ID;
+            bomb.Initialize(rocketCount);
         }
 
         /// <summary>

@@ -242,6 +242,18 @@ namespace Match3Engine
         }
 
         /// <summary>
+        /// A blast on the slot takes a level of its grass, if it has any.
+        /// </summary>
+        public void TryDestroyGrass()
+        {
+            Grass grass = GetSubstrate<Grass>();
+            if (grass != null)
+            {
+                grass.OnExplode();
+            }
+        }
+
+        /// <summary>
         /// The slot's place on the board (x, y).
         /// </summary>
         public Vector2 GetPosition()
