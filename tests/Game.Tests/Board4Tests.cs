@@ -36,6 +36,8 @@ namespace Game.Tests
             EngineHost.Frame();
             FieldAssistant field = FieldAssistant.Instance;
             CollectLevelLogic.CollectingProgressData goal = SessionAssistant.logic.Progress[0];
+            Dish dish = field.GetSlot(0, 5).GetChip<Dish>();
+            Assert.Same(dish, Assert.Single(field.GetItems<Dish>()));
 
             // The bottom row reads 1 1 2 1 3 4 under a 1: the swipe up makes four 1s.
             Pointer(Input.PointerAction.Down, ScreenPoint(2, 0));
@@ -59,6 +61,23 @@ namespace Game.Tests
             Assert.Empty(Object.FindObjectsOfType<Rocket>());
         }
     
+        // A dish blown up leaves the board and the field's cache, and the board's movement id moves on.
+        [Fact]
+        public void ABlastTakesADishOffTheBoard()
+        {
+            FieldAssistant field = FieldAssistant.Instance;
+            field.CreateField(1, 1);
+            Dish dish = field.GetNewElement<Dish>(Constants.JAM, field.GetSlot(0, 0));
+            SessionAssistant.Instance.StartSession(new CollectLevelLogic(10, new CollectLevelLogic.CollectingProgressData[0]));
+
+            Assert.True(BoostManager.Instance.ExplodeSlot(field.GetSlot(0, 0)));
+            EngineHost.Frame();
+
+            Assert.True(dish == null);
+            Assert.Empty(field.GetItems<Dish>());
+            Assert.Equal(1, SessionAssistant.logic.MovementID);
+        }
+
         [Fact]
         public void ALineOfFiveMakesTwoRocketsNotSetOffInItsOwnMoveAndTheBlastTakesTheGrass()
         {

@@ -111,6 +111,17 @@ namespace Match3Engine
             }
         }
 
+        /// <summary>
+        /// Counts the changes of the board's standing pieces (a dish gone): what was worked out
+        /// from the board before is out of date once it has moved on.
+        /// </summary>
+        public int MovementID;
+
+        public void MovementIDChanged()
+        {
+            MovementID++;
+        }
+
         public void AddExtraMoves(int count)
         {
             MovesCount += count;
