@@ -2,7 +2,8 @@
 // four collapses it into a rocket bomb, which a tap sets off (a move): it blows up the slots beside it
 // and sends its rocket at a fruit of the level's goal, which counts. Then the rules they rest on: a
 // line of five makes a bomb of two rockets, which does not go off in the move that made it; its blast
-// takes the grass under it, and both rockets strike.
+// takes the grass under it, and both rockets strike. Level 4's chest stands over four slots, and four
+// hits break it into its items round it; an item that comes down onto a collector is collected.
 using Match3Engine;
 using UnityEngine;
 using Xunit;
@@ -108,6 +109,45 @@ namespace Game.Tests
             Assert.Equal(2, fruits.collected);
             Assert.Empty(Object.FindObjectsOfType<Rocket>());
             Assert.DoesNotContain(field.allSlots, s => s.locked || s.waitChip);
+        }
+    
+        [Fact]
+        public void LevelFoursChestBreaksUnderFourHitsIntoItsItemsRoundIt()
+        {
+            StartGame();
+            LevelLoadController.CurrentLevel = 4;
+            SceneLoader.Instance.TryStartMatch3();
+            for (int i = 0; i < 60 && !SessionAssistant.HasInstance; i++) EngineHost.Frame();
+            EngineHost.Frame();
+            FieldAssistant field = FieldAssistant.Instance;
+            CraigsChest chest = field.GetSlot(0, 4).GetChip<CraigsChest>();
+            Assert.True(field.GetSlot(1, 5).locked && field.GetSlot(0, 5).GetChip() == null);
+
+            for (int hit = 0; hit < 4; hit++)
+            {
+                Assert.True(BoostManager.Instance.ExplodeSlot(field.GetSlot(0, 4)));
+                EngineHost.RunFor(0.3f);
+            }
+            EngineHost.RunFor(1f);
+
+            Assert.True(chest == null);
+            Assert.False(field.GetSlot(1, 5).locked);
+            Assert.Equal(4, field.GetChips<CraigsChestItem>().Count + SessionAssistant.logic.Progress[0].collected);
+        }
+
+        [Fact]
+        public void ACollectorTakesTheItemThatComesDownOntoIt()
+        {
+            FieldAssistant field = FieldAssistant.Instance;
+            field.CreateField(1, 2);
+            field.GetNewElement<Collector>(Constants.COLLECTOR, field.GetSlot(0, 0));
+            field.GetNewElement<CraigsChestItem>(Constants.CRAIGs_CHEST_ITEM, field.GetSlot(0, 1));
+            var goal = new CollectLevelLogic.CollectingProgressData { id = 304, need = 1 };
+
+            SessionAssistant.Instance.StartSession(new CollectLevelLogic(10, new[] { goal }));
+
+            Assert.Equal(1, goal.collected);
+            Assert.Empty(field.GetChips<CraigsChestItem>());
         }
     }
 }

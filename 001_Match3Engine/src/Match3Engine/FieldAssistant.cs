@@ -3,7 +3,8 @@
  * special items cached by their type. Gravity lets each chip drop into the empty slot on its slot's
  * gravity side, one cell at a time, until none can move; a chip under a gravity lock stays. Fill
  * drops new chips of the level's colours into the empty slots that have no slot above them, and
- * lets them fall, until the board is full. New elements come from the content's prefabs by name,
+ * lets them fall, until the board is full; a collector takes the collectable piece that comes down
+ * into its slot. New elements come from the content's prefabs by name,
  * else as a blank object holding the element.
  */
 using System;
@@ -288,12 +289,36 @@ namespace Match3Engine
         }
 
         /// <summary>
+        /// Each collector takes the collectable piece that has come down into its slot; true when
+        /// one was taken.
+        /// </summary>
+        private bool CollectDropOuts()
+        {
+            bool collected = false;
+            foreach (Slot slot in allSlots)
+            {
+                Collector collector = slot != null ? slot.GetSubstrate<Collector>() : null;
+                ICollectableItem item = collector != null ? slot.GetChip() as ICollectableItem : null;
+                if (item == null)
+                {
+                    continue;
+                }
+                collector.OnChipInserted(item);
+                collector.TryCollectTarget();
+                collector.OnChipRemoved();
+                collected |= slot.GetChip() == null;
+            }
+            return collected;
+        }
+
+        /// <summary>
         /// Fills the board: new chips of the level's colours drop in at the top of each column
         /// and fall; true when a chip moved or came in.
         /// </summary>
         public bool Fill()
         {
             bool changed = Gravity();
+            changed |= CollectDropOuts();
             bool added = true;
             while (added)
             {

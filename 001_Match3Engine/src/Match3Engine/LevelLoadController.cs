@@ -231,7 +231,14 @@ namespace Match3Engine
                 return null;
             }
             var make = typeof(FieldAssistant).GetMethod("GetNewElement", new[] { typeof(string), typeof(Element) }).MakeGenericMethod(type);
-            return (Element)make.Invoke(FieldAssistant.Instance, new object[] { name, parent });
+            Element element = (Element)make.Invoke(FieldAssistant.Instance, new object[] { name, parent });
+            // A piece that readies itself for its level (a chest's hits, a dish's collect id) does it here.
+            var initialize = type.GetMethod("Initialize", Type.EmptyTypes);
+            if (initialize != null)
+            {
+                initialize.Invoke(element, null);
+            }
+            return element;
         }
 
         private static List<CollectLevelLogic.CollectingProgressData> GetGoals(FieldDataSO fieldData)

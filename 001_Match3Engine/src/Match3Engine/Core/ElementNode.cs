@@ -1,7 +1,8 @@
 /*
  * The tree that board elements form: a slot holds its substrates and its chip, a chip holds the
  * abilities laid over it (ice, locks). Each node keeps its children in order, bottom first; an
- * inserted element is parented to the node's transform and sits at its position. GetChild<T> looks
+ * inserted element is parented to the node's transform and sits at its position; a removed element
+ * hears OnRemoved with the node it left (a big chip frees the slots it covered). GetChild<T> looks
  * through the whole subtree, depth first, and returns the first or, with last, the last element of
  * that type.
  */
@@ -79,7 +80,7 @@ namespace Match3Engine.Core
             {
                 element.Parent = null;
             }
-            OnRemoved(element);
+            element.OnRemoved(this);
         }
 
         public override void Insert(Element element, int index = 0)
