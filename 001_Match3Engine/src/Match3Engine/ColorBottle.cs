@@ -5,7 +5,7 @@
  */
 namespace Match3Engine
 {
-    public class ColorBottle : Chip
+    public class ColorBottle : Chip, ITargetAnalyzer
     {
         public int TargetColor;
 
