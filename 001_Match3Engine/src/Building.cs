@@ -120,6 +120,43 @@ public class Building : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Whether the building glows (while its skin is on sale in the customisation window).
+	/// </summary>
+	public bool Glowing { get; private set; }
+
+	public void SetGlowingEnabled(bool enabled)
+	{
+		Glowing = enabled;
+	}
+
+	/// <summary>
+	/// Takes the building back to its first state: not customizable, not built.
+	/// </summary>
+	public void SetDefault()
+	{
+		_customizable = false;
+		SetState(State.Default);
+		Save();
+	}
+
+	/// <summary>
+	/// Buys the skin with its lot's coins (MyShopController); false where it has no lot or the coins
+	/// fall short.
+	/// </summary>
+	public bool UnlockCustomiazation(BuildingSkinOption skin, SourceParameters? sourceParams = null)
+	{
+		ShopElement lot = MonoSingleton<GameController>.Instance.MagicBox.GetShopElementForBuildingSkin(buildingName, skin.Name);
+		if (lot == null || !MonoSingleton<GameController>.Instance.MyShop.HasEnoughtMoney(lot))
+		{
+			return false;
+		}
+		MonoSingleton<GameController>.Instance.MyShop.BuyByCoins(lot);
+		MonoSingleton<GameController>.Instance.MyShop.UnlockElement(lot);
+		skin.Purchased = true;
+		return true;
+	}
+
 	public bool IsDefaultState()
 	{
 		return CurrentState == State.Default;

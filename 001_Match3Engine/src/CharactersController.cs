@@ -1,7 +1,8 @@
 /*
  * The garden's characters, as GameController hands them out (GameController.Characters): finds a
  * character of the loaded scene by its name, stops them all, turns a character's idle life on or
- * off.
+ * off, brings a character into the scene (a pet as a PetCharacter) and takes it away. The characters'
+ * prefabs are not here: a character brought in is a blank object with its character component.
  */
 using CharacterSystem;
 using UnityEngine;
@@ -39,6 +40,31 @@ public class CharactersController
 		if (character != null && character.CharacterAI != null)
 		{
 			character.CharacterAI.Enable(enable);
+		}
+	}
+
+	/// <summary>
+	/// A character of that name made at the point (a pet's lot names a pet).
+	/// </summary>
+	public BaseCharacter CreateCharacterInScene(string characterName, Vector3 position, Vector3 rotation, Transform parent)
+	{
+		GameObject characterObject = new GameObject(characterName);
+		characterObject.transform.SetParent(parent, false);
+		characterObject.transform.position = position;
+		characterObject.transform.eulerAngles = rotation;
+		BaseCharacter character = MonoSingleton<GameController>.Instance.MagicBox.GetPetAnimalByName(characterName) != null
+			? characterObject.AddComponent<PetCharacter>()
+			: characterObject.AddComponent<BaseCharacter>();
+		character.characterName = characterName;
+		return character;
+	}
+
+	public void RemoveCharacterFromScene(string characterName)
+	{
+		BaseCharacter character = GetCharacterByName(characterName);
+		if (character != null)
+		{
+			Object.Destroy(character.gameObject);
 		}
 	}
 }

@@ -91,6 +91,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateCharacters();
 
+	partial void CreatePetsParts();
+
 	partial void CreateSpecialOffersParts();
 
 	partial void OnDailyChallengesLevelChanged(string levelName);
@@ -147,6 +149,7 @@ public partial class GameController : MonoSingleton<GameController>
 		CreateMagicBoxParts();
 		CreateFUEParts();
 		CreateCharacters();
+		CreatePetsParts();
 		CreateSpecialOffersParts();
 		CreateDailyChallengesParts();
 		CreateParts();

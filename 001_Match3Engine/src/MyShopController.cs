@@ -1,7 +1,7 @@
 /*
  * The customisation catalogue's purchases (GameController.MyShop): a lot bought with coins costs its
- * coin price, and an unlocked lot is the player's. Without the coins the bank opens. The story unlocks a
- * lot by its id.
+ * coin price, and an unlocked lot is the player's (kept in the saves by the magic box; a building's skin
+ * is then the building's to wear). Without the coins the bank opens. The story unlocks a lot by its id.
  */
 using UnityEngine;
 
@@ -32,6 +32,37 @@ public class MyShopController
 	public void UnlockElement(ShopElement shopElement)
 	{
 		shopElement.UnlockElementSilent();
+		BuildingCollectionElementBase buildingLot = shopElement as BuildingCollectionElementBase;
+		if (buildingLot != null && buildingLot.Building != null)
+		{
+			BuildingSkinOption skin = buildingLot.GetBuildingSkinOption();
+			if (skin != null)
+			{
+				skin.Purchased = true;
+				buildingLot.Building.TryUpdateCustomization(skin);
+			}
+		}
+		Game.MagicBox.Save();
+	}
+
+	/// <summary>
+	/// The customisation window's purchase: an owned lot is kept; one not owned is bought with its
+	/// coins, or else the bank opens and false is returned.
+	/// </summary>
+	public bool TryUnlockElementFromCustomization(ShopElement shopElement)
+	{
+		if (!shopElement.Locked)
+		{
+			return true;
+		}
+		if (!HasEnoughtMoney(shopElement))
+		{
+			ShowBankOffersPopUp(shopElement, true);
+			return false;
+		}
+		BuyByCoins(shopElement);
+		UnlockElement(shopElement);
+		return true;
 	}
 
 	/// <summary>
@@ -42,7 +73,7 @@ public class MyShopController
 		ShopElement shopElement = Game.MagicBox.GetShopElementById(lotId);
 		if (shopElement != null)
 		{
-			shopElement.UnlockElementSilent();
+			UnlockElement(shopElement);
 		}
 	}
 

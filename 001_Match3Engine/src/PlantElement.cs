@@ -34,6 +34,21 @@ public class PlantElement : BaseLockedObject
 
 	public PlantPourStatus currentPourState;
 
+	public string SpriteName { get; private set; }
+
+	public PlantElement(PlantElementData data)
+	{
+		Id = data.id;
+		ElementName = data.elementName;
+		SpriteName = data.spriteName;
+		questToStartId = data.questToStartId;
+		pourCount = data.pourCount;
+		pourStep = data.pourStep;
+		timeBetweenPour = data.timeBetweenWatering;
+		rewardCount = data.reward;
+		Locked = true;
+	}
+
 	public int CurrentSeedCount
 	{
 		get { return currentSeedLevel + 1; }

@@ -1,16 +1,29 @@
 /*
  * A lot of the customisation catalogue, made from its shop data (UIShopElementData): locked until
  * the player buys or is given it. Its prices are its data's, one a currency. The kinds that
- * customise a building or an animal move the camera to their object and open its customisation.
+ * customise a building or an animal move the camera to their object and open its customisation (the
+ * preview of an owned lot, the purchase of one not owned): the window that lists the lots (the
+ * wardrobe) is told before it opens (BeforePreviewAction) and when it closes (AfterPreviewAction).
  */
 using System;
 using UnityEngine;
 
 public class ShopElement : BaseLockedObject
 {
+	private const string WARDROBE_WINDOW = "Wardrobe";
+
 	public bool skinApplied;
 
 	public UIShopElementData Data { get; private set; }
+
+	public Action BeforePreviewAction;
+
+	public Action<PopupCallbackParameters> AfterPreviewAction;
+
+	/// <summary>
+	/// Whether the lot may be bought now (kept in the saves with its lock).
+	/// </summary>
+	public bool IsAvailable = true;
 
 	public ShopElementType shopElementType
 	{
@@ -20,11 +33,6 @@ public class ShopElement : BaseLockedObject
 	public int SaveId
 	{
 		get { return Data.SaveId; }
-	}
-
-	public string ElementName
-	{
-		get { return Data.elementName; }
 	}
 
 	public string SkinId
@@ -46,6 +54,7 @@ public class ShopElement : BaseLockedObject
 	{
 		Data = shopElementData;
 		Id = shopElementData.id;
+		ElementName = shopElementData.elementName;
 		Locked = true;
 	}
 
@@ -90,5 +99,82 @@ public class ShopElement : BaseLockedObject
 	protected virtual void FocusOnTarget(Action targetReachedCallback = null)
 	{
 		EventHelper.SafeCall(targetReachedCallback);
+	}
+
+	/// <summary>
+	/// The lot's icon clicked in the wardrobe; true where the lot applied changes what is applied.
+	/// </summary>
+	public virtual bool OnIconSkinClick()
+	{
+		return false;
+	}
+
+	public virtual bool IsObjectEnabled()
+	{
+		return true;
+	}
+
+	public virtual void EnableObject()
+	{
+	}
+
+	public virtual void DisableObject()
+	{
+	}
+
+	public virtual void OnCutSceneComplete()
+	{
+	}
+
+	protected virtual void OpenCustomizationForPurchase()
+	{
+	}
+
+	protected virtual void OpenCustomizationForPreview()
+	{
+	}
+
+	protected virtual Vector3 GetTargetPosition()
+	{
+		return Vector3.zero;
+	}
+
+	public bool IsLockedByCondition()
+	{
+		return !IsAvailable;
+	}
+
+	public bool IsPurchaseable()
+	{
+		return CostCoins > 0f;
+	}
+
+	public bool IsPreviewAvaliable()
+	{
+		return IsObjectEnabled();
+	}
+
+	/// <summary>
+	/// Closes the wardrobe that lists the lots, when it is open.
+	/// </summary>
+	protected void CloseContainerWindow()
+	{
+		if (UIMainController.Instance.HasWindow(WARDROBE_WINDOW))
+		{
+			UIBaseWindow window = UIMainController.Instance.GetWindow(WARDROBE_WINDOW);
+			if (window.IsWindowVisible())
+			{
+				window.CloseWindow();
+			}
+		}
+	}
+
+	/// <summary>
+	/// The camera's position that shows the point (the camera keeps its own depth).
+	/// </summary>
+	public static Vector3 CalcTargetPosition(Vector3 position)
+	{
+		CameraController camera = MonoSingleton<GameController>.Instance.GetMainCamera();
+		return new Vector3(position.x, position.y, camera == null ? position.z : camera.transform.position.z);
 	}
 }

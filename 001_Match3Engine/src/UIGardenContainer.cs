@@ -1,4 +1,4 @@
-using UILib;
+
 using UnityEngine;
 using UnityEngine.UI;
 

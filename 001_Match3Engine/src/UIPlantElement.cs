@@ -1,5 +1,3 @@
-using CustomLibrary;
-using Plantation;
 using UnityEngine;
 using UnityEngine.UI;
 

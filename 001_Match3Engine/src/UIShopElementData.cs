@@ -1,6 +1,7 @@
 /*
  * A shop lot's settings asset: its id, kind, save id (the key of its state in the saves), the object
- * and skin that it customises, its art and its prices, one a currency.
+ * and skin that it customises, its art, its prices, one a currency, and
+ * a pet's reward.
  */
 using System;
 using System.Collections.Generic;
@@ -29,4 +30,7 @@ public class UIShopElementData : ScriptableObject
 	public AssetBundleSprite AssetBundleSprite;
 
 	public List<Price> prices = new List<Price>();
+
+	// The coins that an owned pet's icon pays.
+	public int rewardCoins;
 }

@@ -1,8 +1,0 @@
-/*
- * The saves' serializer of a daily challenge's history item (DailyChallengeHistoryItem).
- */
-using GameDevWare.Serialization;
-
-public class DailyChallengeHistoryItemSerializer : ExtendedSaveItemSerializer<DailyChallengeHistoryItem>
-{
-}
