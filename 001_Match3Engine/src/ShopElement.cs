@@ -10,7 +10,7 @@ using UnityEngine;
 
 public class ShopElement : BaseLockedObject
 {
-	private const string WARDROBE_WINDOW = "Wardrobe";
+	private const string WARDROBE_WINDOW = UIConstants.WINDOW_WARDROBE;
 
 	public bool skinApplied;
 

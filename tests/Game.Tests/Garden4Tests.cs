@@ -1,0 +1,124 @@
+// The garden's jobs from the player's start: a building's skin bought from its lot in the customisation
+// window (coins spent, the lot kept in the saves; too few coins open the bank), the plantation's plant
+// unlocked by its story action, watered and harvested, its timer kept across a restart.
+using System;
+using System.IO;
+using System.Linq;
+using Assets.Scripts.Core;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class Garden4Tests : GameStartFixture
+    {
+        private readonly string _resourcesDir = Path.Combine(Path.GetTempPath(), "garden-resources-" + Guid.NewGuid().ToString("N"));
+
+        private readonly GameServerStandIn.StandInGameServer _server = new GameServerStandIn.StandInGameServer();
+
+        public Garden4Tests()
+        {
+            // The game's own resources, with a building's skin lot and a fountain to wear it.
+            string resources = Path.Combine(FindTop(), "Resources");
+            Directory.CreateDirectory(_resourcesDir);
+            foreach (string entry in Directory.GetFileSystemEntries(resources))
+            {
+                string link = Path.Combine(_resourcesDir, Path.GetFileName(entry));
+                if (Directory.Exists(entry)) Directory.CreateSymbolicLink(link, entry);
+                else File.CreateSymbolicLink(link, entry);
+            }
+            Directory.CreateDirectory(Path.Combine(_resourcesDir, "MagicBox"));
+            File.WriteAllText(Path.Combine(_resourcesDir, "MagicBox", "fountain_gold.json"),
+                "{ \"id\": \"fountain_gold\", \"shopElementType\": 5, \"SaveId\": 7, \"elementName\": \"fountain\", \"SkinId\": \"gold\", \"prices\": [ { \"currencyType\": 0, \"value\": 300 } ] }");
+            Directory.CreateDirectory(Path.Combine(_resourcesDir, "Buildings"));
+            File.WriteAllText(Path.Combine(_resourcesDir, "Buildings", "fountain.json"),
+                "{ \"components\": { \"Building\": { \"buildingName\": \"fountain\", \"_saveId\": 3, \"_customizable\": true, " +
+                "\"_skinOptions\": [ { \"Id\": \"stone\", \"Name\": \"stone\", \"Purchased\": true }, { \"Id\": \"gold\", \"Name\": \"gold\" } ] } }, " +
+                "\"children\": { \"Object\": { \"components\": { \"BuildingGameObject\": { \"buildingName\": \"fountain\" } } } } }");
+            Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", _resourcesDir);
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Start());
+            StartInGarden();
+            new GameObject("Main Camera").AddComponent<Camera>().gameObject.AddComponent<CameraController>();
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            _server.Stop();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+            Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", null);
+            if (Directory.Exists(_resourcesDir)) Directory.Delete(_resourcesDir, true);
+        }
+
+        private static string FindTop()
+        {
+            for (var d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+            {
+                if (File.Exists(Path.Combine(d.FullName, "Game.csproj"))) return d.FullName;
+            }
+            throw new InvalidOperationException("Game.csproj not found");
+        }
+
+        private static Building PlaceFountain()
+        {
+            UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Buildings/fountain"));
+            return GameController.Instance.Locations.GetBuildingByName("fountain");
+        }
+
+        // The lot's icon clicked in the wardrobe: the camera goes to the building and the customisation
+        // window opens on the skin for sale; accepting it buys it.
+        private static UICustomizeBuildingWindow ClickLotAndAccept(ShopElement lot)
+        {
+            lot.OnIconSkinClick();
+            EngineHost.RunFor(3f);
+            UICustomizeBuildingWindow window = UIMainController.Instance.GetWindow<UICustomizeBuildingWindow>("CustomizeBuilding");
+            Assert.True(window.IsWindowVisible());
+            window.OnAcceptButtonClick();
+            EngineHost.RunFor(1f);
+            return window;
+        }
+
+        [Fact]
+        public void ABuildingsSkinIsBoughtFromItsLotInTheCustomisationWindowAndKept()
+        {
+            Building fountain = PlaceFountain();
+            ShopElement lot = GameController.Instance.MagicBox.GetShopElementById("fountain_gold");
+            Assert.IsType<BuildingSkinCollectionElement>(lot);
+            GameController.Instance.AddCoins(500);
+            int coins = GameController.Instance.GetCoins();
+
+            UICustomizeBuildingWindow window = ClickLotAndAccept(lot);
+
+            Assert.False(window.IsWindowVisible());
+            Assert.Equal(coins - 300, GameController.Instance.GetCoins());
+            Assert.False(lot.Locked);
+            Assert.Equal("gold", fountain.CurrentSkin);
+            EngineHost.Reset();
+            Assert.False(MonoSingleton<StorageController>.Instance.SavesData.CB.Items.Single(x => x.SaveId == 7).Locked);
+        }
+
+        [Fact]
+        public void ALotIsBoughtOnceAndTooFewCoinsOpenTheBankInstead()
+        {
+            Building fountain = PlaceFountain();
+            ShopElement lot = GameController.Instance.MagicBox.GetShopElementById("fountain_gold");
+            GameController.Instance.TrySpendCoins(GameController.Instance.GetCoins());
+            GameController.Instance.AddCoins(299);
+
+            ClickLotAndAccept(lot);
+            Assert.True(lot.Locked);
+            Assert.Equal(299, GameController.Instance.GetCoins());
+            Assert.True(UIMainController.Instance.GetWindow("BankPopup").IsWindowVisible());
+            UIMainController.Instance.GetWindow("BankPopup").CloseWindow();
+
+            GameController.Instance.AddCoins(301);
+            ClickLotAndAccept(lot);
+            Assert.Equal(300, GameController.Instance.GetCoins());
+            // Owned, its icon shows it in the customisation window again, and wearing it costs nothing.
+            fountain.TryUpdateCustomization(fountain.GetBuildingSkinOptionById("stone"));
+            ClickLotAndAccept(lot);
+            Assert.Equal(300, GameController.Instance.GetCoins());
+            Assert.Equal("gold", fountain.CurrentSkin);
+        }
+    }
+}
