@@ -5,9 +5,17 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
+/*
+ * The garden's plantation (GameController.Plantation): each plantation of the garden shows its plant
+ * (PlantElement) once the story unlocks it; a plant asks for water after its time between pours, is
+ * watered by the server's clock and, watered its count of times, is harvested for its coins (the
+ * garden reward window); its state is kept in the saves by the magic box.
+ */
 public class PlantationController : IGameUnit
 {
 	private const string FINAL_SKIN_NAME = "final";
+
+	private const string GARDEN_REWARD_WINDOW = "GardenRewardWindow";
 
 	private const string PLANT_FRUIT_TREE = "FruitTree";
 	private const string PLANT_WATERMELON = "Watermelon";
@@ -178,6 +186,7 @@ public class PlantationController : IGameUnit
 		plant.lastPourTime = gameServerTimerResult.value;
 		plant.currentPourCount++;
 		plant.currentPourState = plant.currentPourCount >= plant.pourCount ? PlantElement.PlantPourStatus.GetReward : PlantElement.PlantPourStatus.BetweenPour;
+		GameController.Instance.MagicBox.Save();
 
 		RefreshPlantationIcon(plant.currentPourState, plantation);
 		Debug.LogError("MAGIC BOX HAS BEEN DISABLED");
@@ -258,7 +267,7 @@ public class PlantationController : IGameUnit
 			ManagerLocator.Get<IDialogManager>().Open<BaseDialog>("LostConnectionDialog", null, TypeMessage.ActionRequireNetwork);
 			return;
 		}
-		UIGardenRewardWindow uIGardenRewardWindow = null;
+		UIGardenRewardWindow uIGardenRewardWindow = UIMainController.Instance.GetWindow<UIGardenRewardWindow>(GARDEN_REWARD_WINDOW);
 		int reward = plant.rewardCount * plant.CurrentSeedCount;
 		BaseReward baseReward = BaseReward.CreateRewardByType(RewardType.Coins, reward);
 		uIGardenRewardWindow.SetData(baseReward);
@@ -269,6 +278,7 @@ public class PlantationController : IGameUnit
 		uIGardenRewardWindow.OpenPopup(delegate
 		{
 			plant.currentPourCount = 0;
+			GameController.Instance.MagicBox.Save();
 			RefreshPlantation(plantation);
 			UIMainController.Instance.NotifyActiveWindows(new UIEventsPlantArgs
 			{
@@ -313,6 +323,7 @@ public class PlantationController : IGameUnit
 			return;
 		}
 		plant.Locked = false;
+		GameController.Instance.MagicBox.Save();
 	}
 
 	public void RefreshPlantationIcon(PlantElement.PlantPourStatus state, Plantation plantation)
@@ -340,6 +351,7 @@ public class PlantationController : IGameUnit
 		if(plantElementByName != null)
 		{
 			plantElementByName.currentSeedLevel++;
+			GameController.Instance.MagicBox.Save();
 		}
 	}
 

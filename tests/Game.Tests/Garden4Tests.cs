@@ -35,6 +35,10 @@ namespace Game.Tests
                 "{ \"components\": { \"Building\": { \"buildingName\": \"fountain\", \"_saveId\": 3, \"_customizable\": true, " +
                 "\"_skinOptions\": [ { \"Id\": \"stone\", \"Name\": \"stone\", \"Purchased\": true }, { \"Id\": \"gold\", \"Name\": \"gold\" } ] } }, " +
                 "\"children\": { \"Object\": { \"components\": { \"BuildingGameObject\": { \"buildingName\": \"fountain\" } } } } }");
+            Directory.CreateDirectory(Path.Combine(_resourcesDir, "Plantations"));
+            File.WriteAllText(Path.Combine(_resourcesDir, "Plantations", "FruitTree.json"),
+                "{ \"components\": { \"Plantation\": { \"id\": \"FruitTree\", \"buildingName\": \"FruitTree\", \"plants\": [ \"Plant\" ] } }, " +
+                "\"children\": { \"Plant\": { \"components\": { \"Plant\": { } } } } }");
             Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", _resourcesDir);
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Start());
             StartInGarden();
@@ -46,6 +50,7 @@ namespace Game.Tests
             base.Dispose();
             _server.Stop();
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+            Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", null);
             Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", null);
             if (Directory.Exists(_resourcesDir)) Directory.Delete(_resourcesDir, true);
         }
@@ -119,6 +124,77 @@ namespace Game.Tests
             ClickLotAndAccept(lot);
             Assert.Equal(300, GameController.Instance.GetCoins());
             Assert.Equal("gold", fountain.CurrentSkin);
+        }
+
+        // The garden with its plantation as it loads.
+        private static Plantation LoadPlantation()
+        {
+            ServerDay(0);
+            UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Plantations/FruitTree"));
+            GameController.Instance.Plantation.Init();
+            return GameController.Instance.Plantation.GetPlantationById("FruitTree");
+        }
+
+        // The server's clock moved on by some days: the plantation looks at its plants again.
+        private static void ServerDay(int serverDays)
+        {
+            Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", serverDays.ToString());
+            GameServer.Instance.CheckServerForce();
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            long day = DateTimeOffset.UtcNow.AddDays(serverDays).ToUnixTimeSeconds();
+            while ((GameServer.Instance.GetServerTime().status != GameServerTimerStatus.Reliable || Math.Abs(GameServer.Instance.GetServerTime().value - day) > 60) && watch.Elapsed.TotalSeconds < 30)
+            {
+                EngineHost.Frame();
+                System.Threading.Thread.Sleep(5);
+            }
+            GameController.Instance.Plantation.RefreshPlantations();
+        }
+
+        [Fact]
+        public void APlantUnlockedByTheStoryIsWateredGrowsAndIsHarvestedForItsCoins()
+        {
+            Plantation plantation = LoadPlantation();
+            PlantElement plant = GameController.Instance.MagicBox.GetPlantElementByName("FruitTree");
+            Assert.True(plant.Locked);
+
+            new Assets.Scripts.Actions.UnlockPlantationAction { plantationId = "FruitTree" }.Start();
+            Assert.False(plant.Locked);
+            Assert.Equal(PlantElement.PlantPourStatus.NeedWater, plant.currentPourState);
+
+            GameController.Instance.Plantation.PourPlantation(plant, plantation);
+            Assert.Equal(PlantElement.PlantPourStatus.BetweenPour, plant.currentPourState);
+            EngineHost.RunFor(2f);
+            Assert.Equal(Plantation.PlantationGrowingState.Growing, plantation.GrowingState);
+
+            // Watered its count of times (an hour apart), it is harvested for its coins.
+            ServerDay(1);
+            Assert.Equal(PlantElement.PlantPourStatus.NeedWater, plant.currentPourState);
+            GameController.Instance.Plantation.PourPlantation(plant, plantation);
+            Assert.Equal(PlantElement.PlantPourStatus.GetReward, plant.currentPourState);
+            int coins = GameController.Instance.GetCoins();
+            GameController.Instance.Plantation.TakeReward(plant, plantation);
+            Assert.Equal(coins + 50, GameController.Instance.GetCoins());
+        }
+
+        [Fact]
+        public void APlantsTimerIsKeptAcrossARestart()
+        {
+            Plantation plantation = LoadPlantation();
+            PlantElement plant = GameController.Instance.MagicBox.GetPlantElementByName("FruitTree");
+            GameController.Instance.Plantation.UnlockPlantation(plant);
+            GameController.Instance.Plantation.PourPlantation(plant, plantation);
+
+            EngineHost.Reset();
+            StartInGarden();
+            LoadPlantation();
+            plant = GameController.Instance.MagicBox.GetPlantElementByName("FruitTree");
+            Assert.False(plant.Locked);
+            Assert.Equal(1, plant.currentPourCount);
+            Assert.Equal(PlantElement.PlantPourStatus.BetweenPour, plant.currentPourState);
+            Assert.InRange(GameController.Instance.Plantation.GetRemainingTime(plant), 3500, 3600);
+
+            ServerDay(1);
+            Assert.Equal(PlantElement.PlantPourStatus.NeedWater, plant.currentPourState);
         }
     }
 }
