@@ -91,6 +91,8 @@ public partial class GameController : MonoSingleton<GameController>
 
 	partial void CreateCharacters();
 
+	partial void CreatePetsParts();
+
 	partial void CreateSpecialOffersParts();
 
 	partial void OnSpecialOffersGardenLoaded();
@@ -151,6 +153,7 @@ public partial class GameController : MonoSingleton<GameController>
 		CreateMagicBoxParts();
 		CreateFUEParts();
 		CreateCharacters();
+		CreatePetsParts();
 		CreateSpecialOffersParts();
 		CreateDailyChallengesParts();
 		CreateParts();
