@@ -2,7 +2,6 @@
 // server's data (DailyChallenges.json beside this file, built into the stand-in), each running from the
 // start of the server's day to the start of the next ("start" and "end" as yyyy-MM-dd).
 using System;
-using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
@@ -10,11 +9,7 @@ namespace GameServerStandIn
 {
     public sealed partial class StandInGameServer
     {
-        private static readonly Lazy<JArray> Challenges = new Lazy<JArray>(() =>
-        {
-            using (var data = typeof(StandInGameServer).Assembly.GetManifestResourceStream("GameServer.DailyChallenges.json"))
-                return JArray.Parse(new StreamReader(data).ReadToEnd());
-        });
+        private static readonly Lazy<JArray> Challenges = new Lazy<JArray>(() => DataList("DailyChallenges.json"));
 
         private static JToken[] DaysChallenges()
         {

@@ -10,11 +10,14 @@ namespace GameServerStandIn
 {
     public sealed partial class StandInGameServer
     {
-        private static readonly Lazy<JArray> Events = new Lazy<JArray>(() =>
+        private static readonly Lazy<JArray> Events = new Lazy<JArray>(() => DataList("SpecialEvents.json"));
+
+        // A list of the server's data, built into the stand-in from the file of that name beside this one.
+        private static JArray DataList(string file)
         {
-            using (var data = typeof(StandInGameServer).Assembly.GetManifestResourceStream("GameServer.SpecialEvents.json"))
+            using (var data = typeof(StandInGameServer).Assembly.GetManifestResourceStream("GameServer." + file))
                 return JArray.Parse(new StreamReader(data).ReadToEnd());
-        });
+        }
 
         private static JToken[] RunningEvents()
         {

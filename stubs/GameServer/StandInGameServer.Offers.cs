@@ -2,7 +2,6 @@
 // data (SpecialOffers.json beside this file, built into the stand-in), each lasting its lastsSeconds from
 // the server's start (its endTime in Unix seconds), with no segments.
 using System;
-using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
@@ -10,11 +9,7 @@ namespace GameServerStandIn
 {
     public sealed partial class StandInGameServer
     {
-        private static readonly Lazy<JArray> Offers = new Lazy<JArray>(() =>
-        {
-            using (var data = typeof(StandInGameServer).Assembly.GetManifestResourceStream("GameServer.SpecialOffers.json"))
-                return JArray.Parse(new StreamReader(data).ReadToEnd());
-        });
+        private static readonly Lazy<JArray> Offers = new Lazy<JArray>(() => DataList("SpecialOffers.json"));
 
         private readonly long _startedAt = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 

@@ -15,6 +15,8 @@ namespace Game.Tests
 
         private readonly bool _match3Scene;
 
+        private string _ownResources;
+
         protected GameStartFixture(bool match3Scene = false)
         {
             _match3Scene = match3Scene;
@@ -39,6 +41,28 @@ namespace Game.Tests
             ForgetStore();
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
             if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
+            if (_ownResources == null) return;
+            Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", null);
+            if (Directory.Exists(_ownResources)) Directory.Delete(_ownResources, true);
+        }
+
+        // A resources folder of the test's own, for the files that the test ships beside the game's (each
+        // of the game's entries is linked in it); GAME_RESOURCES_DIR points the game at it until the test ends.
+        protected string OwnResources()
+        {
+            if (_ownResources != null) return _ownResources;
+            _ownResources = Path.Combine(Path.GetTempPath(), "game-resources-" + Guid.NewGuid().ToString("N"));
+            var top = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(top.FullName, "Game.csproj"))) top = top.Parent;
+            Directory.CreateDirectory(_ownResources);
+            foreach (string entry in Directory.GetFileSystemEntries(Path.Combine(top.FullName, "Resources")))
+            {
+                string link = Path.Combine(_ownResources, Path.GetFileName(entry));
+                if (Directory.Exists(entry)) Directory.CreateSymbolicLink(link, entry);
+                else File.CreateSymbolicLink(link, entry);
+            }
+            Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", _ownResources);
+            return _ownResources;
         }
 
         // The payment system keeps the store that a start began in statics for the process's life; each

@@ -12,34 +12,24 @@ namespace Game.Tests
 {
     public class Garden4Tests : GameStartFixture
     {
-        private readonly string _resourcesDir = Path.Combine(Path.GetTempPath(), "garden-resources-" + Guid.NewGuid().ToString("N"));
-
         private readonly GameServerStandIn.StandInGameServer _server = new GameServerStandIn.StandInGameServer();
 
         public Garden4Tests()
         {
-            // The game's own resources, with a building's skin lot and a fountain to wear it.
-            string resources = Path.Combine(FindTop(), "Resources");
-            Directory.CreateDirectory(_resourcesDir);
-            foreach (string entry in Directory.GetFileSystemEntries(resources))
-            {
-                string link = Path.Combine(_resourcesDir, Path.GetFileName(entry));
-                if (Directory.Exists(entry)) Directory.CreateSymbolicLink(link, entry);
-                else File.CreateSymbolicLink(link, entry);
-            }
-            Directory.CreateDirectory(Path.Combine(_resourcesDir, "MagicBox"));
-            File.WriteAllText(Path.Combine(_resourcesDir, "MagicBox", "fountain_gold.json"),
+            // A building's skin lot and a fountain to wear it, beside the game's resources.
+            string resourcesDir = OwnResources();
+            Directory.CreateDirectory(Path.Combine(resourcesDir, "MagicBox"));
+            File.WriteAllText(Path.Combine(resourcesDir, "MagicBox", "fountain_gold.json"),
                 "{ \"id\": \"fountain_gold\", \"shopElementType\": 5, \"SaveId\": 7, \"elementName\": \"fountain\", \"SkinId\": \"gold\", \"prices\": [ { \"currencyType\": 0, \"value\": 300 } ] }");
-            Directory.CreateDirectory(Path.Combine(_resourcesDir, "Buildings"));
-            File.WriteAllText(Path.Combine(_resourcesDir, "Buildings", "fountain.json"),
+            Directory.CreateDirectory(Path.Combine(resourcesDir, "Buildings"));
+            File.WriteAllText(Path.Combine(resourcesDir, "Buildings", "fountain.json"),
                 "{ \"components\": { \"Building\": { \"buildingName\": \"fountain\", \"_saveId\": 3, \"_customizable\": true, " +
                 "\"_skinOptions\": [ { \"Id\": \"stone\", \"Name\": \"stone\", \"Purchased\": true }, { \"Id\": \"gold\", \"Name\": \"gold\" } ] } }, " +
                 "\"children\": { \"Object\": { \"components\": { \"BuildingGameObject\": { \"buildingName\": \"fountain\" } } } } }");
-            Directory.CreateDirectory(Path.Combine(_resourcesDir, "Plantations"));
-            File.WriteAllText(Path.Combine(_resourcesDir, "Plantations", "FruitTree.json"),
+            Directory.CreateDirectory(Path.Combine(resourcesDir, "Plantations"));
+            File.WriteAllText(Path.Combine(resourcesDir, "Plantations", "FruitTree.json"),
                 "{ \"components\": { \"Plantation\": { \"id\": \"FruitTree\", \"buildingName\": \"FruitTree\", \"plants\": [ \"Plant\" ] } }, " +
                 "\"children\": { \"Plant\": { \"components\": { \"Plant\": { } } } } }");
-            Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", _resourcesDir);
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Start());
             StartInGarden();
             new GameObject("Main Camera").AddComponent<Camera>().gameObject.AddComponent<CameraController>();
@@ -51,18 +41,8 @@ namespace Game.Tests
             _server.Stop();
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
             Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", null);
-            Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", null);
-            if (Directory.Exists(_resourcesDir)) Directory.Delete(_resourcesDir, true);
         }
 
-        private static string FindTop()
-        {
-            for (var d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-            {
-                if (File.Exists(Path.Combine(d.FullName, "Game.csproj"))) return d.FullName;
-            }
-            throw new InvalidOperationException("Game.csproj not found");
-        }
 
         private static Building PlaceFountain()
         {

@@ -171,41 +171,16 @@ namespace Game.Tests
     // with one lot beside them (its data asset under Resources/MagicBox).
     public class Meta3LotTests : GameStartFixture
     {
-        private readonly string _resourcesDir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "meta3-resources-" + Guid.NewGuid().ToString("N"));
-
         public Meta3LotTests()
         {
-            string resources = System.IO.Path.Combine(FindTop(), "Resources");
-            System.IO.Directory.CreateDirectory(_resourcesDir);
-            foreach (string entry in System.IO.Directory.GetFileSystemEntries(resources))
-            {
-                string link = System.IO.Path.Combine(_resourcesDir, System.IO.Path.GetFileName(entry));
-                if (System.IO.Directory.Exists(entry)) System.IO.Directory.CreateSymbolicLink(link, entry);
-                else System.IO.File.CreateSymbolicLink(link, entry);
-            }
-            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_resourcesDir, "MagicBox"));
-            System.IO.File.WriteAllText(System.IO.Path.Combine(_resourcesDir, "MagicBox", "fountain_gold.json"),
+            string resourcesDir = OwnResources();
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(resourcesDir, "MagicBox"));
+            System.IO.File.WriteAllText(System.IO.Path.Combine(resourcesDir, "MagicBox", "fountain_gold.json"),
                 "{ \"id\": \"fountain_gold\", \"SaveId\": 7, \"prices\": [ { \"currencyType\": 0, \"value\": 300 } ] }");
-            Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", _resourcesDir);
             StartGame();
             Assert.True(MainBootstrapper.IsInitialized);
         }
 
-        public override void Dispose()
-        {
-            base.Dispose();
-            Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", null);
-            if (System.IO.Directory.Exists(_resourcesDir)) System.IO.Directory.Delete(_resourcesDir, true);
-        }
-
-        private static string FindTop()
-        {
-            for (var d = new System.IO.DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-            {
-                if (System.IO.File.Exists(System.IO.Path.Combine(d.FullName, "Game.csproj"))) return d.FullName;
-            }
-            throw new InvalidOperationException("Game.csproj not found");
-        }
 
         [Fact]
         public void TheStorysUnlockLotActionGivesTheLotFreeAndAnUnknownLotIsNoFault()

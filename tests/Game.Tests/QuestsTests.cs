@@ -15,41 +15,16 @@ namespace Game.Tests
 {
     public class QuestsTests : GameStartFixture
     {
-        private readonly string _resourcesDir = Path.Combine(Path.GetTempPath(), "quests-resources-" + Guid.NewGuid().ToString("N"));
-
         public QuestsTests()
         {
-            // The game's own resources, with one catalogue lot beside them.
-            string resources = Path.Combine(FindTop(), "Resources");
-            Directory.CreateDirectory(_resourcesDir);
-            foreach (string entry in Directory.GetFileSystemEntries(resources))
-            {
-                string link = Path.Combine(_resourcesDir, Path.GetFileName(entry));
-                if (Directory.Exists(entry)) Directory.CreateSymbolicLink(link, entry);
-                else File.CreateSymbolicLink(link, entry);
-            }
-            Directory.CreateDirectory(Path.Combine(_resourcesDir, "MagicBox"));
-            File.WriteAllText(Path.Combine(_resourcesDir, "MagicBox", "fountain_gold.json"),
+            // One catalogue lot beside the game's resources.
+            string resourcesDir = OwnResources();
+            Directory.CreateDirectory(Path.Combine(resourcesDir, "MagicBox"));
+            File.WriteAllText(Path.Combine(resourcesDir, "MagicBox", "fountain_gold.json"),
                 "{ \"id\": \"fountain_gold\", \"SaveId\": 7, \"prices\": [ { \"currencyType\": 0, \"value\": 300 } ] }");
-            Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", _resourcesDir);
             StartInGarden();
         }
 
-        public override void Dispose()
-        {
-            base.Dispose();
-            Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", null);
-            if (Directory.Exists(_resourcesDir)) Directory.Delete(_resourcesDir, true);
-        }
-
-        private static string FindTop()
-        {
-            for (var d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-            {
-                if (File.Exists(Path.Combine(d.FullName, "Game.csproj"))) return d.FullName;
-            }
-            throw new InvalidOperationException("Game.csproj not found");
-        }
 
         private static UnlockQuestCondition Condition(string elementId)
         {
