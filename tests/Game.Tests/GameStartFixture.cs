@@ -91,6 +91,18 @@ namespace Game.Tests
             for (int i = 0; i < frames && !MainBootstrapper.IsInitialized; i++) EngineHost.Frame();
         }
 
+        // Frames, in real time too, until the condition holds (a server's answer comes on its own thread),
+        // for at most 30 seconds.
+        internal static void RunFramesUntil(Func<bool> condition)
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (!condition() && watch.Elapsed.TotalSeconds < 30)
+            {
+                EngineHost.Frame();
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+
         // The start, then half a second in the garden.
         protected static void StartInGarden()
         {

@@ -41,15 +41,6 @@ namespace Game.Tests
             }
         }
 
-        private static void RunFramesUntil(Func<bool> condition)
-        {
-            var watch = System.Diagnostics.Stopwatch.StartNew();
-            while (!condition() && watch.Elapsed.TotalSeconds < 30)
-            {
-                EngineHost.Frame();
-                System.Threading.Thread.Sleep(5);
-            }
-        }
 
         private string Post(HttpClient http, string method, string authorization, string body)
         {

@@ -29,15 +29,6 @@ namespace Game.Tests
             base.Dispose();
         }
 
-        private static void RunFramesUntil(Func<bool> condition)
-        {
-            var watch = System.Diagnostics.Stopwatch.StartNew();
-            while (!condition() && watch.Elapsed.TotalSeconds < 30)
-            {
-                EngineHost.Frame();
-                System.Threading.Thread.Sleep(5);
-            }
-        }
 
         private static IAPHistory History => MonoSingleton<StorageController>.Instance.IAPHistory;
 

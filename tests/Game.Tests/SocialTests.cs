@@ -39,15 +39,6 @@ namespace Game.Tests
         }
 
         // Runs frames until the condition holds, giving the stand-in server up to 30 seconds to answer.
-        private static void RunFramesUntil(Func<bool> condition)
-        {
-            var watch = System.Diagnostics.Stopwatch.StartNew();
-            while (!condition() && watch.Elapsed.TotalSeconds < 30)
-            {
-                EngineHost.Frame();
-                System.Threading.Thread.Sleep(5);
-            }
-        }
 
         private AnalyticsController StartAnalytics()
         {
@@ -93,13 +84,13 @@ namespace Game.Tests
                 MonoSingleton<StorageController>.Instance.Load();
                 bool loggedIn = false;
                 GameServer.Instance.UpdateAccountData(() => loggedIn = true);
-                RunFramesUntil(() => loggedIn);
+                GameStartFixture.RunFramesUntil(() => loggedIn);
                 Assert.True(GameServer.Instance.IsOnline());
 
                 Assets.Scripts.Network.DTOs.ConnectFriendResponse friends = null;
                 bool hasNewFriends = true;
                 MonoSingleton<GameController>.Instance.Invite.ConnectFriends((isNew, response) => { hasNewFriends = isNew; friends = response; });
-                RunFramesUntil(() => friends != null);
+                GameStartFixture.RunFramesUntil(() => friends != null);
 
                 Assert.NotNull(friends);
                 Assert.Empty(friends.friends);

@@ -54,15 +54,6 @@ namespace Game.Tests
         public void Statistics(List<PlayerRating.RatingItem> ratingItems, int rating, bool isAuto) { }
 
         // Runs frames until the condition holds, giving the stand-in server up to 30 seconds to answer.
-        private static void RunFramesUntil(Func<bool> condition)
-        {
-            var watch = System.Diagnostics.Stopwatch.StartNew();
-            while (!condition() && watch.Elapsed.TotalSeconds < 30)
-            {
-                EngineHost.Frame();
-                System.Threading.Thread.Sleep(5);
-            }
-        }
 
         // Logs the player in and starts the teams controller, as the garden's load does.
         private static TeamsControllerExtended StartTeams()
@@ -70,10 +61,10 @@ namespace Game.Tests
             MonoSingleton<StorageController>.Instance.Load();
             bool loggedIn = false;
             GameServer.Instance.UpdateAccountData(() => loggedIn = true);
-            RunFramesUntil(() => loggedIn);
+            GameStartFixture.RunFramesUntil(() => loggedIn);
             TeamsControllerExtended teams = GameManager.Managers.TeamsController;
             teams.Init();
-            RunFramesUntil(() => teams.MyTeamState != MyTeamState.Undefined);
+            GameStartFixture.RunFramesUntil(() => teams.MyTeamState != MyTeamState.Undefined);
             Assert.Equal(MyTeamState.NoTeam, teams.MyTeamState);
             return teams;
         }
@@ -98,7 +89,7 @@ namespace Game.Tests
             teams.OnCreateTeam += () => created = true;
 
             teams.CreateTeam("Rose Garden", "roses", 1, TeamType.Open, 3);
-            RunFramesUntil(() => created);
+            GameStartFixture.RunFramesUntil(() => created);
 
             Assert.Equal("Rose Garden", teams.CurrentTeam.Name);
             Assert.Equal(MyTeamState.InTeam, teams.MyTeamState);
@@ -107,12 +98,12 @@ namespace Game.Tests
 
             List<TeamItem> found = null;
             teams.SearchTeamsProvider.Search("rose", x => found = x);
-            RunFramesUntil(() => found != null);
+            GameStartFixture.RunFramesUntil(() => found != null);
             Assert.Equal(teams.CurrentTeam.Id, Assert.Single(found).Id);
 
             GameServerResponseStatus? donated = null;
             teams.DonateTeam(150, x => donated = x);
-            RunFramesUntil(() => donated != null && teams.CurrentTeam.Coins == 150);
+            GameStartFixture.RunFramesUntil(() => donated != null && teams.CurrentTeam.Coins == 150);
             Assert.Equal(GameServerResponseStatus.Ok, donated);
             Assert.Equal(2, teams.CurrentTeam.Level);
         }
@@ -125,11 +116,11 @@ namespace Game.Tests
             EventManager.Instance.AddHandler(this);
             List<TeamItem> available = null;
             teams.AvailableTeamsProvider.Get(x => available = x);
-            RunFramesUntil(() => available != null);
+            GameStartFixture.RunFramesUntil(() => available != null);
 
             teams.teamOpenedTriggerId = TeamsControllerExtended.AnalyticsPopupTriggerId.None;
             Assert.True(teams.JoinRequest(Assert.Single(available)));
-            RunFramesUntil(() => _joinTrigger != null);
+            GameStartFixture.RunFramesUntil(() => _joinTrigger != null);
 
             Assert.Equal("Lilies", teams.CurrentTeam.Name);
             Assert.Equal(2, teams.CurrentTeam.MembersCount);
