@@ -1,7 +1,7 @@
 /*
  * The journal's dialog (UIGameWindow.OpenJournal): its friends page, shown unless the journal's
  * settings switch it off, and its historical photos, both filled from GameController.Journal as it
- * opens.
+ * opens, and its quests page (the quests that the player can take now).
  */
 using UnityEngine;
 
@@ -12,6 +12,8 @@ public class JournalDialog : BaseDialog
 
 	[SerializeField]
 	private UIHistoricalPhotosContainer _historicalPhotosContainer;
+
+	public UIQuestsContainer questsContainer;
 
 	public override void OnCreateDialog()
 	{
@@ -30,5 +32,6 @@ public class JournalDialog : BaseDialog
 			_friendsContainer.UpdateContainer();
 		}
 		_historicalPhotosContainer.UpdateContainer();
+		questsContainer.UpdateContainer();
 	}
 }

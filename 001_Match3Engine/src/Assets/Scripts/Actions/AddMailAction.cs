@@ -1,5 +1,3 @@
-using Assets.Scripts.UI.Dialog;
-
 namespace Assets.Scripts.Actions
 {
 	public class AddMailAction : ScActionBase
@@ -10,7 +8,7 @@ namespace Assets.Scripts.Actions
 
 		Mail _mail;
 
-		DefaultMailDialog _mailDialog;
+		UIBaseMailPopup _mailDialog;
 
 		public override void Start()
 		{
@@ -27,7 +25,7 @@ namespace Assets.Scripts.Actions
 
 		public override void Update()
 		{
-			if (_mailDialog == null || _mailDialog.IsClosed)
+			if (_mailDialog == null || _mailDialog.CurrentState == UIBaseWindow.WindowState.Closed)
 			{
 				Finish();
 			}
@@ -40,7 +38,7 @@ namespace Assets.Scripts.Actions
 				_mail = GameController.Instance.MailSystem.GetMailById(mailId);
 				GameController.Instance.MailSystem.ClaimMail(_mail, true);
 				GameController.Instance.MailSystem.AddMailAndOpen(_mail);
-				_mailDialog = ManagerLocator.Get<IDialogManager>().GetDialogByName<DefaultMailDialog>("DefaultMailDialog");
+				_mailDialog = _mail != null ? UIMainController.Instance.GetWindow<UIBaseMailPopup>(_mail.PrefabName) : null;
 			}
 			else
 				GameController.Instance.MailSystem.AddMail(mailId);
