@@ -21,9 +21,7 @@ namespace Assets.Scripts.Actions
 
         public void HideFUE()
         {
-            BaseDialog fue = ManagerLocator.Get<IDialogManager>().GetDialogByName<BaseDialog>("GameFUEDialog");
-
-            GameFUEDialog gameFue = fue as GameFUEDialog;
+            UIGameFUEWindow gameFue = UIMainController.Instance.HasWindow("GameFUE") ? UIMainController.Instance.GetWindow<UIGameFUEWindow>("GameFUE") : null;
             if (gameFue != null)
             {
                 gameFue.UnloadFUE(stageName);
