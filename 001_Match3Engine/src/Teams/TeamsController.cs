@@ -1,6 +1,7 @@
 /*
  * The base of the teams controller, a settings asset that GameController hosts. Init asks the game
- * server for the player's team and reads an invite link. The player's team (CurrentTeam) and its
+ * server for the player's team once the player has a session (before the login has answered, the
+ * teams button asks again while the state is undefined) and reads an invite link. The player's team (CurrentTeam) and its
  * state come from each answer: Undefined until the server has answered, NoTeam or InTeam after.
  * A team that is gone from an answer while the player had one means the player was removed from it.
  * Creating a team costs createTeamPrice coins, paid once the server has made it; joining an open
@@ -76,7 +77,10 @@ namespace Teams
             Server = new TeamsGameServerInterface(GameServerAPI.Instance);
             currentTeam = null;
             _myTeamState = MyTeamState.Undefined;
-            CheckForMyTeam();
+            if (GameServer.Instance.Account.IsAuthorized(GameServerAuthType.Session))
+            {
+                CheckForMyTeam();
+            }
             TryConnectByDeepLink();
         }
 
