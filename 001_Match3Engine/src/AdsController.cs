@@ -10,7 +10,7 @@ using System.Collections.Generic;
 using Advertising;
 using Assets.Scripts.Core;
 
-public class AdsController
+public partial class AdsController
 {
 	private readonly List<IAdUnit> _units = new List<IAdUnit>();
 
@@ -126,10 +126,15 @@ public class AdsController
 		for (var i = 0; i < _units.Count; i++)
 		{
 			if ((_units[i].Location & location) != 0)
+			{
+				OnUnitFound(_units[i], location);
 				return _units[i];
+			}
 		}
 		return null;
 	}
+
+	partial void OnUnitFound(IAdUnit unit, AdLocation location);
 
 	private bool IsVideoReady(IAdUnit unit)
 	{
