@@ -38,6 +38,8 @@ public class IAPProduct : IIapProduct
 		HistoryKey = string.IsNullOrEmpty( data.HistoryKey ) ? data.Key : data.HistoryKey;
 		RewardsList = data.CreateRewardsList() ?? new RewardsList( new List<BaseReward>() );
 		PriceUSD = data.UsdPrice;
+		IAPProductType type;
+		Type = System.Enum.TryParse( data.ProductType, out type ) ? type : IAPProductType.BankProduct;
 	}
 
 	public IAPProduct( ISpecialOfferProduct specialOfferProduct )

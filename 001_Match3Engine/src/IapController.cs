@@ -91,7 +91,7 @@ public partial class IapController : MonoSingleton<IapController>
 	}
 
 	/// <summary>
-	/// The products that the store has initialized and that are no offer's, for the bank's list.
+	/// The bank's products that the store has initialized (no offer's, no event's), for the bank's list.
 	/// </summary>
 	public List<IAPProduct> GetAvaliableProducts()
 	{
@@ -99,7 +99,7 @@ public partial class IapController : MonoSingleton<IapController>
 		foreach (IIapProduct product in ProductsStorage.GetProducts())
 		{
 			IAPProduct iapProduct = product as IAPProduct;
-			if (iapProduct != null && !iapProduct.IsOfferProduct && iapProduct.IsProductInitialized())
+			if (iapProduct != null && iapProduct.Type == IAPProductType.BankProduct && iapProduct.IsProductInitialized())
 			{
 				products.Add(iapProduct);
 			}

@@ -14,7 +14,7 @@ public class UIPiggyBankPointPopup : UIEventWindow
     [SerializeField]
     protected TMP_Text coinsBalanceText;
 
-    protected Match3AliceDialog uiMatch3Allice;
+    protected UIMatch3AliceWindow uiMatch3Allice;
 
     public override void Init(SpecialEventItem item)
     {
@@ -22,7 +22,7 @@ public class UIPiggyBankPointPopup : UIEventWindow
 
         m_PiggyBankEventItem = (PiggyBankEventItem)item;
 
-        uiMatch3Allice = ManagerLocator.Get<IDialogManager>().GetDialog<Match3AliceDialog>("Match3AliceDialog");
+        uiMatch3Allice = UIMainController.Instance.GetWindow<UIMatch3AliceWindow>("Match3Alice");
         uiMatch3Allice.OnStartPlayingAlice += OnStartPlayingAlliceAnimation;
     }
     private void OnDestroy()
@@ -70,10 +70,10 @@ public class UIPiggyBankPointPopup : UIEventWindow
     {
         base.ClosePopupAccepted();
 
-        var matchDialog = ManagerLocator.Get<IDialogManager>().GetDialog<Match3AliceDialog>("Match3AliceDialog");
+        var matchDialog = UIMainController.Instance.GetWindow<UIMatch3AliceWindow>("Match3Alice");
         matchDialog.HideAlice(true);
 
-        PiggyBankDialog owlDialog = (PiggyBankDialog)m_PiggyBankEventItem.GetSpecialEventPopup();
+        UIPiggyBankPopup owlDialog = (UIPiggyBankPopup)m_PiggyBankEventItem.GetSpecialEventPopup();
         owlDialog.craig.gameObject.SetActive(false);
     }
 
@@ -83,7 +83,7 @@ public class UIPiggyBankPointPopup : UIEventWindow
 
         coinsBalanceText.text = string.Empty;
 
-        PiggyBankDialog owlDialog = (PiggyBankDialog)m_PiggyBankEventItem.GetSpecialEventPopup();
+        UIPiggyBankPopup owlDialog = (UIPiggyBankPopup)m_PiggyBankEventItem.GetSpecialEventPopup();
         owlDialog.craig.gameObject.SetActive(true);
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 
-public class UIPiggyBankPopup : UISpecialEventPopup
+public class UIPiggyBankPopup : SpecialEventDialog
 {
     public TMP_Text coinsText;
     public TMP_Text iapProductInfo;
@@ -22,7 +22,7 @@ public class UIPiggyBankPopup : UISpecialEventPopup
         m_PiggyBankEventItem = (PiggyBankEventItem)m_SpecialEvent;
     }
 
-    public override void CloseWindow()
+    public override void Close()
     {
         openAnimation.Stop();
 
@@ -33,7 +33,7 @@ public class UIPiggyBankPopup : UISpecialEventPopup
 
         openAnimation.Play();
 
-        base.CloseWindow();
+        base.Close();
     }
 
     public override void UpdateElements()
@@ -119,6 +119,7 @@ public class UIPiggyBankPopup : UISpecialEventPopup
             m_PiggyBankPart.EventItem.GetPart<UIEventPart>().CreateWindowIfNotCreated("PiggyBankConfirmDialog");
 
             UIPiggyBankConfirmPopup confirmDialog = UIMainController.Instance.GetWindow<UIPiggyBankConfirmPopup>("PiggyBankConfirmDialog");
+            confirmDialog.Init(m_PiggyBankEventItem);
             confirmDialog.OpenPopup(parameters =>
             {
                 if (parameters.CallbackType == PopupCallbackType.Accepted)

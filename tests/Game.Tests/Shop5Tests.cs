@@ -1,0 +1,151 @@
+// The shop's piggy bank, trigger offers and subscriptions as the player's start joins them (with the game
+// server's stand-in, which lists the piggy bank's event); then the rules they rest on (a purchase given
+// once, the piggy bank's fill).
+using System;
+using System.Linq;
+using Assets.Scripts.Core;
+using Match3Engine;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class Shop5Tests : GameStartFixture
+    {
+        private readonly GameServerStandIn.StandInGameServer _server = new GameServerStandIn.StandInGameServer();
+
+        public Shop5Tests() : base(match3Scene: true)
+        {
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Start());
+        }
+
+        public override void Dispose()
+        {
+            StandInStore.Paid = null;
+            _server.Stop();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+            base.Dispose();
+        }
+
+        private static void RunFramesUntil(Func<bool> condition)
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (!condition() && watch.Elapsed.TotalSeconds < 30)
+            {
+                EngineHost.Frame();
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+
+        private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
+
+        // The start, until the piggy bank's event runs and the store has started; the start's dialogs closed.
+        private static PiggyBankEventItem StartWithPiggyBank()
+        {
+            StartInGarden();
+            RunFramesUntil(() => GameController.Instance.SpecialEvents.GetFirstItem<PiggyBankEventItem>()?.Started == true && IapController.Instance.IsInitialized());
+            foreach (BaseDialog dialog in UnityEngine.Object.FindObjectsOfType<BaseDialog>().Where(x => x.IsOpened)) dialog.Close();
+            EngineHost.RunFor(0.5f);
+            return GameController.Instance.SpecialEvents.GetFirstItem<PiggyBankEventItem>();
+        }
+
+        private static void WinCurrentLevel()
+        {
+            GameManager.Match3Module.CurrentMatch3Getter.LoadCurrentLevel();
+            RunFramesUntil(() => SessionAssistant.HasInstance && SessionAssistant.Instance.IsActive);
+            foreach (CollectLevelLogic.CollectingProgressData goal in SessionAssistant.logic.Progress)
+            {
+                while (!goal.IsReached) SessionAssistant.logic.Collect(new CollectItemData { id = goal.id });
+            }
+            EngineHost.Frame();
+            SceneManager.LoadScene("GardenScene");
+            RunFramesUntil(() => SceneManager.GetActiveScene().name == "GardenScene" && UIMainController.Instance.HasWindow("GameUI"));
+            EngineHost.RunFor(0.5f);
+        }
+
+        private static UIPiggyBankPopup OpenPiggyBank()
+        {
+            UnityEngine.Object.FindObjectOfType<UIPiggyBankSpecialEventIcon>().GetComponent<Button>().onClick.Invoke();
+            RunFramesUntil(() => Dialogs.GetDialogByName<UIPiggyBankPopup>(UIConstants.POPUP_PIGGY_BANK)?.IsOpened == true);
+            return Dialogs.GetDialogByName<UIPiggyBankPopup>(UIConstants.POPUP_PIGGY_BANK);
+        }
+
+        // Job 4: a level won puts its coins into the piggy bank; its icon in the garden opens its popup,
+        // which shows them; breaking it asks the store, which answers unpaid: nothing is given.
+        [Fact]
+        public void AWonLevelFillsThePiggyBank_AndItsIconOpensItsPopup()
+        {
+            PiggyBankEventItem piggyBank = StartWithPiggyBank();
+            Assert.Equal(0, piggyBank.Balance);
+
+            WinCurrentLevel();
+
+            Assert.Equal(200, piggyBank.Balance);
+            UIPiggyBankPopup popup = OpenPiggyBank();
+            Assert.Equal("200", popup.coinsText.text);
+            Assert.False(popup.buyButton.interactable);
+
+            piggyBank.Balance = 1000;
+            popup.UpdateElements();
+            int coins = GameController.Instance.GetCoins();
+            popup.BuyButtonClick();
+            UIMainController.Instance.GetWindow<UIPiggyBankConfirmPopup>(UIConstants.POPUP_PIGGY_BANK_CONFIRM).OnConfirmButtonAction();
+            EngineHost.RunFor(0.5f);
+            Assert.Equal(coins, GameController.Instance.GetCoins());
+            Assert.Equal(1000, piggyBank.Balance);
+        }
+
+        // Paid, breaking the piggy bank gives its coins once, keeps the purchase and empties it; the store's
+        // report of the same purchase again gives nothing.
+        [Fact]
+        public void ThePiggyBankBroken_GivesItsCoinsOnce_AndIsEmptied()
+        {
+            StandInStore.Paid = id => true;
+            PiggyBankEventItem piggyBank = StartWithPiggyBank();
+            piggyBank.Balance = 1200;
+            int coins = GameController.Instance.GetCoins();
+
+            PiggyBankBuyIapEventPart part = piggyBank.GetPart<PiggyBankBuyIapEventPart>(x => x.IsActive);
+            TXN_RESULT result = TXN_RESULT.Pending;
+            part.BuyIapProduct((p, r) => result = r);
+            RunFramesUntil(() => result != TXN_RESULT.Pending);
+
+            Assert.Equal(TXN_RESULT.Completed, result);
+            Assert.Equal(coins + 1200, GameController.Instance.GetCoins());
+            Assert.Equal(0, piggyBank.Balance);
+            Assert.Equal(1, MonoSingleton<StorageController>.Instance.IAPHistory.GetPurchaseCount(part.IapProduct));
+
+            var product = (IAPMobileProduct)part.IapProduct;
+            var again = (PurchaseEventArgs)Activator.CreateInstance(typeof(PurchaseEventArgs), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new object[] { product.MobileProductData }, null);
+            ((IStoreListener)IapController.Instance.PaymentSystem).ProcessPurchase(again);
+            EngineHost.RunFor(0.5f);
+            Assert.Equal(coins + 1200, GameController.Instance.GetCoins());
+            Assert.DoesNotContain(IapController.Instance.GetAvaliableProducts(), x => x.Key == "piggy_bank");
+        }
+
+        // The fill: a level's coins times the active buy part's multiplier, up to the top, only while the
+        // event runs; kept in the event's save.
+        [Fact]
+        public void ThePiggyBankFills_UpToItsTop_WhileItRuns()
+        {
+            PiggyBankEventItem piggyBank = StartWithPiggyBank();
+            var won = new LevelCompletedEventArgs { eventType = GameEventType.LevelCompleted, id = 1, isCompleted = true };
+            piggyBank.Balance = 2900;
+            Assert.False(piggyBank.IsFull);
+            GameController.Instance.RaiseEvent(won);
+            Assert.Equal(3000, piggyBank.Balance);
+            Assert.True(piggyBank.IsFull);
+
+            GameController.Instance.SpecialEvents.UpdateEvents();
+            Assert.Equal(3000, MonoSingleton<StorageController>.Instance.SavesData.SpecialEvents.GetOrCreateById("piggy_bank").progress);
+
+            piggyBank.Balance = 0;
+            piggyBank.EndEvent();
+            GameController.Instance.RaiseEvent(won);
+            Assert.Equal(0, piggyBank.Balance);
+        }
+    }
+}
