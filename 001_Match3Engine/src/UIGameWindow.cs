@@ -6,8 +6,8 @@
  * or a pet, the invitation of friends. The back key does not close it. The members that lead to the
  * town's and the match-3 level's classes stand in UIGameWindow.Town.cs. The top panel shows the
  * player's coins, stars and lives, read as the window opens and kept up by the UI events that
- * GameController sends as they change; the special events' icons are made and refreshed as the
- * events are updated.
+ * GameController sends as they change; the special events' icons are made and refreshed as the window
+ * opens and as the events are updated.
  */
 using System;
 using Match3Engine;
@@ -49,6 +49,7 @@ public partial class UIGameWindow : UIBaseWindow
 		_coinsCountText.text = game.GetCoins().ToString();
 		_starsCountText.text = game.GetStars().ToString();
 		_heartsCountText.text = game.GetHearts().ToString();
+		specialEventPlacements.UpdateIcons();
 	}
 
 	public override void ReceiveUIEvents(UIEventsArgs args)

@@ -84,6 +84,7 @@ namespace Game.Tests
             WinCurrentLevel();
 
             Assert.Equal(200, piggyBank.Balance);
+            Assert.Equal("200", UnityEngine.Object.FindObjectOfType<UIPiggyBankSpecialEventIcon>().coinsInfo.text);
             UIPiggyBankPopup popup = OpenPiggyBank();
             Assert.Equal("200", popup.coinsText.text);
             Assert.False(popup.buyButton.interactable);
