@@ -91,7 +91,7 @@ public partial class IapController : MonoSingleton<IapController>
 	}
 
 	/// <summary>
-	/// The bank's products that the store has initialized (no offer's, no event's), for the bank's list.
+	/// The bank's products that the store has initialized (no offer's, no event's, no subscription), for the bank's list.
 	/// </summary>
 	public List<IAPProduct> GetAvaliableProducts()
 	{
@@ -99,7 +99,8 @@ public partial class IapController : MonoSingleton<IapController>
 		foreach (IIapProduct product in ProductsStorage.GetProducts())
 		{
 			IAPProduct iapProduct = product as IAPProduct;
-			if (iapProduct != null && iapProduct.Type == IAPProductType.BankProduct && iapProduct.IsProductInitialized())
+			if (iapProduct != null && iapProduct.Type == IAPProductType.BankProduct && iapProduct.IsProductInitialized()
+			    && !(iapProduct is IAPMobileProduct mobileProduct && mobileProduct.ProductType == UnityEngine.Purchasing.ProductType.Subscription))
 			{
 				products.Add(iapProduct);
 			}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Core.EventDialogs;
 using Core.GameSubscription;
 using RSG;
 

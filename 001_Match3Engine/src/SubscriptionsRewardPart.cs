@@ -1,8 +1,5 @@
 using UnityEngine;
 using Assets.Scripts.Cutscene;
-using Match3.Engine;
-using Assets.Scripts.Logic;
-using Assets.Scripts.Logic.Rewards;
 
 [NodeGroup("Subscription")]
 public class SubscriptionsRewardPart : EventPart, ISubscriptionsRewardPart

@@ -4,6 +4,7 @@
 using System;
 using System.Linq;
 using Assets.Scripts.Core;
+using Core.GameSubscription;
 using Match3Engine;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -147,6 +148,73 @@ namespace Game.Tests
             piggyBank.EndEvent();
             GameController.Instance.RaiseEvent(won);
             Assert.Equal(0, piggyBank.Balance);
+        }
+
+        private static SubscriptionEvent Subscription => (SubscriptionEvent)GameController.Instance.SpecialEvents.GetSpecialItemById("subscription");
+
+        private static SubscriptionRewardDialog OpenedSubscriptionReward()
+        {
+            RunFramesUntil(() => Dialogs.GetDialogByName<SubscriptionRewardDialog>("SubscriptionRewardDialog")?.IsOpened == true);
+            return Dialogs.GetDialogByName<SubscriptionRewardDialog>("SubscriptionRewardDialog");
+        }
+
+        private static TXN_RESULT BuySubscription()
+        {
+            TXN_RESULT result = TXN_RESULT.Pending;
+            IapController.Instance.BuyProductID(IapController.Instance.ProductsStorage.GetItemByProductKey("subscription_month"), (p, r) => result = r);
+            RunFramesUntil(() => result != TXN_RESULT.Pending);
+            return result;
+        }
+
+        // Job 5: a subscription bought (the store paid) starts its event, whose reward dialog opens by
+        // itself and gives its coins; the same day it gives nothing more.
+        [Fact]
+        public void AnActiveSubscription_GivesItsRewardOnceADay()
+        {
+            StandInStore.Paid = id => true;
+            StartWithPiggyBank();
+            Assert.False(Subscription.Started);
+
+            Assert.Equal(TXN_RESULT.Completed, BuySubscription());
+            int coins = GameController.Instance.GetCoins();
+            GameController.Instance.SpecialEvents.UpdateEvents();
+            Assert.True(Subscription.Started);
+            OpenedSubscriptionReward().transform.Find("AcceptButton").GetComponent<Button>().onClick.Invoke();
+            EngineHost.RunFor(0.5f);
+            Assert.Equal(coins + 300, GameController.Instance.GetCoins());
+            Assert.NotEqual(true, Dialogs.GetDialogByName<SubscriptionRewardDialog>("SubscriptionRewardDialog")?.IsOpened);
+
+            GameController.Instance.SpecialEvents.UpdateEvents();
+            EngineHost.RunFor(0.5f);
+            Assert.NotEqual(true, Dialogs.GetDialogByName<SubscriptionRewardDialog>("SubscriptionRewardDialog")?.IsOpened);
+            Assert.Equal(coins + 300, GameController.Instance.GetCoins());
+        }
+
+        // Unpaid, the subscription is not active: its event does not run and gives nothing. Paid, each new
+        // day (the saved day of the last reward is the day before) gives the reward again.
+        [Fact]
+        public void ASubscription_IsActiveOnlyPaid_AndRewardsEachNewDay()
+        {
+            StartWithPiggyBank();
+            Assert.NotEqual(TXN_RESULT.Completed, BuySubscription());
+            GameController.Instance.SpecialEvents.UpdateEvents();
+            Assert.False(SubscriptionMainManager.Instance.SubscriptionPurchased());
+            Assert.False(Subscription.Started);
+
+            StandInStore.Paid = id => true;
+            BuySubscription();
+            int coins = GameController.Instance.GetCoins();
+            GameController.Instance.SpecialEvents.UpdateEvents();
+            OpenedSubscriptionReward().OnAcceptButtonClick();
+            EngineHost.RunFor(0.5f);
+
+            SpecialEventSaveItem save = MonoSingleton<StorageController>.Instance.SavesData.SpecialEvents.GetOrCreateById("subscription");
+            save.progress -= 1;
+            Subscription.ApplyData(save);
+            GameController.Instance.SpecialEvents.UpdateEvents();
+            OpenedSubscriptionReward().OnAcceptButtonClick();
+            EngineHost.RunFor(0.5f);
+            Assert.Equal(coins + 600, GameController.Instance.GetCoins());
         }
     }
 }

@@ -1,0 +1,34 @@
+/*
+ * The game's subscriptions: the store's products of the subscription kind (IAPSettings' products whose
+ * type is Subscription). A subscription is purchased while the store's receipt of one still has time
+ * left by the game's clock (SubscriptionReceiptProvider); without a receipt it is not.
+ */
+using System;
+using UnityEngine.Purchasing;
+
+namespace Core.GameSubscription
+{
+    public class SubscriptionMainManager : MonoSingleton<SubscriptionMainManager>
+    {
+        private readonly SubscriptionReceiptProvider _receiptProvider = new SubscriptionReceiptProvider();
+
+        public bool SubscriptionPurchased()
+        {
+            if (!IapController.HasInstance)
+            {
+                return false;
+            }
+            DateTime now = DateTimeUtils.GetCurrentTimeUTC();
+            foreach (IIapProduct product in IapController.Instance.ProductsStorage.GetProducts())
+            {
+                IAPMobileProduct mobileProduct = product as IAPMobileProduct;
+                if (mobileProduct != null && mobileProduct.ProductType == ProductType.Subscription && mobileProduct.IsProductInitialized()
+                    && _receiptProvider.GetSubscriptionInfo(mobileProduct.MobileKey, mobileProduct.MobileProductData.receipt).RemainingTime(now) > TimeSpan.Zero)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+    }
+}
