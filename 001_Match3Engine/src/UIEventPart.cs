@@ -18,7 +18,8 @@ public class UIEventPart : EventPart
 
 	private readonly List<string> _openedDialogs = new List<string>();
 
-	private bool _listening;
+	// The dialog manager it listens to: one a start of the game (the asset outlives it).
+	private IDialogManager _listenedManager;
 
 	public Vector2 Position
 	{
@@ -27,12 +28,13 @@ public class UIEventPart : EventPart
 
 	public override void OnInit()
 	{
-		if (_listening)
+		IDialogManager manager = ManagerLocator.Get<IDialogManager>();
+		if (_listenedManager == manager)
 		{
 			return;
 		}
-		_listening = true;
-		ManagerLocator.Get<IDialogManager>().OnCreateDialog += OnCreateDialog;
+		_listenedManager = manager;
+		manager.OnCreateDialog += OnCreateDialog;
 	}
 
 	private void OnCreateDialog(BaseDialog dialog)

@@ -12,6 +12,8 @@ public class UIEventWindowInfo
     [SerializeField]
     private bool m_IsSetAsFirstSibling;
     [SerializeField]
+    private bool m_IsSetAsLastSibling;
+    [SerializeField]
     private bool _autoLoad;
     [SerializeField]
     protected bool m_AutoOpen;
@@ -25,6 +27,7 @@ public class UIEventWindowInfo
     public string WindowId { get { return m_WindowId; } }
     public string RootId { get { return m_RootId; } }
     public bool IsSetAsFirstSibling { get { return m_IsSetAsFirstSibling; } }
+    public bool IsSetAsLastSibling { get { return m_IsSetAsLastSibling; } }
     public bool Active { get { return m_Active; } }
     public bool AutoOpen { get { return m_AutoOpen; } }
     public bool AutoClose { get { return m_AutoClose; } }

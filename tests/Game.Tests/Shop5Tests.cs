@@ -216,5 +216,24 @@ namespace Game.Tests
             EngineHost.RunFor(0.5f);
             Assert.Equal(coins + 600, GameController.Instance.GetCoins());
         }
+
+        // The subscription's promo opens beside the dialog its event names (the piggy bank's popup); its
+        // accept opens the subscription's offer, whose buying asks the store.
+        [Fact]
+        public void TheSubscriptionsPromo_OpensItsOffer()
+        {
+            StartWithPiggyBank();
+            OpenPiggyBank();
+            RunFramesUntil(() => Dialogs.GetDialogByName<SubscriptionsPromoPart>("SubscriptionsPromoDialog")?.IsOpened == true);
+
+            Dialogs.GetDialogByName<SubscriptionsPromoPart>("SubscriptionsPromoDialog").OnAcceptButtonClick();
+            EngineHost.RunFor(0.5f);
+            SubscriptionsDialog offer = Dialogs.GetDialogByName<SubscriptionsDialog>(UIConstants.DIALOG_SUBSCRIPTION_MAIN);
+            Assert.True(offer.IsOpened);
+            offer.OnAcceptButtonClick();
+            EngineHost.RunFor(0.5f);
+            Assert.True(offer.IsOpened);
+            Assert.False(SubscriptionMainManager.Instance.SubscriptionPurchased());
+        }
     }
 }
