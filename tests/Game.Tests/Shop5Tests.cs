@@ -1,4 +1,4 @@
-// The shop's piggy bank, trigger offers and subscriptions as the player's start joins them (with the game
+// The shop's piggy bank and subscriptions as the player's start joins them (with the game
 // server's stand-in, which lists the piggy bank's event); then the rules they rest on (a purchase given
 // once, the piggy bank's fill).
 using System;
