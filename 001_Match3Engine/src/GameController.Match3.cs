@@ -27,4 +27,10 @@ public partial class GameController
 	{
 		get { return Match3ManagerGetter.GetCurrentMatch3Type(); }
 	}
+
+	// The level to play next of that match-3 type (and promo type), from the type's manager.
+	public AdditionalMatch3Data GetMatch3Data(Match3Type type, string promoType)
+	{
+		return Match3ManagerGetter.GetMatch3TypeByType(type).GetMatch3Data(type, promoType);
+	}
 }

@@ -468,6 +468,22 @@ public partial class GameController : MonoSingleton<GameController>
 		return GetMatch3Level() < ResourceManager.GetGameSettings().GetBoosterMinMatch3Level(type);
 	}
 
+	// The boosters chosen before a level (in its pre-level window) for its start.
+	public void SelectBooster(BoosterType type)
+	{
+		_selectedBoosters.Add(type);
+	}
+
+	public bool IsBoosterSelected(BoosterType type)
+	{
+		return _selectedBoosters.Contains(type);
+	}
+
+	public List<BoosterType> GetSelectedBoosters()
+	{
+		return new List<BoosterType>(_selectedBoosters);
+	}
+
 	public void DeselectBooster(BoosterType type)
 	{
 		_selectedBoosters.Remove(type);

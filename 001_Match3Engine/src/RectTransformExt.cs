@@ -2,7 +2,7 @@ using UnityEngine;
 
 public static class RectTransformExt
 {
-    public static Rect GetWorldRect(RectTransform rt, Vector2 canvasScale)
+    public static Rect GetWorldRect(this RectTransform rt, Vector2 canvasScale)
     {
         Vector3[] corners = new Vector3[4];
         rt.GetWorldCorners(corners);

@@ -31,6 +31,8 @@ public class RewardAnimController : MonoSingleton<RewardAnimController>
 
 	private readonly List<Tween> _tweens = new List<Tween>();
 
+	private readonly RewardFlyAnimation _defaultFlyAnim = new RewardFlyAnimation();
+
 	public RectTransform HeartsEndRect
 	{
 		get { return _heartsEndRect; }
@@ -83,6 +85,8 @@ public class RewardAnimController : MonoSingleton<RewardAnimController>
 		int total = Mathf.Max(0, animParams.totalRewardCount);
 		int count = Mathf.Clamp(total, 1, Mathf.Max(1, settings.maxElements));
 		int landed = 0;
+		List<Sequence> flight = new List<Sequence>();
+		_defaultFlyAnim.AllAnimSequencesSet.Add(flight);
 		if (animParams.onFlyingStarted != null)
 		{
 			animParams.onFlyingStarted();
@@ -96,8 +100,10 @@ public class RewardAnimController : MonoSingleton<RewardAnimController>
 			element.transform.SetParent(transform, true);
 			element.transform.position = animParams.startPoint;
 			_flying.Add(element);
-			Tween tween = element.transform.DOMove(animParams.endPoint, duration)
-				.SetDelay(settings.elementsDelay * index)
+			Sequence tween = DOTween.Sequence().SetTarget(element.transform);
+			tween.Append(element.transform.DOMove(animParams.endPoint, duration));
+			flight.Add(tween);
+			tween.SetDelay(settings.elementsDelay * index)
 				.OnComplete(() =>
 				{
 					_flying.Remove(element);
@@ -109,6 +115,7 @@ public class RewardAnimController : MonoSingleton<RewardAnimController>
 					}
 					if (landed == count)
 					{
+						_defaultFlyAnim.AllAnimSequencesSet.Remove(flight);
 						if (animParams.callback != null)
 						{
 							animParams.callback();
@@ -123,8 +130,22 @@ public class RewardAnimController : MonoSingleton<RewardAnimController>
 		}
 	}
 
+	// Plays the flight with copies of that element.
+	public void PlayAnimation(UIFlyingAnimParams animParams, GameObject spawnPrefab)
+	{
+		animParams.spawnPrefab = spawnPrefab;
+		PlayRewardAnimation(animParams);
+	}
+
+	// The flights in play, each its elements' sequences.
+	public RewardFlyAnimation GetDefaultFlyAnim()
+	{
+		return _defaultFlyAnim;
+	}
+
 	public void KillRewardAnimation()
 	{
+		_defaultFlyAnim.AllAnimSequencesSet.Clear();
 		foreach (Tween tween in _tweens)
 		{
 			tween.Kill();

@@ -28,6 +28,10 @@ public class UIImageMaskController : MonoBehaviour, IPointerClickHandler
     [Range(0, 360)]
     public float rotation;
 
+    public bool flipXY;
+    public bool mirrorX;
+    public bool mirrorY;
+
     [Space(5f)] public bool ApplyOnAwake;
 
 
@@ -74,6 +78,9 @@ public class UIImageMaskController : MonoBehaviour, IPointerClickHandler
         mask.material.SetFloat("_MaskSliceX", slice.x);
         mask.material.SetFloat("_MaskSliceY", slice.y);
         mask.material.SetFloat("_MaskRotation", rotation);
+        mask.material.SetFloat("_MaskFlipXY", flipXY ? 1f : 0f);
+        mask.material.SetFloat("_MaskMirrorX", mirrorX ? 1f : 0f);
+        mask.material.SetFloat("_MaskMirrorY", mirrorY ? 1f : 0f);
     }
 
     public void OnPointerClick(PointerEventData eventData)

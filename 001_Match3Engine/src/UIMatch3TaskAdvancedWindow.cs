@@ -2,7 +2,7 @@ using Match3Engine;
 using TMPro;
 using UnityEngine;
 
-public class UIMatch3TaskAdvancedWindow : UIPreLevelWindow {
+public partial class UIMatch3TaskAdvancedWindow : UIPreLevelWindow {
     BaseTaskWindowBehaviour _currentBehaviour;
 
     [SerializeField] TMP_Text _titleTextElement;
@@ -63,9 +63,12 @@ public class UIMatch3TaskAdvancedWindow : UIPreLevelWindow {
         HUDController.Instance.ShowHUD();
         FieldCamera.Instance.ShowField();
         if( LevelLoadController.Instance.SequenceMode == LevelSequenceMod.DailyChallangeMode ) {
-            GameController.Instance.DailyChallenges.ShowFUE( "dc_enter_match3" );
+            ShowDailyChallengeFUE();
         }
     }
+
+    // The daily challenge's tutorial at the level's start (UIMatch3TaskAdvancedWindow.DailyChallenges.cs, with the challenges).
+    partial void ShowDailyChallengeFUE();
 
     #endregion
 

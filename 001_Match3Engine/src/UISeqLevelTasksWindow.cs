@@ -5,7 +5,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class UISeqLevelTasksWindow : UIBaseWindow
+public partial class UISeqLevelTasksWindow : UIBaseWindow
 {
     [SerializeField] private UIBuyBoostersPanel _buyBoostersPanel;
     
@@ -61,8 +61,11 @@ public class UISeqLevelTasksWindow : UIBaseWindow
         
         if (LevelLoadController.Instance.SequenceMode == LevelSequenceMod.DailyChallangeMode)
         {
-            GameController.Instance.DailyChallenges.ShowFUE("dc_enter_match3");
+            ShowDailyChallengeFUE();
         }
     }
+
+    // The daily challenge's tutorial at the level's start (UISeqLevelTasksWindow.DailyChallenges.cs, with the challenges).
+    partial void ShowDailyChallengeFUE();
     #endregion
 }

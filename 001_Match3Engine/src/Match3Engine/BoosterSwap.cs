@@ -1,6 +1,5 @@
 using System.Collections;
 using Assets.Scripts.Core;
-using Assets.Scripts.UI.Windows;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -153,7 +153,8 @@ namespace Match3Engine
 
         private void Start()
         {
-            if (currLevelData == null)
+            // In the garden (whose pre-level window asks for a level's goals) no level loads.
+            if (currLevelData == null && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != GameConstants.GARDEN_SCENE)
             {
                 LoadCurrLevel();
             }

@@ -97,6 +97,8 @@ public partial class SavesData : IMainSavesData
         var data = new SavesData();
         var now = DateTimeUtils.GetCurrentTime();
         data.Progress.CreateTime = now;
+        // A new player is on the first level.
+        data.Progress.Match3Level = 1;
         data.IAPH.RegistrationTime = now;
         return data;
     }

@@ -1,0 +1,11 @@
+/*
+ * UISeqLevelTasksWindow's part that waits on the daily challenges (GameController.DailyChallenges): the challenge's
+ * tutorial shown as a daily challenge's level starts.
+ */
+public partial class UISeqLevelTasksWindow
+{
+    partial void ShowDailyChallengeFUE()
+    {
+        GameController.Instance.DailyChallenges.ShowFUE("dc_enter_match3");
+    }
+}
