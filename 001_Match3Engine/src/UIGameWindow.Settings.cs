@@ -1,7 +1,7 @@
 /*
  * The garden's main window's settings button: it opens the settings window and moves the bottom
- * panel out of its way (the settings window brings the panel back as it closes). It stands in a file
- * of its own until the settings window's classes build.
+ * panel out of its way (the settings window brings the panel back as it closes); and its play button,
+ * which opens the player's level's window (OnStartMatch3ButtonClick).
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -13,10 +13,14 @@ public partial class UIGameWindow
 	[SerializeField]
 	private Button _settingsButton;
 
+	[SerializeField]
+	private Button _playButton;
+
 	protected override void CreateWindow()
 	{
 		base.CreateWindow();
 		_settingsButton.onClick.AddListener(OnSettingsButtonClick);
+		_playButton.onClick.AddListener(() => OnStartMatch3ButtonClick());
 	}
 
 	public void OnSettingsButtonClick()
