@@ -11,6 +11,11 @@ public static class ActionExtensions
 		EventHelper.SafeCall(action);
 	}
 
+	public static void InvokeNullable(this UnityEngine.Events.UnityEvent unityEvent)
+	{
+		unityEvent?.Invoke();
+	}
+
 	public static void InvokeNullable<T>(this Action<T> action, T arg)
 	{
 		EventHelper.SafeCall(action, arg);

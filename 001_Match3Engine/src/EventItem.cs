@@ -12,6 +12,8 @@ public class EventItem : Assets.Scripts.Cutscene.Node
 
 	public event Action OnUpdateEvent;
 
+	public event Action OnEndEvent;
+
 	[NonSerialized] private bool m_Inited;
 	public bool Inited
 	{
@@ -162,6 +164,7 @@ public class EventItem : Assets.Scripts.Cutscene.Node
 		if (_started)
 		{
 			_started = !_started;
+			OnEndEvent?.Invoke();
 		}
 }
 

@@ -46,5 +46,6 @@ public enum RewardType
     /// </summary>
     Undefined = 23,
     ChestKey = 24,
-    Jackpot = 25
+    Jackpot = 25,
+    MultiShopReward = 26
 }

@@ -18,6 +18,8 @@ public class SpecialEventItem : EventItem
 
     public bool uiFromBundle;
 
+    public string infoPopupName;
+
     [SerializeField]
     protected bool _forceStart;
 
@@ -229,6 +231,15 @@ public class SpecialEventItem : EventItem
     public virtual string GetDialogName()
     {
         return popupName;
+    }
+
+    /// <summary>
+    /// The event's dialog (GetDialogName) while it is open, else null.
+    /// </summary>
+    public BaseDialog GetEventDialog()
+    {
+        BaseDialog dialog = ManagerLocator.Get<IDialogManager>().GetDialogByName<BaseDialog>(GetDialogName());
+        return dialog != null && dialog.IsOpened ? dialog : null;
     }
 
     public virtual BaseDialog GetSpecialEventPopup()

@@ -12,5 +12,6 @@ public enum SpecialEventSaveKey
 	MultiOfferCurrentPackIndex,
 	MultiOfferPurchasedPacks,
 	CustomizationCurrentSkinId,
-    TGD2019RewardRecieved
+    TGD2019RewardRecieved,
+    BattlePassStartLevel
 }

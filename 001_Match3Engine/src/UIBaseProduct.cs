@@ -9,11 +9,11 @@ public abstract class UIBaseProduct : MonoBehaviour
     public string endPointId;
     public TMP_Text text;
     [SerializeField]
-    protected BaseProduct origin;
+    protected BaseReward origin;
 
     public CanvasGroup canvasGroup;
     
-    public virtual BaseProduct Origin 
+    public virtual BaseReward Origin 
     {
         get
         {

@@ -92,7 +92,7 @@ public class UIBattlePassRewardElement : MonoBehaviour
         {
             descriptionObject.SetActive(false);
 
-            if (pack.rewardsData[0].Source is ShopItemSource || pack.rewardsData[0].Source is MultiShopItemSource)
+            if (pack.rewardsData[0].Source.GetRewardType() == RewardType.ShopItem || pack.rewardsData[0].Source.GetRewardType() == RewardType.MultiShopReward)
             {
                 descriptionObject.SetActive(!status);
                 if (localizationGetter != null && descriptionText != null)

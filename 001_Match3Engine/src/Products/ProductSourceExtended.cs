@@ -25,5 +25,10 @@ namespace Products
         }
         
         public abstract UIBaseProduct GetUI();
+
+        public virtual RewardType GetRewardType()
+        {
+            return RewardType.Undefined;
+        }
     }
 }

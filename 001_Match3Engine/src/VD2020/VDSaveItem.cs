@@ -3,7 +3,7 @@ using GameDevWare.Serialization;
 
 namespace VD2020
 {
-    [ClassIdentificator(8)]
+    [ClassIdentificator(12)]
     [TypeSerializer(typeof(SubClassSerializer<VDSaveItem>))]
     public class VDSaveItem : BaseUniversalSaveItem, IModificatorSaveData
     {

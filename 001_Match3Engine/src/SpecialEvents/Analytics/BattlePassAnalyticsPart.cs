@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BenchmarkTool;
 using static GameManager.Match3Module;
 using JetBrains.Annotations;
 using Match3Engine;

@@ -2,7 +2,7 @@ using GameDevWare.Serialization;
 
 namespace SpecialEvents.BattlePass
 {
-    [ClassIdentificator(15)]
+    [ClassIdentificator(16)]
     [TypeSerializer(typeof(SubClassSerializer<BattlePassSaveItem>))]
     public class BattlePassSaveItem : BaseUniversalSaveItem
     {

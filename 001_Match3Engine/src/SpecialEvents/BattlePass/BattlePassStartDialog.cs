@@ -13,7 +13,7 @@ namespace SpecialEvents.BattlePass
             var analyticsPart = _specialEvent.GetPart<BattlePassAnalyticsPart>();
             if (analyticsPart != null)
             {
-                analyticsPart.TrackShowUp();
+                analyticsPart.TrackShowUp(_openParams != null && _openParams.auto);
             }
         }
 
