@@ -24,10 +24,10 @@ public class UIBattlePassRewardElement : MonoBehaviour
 
     public UnityEvent onReady;
 
-    public BattlePassPart.BattlePassRewardData RewardData => rewardData;
+    public SpecialEvents.BattlePass.BattlePassPart.BattlePassRewardData RewardData => rewardData;
 
-    protected BattlePassPart.BattlePassRewardData rewardData;
-    protected BattlePassPart battlePassPart;
+    protected SpecialEvents.BattlePass.BattlePassPart.BattlePassRewardData rewardData;
+    protected SpecialEvents.BattlePass.BattlePassPart battlePassPart;
 
     protected ProductRewardPack pack;
 
@@ -35,7 +35,7 @@ public class UIBattlePassRewardElement : MonoBehaviour
 
     protected bool notReadyBefore = false;
 
-    public void Init(BattlePassPart eventPart, Action<int> onReceive, BattlePassPart.BattlePassRewardData rewardData, ProductRewardPack pack)
+    public void Init(SpecialEvents.BattlePass.BattlePassPart eventPart, Action<int> onReceive, SpecialEvents.BattlePass.BattlePassPart.BattlePassRewardData rewardData, ProductRewardPack pack)
     {
         this.battlePassPart = eventPart;
         this.rewardData = rewardData;

@@ -81,8 +81,8 @@ namespace Game.Tests
             EngineHost.Reset();
             StartWithEvents();
             Assert.Equal(10, BattlePass.Score);
-            Assert.True(BattlePass.GetPart<BattlePassPart>().IsRewardReceived(0));
-            Assert.False(BattlePass.GetPart<BattlePassPart>().IsRewardReceived(2));
+            Assert.True(BattlePass.GetPart<SpecialEvents.BattlePass.BattlePassPart>().IsRewardReceived(0));
+            Assert.False(BattlePass.GetPart<SpecialEvents.BattlePass.BattlePassPart>().IsRewardReceived(2));
         }
 
         [Fact]
