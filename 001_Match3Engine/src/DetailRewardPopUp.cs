@@ -1,4 +1,3 @@
-using DefaultNamespace;
 using UnityEngine;
 
 public class DetailRewardPopUp : UIBaseWindow

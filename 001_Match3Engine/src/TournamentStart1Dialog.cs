@@ -22,8 +22,7 @@ public class TournamentStart1Dialog : BaseDialog
     {
         OnAcceptButtonClick();
 
-        Match3Engine.LevelLoadController.Match3Type = Match3Engine.Match3Type.FUE;
-        MonoSingleton<Match3Engine.LevelLoadController>.Instance.LoadFUELevel(50001, (res) =>
+        GameManager.Match3Module.PrepareLevel(50001, Match3Engine.Match3Type.FUE, (res) =>
         {
             if (res)
             {
