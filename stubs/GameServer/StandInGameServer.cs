@@ -3,7 +3,7 @@
 // {"status":"ok","data":...} with a plain working answer. A login gives an account id (one for each
 // credential it is given) and a new session; a check gives the server time and the count of friends'
 // messages waiting; the running special events are those of its data (StandInGameServer.Events.cs), the day's
-// challenges those of StandInGameServer.Challenges.cs;
+// challenges those of StandInGameServer.Challenges.cs; the match-3 tournament that of StandInGameServer.Tournaments.cs;
 // the special offers those of its data (StandInGameServer.Offers.cs); other lists are empty; a purchase is verified only when the store's stand-in was paid for its order
 // (StandInStore.IsPaidOrder: the order id of the deposit's receipt). Any other method answers ok with no
 // data, and any other path 404. Start returns the base URL that GAME_SERVER_URL takes; Stop closes it.
@@ -106,9 +106,6 @@ namespace GameServerStandIn
                 case "advertising":
                 case "events.calendar":
                 case "pnrewards":
-                case "tournament.lb":
-                case "tournament.list_v2":
-                case "tournament.score_v2":
                     return Ok(Empty);
                 case "events.list.authorize":
                     return Ok(RunningEvents());
@@ -117,6 +114,8 @@ namespace GameServerStandIn
                 default:
                     object teams;
                     if (TryTeams(method, authorization, request, out teams)) return teams;
+                    object tournaments;
+                    if (TryTournaments(method, authorization, request, out tournaments)) return tournaments;
                     object messages;
                     if (TryMessages(method, authorization, request, out messages)) return messages;
                     return Ok(null);

@@ -66,7 +66,7 @@ namespace Match3Engine
         }
 
         /// <summary>
-        /// Counts the item towards its goal; false when no goal wants it.
+        /// Counts the item towards its goal (and a tournament point); false when no goal wants it.
         /// </summary>
         public bool Collect(CollectItemData data)
         {
@@ -76,6 +76,7 @@ namespace Match3Engine
                 return false;
             }
             goal.collected++;
+            TournamentPoints++;
             return true;
         }
 

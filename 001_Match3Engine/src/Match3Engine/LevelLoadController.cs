@@ -6,7 +6,8 @@
  * field, its chips set or filled with the fruits, and the session starts with the goals. The
  * level's HUD is the HUD controller. When the level ends, won or not, the caller that prepared it
  * hears of it; a won level raises LevelCompleted, is recorded by its match-3 type's manager (coins,
- * a star, the next level) and opens the level-complete window. Declining an event's level puts the type back
+ * a star, the next level), its tournament points go to the match-3 tournaments (from the tournaments'
+ * level on) and it opens the level-complete window. Declining an event's level puts the type back
  * to the main levels.
  */
 using System;
@@ -84,6 +85,10 @@ namespace Match3Engine
             lfd.addKeys = _sequenceMode != LevelSequenceMod.InfinityMode ? 1 : 0;
             lfd.tPoints = SessionAssistant.logic != null ? SessionAssistant.logic.TournamentPoints : 0;
             GameManager.Match3Module.CurrentMatch3Getter.CompleteMatch3Level(lfd);
+            if (lfd.tPoints > 0 && GameController.Instance.M3Tournaments != null && GameController.Instance.IsUserReadyForTournaments())
+            {
+                GameController.Instance.M3Tournaments.PostScore(lfd.tPoints);
+            }
             ShowLevelComplete(lfd);
         }
 
