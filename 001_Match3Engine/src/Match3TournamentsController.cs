@@ -220,7 +220,7 @@ public class Match3TournamentsController : IMatch3TournamentController, IUpdatea
 		}
 		else if (FueUtils.CheckFUEFlags(StorageController.Instance.Progress.FUE, ProgressData.FUEFlags.None, ProgressData.FUEFlags.TournamentLevelCompleted))
 		{
-			UIMainController.Instance.GetWindow<UIPopupWindow>("TournamentStart1").OpenPopup(x => { });
+			ManagerLocator.Get<IDialogManager>().Open<BaseDialog>(UIConstants.DIALOG_TOURNAMENT_START_1);
 		}
 		else if (FueUtils.CheckFUEFlags(StorageController.Instance.Progress.FUE, ProgressData.FUEFlags.None, ProgressData.FUEFlags.TournamentStarted))
 		{
