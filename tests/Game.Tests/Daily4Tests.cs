@@ -13,21 +13,10 @@ namespace Game.Tests
 {
     public class Daily4Tests : GameStartFixture
     {
-        private readonly GameServerStandIn.StandInGameServer _server = new GameServerStandIn.StandInGameServer();
-
         public Daily4Tests() : base(match3Scene: true)
         {
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Start());
+            StartGameServer();
         }
-
-        public override void Dispose()
-        {
-            _server.Stop();
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-            Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", null);
-            base.Dispose();
-        }
-
 
         private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
 

@@ -14,31 +14,12 @@ namespace Game.Tests
 {
     public class Events4Tests : GameStartFixture
     {
-        private readonly GameServerStandIn.StandInGameServer _server = new GameServerStandIn.StandInGameServer();
-
         public Events4Tests()
         {
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Start());
-        }
-
-        public override void Dispose()
-        {
-            _server.Stop();
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-            base.Dispose();
+            StartGameServer();
         }
 
         private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
-
-        private static void RunFramesUntil(Func<bool> condition)
-        {
-            var watch = System.Diagnostics.Stopwatch.StartNew();
-            while (!condition() && watch.Elapsed.TotalSeconds < 30)
-            {
-                EngineHost.Frame();
-                System.Threading.Thread.Sleep(5);
-            }
-        }
 
         // The start with the day's bonus closed and the server's list of the events come.
         private static void StartWithEvents()

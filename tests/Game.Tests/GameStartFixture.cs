@@ -17,6 +17,8 @@ namespace Game.Tests
 
         private string _ownResources;
 
+        private GameServerStandIn.StandInGameServer _gameServer;
+
         protected GameStartFixture(bool match3Scene = false)
         {
             _match3Scene = match3Scene;
@@ -41,9 +43,25 @@ namespace Game.Tests
             ForgetStore();
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
             if (Directory.Exists(_dataDir)) Directory.Delete(_dataDir, true);
+            if (_gameServer != null)
+            {
+                _gameServer.Stop();
+                Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+                Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", null);
+            }
             if (_ownResources == null) return;
             Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", null);
             if (Directory.Exists(_ownResources)) Directory.Delete(_ownResources, true);
+        }
+
+        // The game server's stand-in, on this machine, for the test: GAME_SERVER_URL points the game at it
+        // until the test ends. Its URL.
+        protected string StartGameServer()
+        {
+            _gameServer = new GameServerStandIn.StandInGameServer();
+            string url = _gameServer.Start();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
+            return url;
         }
 
         // A resources folder of the test's own, for the files that the test ships beside the game's (each

@@ -12,8 +12,6 @@ namespace Game.Tests
 {
     public class Garden4Tests : GameStartFixture
     {
-        private readonly GameServerStandIn.StandInGameServer _server = new GameServerStandIn.StandInGameServer();
-
         public Garden4Tests()
         {
             // A building's skin lot and a fountain to wear it, beside the game's resources.
@@ -30,19 +28,10 @@ namespace Game.Tests
             File.WriteAllText(Path.Combine(resourcesDir, "Plantations", "FruitTree.json"),
                 "{ \"components\": { \"Plantation\": { \"id\": \"FruitTree\", \"buildingName\": \"FruitTree\", \"plants\": [ \"Plant\" ] } }, " +
                 "\"children\": { \"Plant\": { \"components\": { \"Plant\": { } } } } }");
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Start());
+            StartGameServer();
             StartInGarden();
             new GameObject("Main Camera").AddComponent<Camera>().gameObject.AddComponent<CameraController>();
         }
-
-        public override void Dispose()
-        {
-            base.Dispose();
-            _server.Stop();
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-            Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", null);
-        }
-
 
         private static Building PlaceFountain()
         {

@@ -12,30 +12,11 @@ namespace Game.Tests
 {
     public class Inbox4Tests : GameStartFixture
     {
-        private readonly GameServerStandIn.StandInGameServer _server = new GameServerStandIn.StandInGameServer();
         private readonly string _url;
 
         public Inbox4Tests()
         {
-            _url = _server.Start();
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _url);
-        }
-
-        public override void Dispose()
-        {
-            _server.Stop();
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-            base.Dispose();
-        }
-
-        private static void RunFramesUntil(Func<bool> condition)
-        {
-            var watch = System.Diagnostics.Stopwatch.StartNew();
-            while (!condition() && watch.Elapsed.TotalSeconds < 30)
-            {
-                EngineHost.Frame();
-                System.Threading.Thread.Sleep(5);
-            }
+            _url = StartGameServer();
         }
 
         // As the player's click: the object's pointer-click handlers.

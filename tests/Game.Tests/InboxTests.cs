@@ -13,20 +13,11 @@ namespace Game.Tests
 {
     public class InboxTests : GameStartFixture
     {
-        private readonly GameServerStandIn.StandInGameServer _server = new GameServerStandIn.StandInGameServer();
         private readonly string _url;
 
         public InboxTests()
         {
-            _url = _server.Start();
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _url);
-        }
-
-        public override void Dispose()
-        {
-            _server.Stop();
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-            base.Dispose();
+            _url = StartGameServer();
         }
 
         // The window that the inbox's answer reaches while it is open.
@@ -40,7 +31,6 @@ namespace Game.Tests
                 if (args.eventType == UIEventType.MessagesReceived) Received = args as UIEventInboxArgs;
             }
         }
-
 
         private string Post(HttpClient http, string method, string authorization, string body)
         {

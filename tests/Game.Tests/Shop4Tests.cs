@@ -14,18 +14,14 @@ namespace Game.Tests
 {
     public class Shop4Tests : GameStartFixture
     {
-        private readonly GameServerStandIn.StandInGameServer _server = new GameServerStandIn.StandInGameServer();
-
         public Shop4Tests()
         {
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Start());
+            StartGameServer();
         }
 
         public override void Dispose()
         {
             StandInStore.Paid = null;
-            _server.Stop();
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
             base.Dispose();
         }
 

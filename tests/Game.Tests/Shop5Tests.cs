@@ -16,30 +16,17 @@ namespace Game.Tests
 {
     public class Shop5Tests : GameStartFixture
     {
-        private readonly GameServerStandIn.StandInGameServer _server = new GameServerStandIn.StandInGameServer();
-
         public Shop5Tests() : base(match3Scene: true)
         {
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Start());
+            StartGameServer();
         }
 
         public override void Dispose()
         {
             StandInStore.Paid = null;
-            _server.Stop();
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
             base.Dispose();
         }
 
-        private static void RunFramesUntil(Func<bool> condition)
-        {
-            var watch = System.Diagnostics.Stopwatch.StartNew();
-            while (!condition() && watch.Elapsed.TotalSeconds < 30)
-            {
-                EngineHost.Frame();
-                System.Threading.Thread.Sleep(5);
-            }
-        }
 
         private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
 

@@ -15,29 +15,9 @@ namespace Game.Tests
 {
     public class Tournament4Tests : GameStartFixture
     {
-        private readonly GameServerStandIn.StandInGameServer _server = new GameServerStandIn.StandInGameServer();
-
         public Tournament4Tests() : base(match3Scene: true)
         {
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", _server.Start());
-        }
-
-        public override void Dispose()
-        {
-            _server.Stop();
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-            Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", null);
-            base.Dispose();
-        }
-
-        private static void RunFramesUntil(Func<bool> condition)
-        {
-            var watch = System.Diagnostics.Stopwatch.StartNew();
-            while (!condition() && watch.Elapsed.TotalSeconds < 30)
-            {
-                EngineHost.Frame();
-                System.Threading.Thread.Sleep(5);
-            }
+            StartGameServer();
         }
 
         private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
