@@ -28,18 +28,6 @@ namespace Game.Tests
             EngineHost.Frame();
         }
 
-        private static void Swipe(int x1, int y1, int x2, int y2)
-        {
-            FieldAssistant field = FieldAssistant.Instance;
-            Vector3 from = FieldCamera.WorldToScreenPoint(field.GetSlot(x1, y1).transform.position);
-            Vector3 to = FieldCamera.WorldToScreenPoint(field.GetSlot(x2, y2).transform.position);
-            Input.HostPointer(Input.PointerAction.Down, from.x, from.y);
-            EngineHost.Frame();
-            Input.HostPointer(Input.PointerAction.Move, to.x, to.y);
-            EngineHost.Frame();
-            Input.HostPointer(Input.PointerAction.Up, to.x, to.y);
-            EngineHost.Frame();
-        }
 
         [Fact]
         public void LevelOnesTutorialPlaysItsStepAndNotAgainOnceDone()

@@ -60,17 +60,6 @@ namespace Game.Tests
             FUEController.Settings = settings;
         }
 
-        private static void Swipe(FieldAssistant field, int x1, int y1, int x2, int y2)
-        {
-            Vector3 from = FieldCamera.WorldToScreenPoint(field.GetSlot(x1, y1).transform.position);
-            Vector3 to = FieldCamera.WorldToScreenPoint(field.GetSlot(x2, y2).transform.position);
-            Input.HostPointer(Input.PointerAction.Down, from.x, from.y);
-            EngineHost.Frame();
-            Input.HostPointer(Input.PointerAction.Move, to.x, to.y);
-            EngineHost.Frame();
-            Input.HostPointer(Input.PointerAction.Up, to.x, to.y);
-            EngineHost.Frame();
-        }
 
         [Fact]
         public void TheFirstLevelsStepShowsItsHintWaitsForTheShownSwapAndIsSavedAsDone()
@@ -83,15 +72,13 @@ namespace Game.Tests
             FUEController fue = FUEController.fueInProgress;
             Assert.NotNull(fue);
             Assert.True(fue.popup.textPanel.gameObject.activeSelf);
-            FieldAssistant field = FieldAssistant.Instance;
-
             // Another matching swap (the 4 and the 1 of the third row) takes no input while the step waits.
-            Swipe(field, 3, 2, 4, 2);
+            GameStartFixture.Swipe(3, 2, 4, 2);
             Assert.Equal(20, SessionAssistant.Instance.MovesCount);
             Assert.Same(fue, FUEController.fueInProgress);
 
             // The shown swap (the bottom row reads 1 1 2 1: the 2 goes right) ends the step.
-            Swipe(field, 2, 0, 3, 0);
+            GameStartFixture.Swipe(2, 0, 3, 0);
             for (int i = 0; i < 10; i++) EngineHost.Frame();
 
             Assert.Equal(19, SessionAssistant.Instance.MovesCount);

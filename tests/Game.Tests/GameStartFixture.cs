@@ -121,6 +121,26 @@ namespace Game.Tests
             }
         }
 
+        // The pointer pressed at one screen point, moved to another and let go, a frame each (a tap where
+        // the two are one).
+        internal static void Drag(Vector3 from, Vector3 to)
+        {
+            Input.HostPointer(Input.PointerAction.Down, from.x, from.y);
+            EngineHost.Frame();
+            Input.HostPointer(Input.PointerAction.Move, to.x, to.y);
+            EngineHost.Frame();
+            Input.HostPointer(Input.PointerAction.Up, to.x, to.y);
+            EngineHost.Frame();
+        }
+
+        // A swipe from one slot of the board to another, at their screen points.
+        internal static void Swipe(int x1, int y1, int x2, int y2)
+        {
+            FieldAssistant field = FieldAssistant.Instance;
+            Drag(FieldCamera.WorldToScreenPoint(field.GetSlot(x1, y1).transform.position),
+                FieldCamera.WorldToScreenPoint(field.GetSlot(x2, y2).transform.position));
+        }
+
         // The start, then half a second in the garden.
         protected static void StartInGarden()
         {

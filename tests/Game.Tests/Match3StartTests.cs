@@ -25,15 +25,6 @@ namespace Game.Tests
             for (int i = 0; i < 60 && !SessionAssistant.HasInstance; i++) EngineHost.Frame();
         }
 
-        private static void Tap(Vector3 from, Vector3 to)
-        {
-            Input.HostPointer(Input.PointerAction.Down, from.x, from.y);
-            EngineHost.Frame();
-            Input.HostPointer(Input.PointerAction.Move, to.x, to.y);
-            EngineHost.Frame();
-            Input.HostPointer(Input.PointerAction.Up, to.x, to.y);
-            EngineHost.Frame();
-        }
 
         [Fact]
         public void ALevelStartsFromTheGardenAndAMatchingSwapCountsTowardsItsGoal()
@@ -49,7 +40,7 @@ namespace Game.Tests
             // The bottom row reads 1 1 2 1 3 4: the player swipes the 2 right, which makes three 1s.
             Vector3 from = FieldCamera.WorldToScreenPoint(field.GetSlot(2, 0).transform.position);
             Vector3 to = FieldCamera.WorldToScreenPoint(field.GetSlot(3, 0).transform.position);
-            Tap(from, to);
+            Drag(from, to);
 
             Assert.Equal(19, SessionAssistant.Instance.MovesCount);
             Assert.True(SessionAssistant.logic.Progress[0].collected >= 3);
@@ -69,7 +60,7 @@ namespace Game.Tests
             Chip hit = field.GetSlot(5, 5).GetChip();
 
             Vector3 at = FieldCamera.WorldToScreenPoint(hit.parentSlot.transform.position);
-            Tap(at, at);
+            Drag(at, at);
 
             Assert.True(hit == null);
             Assert.NotNull(field.GetSlot(5, 5).GetChip());
