@@ -48,6 +48,14 @@ namespace GameServerStandIn
             _sessions[sid] = id;
         }
 
+        // The player of the request's session; false, with the error to answer, when it has none.
+        private bool SessionPlayer(string authorization, out int player, out object reply)
+        {
+            player = PlayerOf(authorization);
+            reply = player != 0 ? null : Error("invalid session");
+            return reply == null;
+        }
+
         private bool TryTeams(string method, string authorization, string request, out object reply)
         {
             reply = null;
@@ -57,10 +65,8 @@ namespace GameServerStandIn
             }
 
             int player;
-            string sid = authorization.StartsWith("Session ") ? authorization.Substring("Session ".Length) : "";
-            if (!_sessions.TryGetValue(sid, out player))
+            if (!SessionPlayer(authorization, out player, out reply))
             {
-                reply = Error("invalid session");
                 return true;
             }
 

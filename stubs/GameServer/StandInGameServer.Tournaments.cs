@@ -33,10 +33,8 @@ namespace GameServerStandIn
                 return false;
             }
             int player;
-            string sid = authorization.StartsWith("Session ") ? authorization.Substring("Session ".Length) : "";
-            if (!_sessions.TryGetValue(sid, out player))
+            if (!SessionPlayer(authorization, out player, out reply))
             {
-                reply = Error("invalid session");
                 return true;
             }
             JObject data = string.IsNullOrEmpty(request) ? new JObject() : JObject.Parse(request);
