@@ -1,12 +1,7 @@
-/*
- * The information popup (window InformationPopup): an information asset's title and text; a plant's
- * text, with its pours, hours between pours and reward, stands in UIInformationPopup.Plants.cs, which
- * waits on the plantation's PlantElement.
- */
 using UnityEngine;
 using TMPro;
 
-public partial class UIInformationPopup : UIPopupWindow
+public class UIInformationPopup : UIPopupWindow
 {
     public TMP_Text textMesh;
     public TMP_Text titleMesh;
@@ -48,9 +43,6 @@ public partial class UIInformationPopup : UIPopupWindow
         }
     }
 
-    // A plant's text (UIInformationPopup.Plants.cs, with the plantation).
-    partial void SetPlantationText(string textKey, string contentId);
-
     private void SetText(InformationType informType, string textKey, string contentId)
     {
         switch (informType)
@@ -61,7 +53,13 @@ public partial class UIInformationPopup : UIPopupWindow
             case InformationType.Pet:
                 break;
             case InformationType.Plantation:
-                SetPlantationText(textKey, contentId);
+                PlantElement _plant = MonoSingleton<GameController>.Instance.MagicBox.GetPlantElementByName(contentId);
+
+                if (_plant != null)
+                {
+                    textMesh.text = string.Format(Language.Get(textKey, "Journal"), _plant.pourCount, (_plant.timeBetweenPour / 3600), _plant.rewardCount);
+                }
+                
                 break;
         }
     }

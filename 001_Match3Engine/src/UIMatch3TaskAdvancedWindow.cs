@@ -2,7 +2,7 @@ using Match3Engine;
 using TMPro;
 using UnityEngine;
 
-public partial class UIMatch3TaskAdvancedWindow : UIPreLevelWindow {
+public class UIMatch3TaskAdvancedWindow : UIPreLevelWindow {
     BaseTaskWindowBehaviour _currentBehaviour;
 
     [SerializeField] TMP_Text _titleTextElement;
@@ -63,12 +63,9 @@ public partial class UIMatch3TaskAdvancedWindow : UIPreLevelWindow {
         HUDController.Instance.ShowHUD();
         FieldCamera.Instance.ShowField();
         if( LevelLoadController.Instance.SequenceMode == LevelSequenceMod.DailyChallangeMode ) {
-            ShowDailyChallengeFUE();
+            GameController.Instance.DailyChallenges.ShowFUE( "dc_enter_match3" );
         }
     }
-
-    // The daily challenge's tutorial at the level's start (UIMatch3TaskAdvancedWindow.DailyChallenges.cs, with the challenges).
-    partial void ShowDailyChallengeFUE();
 
     #endregion
 

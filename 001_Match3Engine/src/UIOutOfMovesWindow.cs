@@ -6,7 +6,7 @@ using System.Linq;
 using static Match3Engine.CollectLevelLogic;
 
 [UIWindow("OutOfMoves",false,UILayer.UpperWindow,"Match3Game")]
-public partial class UIOutOfMovesWindow : UIBaseWindow
+public class UIOutOfMovesWindow : UIBaseWindow
 {
 	public Transform TaskItemsContainer;
 	public Transform BoostersContainer;
@@ -219,21 +219,19 @@ public partial class UIOutOfMovesWindow : UIBaseWindow
             }
 			else
 			{
-				UIPopupWindow window = UIMainController.Instance.GetWindow<UIPopupWindow>("BankPopup");
+				UIBankPopup window = UIMainController.Instance.GetWindow<UIBankPopup>("BankPopup");
 				window.OpenPopup(x =>
 				{
 					MonoSingleton<HUDController>.Instance.ShowAlice(animated: false, careBoosters: false);
 				});
                 window.BringToTheForeground();
-				SetBankSource(window);
+				window.SetSource(AnalyticsUtils.GetLevelSourceTypeId(), "out_of_moves", AnalyticsUtils.GetChallengeId());
+                window.HideHUDAndShowOnClose();
 
                 MonoSingleton<HUDController>.Instance.HideAlice(false);
 			}
 		}
 	}
-
-	// The bank's source and its HUD (UIOutOfMovesWindow.Bank.cs, with the bank's popup).
-	partial void SetBankSource(UIPopupWindow window);
 
     public void ButtonCloseAction()
 	{

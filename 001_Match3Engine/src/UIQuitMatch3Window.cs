@@ -3,7 +3,7 @@ using Match3Engine;
 using static Match3Engine.CollectLevelLogic;
 
 [UIWindow("QuitMatch3Window",false,UILayer.UpperWindow, "Match3Game")]
-public partial class UIQuitMatch3Window : UIBaseWindow
+public class UIQuitMatch3Window : UIBaseWindow
 {
 	public GameObject ContentText;
 	public GameObject TaskItemTemplate;
@@ -131,9 +131,17 @@ public partial class UIQuitMatch3Window : UIBaseWindow
 
         if (GameController.Instance.IsAnyBoosterExists()) return;
 
-        GameController.Instance.AddActionOnGardenLoad(() => ShowNoLivesSpecialOffer());
+        GameController.Instance.AddActionOnGardenLoad(ShowNoLivesSpecialOffer);
     }
 
-    // The special offer shown when no lives are left (UIQuitMatch3Window.SpecialOffers.cs, with the offers).
-    partial void ShowNoLivesSpecialOffer();
+    private void ShowNoLivesSpecialOffer()
+    {
+        SourceParameters sourceParameters = new SourceParameters
+        {
+            sourceTypeId = AnalyticsUtils.GetLevelSourceTypeId(),
+            sourceId = "special_offer",
+            itemId = AnalyticsUtils.GetChallengeId()
+        };
+        GameController.Instance.SpecialOffers.ShowRandomSpecialOffer(SpecialOfferLocation.NoLives, sourceParameters);
+    }
 }

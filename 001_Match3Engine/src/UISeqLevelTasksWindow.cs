@@ -5,7 +5,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-public partial class UISeqLevelTasksWindow : UIBaseWindow
+public class UISeqLevelTasksWindow : UIBaseWindow
 {
     [SerializeField] private UIBuyBoostersPanel _buyBoostersPanel;
     
@@ -61,11 +61,8 @@ public partial class UISeqLevelTasksWindow : UIBaseWindow
         
         if (LevelLoadController.Instance.SequenceMode == LevelSequenceMod.DailyChallangeMode)
         {
-            ShowDailyChallengeFUE();
+            GameController.Instance.DailyChallenges.ShowFUE("dc_enter_match3");
         }
     }
-
-    // The daily challenge's tutorial at the level's start (UISeqLevelTasksWindow.DailyChallenges.cs, with the challenges).
-    partial void ShowDailyChallengeFUE();
     #endregion
 }

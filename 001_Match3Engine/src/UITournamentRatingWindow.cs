@@ -2,7 +2,7 @@ using UnityEngine;
 using TMPro;
 using System.Collections.Generic;
 
-public partial class UITournamentRatingWindow : UIBaseWindow
+public class UITournamentRatingWindow : UIBaseWindow
 {
     public GameObject elements;
     public GameObject noGroup;
@@ -271,5 +271,13 @@ public partial class UITournamentRatingWindow : UIBaseWindow
             item.mainBG.enabled = status;
 
         item.timerBg.enabled = status;
+    }
+
+    public void OnButtonPlayClick()
+    {
+        CloseWindow();
+
+        var gameWindow = UIMainController.Instance.GetWindow<UIGameWindow>("GameUI");
+        gameWindow.OnStartMatch3ButtonClick();
     }
 }
