@@ -1,13 +1,14 @@
 /*
  * The notifications panel of the garden's main window: it holds the container of the special offers'
  * sale notification and the daily challenge's icon, shown with the time left of the challenge being
- * played (a holiday's challenge with its special icon) and hidden when there is none. The sale
- * notification's container stands in UIGameNotificationsPanel.Sale.cs, which waits on the special offers.
+ * played (a holiday's challenge with its special icon) and hidden when there is none.
  */
 using UnityEngine;
 
-public partial class UIGameNotificationsPanel : MonoBehaviour
+public class UIGameNotificationsPanel : MonoBehaviour
 {
+	public UISaleNotificationContainer saleNotificationContainer;
+
 	public UIChallengeNotificationElement challengeNotificationElement;
 
 	public void SetChallengeIcon(DailyChallenge challenge)
