@@ -89,11 +89,10 @@ namespace Match3Engine
             {
                 GameController.Instance.M3Tournaments.PostScore(lfd.tPoints);
             }
-            ShowLevelComplete(lfd);
+            UILevelCompleteWindow window = UIMainController.Instance.GetWindow<UILevelCompleteWindow>("LevelComplete");
+            window.SetData(lfd, lfd.levelNum);
+            window.OpenWindow();
         }
-
-        // The level-complete window (LevelLoadController.Windows.cs, with UILevelCompleteWindow).
-        partial void ShowLevelComplete(LevelFinishData lfd);
 
         public static void DisableEvent()
         {

@@ -141,8 +141,8 @@ namespace Match3Engine
                     if (!_outOfMoves && UIMainController.HasInstance)
                     {
                         _outOfMoves = true;
-                        UIBaseWindow window = UIMainController.Instance.GetWindow("OutOfMoves");
-                        SetOutOfMovesData(window, _failCount++);
+                        UIOutOfMovesWindow window = UIMainController.Instance.GetWindow<UIOutOfMovesWindow>("OutOfMoves");
+                        window.SetData(logic.Progress, _failCount++);
                         window.OpenWindow();
                     }
                 }
@@ -152,10 +152,6 @@ namespace Match3Engine
                 }
             }
         }
-
-        // The goals and the deal for the fail of that number (SessionAssistant.Windows.cs, with
-        // UIOutOfMovesWindow).
-        partial void SetOutOfMovesData(UIBaseWindow window, int failNumber);
 
         /// <summary>
         /// Matches and refills until the board is still; true when anything matched.
