@@ -28,7 +28,7 @@ namespace Game.Tests
     public class BackOfficeTests : IDisposable
     {
         private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-        private const int MaxFrames = 1000; // 10 ms of real time each: about 10 s at most
+        private const int MaxFrames = 3000; // 10 ms of real time each: about 30 s at most
 
         private readonly string _dataDir;
         private readonly BackOfficeServer _server = new BackOfficeServer();

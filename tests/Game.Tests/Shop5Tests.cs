@@ -30,11 +30,13 @@ namespace Game.Tests
 
         private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
 
-        // The start, until the piggy bank's event runs and the store has started; the start's dialogs closed.
+        // The start, until the piggy bank's event runs, the store has started and the day's bonus has opened;
+        // the start's dialogs closed.
         private static PiggyBankEventItem StartWithPiggyBank()
         {
             StartInGarden();
-            RunFramesUntil(() => GameController.Instance.SpecialEvents.GetFirstItem<PiggyBankEventItem>()?.Started == true && IapController.Instance.IsInitialized());
+            RunFramesUntil(() => GameController.Instance.SpecialEvents.GetFirstItem<PiggyBankEventItem>()?.Started == true && IapController.Instance.IsInitialized()
+                && Dialogs.IsDialogueOpened(UIConstants.DIALOG_DAILY_BONUS));
             foreach (BaseDialog dialog in UnityEngine.Object.FindObjectsOfType<BaseDialog>().Where(x => x.IsOpened)) dialog.Close();
             EngineHost.RunFor(0.5f);
             return GameController.Instance.SpecialEvents.GetFirstItem<PiggyBankEventItem>();

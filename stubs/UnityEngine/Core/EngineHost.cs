@@ -111,9 +111,15 @@ namespace UnityEngine
                     yield return g;
         }
 
+        private static int _mainThread;
+
+        // True on a thread other than the one that runs the frames (a task's continuation).
+        internal static bool OffMainThread { get { return _mainThread != 0 && Environment.CurrentManagedThreadId != _mainThread; } }
+
         // Runs one frame of dt game seconds.
         public static void Frame(float dt = FrameTime)
         {
+            _mainThread = Environment.CurrentManagedThreadId;
             Time.Advance(dt);
             Networking.MainThread.Pump();
             foreach (var mb in behaviours.ToArray())

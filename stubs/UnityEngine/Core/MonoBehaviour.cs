@@ -20,6 +20,12 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) return null;
+            // Asked from another thread, it starts on the frames' thread, during the next frame.
+            if (EngineHost.OffMainThread)
+            {
+                Networking.MainThread.Post(() => StartCoroutine(routine));
+                return null;
+            }
             if (attachedTo == null || !attachedTo.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
