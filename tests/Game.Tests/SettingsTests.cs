@@ -100,5 +100,24 @@ namespace Game.Tests
             Assert.False(MonoSingleton<StorageController>.Instance.Progress.EverClickRateUs);
             Assert.False(MonoSingleton<AndroidInAppReviewManager>.HasInstance);
         }
+
+        // The language's button of the shipped Arabic texts switches the window's texts and keeps the choice.
+        [Fact]
+        public void ALanguageButtonSwitchesTheTextsAndKeepsTheChoice()
+        {
+            Click(UIMainController.Instance.MainUIDialog, "_settingsButton");
+            var settings = UIMainController.Instance.GetWindow<UISettingsWindow>("Settings");
+            try
+            {
+                Click(settings, "_languagesGrid/AR/_button");
+                Assert.Equal("AR", settings.transform.Find("_languageCodeTextElement").GetComponent<TMP_Text>().text);
+                Assert.Equal("تسجيل الدخول", settings.transform.Find("_fbButtonText").GetComponent<TMP_Text>().text);
+                Assert.Equal("AR", PlayerPrefs.GetString("Language"));
+            }
+            finally
+            {
+                LocalizationUtils.SwitchLanguage("EN", null);
+            }
+        }
     }
 }
