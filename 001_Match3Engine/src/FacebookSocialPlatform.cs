@@ -281,6 +281,7 @@ public class FacebookSocialPlatform : ISocialPlatform, ISFBFriends
 
         if (FB.IsLoggedIn)
         {
+            MonoSingleton<Assets.Scripts.Core.StorageController>.Instance.Progress.EverLoginToFacebook = true;
 
             AppUtils.ShowInviteButton();
 

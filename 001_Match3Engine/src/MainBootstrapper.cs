@@ -19,7 +19,7 @@ public class MainBootstrapper : BaseBootstrapper
 		DorberoIdOverlayManager.Init();
 	}
 
-	// Then analytics starts and the load operations run: the install referrer is read, the start's
+	// Then analytics and the Facebook SDK (the friends' platform) start and the load operations run: the install referrer is read, the start's
 	// bundles load, the progress is compared with the server's, the last scene the player was in
 	// loads and the size of its location's bundles still to download is shown.
 	private void Start()
@@ -27,6 +27,7 @@ public class MainBootstrapper : BaseBootstrapper
 		UIMainController windows = UIMainController.Instance;
 		StorageController storage = MonoSingleton<StorageController>.Instance;
 		AnalyticsController analytics = MonoSingleton<AnalyticsController>.Instance;
+		MonoSingleton<SocialController>.Instance.FriendsPlatform.InitFbSdk(null);
 		OperationsLoader loader = new GameObject("OperationsLoader").AddComponent<OperationsLoader>();
 		loader.LoadAsync(new GameLoadOperation[]
 		{

@@ -119,5 +119,37 @@ namespace Game.Tests
                 LocalizationUtils.SwitchLanguage("EN", null);
             }
         }
+
+        // Facebook's button (GAME_SIGNIN=ok): the sign-in window's login gives the log-in reward; logged out
+        // and in again, it gives nothing more.
+        [Fact]
+        public void FacebooksButtonLogsInWithItsRewardOnce_AndOut()
+        {
+            System.Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
+            try
+            {
+                Click(UIMainController.Instance.MainUIDialog, "_settingsButton");
+                var settings = UIMainController.Instance.GetWindow<UISettingsWindow>("Settings");
+                int coins = GameController.Instance.GetCoins();
+                Click(settings, "_buttonFacebook");
+                Click(UIMainController.Instance.GetWindow("FacebookSignIn"), "LoginButton");
+                GameStartFixture.RunFramesUntil(() => GameController.Instance.GetCoins() != coins);
+                Assert.Equal(coins + ResourceManager.GetGameSettings().facebook_login_reward_coins, GameController.Instance.GetCoins());
+                Assert.Equal("Log out", settings.transform.Find("_fbButtonText").GetComponent<TMP_Text>().text);
+
+                Click(settings, "_buttonFacebook");
+                Assert.Equal("Log in", settings.transform.Find("_fbButtonText").GetComponent<TMP_Text>().text);
+                Click(settings, "_buttonFacebook");
+                GameStartFixture.RunFramesUntil(() => MonoSingleton<SocialController>.Instance.FriendsPlatform.IsLoggedIn());
+                EngineHost.RunFor(1f);
+                Assert.Equal("Log out", settings.transform.Find("_fbButtonText").GetComponent<TMP_Text>().text);
+                Assert.Equal(coins + ResourceManager.GetGameSettings().facebook_login_reward_coins, GameController.Instance.GetCoins());
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("GAME_SIGNIN", null);
+                Facebook.Unity.FB.LogOut();
+            }
+        }
     }
 }

@@ -48,7 +48,10 @@ namespace UnityEngine.Networking
                     result.data = await File.ReadAllBytesAsync(uri.LocalPath, cts.Token);
                     return result;
                 }
-                // Only this machine is reached: any other host answers as it would on a device without network.
+                // Facebook's site answers, empty, where the sign-in stand-ins sign in (GAME_SIGNIN=ok), as the
+                // Facebook stand-in's network; only this machine is reached besides: any other host answers
+                // as it would on a device without network.
+                if (uri.Host.EndsWith("facebook.com") && Environment.GetEnvironmentVariable("GAME_SIGNIN") == "ok") return result;
                 if (!uri.IsLoopback) throw new HttpRequestException(HttpRequestError.NameResolutionError);
                 var request = new HttpRequestMessage(new HttpMethod(method), uri);
                 if (body != null)
