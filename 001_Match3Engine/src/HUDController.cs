@@ -59,6 +59,8 @@ public class HUDController : MonoSingleton<HUDController>
 
 	public Transform ContainerForPopups;
 
+	public Transform flyRewardsRoot;
+
 	/// <summary>
 	/// Where the coins won on the board fly to.
 	/// </summary>

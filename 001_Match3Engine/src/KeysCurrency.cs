@@ -2,7 +2,7 @@
  * The stars' currency asset (CrossCurrency.Keys), one of the currencies that the game's currency manager
  * (GameController.CurrencyGetter) lists: the stars won in levels are the player's progress's Stars; a
  * quest's price in stars is taken only when there are enough of them. Each change is saved and shown
- * (UIEventType.StarsUpdated).
+ * (UIEventType.StarsUpdated); the keys' listeners (IKeysHandler) hear of the stars added and spent.
  */
 using Assets.Scripts.Core;
 using UnityEngine;
@@ -52,6 +52,7 @@ public class KeysCurrency : ScriptableObject, ICurrency, IKeys
 	{
 		Progress.Stars += addValue;
 		Changed(ignoreSave, refreshUI);
+		EventManager.Instance.Call<IKeysHandler>(x => x.AddKeys(addValue));
 	}
 
 	public bool TrySubstractStars(int starsToSubstract)
@@ -62,6 +63,7 @@ public class KeysCurrency : ScriptableObject, ICurrency, IKeys
 		}
 		Progress.Stars -= starsToSubstract;
 		Changed(false, true);
+		EventManager.Instance.Call<IKeysHandler>(x => x.SubstractKeys(starsToSubstract));
 		return true;
 	}
 

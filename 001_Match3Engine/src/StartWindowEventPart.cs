@@ -1,7 +1,8 @@
 /*
  * A special event's start window: once the event is available, its window (the dialog of the prefab
  * _window) opens in the dialogs' queue, unless it is open or queued already, and only the first time:
- * that it was shown is kept in the event's save (PartsFlags.Started). It is tried when the event
+ * that it was shown is kept in the event's save (PartsFlags.Started). The window hears that it opened
+ * by itself, with the part's name as its invoker key (CompareInvokerKey). It is tried when the event
  * starts or goes on, and each time the game's progress loads or the events' list is updated.
  */
 using UnityEngine;
@@ -56,7 +57,13 @@ public class StartWindowEventPart : EventPart
 	protected virtual void ShowDialog()
 	{
 		_isStarted = true;
-		ManagerLocator.Get<IDialogManager>().OpenInQueue<BaseDialog>(_window.GetSource().name, null, EventItem);
+		ManagerLocator.Get<IDialogManager>().OpenInQueue<BaseDialog>(_window.GetSource().name, null, EventItem, new UISpecialEventParams { invokerKey = name, auto = true });
+	}
+
+	// Whether a dialog was opened by this part (its invoker key).
+	public bool CompareInvokerKey(string invokerKey)
+	{
+		return invokerKey == name;
 	}
 
 	public override void ResetEvent()

@@ -124,7 +124,7 @@ namespace DailyTasks
 			ShowRewardDialog(_specialEvent.RewardPart.rewards[rewardIndex].pack, rewardIndex);
 		}
 
-		public void ShowRewardDialog(BaseRewardPack pack, System.Action<PopupCallbackParameters> onClose = null, System.Action onAnimComplete = null)
+		public void ShowRewardDialog(Products.ProductRewardPack pack, System.Action<PopupCallbackParameters> onClose = null, System.Action onAnimComplete = null)
 		{
 			var parameters = new ReceiveRewardsDialogParams
 			{
@@ -135,7 +135,7 @@ namespace DailyTasks
 			ManagerLocator.Get<IDialogManager>().Open<BaseDialog>("ReceiveRewardAnimationDialog", onClose, parameters);
 		}
 
-		private void ShowRewardDialog(BaseRewardPack pack, int index)
+		private void ShowRewardDialog(Products.ProductRewardPack pack, int index)
 		{
 			ShowRewardDialog(pack, _ =>
 			 {

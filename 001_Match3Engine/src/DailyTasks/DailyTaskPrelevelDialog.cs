@@ -8,12 +8,15 @@ using Match3Engine;
 using SpecialEvents.Analytics;
 using TMPro;
 using UnityEngine;
-using InvokeHelper = global::InvokeHelper;
+using UI.Window;
 using Object = System.Object;
 namespace DailyTasks
 {
 	public class DailyTaskPrelevelDialog : BaseDialogEventDialog<DailyTasksEventItem>, IDialogRewardAnimation
 	{
+        // The pre-level dialog (Match3LevelDialog) is the window of the level's tasks in this build.
+        private const string PRE_LEVEL_WINDOW = "TasksForLevelAdvanced";
+
         [SerializeField] private TMP_Text _progressText;
         [SerializeField] private string _flyGiftSetName = "FlyGift";
 
@@ -160,8 +163,8 @@ namespace DailyTasks
         {
             if (!GameController.Instance.IsMatch3State)
             {
-                var dialog = ManagerLocator.Get<IDialogManager>().GetDialogByName<Match3LevelDialog>("PreLevelDialog");
-                dialog.OnDeclineButtonClick();
+                var dialog = UIMainController.Instance.GetWindow<UIMatch3TaskAdvancedWindow>(PRE_LEVEL_WINDOW);
+                dialog.CloseWindow();
 
                 _specialEvent.ShowPopup(false, delegate
                 {
@@ -186,7 +189,7 @@ namespace DailyTasks
             ShowRewardDialog(_specialEvent.RewardPart.rewards[rewardIndex].pack, rewardIndex, onClose);
         }
 
-        public void ShowRewardDialog(BaseRewardPack pack, Action<PopupCallbackParameters> onClose = null, Action onAnimComplete = null)
+        public void ShowRewardDialog(Products.ProductRewardPack pack, Action<PopupCallbackParameters> onClose = null, Action onAnimComplete = null)
         {
             var reward = new ReceiveRewardsDialogParams
             {
@@ -195,7 +198,7 @@ namespace DailyTasks
             ManagerLocator.Get<IDialogManager>().Open<BaseDialog>("ReceiveRewardAnimationDialog", onClose, reward);
         }
         
-        private void ShowRewardDialog(BaseRewardPack pack, int index, Action onClose)
+        private void ShowRewardDialog(Products.ProductRewardPack pack, int index, Action onClose)
         {
             ShowRewardDialog(pack, x =>
             {
@@ -266,17 +269,24 @@ namespace DailyTasks
         {
             if (!GameController.Instance.IsMatch3State)
             {
-                var dialog = ManagerLocator.Get<IDialogManager>().GetDialogByName<Match3LevelDialog>("PreLevelDialog");
+                var dialog = UIMainController.Instance.GetWindow<UIMatch3TaskAdvancedWindow>(PRE_LEVEL_WINDOW);
                 float animationTime = GetAnimationLength(CloseAnimationName);
                 if (dialog != null)
                 {
-                    dialog.SetCloseActions(OnPrelevelClose, () =>
+                    Action onClosed = null;
+                    onClosed = () =>
                     {
-                        if (this != null && gameObject != null)
+                        dialog.OnWindowClosed -= onClosed;
+                        OnPrelevelClose();
+                        InvokeHelper.Invoke(() =>
                         {
-                            Close();
-                        }
-                    }, animationTime);
+                            if (this != null && gameObject != null)
+                            {
+                                Close();
+                            }
+                        }, animationTime, false);
+                    };
+                    dialog.OnWindowClosed += onClosed;
                 }
             }
         }

@@ -11,8 +11,6 @@ namespace DailyTasks
     using UnityEngine.UI;
     using TMPro;
     using Cheats;
-    using Framework.Factory;
-    using Framework.Structs;
 
     public class DailyTasksCheats : EventCheats<DailyTasksEventItem, DailyTaskDialog>
     {

@@ -71,7 +71,7 @@ namespace DailyTasks
 		public void UpdateGoal()
 		{
 			CurrentGoal = DailyTasksGoals.None;
-			CurrentReward = RewardType.Nothing;
+			CurrentReward = RewardType.Undefined;
 
 			for(int i = 0; i < SpecialEvent.RewardPart.rewards.Count; i++)
 			{

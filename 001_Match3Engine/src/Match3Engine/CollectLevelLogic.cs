@@ -102,6 +102,16 @@ namespace Match3Engine
         }
 
         /// <summary>
+        /// What flies from a collected piece to its counter: a copy of the piece's object, where it stands.
+        /// </summary>
+        public UnityEngine.GameObject GetCollectItem(UnityEngine.Transform source)
+        {
+            UnityEngine.GameObject item = UnityEngine.Object.Instantiate(source.gameObject);
+            item.transform.position = source.position;
+            return item;
+        }
+
+        /// <summary>
         /// The energy that the pieces set off have given the level; OnCollectEnergy hears each gift.
         /// </summary>
         public int Energy;

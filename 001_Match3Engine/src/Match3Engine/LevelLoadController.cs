@@ -71,6 +71,10 @@ namespace Match3Engine
                 });
                 CompleteLevel();
             }
+            else
+            {
+                CallEventParts(x => x.OnLevelWasFailed());
+            }
             GameManager.Match3Module.OnLevelEnd(won);
         }
 
@@ -84,6 +88,8 @@ namespace Match3Engine
                 0, 0, 0, currLevelData != null ? currLevelData.rewardCoinsCount : 0);
             lfd.addKeys = _sequenceMode != LevelSequenceMod.InfinityMode ? 1 : 0;
             lfd.tPoints = SessionAssistant.logic != null ? SessionAssistant.logic.TournamentPoints : 0;
+            lfd.MovesLeftCount = SessionAssistant.logic != null ? SessionAssistant.logic.MovesCount : 0;
+            CallEventParts(x => x.OnLevelWasFinished(lfd));
             GameManager.Match3Module.CurrentMatch3Getter.CompleteMatch3Level(lfd);
             if (lfd.tPoints > 0 && GameController.Instance.M3Tournaments != null && GameController.Instance.IsUserReadyForTournaments())
             {
@@ -92,6 +98,22 @@ namespace Match3Engine
             UILevelCompleteWindow window = UIMainController.Instance.GetWindow<UILevelCompleteWindow>("LevelComplete");
             window.SetData(lfd, lfd.levelNum);
             window.OpenWindow();
+        }
+
+        /// <summary>
+        /// The special events' parts that play along in the level (registered with EventManager) hear of
+        /// it while they are enabled.
+        /// </summary>
+        private static void CallEventParts(Action<Match3TaskLogicEventPart> call)
+        {
+            EventManager.Instance.Call<IMatch3TaskLogicHandler>(x =>
+            {
+                var part = x as Match3TaskLogicEventPart;
+                if (part != null && part.IsEnabled())
+                {
+                    call(part);
+                }
+            });
         }
 
         public static void DisableEvent()
@@ -190,6 +212,7 @@ namespace Match3Engine
 
             CreateField(currFieldData);
             SessionAssistant.Instance.StartSession(new CollectLevelLogic(levelData.steps, GetGoals(currFieldData)));
+            CallEventParts(x => x.StartLevel());
             FieldCamera.Instance.ShowField();
             ControlAssistant.Instance.SetVisitor(global::Core.InputModule.GameHandlers.DefaultHandlerVisitor.GetInstance());
             FUEController.TryStart(levelNum, Match3Type, string.Empty);

@@ -7,7 +7,6 @@
  */
 namespace SpecialEvents.Analytics
 {
-    using global::Analytics;
     using DailyTasks;
     using UnityEngine;
 

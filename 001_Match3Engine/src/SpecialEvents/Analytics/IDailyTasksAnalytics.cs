@@ -1,5 +1,7 @@
 namespace SpecialEvents.Analytics
 {
+    using DailyTasks;
+
     /// <summary>
     /// Analytics handler for the daily tasks: their show-up, a task's start and end, and prizes.
     /// </summary>

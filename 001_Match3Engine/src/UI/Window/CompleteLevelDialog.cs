@@ -34,6 +34,7 @@ namespace UI.Window
 
         public System.Collections.Generic.List<EntityForDraw> ComponentsFroFly;
         public Events Event;
+        public CompleteLevelAnimationQueue AnimationQueue;
         private LevelFinishData _levelData;
 
         [SerializeField] public GameObject _subscriptonItem;
