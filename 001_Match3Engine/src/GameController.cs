@@ -439,6 +439,11 @@ public partial class GameController : MonoSingleton<GameController>
 
 	#region Boosters
 
+	/// <summary>
+	/// The player's resources as the tutorial hands them out (a free hammer).
+	/// </summary>
+	public readonly GameResources GameResources = new GameResources();
+
 	public int GetBoosterCount(BoosterType type)
 	{
 		return Storage.SavesData.GetBoosterCount(type);

@@ -13,6 +13,17 @@ public class UIBoosterButton : MonoBehaviour
 
 	public Button buttonRef;
 
+	/// <summary>
+	/// Shows and hides the button (the tutorial shows it when the HUD's boosters are hidden).
+	/// </summary>
+	public UITweenMoveAnimation Tween;
+
+	public bool Interactable
+	{
+		get { return buttonRef.interactable; }
+		set { buttonRef.interactable = value; }
+	}
+
 	public RectTransform Rect
 	{
 		get { return (RectTransform)transform; }

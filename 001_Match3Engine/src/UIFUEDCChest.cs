@@ -1,5 +1,5 @@
 using UnityEngine;
-using DailyChallengeSystem;
+using static DailyChallengeSystem;
 
 public class UIFUEDCChest : UIRichFUEObject
 {
