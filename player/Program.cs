@@ -243,6 +243,15 @@ namespace Player
                 var p = c.GetType().GetProperty("text", BindingFlags.Instance | BindingFlags.Public);
                 if (p != null && p.PropertyType == typeof(string) && p.GetIndexParameters().Length == 0)
                     line += " \"" + p.GetValue(c) + "\"";
+                // A piece of the game's world: its kind (id), and where the pointer reaches it on the screen.
+                var id = c.GetType().GetProperty("id", BindingFlags.Instance | BindingFlags.Public);
+                if (id != null && id.PropertyType == typeof(int) && id.GetIndexParameters().Length == 0)
+                    line += " id=" + id.GetValue(c);
+                if ((c is Collider || c is Collider2D) && Camera.main != null)
+                {
+                    var s = Camera.main.WorldToScreenPoint(go.transform.position);
+                    line += " at " + Mathf.RoundToInt(s.x) + " " + Mathf.RoundToInt(s.y);
+                }
             }
             Console.WriteLine(line);
             foreach (Transform child in go.transform)

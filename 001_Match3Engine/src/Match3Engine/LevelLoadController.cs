@@ -191,6 +191,9 @@ namespace Match3Engine
             CreateField(currFieldData);
             SessionAssistant.Instance.StartSession(new CollectLevelLogic(levelData.steps, GetGoals(currFieldData)));
             FieldCamera.Instance.ShowField();
+            // The level's HUD and its window (moves, goals, boosters, quit) come with the board.
+            ManagerLocator.Get<IDialogManager>().GetStaticDialog<HUDController>(UIConstants.HUD_CONTROLLER);
+            UIMainController.Instance.GetWindow<UIMatch3Window>(UIConstants.WINDOW_MATCH3_GAME_UI).OpenWindow();
             ControlAssistant.Instance.SetVisitor(global::Core.InputModule.GameHandlers.DefaultHandlerVisitor.GetInstance());
             FUEController.TryStart(levelNum, Match3Type, string.Empty);
             Debug.Log("Level " + levelNum + " started: " + currFieldData.width + "x" + currFieldData.height + ", " + levelData.steps + " moves");
