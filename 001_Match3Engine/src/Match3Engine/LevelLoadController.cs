@@ -214,6 +214,9 @@ namespace Match3Engine
             SessionAssistant.Instance.StartSession(new CollectLevelLogic(levelData.steps, GetGoals(currFieldData)));
             CallEventParts(x => x.StartLevel());
             FieldCamera.Instance.ShowField();
+            // The level's HUD and its window (moves, goals, boosters, quit) come with the board.
+            ManagerLocator.Get<IDialogManager>().GetStaticDialog<HUDController>(UIConstants.HUD_CONTROLLER);
+            UIMainController.Instance.GetWindow<UIMatch3Window>(UIConstants.WINDOW_MATCH3_GAME_UI).OpenWindow();
             ControlAssistant.Instance.SetVisitor(global::Core.InputModule.GameHandlers.DefaultHandlerVisitor.GetInstance());
             FUEController.TryStart(levelNum, Match3Type, string.Empty);
             Debug.Log("Level " + levelNum + " started: " + currFieldData.width + "x" + currFieldData.height + ", " + levelData.steps + " moves");
