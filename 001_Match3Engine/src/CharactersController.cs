@@ -52,10 +52,15 @@ public class CharactersController
 		characterObject.transform.SetParent(parent, false);
 		characterObject.transform.position = position;
 		characterObject.transform.eulerAngles = rotation;
+		// A character's prefab holds its animator.
+		characterObject.AddComponent<Animator>();
 		BaseCharacter character = MonoSingleton<GameController>.Instance.MagicBox.GetPetAnimalByName(characterName) != null
 			? characterObject.AddComponent<PetCharacter>()
 			: characterObject.AddComponent<BaseCharacter>();
 		character.characterName = characterName;
+		// As a character's prefab wires them: it walks and is animated by its own object's components.
+		character.MovementController = characterObject.GetComponent<MovementController>();
+		character.AnimController = characterObject.GetComponent<CharacterAnimatorController>();
 		return character;
 	}
 

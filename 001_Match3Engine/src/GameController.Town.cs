@@ -2,7 +2,8 @@
  * GameController's town parts: the garden's buildings (Locations) and waypoints (WayPoints), made at
  * the start, and its animated objects found by name. Each time the garden loads, its buildings take
  * back what the saves keep of them, the quest system takes the garden's quest book (the meta scene's
- * settings) and the quests that wait on nothing run, in the garden's queue.
+ * settings) and the quests that wait on nothing run, in the garden's queue; the passers start walking
+ * (the scene's passer database).
  */
 using System.Collections.Generic;
 using Assets.Scripts.Core;
@@ -47,5 +48,6 @@ public partial class GameController
 		}
 		MonoSingleton<QuestSystem>.Instance.Initialize(settings);
 		GardenSceneGameEventsQueue.Enqueue(new RunZeroQuestsGameEvent());
+		MonoSingleton<PassersController>.Instance.Initialize();
 	}
 }

@@ -268,6 +268,19 @@ namespace UnityEngine
                 return SerializedFields.GameFields(objectType).Cast<MemberInfo>().ToList();
             }
 
+            // As the engine reads a serializable class of the game's that has no constructor without
+            // arguments: made without running one, its fields then read.
+            protected override JsonObjectContract CreateObjectContract(Type objectType)
+            {
+                var contract = base.CreateObjectContract(objectType);
+                if (!objectType.IsValueType && !objectType.IsAbstract && contract.DefaultCreator == null && !SerializedFields.IsFrameworkType(objectType) && !SerializedFields.IsEngineType(objectType))
+                {
+                    contract.DefaultCreator = () => System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(objectType);
+                    contract.DefaultCreatorNonPublic = false;
+                }
+                return contract;
+            }
+
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
             {
                 var p = base.CreateProperty(member, memberSerialization);

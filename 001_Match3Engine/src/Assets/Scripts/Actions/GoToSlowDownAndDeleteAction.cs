@@ -10,7 +10,7 @@ namespace Assets.Scripts.Actions
 	    protected override void MoveToTarget(CharacterSystem.BaseCharacter character)
 	    {
 		    _characterMoveController.BackwardMovingOn = moveBackwards;
-		    _characterMoveController.MoveToTarget(Target, Speed, slowDownSpeed, 1, true);
+		    _characterMoveController.MoveToTarget(target, speed, slowDownSpeed, 1);
 	    }
     }
 }
