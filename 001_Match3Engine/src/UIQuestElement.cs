@@ -1,7 +1,8 @@
 /*
- * A quest on the journal's quests page: its title and its price in stars. Its button takes the price
- * from the stars won in levels (too few stars take nothing and the quest waits), closes the journal and
- * starts the quest, which plays its cutscene. ButtonFrendiesComplete is the button of a quest that the
+ * A quest on the journal's quests page: its title and its price in stars. Its button asks to confirm
+ * the unlock with keys (ConfirmUnlockQuestByKeysPopup); accepted, it takes the price from the stars won
+ * in levels (too few stars take nothing and the quest waits), closes the journal and starts the quest,
+ * which plays its cutscene. ButtonFrendiesComplete is the button of a quest that the
  * player's friends can complete, which the tutorial points at.
  */
 using Assets.Scripts.Quests;
@@ -11,6 +12,8 @@ using UnityEngine.UI;
 
 public class UIQuestElement : UIObject<Quest>
 {
+	private const string CONFIRM_BY_KEYS_WINDOW = "ConfirmUnlockQuestByKeysPopup";
+
 	[SerializeField]
 	private TMP_Text _titleText;
 
@@ -44,7 +47,18 @@ public class UIQuestElement : UIObject<Quest>
 		{
 			return;
 		}
-		if (!GameManager.Managers.CurrencyGetter.FindForKeys().TrySubstractStars(quest.PriceStars))
+		UIMainController.Instance.GetWindow<ConfirmUnlockQuestByKeysPopup>(CONFIRM_BY_KEYS_WINDOW).OpenPopup(result =>
+		{
+			if (result.CallbackType == PopupCallbackType.Accepted)
+			{
+				UnlockByKeys(quest);
+			}
+		});
+	}
+
+	private static void UnlockByKeys(Quest quest)
+	{
+		if (quest.Status != Quest.State.Available || !GameManager.Managers.CurrencyGetter.FindForKeys().TrySubstractStars(quest.PriceStars))
 		{
 			return;
 		}

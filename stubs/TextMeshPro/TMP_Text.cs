@@ -112,6 +112,8 @@ namespace TMPro
 
         public bool isRightToLeftText { get; set; }
 
+        public TextOverflowModes overflowMode { get; set; } = TextOverflowModes.Overflow;
+
         // The debug flag of the project's build of TextMeshPro, which its Arabic text fixing reads.
         public bool debug { get; set; }
 

@@ -35,6 +35,8 @@ namespace TMPro
     }
 
     [Flags]
+    public enum TextOverflowModes { Overflow, Ellipsis, Masking, Truncate, ScrollRect, Page, Linked }
+
     public enum FontStyles
     {
         Normal = 0x0,

@@ -72,6 +72,8 @@ namespace Game.Tests
         private static void ClickStart(UIQuestElement element)
         {
             element.transform.Find("_startButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            EngineHost.Frame();
+            UIMainController.Instance.GetWindow<ConfirmUnlockQuestByKeysPopup>("ConfirmUnlockQuestByKeysPopup").OnAcceptButtonClick();
             EngineHost.RunFor(0.5f);
         }
 

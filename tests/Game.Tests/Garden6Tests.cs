@@ -2,8 +2,14 @@
 // passer database (Resources/settings/Passers.json) and sends its passer out at its spawn point; the passer's
 // idle (Resources/settings/GardenerWalk.json, a GoToSlowDownAndDeleteAction) walks it over the zone's
 // waypoints (Resources/settings/WaypointPathfinderData.json, found by A*) to the exit, where it leaves, and
-// the controller sends it out again.
+// the controller sends it out again. A quest's button asks to confirm its unlock with keys
+// (ConfirmUnlockQuestByKeysPopup): declined, it takes nothing; accepted, it costs the quest's keys (the
+// stars; too few refuse, see Garden5Tests).
+using System.Linq;
+using Assets.Scripts.Quests;
 using CharacterSystem;
+using GameManager;
+using Match3Engine;
 using UnityEngine;
 using Xunit;
 
@@ -49,6 +55,35 @@ namespace Game.Tests
 
             RunFramesUntil(() => Gardener() != null);
             Assert.NotNull(Gardener());
+        }
+    
+        [Fact]
+        public void AQuestsButtonAsksToUnlockItWithKeysDeclinedItTakesNothingAcceptedItCostsTheKeys()
+        {
+            IMatch3Manager manager = Match3Module.CurrentMatch3Getter;
+            manager.CompleteMatch3Level(new LevelFinishData(manager.GetMatch3Level(), 0, 0, 0, 0, 0) { addKeys = 2 });
+            UIMainController.Instance.GetWindow<UIGameWindow>("GameUI").ForceOpenJournal();
+            EngineHost.RunFor(0.5f);
+            UIQuestElement element = ManagerLocator.Get<IDialogManager>().GetDialog<JournalDialog>(UIConstants.DIALOG_JOURNAL)
+                .questsContainer.GetAllAvailableQuests().First();
+            Quest quest = element.GetQuest();
+            var popup = UIMainController.Instance.GetWindow<ConfirmUnlockQuestByKeysPopup>("ConfirmUnlockQuestByKeysPopup");
+
+            element.OnStartButtonClick();
+            EngineHost.Frame();
+            Assert.True(popup.gameObject.activeSelf);
+            popup.OnDeclineButtonClick();
+            EngineHost.Frame();
+            Assert.False(popup.gameObject.activeSelf);
+            Assert.Equal(2, GameController.Instance.GetStars());
+            Assert.Equal(Quest.State.Available, quest.Status);
+
+            element.OnStartButtonClick();
+            EngineHost.Frame();
+            popup.OnAcceptButtonClick();
+            EngineHost.RunFor(0.5f);
+            Assert.Equal(2 - quest.PriceStars, GameController.Instance.GetStars());
+            Assert.NotEqual(Quest.State.Available, quest.Status);
         }
     }
 }

@@ -82,10 +82,10 @@ namespace UnityEngine
             var neighborsInfoList = new List<Neighbor>();
             for (var i = 0; i < 10; i++)
             {
-                neighborsInfoList.Add(new Neighbor(
-                    Assets.Scripts.UI.Utils.RandomTextGenerator.RandomString(Random.Range(10, 20)),
-                    "https://encrypted-tbn0.gstatic.com/images?q=tbn:ANd9GcSKoAxjxjLZgDq5pcMrrnY_tFAcsuJK9faRfJw6jJZg7qJ-766kRQ",
-                    i));
+                neighborsInfoList.Add(new Neighbor {
+                    NeighborName = Assets.Scripts.UI.Utils.RandomTextGenerator.RandomString(Random.Range(10, 20)),
+                    AvatarId = "https://encrypted-tbn0.gstatic.com/images?q=tbn:ANd9GcSKoAxjxjLZgDq5pcMrrnY_tFAcsuJK9faRfJw6jJZg7qJ-766kRQ",
+                    Id = i });
             }
 
             uiNeighborsContainer.ClearAllItems();
@@ -142,10 +142,10 @@ namespace UnityEngine
                     }
                 }
 
-                neighborsInfoList.Add(new Neighbor(
-                    name,
-                    photo,
-                    obj.id));
+                neighborsInfoList.Add(new Neighbor {
+                    NeighborName = name,
+                    AvatarId = photo,
+                    Id = obj.id });
             }
 
             uiNeighborsContainer.UpdateContainer(neighborsInfoList);
