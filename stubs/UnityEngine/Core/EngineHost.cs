@@ -139,14 +139,21 @@ namespace UnityEngine
             foreach (var c in coroutines.ToArray())
                 if (c.endOfFrame && !c.done) c.Step();
             coroutines.RemoveAll(c => c.done);
+            DestroyPending();
+            SceneManager.LoadPending();
+            // The objects that the loaded scene's Awake calls destroyed go before the next frame's Start and Update.
+            DestroyPending();
+            Input.EndFrame();
+        }
+
+        private static void DestroyPending()
+        {
             foreach (var d in PendingDestroys.ToArray())
             {
                 if (d.Value > Time.time) continue;
                 PendingDestroys.Remove(d);
                 DestroyNow(d.Key);
             }
-            SceneManager.LoadPending();
-            Input.EndFrame();
         }
 
         // Runs frames for the given game time.
