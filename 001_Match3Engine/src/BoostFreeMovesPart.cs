@@ -1,6 +1,5 @@
 using System;
 using Assets.Scripts.Cutscene;
-using Assets.Scripts.Managers;
 using I2.Loc;
 using UnityEngine;
 

@@ -391,12 +391,13 @@ public partial class GameController : MonoSingleton<GameController>
 	}
 
 	/// <summary>
-	/// Unlimited hearts are the NotSpendHearts booster; the saves keep no unlimited time for the
-	/// other boosters.
+	/// Seconds left of an unlimited booster: unlimited hearts are the NotSpendHearts booster; the
+	/// saves keep the end time of the others (SavesData.InfiniteBoosters).
 	/// </summary>
 	public int GetTimeInfinityBooster(BoosterType type)
 	{
-		return type == BoosterType.NotSpendHearts ? GetTimeLeftNotLoseHearts() : 0;
+		return type == BoosterType.NotSpendHearts ? GetTimeLeftNotLoseHearts()
+			: Math.Max(0, Storage.SavesData.GetInfiniteBoosterEndTime(type) - DateTimeUtils.GetCurrentTime());
 	}
 
 	/// <summary>

@@ -1,4 +1,3 @@
-using Assets.Scripts.Actions.Conditions;
 using DG.Tweening;
 using UnityEngine;
 
@@ -26,7 +25,7 @@ namespace DreamOffer
         override protected void ShowDialog()
         {
             EventItem.CompleteFue();
-            EventItem.ShowPopup(false);
+            EventItem.ShowPopup();
         }
 
         private void OnPaymentSystemInitialized(IapController controller)

@@ -17,7 +17,7 @@ namespace Products
 			ShopItemId = shopItemId;
 		}
 		
-		public override Product Clone(Int32 count)
+		public Product Clone(Int32 count)
 		{
 			// This is a shallow copy, so the clone shares m_Source and any other reference fields
 			// with the original; only the count differs.
