@@ -2,8 +2,9 @@
  * The board of the level in play: its slots on a grid (holes have none), every chip on it, and the
  * special items cached by their type. Gravity lets each chip drop into the empty slot on its slot's
  * gravity side, one cell at a time, until none can move; a chip under a gravity lock stays. Fill
- * drops new chips of the level's colours into the empty slots that have no slot above them, and
- * lets them fall, until the board is full; a collector takes the collectable piece that comes down
+ * drops new chips of the level's colours (those that the level's mini logics allow; a mini logic's
+ * own piece through it) into the empty slots that have no slot above them, and lets them fall, until
+ * the board is full; a collector takes the collectable piece that comes down
  * into its slot. New elements come from the content's prefabs by name,
  * else as a blank object holding the element.
  */
@@ -329,7 +330,13 @@ namespace Match3Engine
                     {
                         continue;
                     }
-                    GetNewSimpleChip(slot, chipColors[Random.Range(0, chipColors.Count)]);
+                    // The level's mini logics hold back the pieces that they allow no more of, and bring in their own.
+                    List<int> colors = MiniLogicAssistant.HasInstance ? chipColors.FindAll(MiniLogicAssistant.Instance.IsSpawnAllowed) : chipColors;
+                    int color = colors.Count > 0 ? colors[Random.Range(0, colors.Count)] : chipColors[0];
+                    if (!MiniLogicAssistant.HasInstance || !MiniLogicAssistant.Instance.TrySpawn(slot, color))
+                    {
+                        GetNewSimpleChip(slot, color);
+                    }
                     added = true;
                 }
                 if (added)

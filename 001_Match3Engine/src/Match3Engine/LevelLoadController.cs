@@ -228,6 +228,7 @@ namespace Match3Engine
                     field.GetNewSimpleChip(slot, cell.chip);
                 }
             }
+            MiniLogicAssistant.Instance.InitLevel(fieldData);
             field.Fill();
             foreach (Slot slot in field.allSlots)
             {
