@@ -112,6 +112,15 @@ public class EventItem : Assets.Scripts.Cutscene.Node
 	{
 		return true;
 	}
+
+	/// <summary>
+	/// Whether the player has started the event himself (Valentine's Day's start dialog); an event
+	/// without such a start counts as started.
+	/// </summary>
+	public virtual bool IsUserStartEvent()
+	{
+		return true;
+	}
 	
 	public virtual void ShowNotificationItem()
 	{

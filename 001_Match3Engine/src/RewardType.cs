@@ -47,5 +47,9 @@ public enum RewardType
     Undefined = 23,
     ChestKey = 24,
     Jackpot = 25,
-    MultiShopReward = 26
+    MultiShopReward = 26,
+    /// <summary>
+    /// An empty lot of an event's track (Valentine's Day): nothing to give, counted as received.
+    /// </summary>
+    Nothing = 27
 }

@@ -274,6 +274,13 @@ public class SpecialEventItem : EventItem
         return true;
     }
 
+    /// <summary>
+    /// A gift of the event was given (RewardPart): the event may report it.
+    /// </summary>
+    public virtual void OnRewardReceived(string prizeId, int eventLevelId)
+    {
+    }
+
     private void OnSpecialEventsUpdated()
     {
         if (_forceStart&& IsAvailable())

@@ -6,7 +6,7 @@ namespace PatrickEvent
         {
             if (IsOpened == false) return;
 
-            GameManager.Match3Module.Match3Manager.CurrentMatch3Getter.ShowStartWindow(true, (x) =>
+            GameManager.Match3Module.CurrentMatch3Getter.ShowStartWindow(true, (x) =>
             {
                 if (x.CallbackType != PopupCallbackType.Accepted)
                 {

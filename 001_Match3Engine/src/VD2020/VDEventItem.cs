@@ -9,7 +9,6 @@ using System.Linq;
 using UI;
 using UnityEngine;
 using UnityEngine.UI;
-using EventType = Match3Engine.EventType;
 using Sequence = DG.Tweening.Sequence;
 using SpecialEvents;
 using Random = UnityEngine.Random;
@@ -230,12 +229,12 @@ namespace VD2020 {
 			}
 
 			if (IsUserStartEvent() && _showEventDialogAfterLevelComplete && GameManager.SceneModule.CurrentScene.Equals("GardenScene")) {
-				ShowPopup(false, null, false);
+				ShowPopup();
 			}
 		}
 
 		public void OnGetEliteReward(int neededScore, SimpleRewardPack rewpack) {
-			ReceiveReward(rewpack.GetRewards(false));
+			ReceiveReward(rewpack.GetRewards());
 			SaveItem.AddEliteRewardItem(neededScore, UIVDElementState.Received);
 			StorageController.Instance.SaveAll(false, false);
 
@@ -247,7 +246,7 @@ namespace VD2020 {
 				EventManager.Instance.Call<IVDAnalytics>((IVDAnalytics x) => x.OnVDPrize(rewpack.name, prizeName, prizeType, SaveItem.levelEvent));
 			}
 		
-			ManagerLocator.Get<IDialogManager>().Open<BaseDialog>(_rewardPopUpName, null, new object[] { this, null, rewpack.GetRewards(false) });
+			ManagerLocator.Get<IDialogManager>().Open<BaseDialog>(_rewardPopUpName, null, new object[] { this, null, rewpack.GetRewards() });
 
 			BaseDialog vdPopup = ManagerLocator.Get<IDialogManager>().GetDialogByName<BaseDialog>(popupName);
 			if (vdPopup != null) {
@@ -260,7 +259,7 @@ namespace VD2020 {
 		}
 
 		public void OnGetDefaultReward(int neededScore, SimpleRewardPack rewpack) {
-			ReceiveReward(rewpack.GetRewards(false));
+			ReceiveReward(rewpack.GetRewards());
 			SaveItem.AddDefaultRewardItem(neededScore, UIVDElementState.Received);
 			StorageController.Instance.SaveAll(false, false);
 
@@ -273,7 +272,7 @@ namespace VD2020 {
 				EventManager.Instance.Call<IVDAnalytics>((IVDAnalytics x) => x.OnVDPrize(rewpack.name, prizeName, prizeType, SaveItem.levelEvent));
 			}
 
-			ManagerLocator.Get<IDialogManager>().Open<BaseDialog>(_rewardPopUpName, null, new object[] { this, null, rewpack.GetRewards(false) });
+			ManagerLocator.Get<IDialogManager>().Open<BaseDialog>(_rewardPopUpName, null, new object[] { this, null, rewpack.GetRewards() });
 
 			BaseDialog vdPopup = ManagerLocator.Get<IDialogManager>().GetDialogByName<BaseDialog>(popupName);
 			if (vdPopup != null) {
@@ -348,14 +347,9 @@ namespace VD2020 {
 		}
 
 		private void ConvertRewardToInbox(RewardData rewardData) {
-			Product product = RequestsManager.Instance.settings.DefaultPack.GetProductByRewardType(rewardData.type);
-			if (product != null) {
-				Product _product = product.Clone(rewardData.amount);
-				if (_product.Source is ShopItemSource) {
-					_product.Source = Object.Instantiate(_product.Source);
-					(_product.Source as ShopItemSource).shopItemId = rewardData.itemId;
-				}
-				RequestsManager.Instance.AddPackRequest(_product, true);
+			BaseReward reward = BaseReward.CreateRewardByRewardData(rewardData);
+			if (reward != null) {
+				reward.ReceiveReward(default(RecieveRewardData));
 			}
 		}
 

@@ -12,7 +12,7 @@ namespace VD2020 {
 
 		public void PlayCutScene() {
 			if (GameManager.SceneModule.CurrentScene.Equals("GardenScene")) {
-				ManagerLocator.Get<IDialogManager>().OpenInQueue<CutSceneDialog>("CutSceneDialog", null, new object[] { _questIdToStart });
+				ManagerLocator.Get<IDialogManager>().OpenInQueue<BaseDialog>("CutSceneDialog", null, new object[] { _questIdToStart });
 			}
 		}
 	}

@@ -1,4 +1,3 @@
-using Assets.Devtodev;
 using Assets.Scripts.Core;
 using Core;
 using static GameManager.Match3Module;
