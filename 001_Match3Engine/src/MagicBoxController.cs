@@ -118,6 +118,15 @@ public class MagicBoxController
 		return _shopElements.Find(x => x.Id == id);
 	}
 
+	/// <summary>
+	/// The wardrobe's category that lists the lot of that id: its kind; null for an unknown id.
+	/// </summary>
+	public string GetCategoryById(string id)
+	{
+		ShopElement shopElement = GetShopElementById(id);
+		return shopElement != null ? shopElement.shopElementType.ToString() : null;
+	}
+
 	public List<ShopElement> GetAllShopElements()
 	{
 		return _shopElements;

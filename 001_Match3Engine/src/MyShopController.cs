@@ -77,6 +77,14 @@ public class MyShopController
 		}
 	}
 
+	/// <summary>
+	/// Unlocks the lot of that id as a reward given in its scene: owned, and its object changed.
+	/// </summary>
+	public void UnlockLotComplete(string lotId)
+	{
+		UnlockLotSilent(lotId);
+	}
+
 	public void ShowBankOffersPopUp(ShopElement shopElement, bool immediately)
 	{
 		UIPopupWindow window = UIMainController.Instance.GetWindow<UIPopupWindow>("BankPopup");

@@ -139,6 +139,22 @@ public class ShopElement : BaseLockedObject
 		return Vector3.zero;
 	}
 
+	/// <summary>
+	/// A lot not owned yet may be given as a reward.
+	/// </summary>
+	public bool CanReceiveAsReward()
+	{
+		return Locked;
+	}
+
+	/// <summary>
+	/// Whether the lot's object stands in that scene: the catalogue's lots stand in the garden.
+	/// </summary>
+	public bool IsAvailableOnScene(string sceneName)
+	{
+		return sceneName == "GardenScene";
+	}
+
 	public bool IsLockedByCondition()
 	{
 		return !IsAvailable;

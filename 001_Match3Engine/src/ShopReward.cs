@@ -75,5 +75,10 @@ public class ShopReward : BaseReward
         }
     }
 
+    public string ShopItemId
+    {
+        get { return _lotId; }
+    }
+
     private string _lotId;
 }

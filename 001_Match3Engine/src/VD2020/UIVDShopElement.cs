@@ -47,8 +47,8 @@ namespace VD2020
             UpdateDefaultLot(defaultState);
             UpdateEliteLot(eliteState);
 
-            CreateUISpriteByData(_defaultRewardPack.GetRewards(false), _defaultBoosterRoot, false);
-            CreateUISpriteByData(_eliteRewardPack.GetRewards(false), _eliteImageBoosterRoot, true);
+            CreateUISpriteByData(_defaultRewardPack.GetRewards(), _defaultBoosterRoot, false);
+            CreateUISpriteByData(_eliteRewardPack.GetRewards(), _eliteImageBoosterRoot, true);
         }
 
         public void ShowObject(bool isVisible)
@@ -118,7 +118,7 @@ namespace VD2020
                         break;
 
                     case RewardType.ShopItem:
-                        var sprite = (item as ShopRewardData).GetUISprite();
+                        var sprite = (item as ShopReward).GetUISprite();
                         var root1 = isElite ? _eliteImageBoosterRoot : _defaultBoosterRoot;
                         var image = root1.gameObject.AddComponent<Image>();
                         image.preserveAspect = true;
