@@ -35,19 +35,19 @@ namespace PatrickEvent
 
         private void InitM3Part(LevelEventPart levelEventPart)
         {
-            GameManager.Match3Module.Match3Manager.RestoreToDefault();
+            GameManager.Match3Module.Match3Manager.SetCurrentMatch3Type(Match3Type.Default);
             AdditionalMatch3Data match3Data = levelEventPart.match3Data;
             LevelLoadController.Match3Type = match3Data.type;
             LevelLoadController.PromoType = match3Data.promoType;
 
             LevelLoadController.CurrentLevel = levelEventPart.Progress;
 
-            MechanicsSettings mechanicsSetting = levelEventPart.mechanicsSettingsSO.GetSource();
+            MechanicsSettings mechanicsSetting = MonoSingleton<AssetBundlesLoader>.Instance.GetBundleAssetByName<MechanicsSettings>("events_ui", levelEventPart.mechanicsSettingsSO, true);
             if (mechanicsSetting != null)
             {
-                GameManager.Match3Module.Match3Manager.AddEventMechanicsSO(mechanicsSetting);
+                GameManager.Match3Module.AddEventMechanicsSO(mechanicsSetting);
             }
-            GameManager.Match3Module.Match3Manager.ContentManager.UpdateContent(LevelLoadController.Match3Type);
+            GameManager.Match3Module.ContentManager.UpdateContent(LevelLoadController.Match3Type);
         }
 
         private void InitUI(RewardPart rewardPart, LevelEventPart levelEventPart)
@@ -78,7 +78,7 @@ namespace PatrickEvent
 
             IsOpened = false;
 
-            GameManager.Match3Module.Match3Manager.CurrentMatch3Getter.ShowStartWindow(true, (x) =>
+            GameManager.Match3Module.CurrentMatch3Getter.ShowStartWindow(true, (x) =>
             {
                 if (x.CallbackType != PopupCallbackType.Accepted)
                 {
