@@ -14,6 +14,9 @@ public partial class AnalyticsController : MonoSingleton<AnalyticsController>
 	[SerializeField]
 	private TutorialStepsSequence _tutorialSteps;
 
+	[SerializeField]
+	private SpecialEvents.Analytics.PatrickAnalyticsImpl _patrickAnalytics;
+
 	private readonly IAnalyticsEventProcessor _processor = new AnalyticsEventProcessor();
 
 	private IAnalyticsCustomEventsSender _sender;
@@ -28,6 +31,7 @@ public partial class AnalyticsController : MonoSingleton<AnalyticsController>
 		_backOfficeSender = new BoEventSender(ResourceManager.GetGeneralSettings().DebugMode);
 		_sender = new CompositeEventSender(MonoSingleton<DevToDevSystem>.Instance.Sender, _backOfficeSender);
 		TutorialSteps = new TutorialStepsAnalytics(this, _tutorialSteps);
+		EventManager.Instance.AddHandler(_patrickAnalytics);
 
 		if (MonoSingleton<StorageController>.Instance.IsNewPlayer)
 		{

@@ -32,6 +32,10 @@ namespace VD2020
         protected override void OnOpen(object[] param)
         {
             base.OnOpen(param);
+            _itemsContainer.Init(_specialEvent.ShopData, _specialEvent);
+            _itemsContainer.UpdateContainer();
+            RefreshUI();
+            SetCurrency();
         }
 
         public void UnlockInput()

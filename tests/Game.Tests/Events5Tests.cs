@@ -1,0 +1,140 @@
+// The Valentine's Day and Patrick's events of issue 15 as the player's start joins them: each one's icon
+// opens its start dialog and, once started, its dialog (Patrick's from the second level); a level played through it counts (Valentine's Day's
+// hearts, Patrick's level); a goal gives its reward once; the state is kept across a restart.
+using System.Linq;
+using Assets.Scripts.Core;
+using Match3Engine;
+using PatrickEvent;
+using UnityEngine;
+using UnityEngine.UI;
+using VD2020;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class Events5Tests : GameStartFixture
+    {
+        public Events5Tests()
+        {
+            StartGameServer();
+        }
+
+        private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
+
+        // The start with the day's bonus closed and the server's list of the events come.
+        private static void StartWithEvents(string icon)
+        {
+            StartGame();
+            RunFramesUntil(() => Dialogs.IsDialogueOpened(UIConstants.DIALOG_DAILY_BONUS));
+            Dialogs.GetDialogByName<DailyBonusDialog>(UIConstants.DIALOG_DAILY_BONUS).Close();
+            RunFramesUntil(() => GameObject.Find(icon) != null);
+        }
+
+        // A button of the scene (an icon) or of an open dialog ("Dialog/Button").
+        private static void Click(string path)
+        {
+            string[] parts = path.Split('/');
+            GameObject button = parts.Length == 1 ? GameObject.Find(path)
+                : Dialogs.GetDialogByName<BaseDialog>(parts[0]).transform.Find(parts[1]).gameObject;
+            button.GetComponent<Button>().onClick.Invoke();
+        }
+
+        private static void ClickAndWait(string button, string dialog)
+        {
+            Click(button);
+            RunFramesUntil(() => Dialogs.IsDialogueOpened(dialog));
+            Assert.True(Dialogs.IsDialogueOpened(dialog));
+        }
+
+        private static void Restart(string icon)
+        {
+            GameController.Instance.SpecialEvents.UpdateEvents();
+            StorageController.Instance.SaveAll();
+            EngineHost.Reset();
+            StartWithEvents(icon);
+        }
+
+        private static T Event<T>(string id) where T : SpecialEventItem =>
+            (T)GameController.Instance.SpecialEvents.GetSpecialItemById(id);
+
+        [Fact]
+        public void ValentinesDay_ItsIconStartsIt_ALevelsHeartsCount_ALotOfItsTrackIsTakenOnce()
+        {
+            StartWithEvents("VDIcon(Clone)");
+            ClickAndWait("VDIcon(Clone)", "VDStartDialog");
+            ClickAndWait("VDStartDialog/AcceptButton", "VDDialog");
+            var vd = Event<VDEventItem>("vd2020");
+            Assert.True(vd.IsUserStartEvent());
+
+            // A level played through the event: its match-3 part counts the hearts collected and adds them at the end.
+            var level = vd.GetPart<VDMatch3TaskLogic>();
+            for (int i = 0; i < 5; i++)
+            {
+                level.OnColorChipCollect(new GameObject("heart").AddComponent<VDBerryWS>());
+            }
+            level.OnLevelWasFinished(new LevelFinishData(1, 0, 0, 0, 0, 0));
+            Assert.Equal(5, vd.GetCollectedPointsFromSave());
+
+            // The track's first lot (5 hearts) is open; taking it gives its coins once.
+            Dialogs.GetDialogByName<VDDialog>("VDDialog").Close();
+            RunFramesUntil(() => !Dialogs.IsDialogueOpened("VDDialog"));
+            Dialogs.Open<BaseDialog>("VDDialog", null, vd);
+            RunFramesUntil(() => Dialogs.IsDialogueOpened("VDDialog"));
+            Transform track = Dialogs.GetDialogByName<VDDialog>("VDDialog").transform.Find("Items/Lots");
+            var lots = track.GetComponentsInChildren<UIVDShopElement>().Skip(track.childCount - 2).ToArray();
+            GameObject claim = lots[0].transform.Find("ClaimDefault").gameObject;
+            Assert.True(claim.activeSelf);
+            Assert.False(lots[1].transform.Find("ClaimDefault").gameObject.activeSelf);
+            int coins = GameController.Instance.GetCoins();
+            claim.GetComponent<Button>().onClick.Invoke();
+            Assert.Equal(coins + 50, GameController.Instance.GetCoins());
+            Assert.False(claim.activeSelf);
+            Assert.Equal(UIVDElementState.Received, vd.SaveItem.GetDefaultElementStatusByIndex(5));
+
+            Restart("VDIcon(Clone)");
+            vd = Event<VDEventItem>("vd2020");
+            Assert.True(vd.IsUserStartEvent());
+            Assert.Equal(5, vd.GetCollectedPointsFromSave());
+            Assert.Equal(UIVDElementState.Received, vd.SaveItem.GetDefaultElementStatusByIndex(5));
+        }
+
+        [Fact]
+        public void Patrick_ItStartsFromLevelTwo_AWonLevelOfItsOwnCounts_ALevelsGiftIsGivenOnce_ItsIconOpensItsDialog()
+        {
+            StartWithEvents("VDIcon(Clone)");
+            var patrick = Event<PatrickEventItem>("patrick");
+            Assert.False(patrick.IsAvailable());
+
+            // The first level won: the event starts and shows its start dialog, whose accept opens its dialog.
+            IMatch3Manager levels = GameManager.Match3Module.CurrentMatch3Getter;
+            levels.CompleteMatch3Level(new LevelFinishData(levels.GetMatch3Level(), 0, 0, 0, 0, 0));
+            GameController.Instance.SpecialEvents.UpdateEvents();
+            RunFramesUntil(() => Dialogs.IsDialogueOpened("PatrickStartDialog"));
+            ClickAndWait("PatrickStartDialog/AcceptButton", "PatrickDialog");
+            Assert.True(patrick.SaveItem.isStarted);
+            Assert.Equal(Match3Type.Event, LevelLoadController.Match3Type);
+
+            // A won level of the event's own type moves its levels on.
+            GameController.Instance.RaiseEvent(new LevelCompletedEventArgs
+            {
+                eventType = GameEventType.LevelCompleted, id = 1, isCompleted = true,
+                type = new Match3LevelType { match3Type = Match3Type.Event }
+            });
+            Assert.Equal(1, patrick.GetPart<LevelEventPart>().Progress);
+
+            // The won level's gift (level 1: 30 coins) is given once.
+            var gifts = patrick.GetPart<RewardPart>();
+            int coins = GameController.Instance.GetCoins();
+            gifts.ApplyRewardForCurrentLevel(1);
+            gifts.ApplyRewardForCurrentLevel(1);
+            Assert.Equal(coins + 30, GameController.Instance.GetCoins());
+            Assert.False(gifts.IsCompleted());
+
+            Restart("PatrickIcon(Clone)");
+            patrick = Event<PatrickEventItem>("patrick");
+            Assert.Equal(1, patrick.GetPart<LevelEventPart>().Progress);
+            Assert.Equal(1, patrick.GetPart<RewardPart>().LastLevelGift);
+            ClickAndWait("PatrickIcon(Clone)", "PatrickDialog");
+        }
+    }
+}
