@@ -123,7 +123,7 @@ namespace Game.Tests
         public void ThePiggyBankFills_UpToItsTop_WhileItRuns()
         {
             PiggyBankEventItem piggyBank = StartWithPiggyBank();
-            var won = new LevelCompletedEventArgs { eventType = GameEventType.LevelCompleted, id = 1, isCompleted = true };
+            var won = new LevelCompletedEventArgs { eventType = GameEventType.LevelCompleted, id = 1, isCompleted = true, type = new Match3LevelType { match3Type = Match3Type.Default } };
             piggyBank.Balance = 2900;
             Assert.False(piggyBank.IsFull);
             GameController.Instance.RaiseEvent(won);
