@@ -46,6 +46,18 @@ public class MyShopController
 	}
 
 	/// <summary>
+	/// Unlocks the lot, then tells onComplete (no quest goes with a lot's unlock here).
+	/// </summary>
+	public void UnlockElement(ShopElement shopElement, System.Action<Assets.Scripts.Quests.Quest> onComplete)
+	{
+		UnlockElement(shopElement);
+		if (onComplete != null)
+		{
+			onComplete(null);
+		}
+	}
+
+	/// <summary>
 	/// The customisation window's purchase: an owned lot is kept; one not owned is bought with its
 	/// coins, or else the bank opens and false is returned.
 	/// </summary>
@@ -75,6 +87,14 @@ public class MyShopController
 		{
 			UnlockElement(shopElement);
 		}
+	}
+
+	/// <summary>
+	/// Unlocks the lot of that id as a reward given in its scene: owned, and its object changed.
+	/// </summary>
+	public void UnlockLotComplete(string lotId)
+	{
+		UnlockLotSilent(lotId);
 	}
 
 	public void ShowBankOffersPopUp(ShopElement shopElement, bool immediately)

@@ -56,6 +56,9 @@ namespace Game.Tests
             Assert.Contains("moves to spare", Texts(dialog));
             dialog.OnDeclineButtonClick();
             RunFramesUntil(() => !Dialogs.IsDialogueOpened("DailyTaskDialogWithReward"));
+            // Patrick's event, from level 2 too, shows its start dialog next in the queue.
+            RunFramesUntil(() => Dialogs.IsDialogueOpened("PatrickStartDialog"));
+            Dialogs.GetDialogByName<BaseDialog>("PatrickStartDialog").OnDeclineButtonClick();
 
             // The garden's play button: the pre-level window with the daily task's dialog over it, whose click
             // shows the task and then plays the level.
