@@ -89,10 +89,10 @@ public class AdUnitLocation
       switch (reward)
       {
          case "dress":
-            Reward = new DressReward((string) json["dress"]);
+            Reward = new ShopReward((string) json["dress"]);
             break;
          case "animal":
-            Reward = new AnimalReward((string) json["animal"]);
+            Reward = new SimpleAnimalReward((string) json["animal"]);
             break;
          case "coins":
             Reward = new CoinsReward(json["coins"].AsInt);
@@ -101,10 +101,10 @@ public class AdUnitLocation
             Reward = new BoostsPackReward(ParseBoosterRewards(json["boosts"]));
             break;
          case "map":
-            Reward = new BuildingReward((string) json["map"]);
+            Reward = new BuildingProgressReward((string) json["map"], null);
             break;
          case "customization":
-            Reward = new CustomizationReward((string) json["object"], (string) json["customization"]);
+            Reward = new BuildingProgressReward((string) json["object"], (string) json["customization"]);
             break;
       }
 

@@ -1,6 +1,6 @@
 /*
  * GameController's part for the rewarded ads: the ads controller, started with the ads provider
- * that ships under Resources.
+ * and the ad units of the local ads settings, both shipping under Resources.
  */
 public partial class GameController
 {
@@ -10,5 +10,6 @@ public partial class GameController
 	{
 		Ads = new AdsController();
 		Ads.Init(ResourceManager.GetResource<AdmobAdsProvider>("AdmobAdsProvider"));
+		Ads.LoadUnits(ResourceManager.GetResource<LocalAdsSettings>("LocalAdsSettings"));
 	}
 }

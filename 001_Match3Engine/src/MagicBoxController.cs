@@ -118,6 +118,15 @@ public class MagicBoxController
 		return _shopElements.Find(x => x.Id == id);
 	}
 
+	/// <summary>
+	/// The wardrobe's category of the lot of that id (its kind); null where the catalogue has none.
+	/// </summary>
+	public string GetCategoryById(string id)
+	{
+		ShopElement element = GetShopElementById(id);
+		return element == null ? null : element.shopElementType.ToString();
+	}
+
 	public List<ShopElement> GetAllShopElements()
 	{
 		return _shopElements;

@@ -77,6 +77,15 @@ public class MyShopController
 		}
 	}
 
+	/// <summary>
+	/// Unlocks the lot of that id where it can be shown, and then calls back.
+	/// </summary>
+	public void UnlockLotComplete(string lotId, System.Action onComplete = null)
+	{
+		UnlockLotSilent(lotId);
+		EventHelper.SafeCall(onComplete);
+	}
+
 	public void ShowBankOffersPopUp(ShopElement shopElement, bool immediately)
 	{
 		UIPopupWindow window = UIMainController.Instance.GetWindow<UIPopupWindow>("BankPopup");

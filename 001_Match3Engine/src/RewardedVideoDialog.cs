@@ -27,7 +27,7 @@ public class RewardedVideoDialog: BaseDialog
 
     public void OnYesButtonClick()
     {
-        MonoSingleton<GameController>.Instance.Ads.ShowAd(_unit, _sourceParams);
+        MonoSingleton<GameController>.Instance.Ads.ShowAd(_unit, _location);
         Close();
     }
     

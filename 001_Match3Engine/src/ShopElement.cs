@@ -82,6 +82,23 @@ public class ShopElement : BaseLockedObject
 		return shopElementType == ShopElementType.CharacterSkin || shopElementType == ShopElementType.PetSkin;
 	}
 
+	/// <summary>
+	/// A lot can be given as a reward while the player does not own it.
+	/// </summary>
+	public bool CanReceiveAsReward()
+	{
+		return Locked;
+	}
+
+	/// <summary>
+	/// Whether the lot's object can be shown on that scene: the scene loaded, with the garden's
+	/// location on it (elsewhere the lot is shown in the wardrobe).
+	/// </summary>
+	public bool IsAvailableOnScene(string sceneName)
+	{
+		return sceneName == GameManager.SceneModule.CurrentScene && MonoSingleton<GameController>.Instance.IsLocationState;
+	}
+
 	public virtual void UnlockElementSilent()
 	{
 		Locked = false;

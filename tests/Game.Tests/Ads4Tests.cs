@@ -1,0 +1,56 @@
+// The rewarded ads from the start: the units of the local ads settings (Resources/LocalAdsSettings.json,
+// 20 coins at LostOneLife), offered by the try-again window of a lost level where a video is ready.
+using System;
+using Match3Engine;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class Ads4Tests : GameStartFixture
+    {
+        public Ads4Tests() : base(match3Scene: true)
+        {
+            Resources.Load<AdmobAdsProvider>("AdmobAdsProvider").Unitialize();
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            Environment.SetEnvironmentVariable("GAME_ADS", null);
+        }
+
+        // The player's level, lost: the moves run out and the out-of-moves window is closed.
+        private static UITryLevelAgainWindow LoseTheLevel()
+        {
+            StartInGarden();
+            GameManager.Match3Module.CurrentMatch3Getter.LoadCurrentLevel();
+            RunFramesUntil(() => SessionAssistant.HasInstance && SessionAssistant.Instance.IsActive);
+            SessionAssistant.Instance.MovesCount = 0;
+            RunFramesUntil(() => UIMainController.Instance.HasWindow("OutOfMoves") && UIMainController.Instance.GetWindow("OutOfMoves").IsWindowVisible());
+            UIMainController.Instance.GetWindow<UIOutOfMovesWindow>("OutOfMoves").ButtonCloseAction();
+            var window = UIMainController.Instance.GetWindow<UITryLevelAgainWindow>("TryLevelAgain");
+            RunFramesUntil(() => window.IsWindowVisible());
+            return window;
+        }
+
+        [Theory]
+        [InlineData("ready", 20)]
+        [InlineData(null, 0)]
+        public void ALostLevelOffersTheLocalUnitsVideoWhichPaysOnce(string ads, int reward)
+        {
+            Environment.SetEnvironmentVariable("GAME_ADS", ads);
+            var window = LoseTheLevel();
+            int coins = GameController.Instance.GetCoins();
+
+            var watch = window.transform.Find("WatchAd");
+            Assert.Equal(ads == "ready", watch.gameObject.activeSelf);
+            watch.GetComponent<Button>().onClick.Invoke();
+            watch.GetComponent<Button>().onClick.Invoke();
+            EngineHost.RunFor(0.5f);
+
+            Assert.Equal(coins + reward, GameController.Instance.GetCoins());
+        }
+    }
+}
