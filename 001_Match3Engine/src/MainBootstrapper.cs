@@ -21,7 +21,8 @@ public class MainBootstrapper : BaseBootstrapper
 
 	// Then analytics starts and the load operations run: the install referrer is read, the start's
 	// bundles load, the progress is compared with the server's, the last scene the player was in
-	// loads and the size of its location's bundles still to download is shown.
+	// loads, the player's ads are asked of the game server and the size of its location's bundles still
+	// to download is shown.
 	private void Start()
 	{
 		UIMainController windows = UIMainController.Instance;
@@ -37,6 +38,7 @@ public class MainBootstrapper : BaseBootstrapper
 			new LoadInitialBundleOperation("audioresources"),
 			new CompareProgressOperation(),
 			new InitialLoadSceneOperation(),
+			new LoadAdvertisingOperation(),
 			new ShowLocationBundlesSizeOperation(!ResourceManager.GetGeneralSettings().DisableBundles)
 		}, null, success => Initialize());
 	}

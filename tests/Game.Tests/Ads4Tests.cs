@@ -1,5 +1,6 @@
 // The rewarded ads from the start: the units of the local ads settings (Resources/LocalAdsSettings.json,
-// 20 coins at LostOneLife), offered by the try-again window of a lost level where a video is ready.
+// 20 coins at LostOneLife), or once the game server is online its units (its stand-in's: 30 coins), offered
+// by the try-again window of a lost level where a video is ready.
 using System;
 using Match3Engine;
 using UnityEngine;
@@ -36,12 +37,20 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData("ready", 20)]
-        [InlineData(null, 0)]
-        public void ALostLevelOffersTheLocalUnitsVideoWhichPaysOnce(string ads, int reward)
+        [InlineData("ready", false, 20)]
+        [InlineData(null, false, 0)]
+        [InlineData("ready", true, 30)]
+        public void ALostLevelOffersTheUnitsVideoWhichPaysOnce(string ads, bool server, int reward)
         {
             Environment.SetEnvironmentVariable("GAME_ADS", ads);
+            if (server) StartGameServer();
             var window = LoseTheLevel();
+            if (server)
+            {
+                IAdUnit unit = null;
+                RunFramesUntil(() => GameController.Instance.Ads.IsAdAvailable(AdLocation.LostOneLife, out unit) && ((AdUnit)unit).Id == "server");
+                window.UpdateWatchAdElement();
+            }
             int coins = GameController.Instance.GetCoins();
 
             var watch = window.transform.Find("WatchAd");
