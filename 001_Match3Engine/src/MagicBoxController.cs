@@ -119,12 +119,12 @@ public class MagicBoxController
 	}
 
 	/// <summary>
-	/// The wardrobe's category of the lot of that id (its kind); null where the catalogue has none.
+	/// The wardrobe's category that lists the lot of that id: its kind; null for an unknown id.
 	/// </summary>
 	public string GetCategoryById(string id)
 	{
-		ShopElement element = GetShopElementById(id);
-		return element == null ? null : element.shopElementType.ToString();
+		ShopElement shopElement = GetShopElementById(id);
+		return shopElement != null ? shopElement.shopElementType.ToString() : null;
 	}
 
 	public List<ShopElement> GetAllShopElements()

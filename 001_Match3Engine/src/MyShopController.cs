@@ -78,12 +78,11 @@ public class MyShopController
 	}
 
 	/// <summary>
-	/// Unlocks the lot of that id where it can be shown, and then calls back.
+	/// Unlocks the lot of that id as a reward given in its scene: owned, and its object changed.
 	/// </summary>
-	public void UnlockLotComplete(string lotId, System.Action onComplete = null)
+	public void UnlockLotComplete(string lotId)
 	{
 		UnlockLotSilent(lotId);
-		EventHelper.SafeCall(onComplete);
 	}
 
 	public void ShowBankOffersPopUp(ShopElement shopElement, bool immediately)

@@ -82,23 +82,6 @@ public class ShopElement : BaseLockedObject
 		return shopElementType == ShopElementType.CharacterSkin || shopElementType == ShopElementType.PetSkin;
 	}
 
-	/// <summary>
-	/// A lot can be given as a reward while the player does not own it.
-	/// </summary>
-	public bool CanReceiveAsReward()
-	{
-		return Locked;
-	}
-
-	/// <summary>
-	/// Whether the lot's object can be shown on that scene: the scene loaded, with the garden's
-	/// location on it (elsewhere the lot is shown in the wardrobe).
-	/// </summary>
-	public bool IsAvailableOnScene(string sceneName)
-	{
-		return sceneName == GameManager.SceneModule.CurrentScene && MonoSingleton<GameController>.Instance.IsLocationState;
-	}
-
 	public virtual void UnlockElementSilent()
 	{
 		Locked = false;
@@ -154,6 +137,22 @@ public class ShopElement : BaseLockedObject
 	protected virtual Vector3 GetTargetPosition()
 	{
 		return Vector3.zero;
+	}
+
+	/// <summary>
+	/// A lot not owned yet may be given as a reward.
+	/// </summary>
+	public bool CanReceiveAsReward()
+	{
+		return Locked;
+	}
+
+	/// <summary>
+	/// Whether the lot's object stands in that scene: the catalogue's lots stand in the garden.
+	/// </summary>
+	public bool IsAvailableOnScene(string sceneName)
+	{
+		return sceneName == "GardenScene";
 	}
 
 	public bool IsLockedByCondition()
