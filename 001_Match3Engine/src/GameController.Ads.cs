@@ -1,6 +1,7 @@
 /*
  * GameController's part for the rewarded ads: the ads controller, started with the ads provider
- * and the ad units of the local ads settings, both shipping under Resources.
+ * and the ad units of the local ads settings, both shipping under Resources; the ads' analytics
+ * (AdvertisingAnalytics) hear the provider's events.
  */
 public partial class GameController
 {
@@ -9,6 +10,7 @@ public partial class GameController
 	partial void CreateAdsParts()
 	{
 		Ads = new AdsController();
+		EventManager.Instance.AddHandler(UnityEngine.ScriptableObject.CreateInstance<AdvertisingAnalytics>());
 		Ads.Init(ResourceManager.GetResource<AdmobAdsProvider>("AdmobAdsProvider"));
 		Ads.LoadUnits(ResourceManager.GetResource<LocalAdsSettings>("LocalAdsSettings"));
 	}

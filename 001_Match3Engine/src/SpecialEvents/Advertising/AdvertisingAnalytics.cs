@@ -1,10 +1,8 @@
-using BenchmarkTool;
 using DevToDev.Analytics;
 using GameManager;
 using static GameManager.Match3Module;
 using UnityEngine;
 using Assets.Scripts.Core;
-using Assets.Scripts.Custom.Analytics;
 using Match3Engine;
 
 namespace SpecialEvents.Advertising
