@@ -61,5 +61,24 @@ namespace Game.Tests
 
             Assert.Equal(coins + reward, GameController.Instance.GetCoins());
         }
+
+        // A unit of the server's JSON: a location without a reward is not enabled (no location: no unit);
+        // an enabled one is available until its cap of views within its time window.
+        [Fact]
+        public void AServerUnitCoversItsRewardedLocationsUpToItsCap()
+        {
+            StartGame();
+            Assert.Null(AdUnit.CreateAdUnitByJSON(SimpleJSON.JSONNode.Parse("{\"id\":\"none\",\"lives\":{\"cap\":1,\"time\":60}}")));
+
+            var unit = AdUnit.CreateAdUnitByJSON(SimpleJSON.JSONNode.Parse(
+                "{\"id\":\"u\",\"lives\":{\"reward\":{\"type\":\"coins\",\"coins\":7},\"cap\":1,\"time\":60}}"));
+            Assert.Equal(AdLocation.NoLives, unit.Location);
+            Assert.Equal(7, unit.GetCoinsAmount());
+            Assert.True(unit.IsAvailable());
+
+            unit.ProcessView();
+            Assert.False(unit.IsAvailable());
+            Assert.True(unit.IsWaiting());
+        }
     }
 }
