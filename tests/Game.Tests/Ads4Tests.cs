@@ -2,6 +2,7 @@
 // 20 coins at LostOneLife), or once the game server is online its units (its stand-in's: 30 coins), offered
 // by the try-again window of a lost level where a video is ready.
 using System;
+using System.IO;
 using Match3Engine;
 using UnityEngine;
 using UnityEngine.UI;
@@ -79,6 +80,29 @@ namespace Game.Tests
             unit.ProcessView();
             Assert.False(unit.IsAvailable());
             Assert.True(unit.IsWaiting());
+        }
+
+        // The reward kinds: a server unit's dress is the catalogue's lot of that id (a shop reward); given,
+        // it is the player's, and it is kept for the next start.
+        [Fact]
+        public void AUnitsDressRewardUnlocksItsLotAndTheSavesKeepIt()
+        {
+            string resourcesDir = OwnResources();
+            Directory.CreateDirectory(Path.Combine(resourcesDir, "MagicBox"));
+            File.WriteAllText(Path.Combine(resourcesDir, "MagicBox", "dress_red.json"),
+                "{ \"id\": \"dress_red\", \"shopElementType\": 1, \"SaveId\": 9, \"elementName\": \"alice\" }");
+            StartInGarden();
+            Assert.True(GameController.Instance.MagicBox.GetShopElementById("dress_red").Locked);
+
+            var unit = AdUnit.CreateAdUnitByJSON(SimpleJSON.JSONNode.Parse(
+                "{\"id\":\"u\",\"always\":{\"reward\":{\"type\":\"dress\",\"dress\":\"dress_red\"},\"cap\":1,\"time\":60}}"));
+            unit.ReceiveReward();
+            Assert.False(GameController.Instance.MagicBox.GetShopElementById("dress_red").Locked);
+
+            EngineHost.Reset();
+            MainBootstrapper.IsInitialized = false;
+            StartInGarden();
+            Assert.False(GameController.Instance.MagicBox.GetShopElementById("dress_red").Locked);
         }
     }
 }
