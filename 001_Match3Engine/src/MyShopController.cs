@@ -46,6 +46,18 @@ public class MyShopController
 	}
 
 	/// <summary>
+	/// Unlocks the lot, then tells onComplete (no quest goes with a lot's unlock here).
+	/// </summary>
+	public void UnlockElement(ShopElement shopElement, System.Action<Assets.Scripts.Quests.Quest> onComplete)
+	{
+		UnlockElement(shopElement);
+		if (onComplete != null)
+		{
+			onComplete(null);
+		}
+	}
+
+	/// <summary>
 	/// The customisation window's purchase: an owned lot is kept; one not owned is bought with its
 	/// coins, or else the bank opens and false is returned.
 	/// </summary>

@@ -93,6 +93,16 @@ namespace GameManager
             }
         }
 
+        /// <summary>
+        /// The module's content: the mechanic sets loaded for the type in play.
+        /// </summary>
+        public static readonly Match3ContentManager ContentManager = new Match3ContentManager();
+
+        internal static void ClearLoadedMechanicSets()
+        {
+            _mechanicSets.Clear();
+        }
+
         public static MechanicSet GetMechanicSetByName(Match3Type type, string mechSetName)
         {
             MechanicSet set;

@@ -102,6 +102,23 @@ namespace Match3Engine
         }
 
         /// <summary>
+        /// A copy of a collected item's look, at its place, that flies to its counter (the caller
+        /// destroys it when it lands).
+        /// </summary>
+        public UnityEngine.GameObject GetCollectItem(UnityEngine.Transform item)
+        {
+            UnityEngine.GameObject fly = new UnityEngine.GameObject(item.name + "_collect");
+            UnityEngine.SpriteRenderer look = item.GetComponentInChildren<UnityEngine.SpriteRenderer>();
+            if (look != null)
+            {
+                UnityEngine.SpriteRenderer copy = fly.AddComponent<UnityEngine.SpriteRenderer>();
+                copy.sprite = look.sprite;
+            }
+            fly.transform.position = item.position;
+            return fly;
+        }
+
+        /// <summary>
         /// The energy that the pieces set off have given the level; OnCollectEnergy hears each gift.
         /// </summary>
         public int Energy;

@@ -13,6 +13,15 @@ namespace Products
     {
         public List<Product> rewardsData = new List<Product>();
 
+        // The pack's own art, shown in place of its products' when set.
+        [UnityEngine.SerializeField]
+        private UnityEngine.GameObject m_Prefab;
+
+        public UnityEngine.GameObject GetPrefab()
+        {
+            return m_Prefab;
+        }
+
         public override List<BaseProduct> GetBaseProducts()
         {
             return rewardsData.ConvertAll(x => (BaseProduct)x);
