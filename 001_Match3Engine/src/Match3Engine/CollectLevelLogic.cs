@@ -102,20 +102,13 @@ namespace Match3Engine
         }
 
         /// <summary>
-        /// A copy of a collected item's look, at its place, that flies to its counter (the caller
-        /// destroys it when it lands).
+        /// What flies from a collected piece to its counter: a copy of the piece's object, where it stands.
         /// </summary>
-        public UnityEngine.GameObject GetCollectItem(UnityEngine.Transform item)
+        public UnityEngine.GameObject GetCollectItem(UnityEngine.Transform source)
         {
-            UnityEngine.GameObject fly = new UnityEngine.GameObject(item.name + "_collect");
-            UnityEngine.SpriteRenderer look = item.GetComponentInChildren<UnityEngine.SpriteRenderer>();
-            if (look != null)
-            {
-                UnityEngine.SpriteRenderer copy = fly.AddComponent<UnityEngine.SpriteRenderer>();
-                copy.sprite = look.sprite;
-            }
-            fly.transform.position = item.position;
-            return fly;
+            UnityEngine.GameObject item = UnityEngine.Object.Instantiate(source.gameObject);
+            item.transform.position = source.position;
+            return item;
         }
 
         /// <summary>

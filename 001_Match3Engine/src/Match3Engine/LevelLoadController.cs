@@ -4,7 +4,9 @@
  * scene starts it loads that level: the level's asset (Match3Module/Levels/<type>/stNNN under
  * Resources) gives the field, its fruits, its goals and its moves; the board is made from the
  * field, its chips set or filled with the fruits, and the session starts with the goals. The
- * level's HUD is the HUD controller. When the level ends, won or not, the caller that prepared it
+ * level's HUD is the HUD controller. The running events' level parts hear the level's start, its win
+ * (with its data) or its loss (SpecialEventsController.OnLevel...). When the level ends, won or not,
+ * the caller that prepared it
  * hears of it; a won level raises LevelCompleted, is recorded by its match-3 type's manager (coins,
  * a star, the next level), its tournament points go to the match-3 tournaments (from the tournaments'
  * level on) and it opens the level-complete window. Declining an event's level puts the type back
@@ -71,6 +73,10 @@ namespace Match3Engine
                 });
                 CompleteLevel();
             }
+            else if (!won && GameController.HasInstance)
+            {
+                GameController.Instance.SpecialEvents.OnLevelFailed();
+            }
             GameManager.Match3Module.OnLevelEnd(won);
         }
 
@@ -85,6 +91,7 @@ namespace Match3Engine
             lfd.addKeys = _sequenceMode != LevelSequenceMod.InfinityMode ? 1 : 0;
             lfd.tPoints = SessionAssistant.logic != null ? SessionAssistant.logic.TournamentPoints : 0;
             GameManager.Match3Module.CurrentMatch3Getter.CompleteMatch3Level(lfd);
+            GameController.Instance.SpecialEvents.OnLevelFinished(lfd);
             if (lfd.tPoints > 0 && GameController.Instance.M3Tournaments != null && GameController.Instance.IsUserReadyForTournaments())
             {
                 GameController.Instance.M3Tournaments.PostScore(lfd.tPoints);
@@ -192,6 +199,10 @@ namespace Match3Engine
             SessionAssistant.Instance.StartSession(new CollectLevelLogic(levelData.steps, GetGoals(currFieldData)));
             FieldCamera.Instance.ShowField();
             ControlAssistant.Instance.SetVisitor(global::Core.InputModule.GameHandlers.DefaultHandlerVisitor.GetInstance());
+            if (GameController.HasInstance)
+            {
+                GameController.Instance.SpecialEvents.OnLevelStarted(this);
+            }
             FUEController.TryStart(levelNum, Match3Type, string.Empty);
             Debug.Log("Level " + levelNum + " started: " + currFieldData.width + "x" + currFieldData.height + ", " + levelData.steps + " moves");
             if (onLoaded != null) onLoaded(true);

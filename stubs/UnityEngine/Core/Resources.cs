@@ -10,7 +10,7 @@
 // the rest (in a component's fields, a string names first an object of the prefab, by its path from the
 // component's object, else an asset); "click" stands for the wiring of a button's On Click list in the
 // prefab: the object's Button calls that method of the first component, on the object or above it, that
-// has one (PrefabClick).
+// has one (PrefabClick), with "clickArgument" as its one argument when given.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -162,13 +162,18 @@ namespace UnityEngine
             foreach (var child in (json["children"] as JObject)?.Properties() ?? Enumerable.Empty<JProperty>())
                 MakePrefabObject((JObject)child.Value, child.Name, go.transform);
             string click = (string)json["click"];
+            JToken clickArgument = json["clickArgument"];
             if (click != null)
             {
-                var target = go.GetComponentsInParent<Component>(true).FirstOrDefault(c => c.GetType().GetMethod(click, Type.EmptyTypes) != null);
+                // With "clickArgument", the On Click entry passes that value to a method of one parameter.
+                Func<Type, MethodInfo> method = t => clickArgument == null ? t.GetMethod(click, Type.EmptyTypes)
+                    : t.GetMethods().FirstOrDefault(m => m.Name == click && m.GetParameters().Length == 1);
+                var target = go.GetComponentsInParent<Component>(true).FirstOrDefault(c => method(c.GetType()) != null);
                 if (target == null) throw new InvalidOperationException("Prefab " + name + ": nothing has " + click);
                 var call = (PrefabClick)Attach(go, typeof(PrefabClick));
                 call.target = target;
                 call.method = click;
+                if (clickArgument != null) call.argument = clickArgument.ToObject(method(target.GetType()).GetParameters()[0].ParameterType);
             }
 
             // The fields given first, then the placeholders for those still empty.
@@ -314,11 +319,12 @@ namespace UnityEngine
     {
         internal Component target;
         internal string method;
+        internal object argument;
 
         private void Awake()
         {
             var button = GetComponent<UI.Button>();
-            if (button != null) button.onClick.AddListener(() => Lifecycle.CallByName(target, method, null));
+            if (button != null) button.onClick.AddListener(() => Lifecycle.CallByName(target, method, argument));
         }
     }
 
