@@ -96,5 +96,30 @@ namespace Game.Tests
             pumpkin.PurchaseElement();
             Assert.Equal(2, Halloween.GetCollectedPointsFromSave());
         }
+
+        [Fact]
+        public void Halloween_TheLastLotBoughtGivesTheMainPrizeOnce()
+        {
+            StartWithEvents("HalloweenIcon(Clone)");
+            Halloween.goalId = 1;
+            Halloween.AddCollectedPointsToSave(4);
+            OpenFromIcon("HalloweenDialog");
+            UIHalloweenShopElement[] lots = Dialogs.GetDialogByName<HalloweenDialog>("HalloweenDialog").GetComponentsInChildren<UIHalloweenShopElement>();
+
+            // The lantern waits on the pumpkin, the lot before it: locked, it sells nothing and says so.
+            lots.Single(x => x.Origin.Id == "halloween_lantern").PurchaseElement();
+            RunFramesUntil(() => Dialogs.IsDialogueOpened("HalloweenPurchaseInfoDialog"));
+            Assert.True(Dialogs.IsDialogueOpened("HalloweenPurchaseInfoDialog"));
+            Assert.Equal(4, Halloween.GetCollectedPointsFromSave());
+            lots.Single(x => x.Origin.Id == "halloween_pumpkin").PurchaseElement();
+            Halloween.AddCollectedPointsToSave(2);
+            OpenFromIcon("HalloweenDialog");
+            Dialogs.GetDialogByName<HalloweenDialog>("HalloweenDialog").GetComponentsInChildren<UIHalloweenShopElement>()
+                .Single(x => x.Origin.Id == "halloween_lantern").PurchaseElement();
+            GameController.Instance.SpecialEvents.UpdateEvents();
+
+            Assert.Equal(0, Halloween.GetCollectedPointsFromSave());
+            Assert.Equal(new[] { 9101, 9102, 9103 }, Halloween.SaveItem.ShopItems.Select(x => x.SaveId).OrderBy(x => x));
+        }
     }
 }
