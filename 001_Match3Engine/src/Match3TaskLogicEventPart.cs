@@ -5,8 +5,9 @@
  * (OnStartFieldProcessesFinished), that the level was won (OnLevelWasFinished) or lost
  * (OnLevelWasFailed), asks it before the player leaves the level (TryExitFromLevel: true when it
  * opened a dialog of its own and the leave waits on it) and hands it the level's points multiplier
- * (SetMultiplier). As a listener of the level's tasks (IMatch3TaskLogicHandler) it finishes its part
- * when the level's result window closes and resets its progress when the level is tried again.
+ * (SetMultiplier). As a listener of the level's tasks (IMatch3TaskLogicHandler, registered with
+ * EventManager while its event runs) it finishes its part when the level's result window closes and
+ * resets its progress when the level is tried again.
  * The base does nothing of its own in these: the kinds of parts do.
  */
 using System;
@@ -18,6 +19,21 @@ public abstract class Match3TaskLogicEventPart : EventPart, IMatch3TaskLogicHand
 	public virtual bool IsEnabled()
 	{
 		return EventItem.Started && EventItem.IsAvailable();
+	}
+
+	public override void StartEvent()
+	{
+		EventManager.Instance.AddHandler(this);
+	}
+
+	public override void ContinueEvent()
+	{
+		EventManager.Instance.AddHandler(this);
+	}
+
+	public override void EndEvent()
+	{
+		EventManager.Instance.RemoveHandler(this);
 	}
 
 	public virtual void StartLevel()

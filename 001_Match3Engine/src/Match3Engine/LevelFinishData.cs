@@ -11,6 +11,7 @@ namespace Match3Engine
 		public int coins;
 		public int addKeys;
 		public int tPoints;
+		public int MovesLeftCount;
 
 		public LevelFinishData(int pLevelNum, int pLevelComplexity, int pBonus1Count, int pBonus2Count, int pBonus3Count, int pCoins)
 		{

@@ -4,9 +4,7 @@
  * scene starts it loads that level: the level's asset (Match3Module/Levels/<type>/stNNN under
  * Resources) gives the field, its fruits, its goals and its moves; the board is made from the
  * field, its chips set or filled with the fruits, and the session starts with the goals. The
- * level's HUD is the HUD controller. The running events' level parts hear the level's start, its win
- * (with its data) or its loss (SpecialEventsController.OnLevel...). When the level ends, won or not,
- * the caller that prepared it
+ * level's HUD is the HUD controller. When the level ends, won or not, the caller that prepared it
  * hears of it; a won level raises LevelCompleted, is recorded by its match-3 type's manager (coins,
  * a star, the next level), its tournament points go to the match-3 tournaments (from the tournaments'
  * level on) and it opens the level-complete window. Declining an event's level puts the type back
@@ -73,9 +71,9 @@ namespace Match3Engine
                 });
                 CompleteLevel();
             }
-            else if (!won && GameController.HasInstance)
+            else
             {
-                GameController.Instance.SpecialEvents.OnLevelFailed();
+                CallEventParts(x => x.OnLevelWasFailed());
             }
             GameManager.Match3Module.OnLevelEnd(won);
         }
@@ -90,8 +88,9 @@ namespace Match3Engine
                 0, 0, 0, currLevelData != null ? currLevelData.rewardCoinsCount : 0);
             lfd.addKeys = _sequenceMode != LevelSequenceMod.InfinityMode ? 1 : 0;
             lfd.tPoints = SessionAssistant.logic != null ? SessionAssistant.logic.TournamentPoints : 0;
+            lfd.MovesLeftCount = SessionAssistant.logic != null ? SessionAssistant.logic.MovesCount : 0;
+            CallEventParts(x => x.OnLevelWasFinished(lfd));
             GameManager.Match3Module.CurrentMatch3Getter.CompleteMatch3Level(lfd);
-            GameController.Instance.SpecialEvents.OnLevelFinished(lfd);
             if (lfd.tPoints > 0 && GameController.Instance.M3Tournaments != null && GameController.Instance.IsUserReadyForTournaments())
             {
                 GameController.Instance.M3Tournaments.PostScore(lfd.tPoints);
@@ -99,6 +98,22 @@ namespace Match3Engine
             UILevelCompleteWindow window = UIMainController.Instance.GetWindow<UILevelCompleteWindow>("LevelComplete");
             window.SetData(lfd, lfd.levelNum);
             window.OpenWindow();
+        }
+
+        /// <summary>
+        /// The special events' parts that play along in the level (registered with EventManager) hear of
+        /// it while they are enabled.
+        /// </summary>
+        private static void CallEventParts(Action<Match3TaskLogicEventPart> call)
+        {
+            EventManager.Instance.Call<IMatch3TaskLogicHandler>(x =>
+            {
+                var part = x as Match3TaskLogicEventPart;
+                if (part != null && part.IsEnabled())
+                {
+                    call(part);
+                }
+            });
         }
 
         public static void DisableEvent()
@@ -197,14 +212,12 @@ namespace Match3Engine
 
             CreateField(currFieldData);
             SessionAssistant.Instance.StartSession(new CollectLevelLogic(levelData.steps, GetGoals(currFieldData)));
+            CallEventParts(x => x.StartLevel());
             FieldCamera.Instance.ShowField();
             ControlAssistant.Instance.SetVisitor(global::Core.InputModule.GameHandlers.DefaultHandlerVisitor.GetInstance());
-            if (GameController.HasInstance)
-            {
-                GameController.Instance.SpecialEvents.OnLevelStarted(this);
-            }
             FUEController.TryStart(levelNum, Match3Type, string.Empty);
             Debug.Log("Level " + levelNum + " started: " + currFieldData.width + "x" + currFieldData.height + ", " + levelData.steps + " moves");
+            CallEventParts(x => StartCoroutine(x.OnStartFieldProcessesFinished()));
             if (onLoaded != null) onLoaded(true);
         }
 
