@@ -251,7 +251,24 @@ public class SpecialEventItem : EventItem
 
     public virtual void OnIconClick()
     {
-        ShowPopup();
+        ShowPopup(false, null, true);
+    }
+
+    /// <summary>
+    /// Opens the event's popup, told whether it opened by itself (auto), in the dialogs' queue or at
+    /// once; onClose when it closes.
+    /// </summary>
+    public void ShowPopup(bool auto, System.Action<PopupCallbackParameters> onClose, bool inQueue)
+    {
+        var parameters = new UISpecialEventParams { auto = auto };
+        if (inQueue)
+        {
+            ManagerLocator.Get<IDialogManager>().OpenInQueue<BaseDialog>(popupName, onClose, this, parameters);
+        }
+        else
+        {
+            ManagerLocator.Get<IDialogManager>().Open<BaseDialog>(popupName, onClose, this, parameters);
+        }
     }
 
     public override void ShowPopup()
