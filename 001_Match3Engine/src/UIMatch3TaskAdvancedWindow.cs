@@ -5,6 +5,8 @@ using UnityEngine;
 public class UIMatch3TaskAdvancedWindow : UIPreLevelWindow {
     BaseTaskWindowBehaviour _currentBehaviour;
 
+    public BaseTaskWindowBehaviour CurrentBehaviour { get { return _currentBehaviour; } }
+
     [SerializeField] TMP_Text _titleTextElement;
     [SerializeField] RectTransform _levelTasksContainer;
     [SerializeField] GameObject _levelTaskTemplate;

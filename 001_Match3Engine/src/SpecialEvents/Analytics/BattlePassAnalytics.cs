@@ -1,10 +1,8 @@
-using BenchmarkTool;
 using DevToDev.Analytics;
 using static GameManager.Match3Module;
 using Match3Engine;
 using System;
 using Assets.Scripts.Core;
-using Assets.Scripts.Custom.Analytics;
 using UnityEngine;
 
 namespace SpecialEvents.Analytics

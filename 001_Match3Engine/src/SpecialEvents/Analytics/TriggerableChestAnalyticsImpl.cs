@@ -1,9 +1,7 @@
 using System;
 using Assets.Scripts.Core;
-using Assets.Scripts.Service;
 using UnityEngine;
 using MiniJSON;
-using Assets.Scripts.Engine.Analytics.SpecialEvents;
 using Match3Engine;
 
 namespace SpecialEvents.Analytics
