@@ -220,6 +220,7 @@ namespace Match3Engine
             ControlAssistant.Instance.SetVisitor(global::Core.InputModule.GameHandlers.DefaultHandlerVisitor.GetInstance());
             FUEController.TryStart(levelNum, Match3Type, string.Empty);
             Debug.Log("Level " + levelNum + " started: " + currFieldData.width + "x" + currFieldData.height + ", " + levelData.steps + " moves");
+            CallEventParts(x => StartCoroutine(x.OnStartFieldProcessesFinished()));
             if (onLoaded != null) onLoaded(true);
         }
 
