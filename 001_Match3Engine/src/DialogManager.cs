@@ -147,14 +147,16 @@ public class DialogManager : IDialogManager
 
 	/// <summary>
 	/// A dialog that stays on screen and is not opened or queued, such as the HUD: the one there is,
-	/// else a new one under the dialogs' parent.
+	/// else a new one under the dialogs' parent, made from its prefab where one ships (Windows/<name>).
 	/// </summary>
 	public T GetStaticDialog<T>(string name) where T : Component
 	{
 		T dialog = Object.FindObjectOfType<T>();
 		if (dialog == null)
 		{
-			dialog = NewObject(name).AddComponent<T>();
+			T prefab = Resources.Load<T>("Windows/" + name);
+			dialog = prefab != null ? Object.Instantiate(prefab, _parent, false) : NewObject(name).AddComponent<T>();
+			dialog.name = name;
 			dialog.gameObject.SetActive(true);
 		}
 		return dialog;

@@ -1,13 +1,16 @@
 /*
  * The HUD of a match-3 level, on its own canvas in the level's scene: the player's counters (coins,
- * stars, lives) with their texts, the booster buttons with their counts, the level's progress panel
- * (its tournament points and energy bar), the pause button, and Alice beside the board (the
+ * stars, lives) with their texts, the booster buttons with their counts (a tap takes the hammer or the
+ * swap booster up for the board), the level's progress panel (the level's number, its moves left, what
+ * each goal still wants, its tournament points) and energy bar, the pause button, and Alice beside the board (the
  * Match3Alice window). Three panels slide in and out: the user panel with the counters (the
  * inventory), the booster panel and the progress panel; ShowHUD and HideHUD move all three. While
  * progress updates are locked, the counters keep their texts (the level's end counts them up
  * itself). The task panel shows the level's tasks; once it is closed the HUD comes in.
  */
 using System;
+using Core.InputModule.GameHandlers;
+using Match3Engine;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -20,17 +23,6 @@ public class HUDController : MonoSingleton<HUDController>
 		public BoosterType type;
 
 		public UIBoosterButton button;
-	}
-
-	[Serializable]
-	public class LevelProgressPanel
-	{
-		public TMP_Text TournamentPoints;
-
-		public void SetTPointsCount(int count)
-		{
-			TournamentPoints.text = count.ToString();
-		}
 	}
 
 	private const string ALICE_WINDOW = "Match3Alice";
@@ -53,7 +45,7 @@ public class HUDController : MonoSingleton<HUDController>
 
 	public UITweenMoveAnimation ProgressPanelTrans;
 
-	public LevelProgressPanel ProgressPanel;
+	public UILevelProgressPanel ProgressPanel;
 
 	public Button PauseButton;
 
@@ -75,6 +67,8 @@ public class HUDController : MonoSingleton<HUDController>
 
 	private bool _boosterButtonsShown;
 
+	private CollectLevelLogic _shownLogic;
+
 	protected override void Init()
 	{
 		if (GetComponent<Canvas>() == null)
@@ -89,6 +83,60 @@ public class HUDController : MonoSingleton<HUDController>
 		UpdateStarsCount();
 		UpdateHeartsCount();
 		RefreshBoosterButtons();
+	}
+
+	// The progress panel shows the session's level, its moves left and what each goal still wants.
+	private void Update()
+	{
+		CollectLevelLogic logic = SessionAssistant.logic;
+		if (logic == null)
+		{
+			return;
+		}
+		if (logic != _shownLogic)
+		{
+			_shownLogic = logic;
+			ProgressPanel.ClearSlots();
+			ProgressPanel.SetLevelNum(LevelLoadController.CurrentLevel);
+		}
+		ProgressPanel.SetMovesCount(logic.MovesCount);
+		foreach (CollectLevelLogic.CollectingProgressData goal in logic.Progress)
+		{
+			(ProgressPanel.GetSlot(goal.id) ?? ProgressPanel.AddSlot(goal.id)).SetData(goal.collected, goal.need);
+		}
+	}
+
+	// A booster button's tap (the prefab's On Click): a booster the player has is taken up for the board,
+	// the hammer as the board's input, the swap booster for the next swap; a second tap puts it down.
+	public void OnBoosterButtonClick(BoosterType type)
+	{
+		GameController game = MonoSingleton<GameController>.Instance;
+		BoosterSwap swap = GetComponent<BoosterSwap>();
+		bool inUse = type == BoosterType.Hammer ? ControlAssistant.Instance.GetCurrentVisitor<HammerHandlerVisitor>() != null : swap != null && swap.enabled;
+		if (!inUse && game.GetBoosterCount(type) <= 0)
+		{
+			return;
+		}
+		if (inUse)
+		{
+			game.DeselectBooster(type);
+		}
+		else
+		{
+			game.SelectBooster(type);
+		}
+		if (type == BoosterType.Hammer)
+		{
+			ControlAssistant.Instance.SetVisitor(inUse ? (IHandlerVisitor)DefaultHandlerVisitor.GetInstance() : HammerHandlerVisitor.GetInstance());
+		}
+		else if (swap == null)
+		{
+			gameObject.AddComponent<BoosterSwap>();
+		}
+		else
+		{
+			swap.enabled = !inUse;
+		}
 	}
 
 	public void ShowHUD()

@@ -45,7 +45,7 @@ public class UIBoosterButton : MonoBehaviour
 		{
 			buttonRef = GetComponent<Button>();
 		}
-		counterText = counterIcon.GetComponentInChildren<TMP_Text>();
+		counterText = counterIcon.GetComponentInChildren<TMP_Text>(true);
 		if (count > 0)
 		{
 			counterText.text = count.ToString();

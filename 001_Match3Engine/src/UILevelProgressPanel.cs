@@ -11,6 +11,8 @@ public class UILevelProgressPanel : MonoBehaviour
 
     public TMP_Text TimeLeftLabel;
 
+    public TMP_Text TournamentPoints;
+
     public GameObject infinityIcon;
 
     public Transform CollectSlotsContainer;
@@ -65,6 +67,11 @@ public class UILevelProgressPanel : MonoBehaviour
         {
             MovesCountLabel.text = count.ToString();
         }
+    }
+
+    public void SetTPointsCount(int count)
+    {
+        TournamentPoints.text = count.ToString();
     }
 
     private string GetTextFormat(int value)

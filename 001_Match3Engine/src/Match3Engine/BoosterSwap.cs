@@ -52,10 +52,12 @@ namespace Match3Engine
 
 		void OnEnable() 
 		{
+			_currSwapRoutine = StartCoroutine(SwapRoutine());
 		}
 
 		void OnDisable()
 		{
+			SoftReset();
 			if (MonoSingleton<AnimationAssistant>.HasInstance)
 				MonoSingleton<AnimationAssistant>.Instance.forceSwap = false;
 		} 
@@ -242,6 +244,7 @@ namespace Match3Engine
 			if (!SessionAssistant.logic.IsFirstMoveMaked)
 				SessionAssistant.logic.ProcessFirstMove();
 			MonoSingleton<HUDController>.Instance.RefreshBoosterButtons();
+			enabled = false;
 		}
 	}
 }
