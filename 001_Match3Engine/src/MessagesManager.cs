@@ -8,10 +8,20 @@ using UnityEngine;
 /// The friends' messages on the game server: lives given (gifts) and lives asked for (requests).
 /// The check tells how many are new; the inbox lists them; accepting a gift or closing a request
 /// takes it off the server, and lives are sent or asked for through the server's gifts section.
+/// The inbox popup asks what to show (GetInboxStatus) and lists the roulettes' free spins beside the
+/// friends' messages (GetRouletteInbox).
 /// </summary>
 public class MessagesManager : SimpleMonoSingleton<MessagesManager>
 {
 	private const int LivesTypeId = 1;
+
+	public enum InboxStatus
+	{
+		Normal,
+		Requests,
+		NoFBRiends,
+		NoFBConnect
+	}
 
 	private GiftsGameServerInterface _gifts;
 	private int _messagesCount;
@@ -39,6 +49,41 @@ public class MessagesManager : SimpleMonoSingleton<MessagesManager>
 		{
 			UIMainController.Instance.NotifyActiveWindows(new UIEventsArgs { eventType = UIEventType.MessagesCounterUpdated });
 		}
+	}
+
+	/// <summary>
+	/// Requests while the last check counted friends' messages waiting (they are asked for); with
+	/// none, Normal when a roulette has free spins, else why no friend's message comes: no Facebook
+	/// log-in, or no friend there.
+	/// </summary>
+	public InboxStatus GetInboxStatus()
+	{
+		if (_messagesCount > 0)
+		{
+			return InboxStatus.Requests;
+		}
+		if (GetRouletteInbox().Any())
+		{
+			return InboxStatus.Normal;
+		}
+		FacebookSocialPlatform facebook = MonoSingleton<SocialController>.Instance.FriendsPlatform;
+		if (!facebook.IsLoggedIn())
+		{
+			return InboxStatus.NoFBConnect;
+		}
+		return facebook.HaveAnyFriend() ? InboxStatus.Normal : InboxStatus.NoFBRiends;
+	}
+
+	/// <summary>
+	/// One message for each roulette that has free spins waiting.
+	/// </summary>
+	public IEnumerable<InboxMessage> GetRouletteInbox()
+	{
+		RouletteSystem roulettes = MonoSingleton<GameController>.Instance.Roulette;
+		return roulettes.Roulettes
+			.Where(x => roulettes.GetFreeSpinsCount(x) > 0)
+			.Select(x => (InboxMessage)new RouletteInboxMessage(x.Id, roulettes.GetFreeSpinsCount(x)))
+			.ToList();
 	}
 
 	public void ReceiveInbox()

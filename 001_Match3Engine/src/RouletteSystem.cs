@@ -42,6 +42,11 @@ public class RouletteSystem : IIapProductHandler
 		get { return MonoSingleton<StorageController>.Instance.SavesData; }
 	}
 
+	public IEnumerable<Roulette> Roulettes
+	{
+		get { return _roulettes; }
+	}
+
 	public bool IsRouletteEnabled()
 	{
 		return _settings != null && _roulettes.Count > 0

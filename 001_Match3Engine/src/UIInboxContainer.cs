@@ -3,10 +3,12 @@ using System.Collections.Generic;
 /// <summary>
 /// The inbox popup's list: one element of the message template for each inbox message (lives given
 /// or asked for, roulettes), made from the template as each is added; an element is removed once its
-/// message is answered.
+/// message is answered. A roulette's message is made from the roulette template.
 /// </summary>
 public class UIInboxContainer : UIContainer<UIInboxMessage, InboxMessage>
 {
+	public UIRouletteInboxMessage rouletteTemplate;
+
 	/// <summary>
 	/// The elements are made from the template as they are added, so there is nothing to set up
 	/// before; the list starts empty.
@@ -31,6 +33,11 @@ public class UIInboxContainer : UIContainer<UIInboxMessage, InboxMessage>
 		}
 
 		base.UpdateContainer();
+	}
+
+	protected override UIInboxMessage GetInstance(InboxMessage origin)
+	{
+		return origin is RouletteInboxMessage ? Instantiate(rouletteTemplate, elementsRoot, false) : base.GetInstance(origin);
 	}
 
 	public void ClearContainer()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Assets.Scripts.Network.DTOs;
 using UnityEngine;
 
 public class UIInboxPopup : UIPopupWindow
@@ -68,19 +69,19 @@ public class UIInboxPopup : UIPopupWindow
 
     public void Process()
     {
-        var askers = new List<string>();
+        var askers = new List<ConnectFriendResponse.FriendInfo>();
         InboxContainer.Foreach(x =>
         {
             var lm = x.Origin as LivesInboxMessage;
-            if (lm != null && lm.Type == RequestInfo.RequestType.Ask)
+            if (lm != null && lm.Type == RequestInfo.RequestType.Request)
             {
-                askers.Add(lm.Sender.FriendId);
+                askers.Add(lm.friendInfo);
             }
         });
         if (askers.Count > 0)
         {
             SimpleMonoSingleton<MessagesManager>.Instance.SendLives(askers, AcceptAllGiftsAndClose);
-            SimpleMonoSingleton<MessagesManager>.Instance.CloseRequest(askers);
+            SimpleMonoSingleton<MessagesManager>.Instance.CloseRequest(askers.Select(x => x.id.ToString()).ToList());
         }
         else
         {
@@ -132,10 +133,11 @@ public class UIInboxPopup : UIPopupWindow
 
         var Roulette = MonoSingleton<GameController>.Instance.Roulette.GetRouletteById(msg.RouletteId);
         MonoSingleton<GameController>.Instance.GardenSceneGameEventsQueue.Enqueue(
-            new ShowPopupGameEvent<UIRouletteRewardPopup>("RouletteReward",
+            new ShowPopupGameEvent<UIRouletteWindow>("Roulette",
                 (w) =>
                 {
-                    w.OpenWindow(Roulette);
+                    w.OpenWindow();
+                    w.SetData(Roulette);
                 }, GameEventsPriority.High, Roulette.Id));
     }
 
@@ -145,7 +147,7 @@ public class UIInboxPopup : UIPopupWindow
         {
             if (MonoSingleton<GameController>.Instance.IsHeartsLimitReached() == false)
             {
-                SimpleMonoSingleton<MessagesManager>.Instance.AcceptGift(new List<string>{msg.Sender.FriendId});
+                SimpleMonoSingleton<MessagesManager>.Instance.AcceptGift(new List<string>{msg.friendInfo.id.ToString()});
                 MonoSingleton<GameController>.Instance.AddHearts(1);
                 InboxContainer.Remove(InboxContainer.GetUIElement(msg));
                 CheckForClose();
@@ -158,8 +160,8 @@ public class UIInboxPopup : UIPopupWindow
         }
         else
         {
-            SimpleMonoSingleton<MessagesManager>.Instance.SendLives(new List<string> { msg.Sender.FriendId }, CheckForClose);
-            SimpleMonoSingleton<MessagesManager>.Instance.CloseRequest(new List<string> { msg.Sender.FriendId });
+            SimpleMonoSingleton<MessagesManager>.Instance.SendLives(new List<ConnectFriendResponse.FriendInfo> { msg.friendInfo }, CheckForClose);
+            SimpleMonoSingleton<MessagesManager>.Instance.CloseRequest(new List<string> { msg.friendInfo.id.ToString() });
             InboxContainer.Remove(InboxContainer.GetUIElement(msg));
         }
     }
@@ -218,7 +220,7 @@ public class UIInboxPopup : UIPopupWindow
             {
                 if (MonoSingleton<GameController>.Instance.IsHeartsLimitReached() == false)
                 {
-                    SimpleMonoSingleton<MessagesManager>.Instance.AcceptGift(new List<string>{lm.Sender.FriendId});
+                    SimpleMonoSingleton<MessagesManager>.Instance.AcceptGift(new List<string>{lm.friendInfo.id.ToString()});
                     MonoSingleton<GameController>.Instance.AddHearts(1);
                 }
             }

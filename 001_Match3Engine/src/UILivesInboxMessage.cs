@@ -1,7 +1,6 @@
 using UnityEngine;
 using TMPro;
-using GameManager.Managers;
-using GameManager.Facebook;
+using static GameManager.Managers;
 using Assets.Scripts.Network.DTOs;
 using UnityEngine.UI;
 

@@ -20,7 +20,7 @@ namespace VD2020
         {
             if (_openInboxDialog)
             {
-                ManagerLocator.Get<IDialogManager>().Open<BaseDialog>("LivesInboxDialog");
+                UIMainController.Instance.GetWindow<UIInboxPopup>(UIConstants.DIALOG_LIVES_INBOX).OpenWindow();
             }
 
             base.OnDeclineButtonClick();
