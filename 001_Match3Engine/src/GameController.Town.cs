@@ -3,7 +3,7 @@
  * the start, and its animated objects found by name. Each time the garden loads, its buildings take
  * back what the saves keep of them, the quest system takes the garden's quest book (the meta scene's
  * settings) and the quests that wait on nothing run, in the garden's queue; the passers start walking
- * (the scene's passer database).
+ * (the scene's passer database), and so do its animals.
  */
 using System.Collections.Generic;
 using Assets.Scripts.Core;
@@ -49,5 +49,6 @@ public partial class GameController
 		MonoSingleton<QuestSystem>.Instance.Initialize(settings);
 		GardenSceneGameEventsQueue.Enqueue(new RunZeroQuestsGameEvent());
 		MonoSingleton<PassersController>.Instance.Initialize();
+		MonoSingleton<AnimalsController>.Instance.Initialize();
 	}
 }

@@ -1,0 +1,53 @@
+// The town's animals from the player's start: as the garden loads, the animals' controller sends the scene's
+// animals (Resources/Scenes/GardenScene.json) out on their ways: the hedgehog walks from its start point over
+// its waypoints, pausing where its waypoint says, and leaves at the last; the controller sends it out again.
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class Garden7Tests : GameStartFixture
+    {
+        public Garden7Tests()
+        {
+            StartInGarden();
+        }
+
+        private static WaypointsMovementAI Hedgehog()
+        {
+            foreach (WaypointsMovementAI animal in Object.FindObjectsOfType<WaypointsMovementAI>())
+            {
+                if (animal.animalName == "Hedgehog") return animal;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void AnAnimalWalksBetweenItsWaypointsPausesLeavesAtTheLastAndIsSentOutAgain()
+        {
+            RunFramesUntil(() => Hedgehog() != null);
+            WaypointsMovementAI hedgehog = Hedgehog();
+            Assert.NotNull(hedgehog);
+            Assert.Equal("Hedgehog", hedgehog.transform.parent.name);
+            Assert.Equal(0f, Vector3.Distance(new Vector3(2f, 0f, -3f), hedgehog.transform.position), 1);
+
+            // It reaches the first waypoint (5, 0, 2), stays there for its pause, then goes on to (8, 0, -3).
+            RunFramesUntil(() => Vector3.Distance(new Vector3(5f, 0f, 2f), hedgehog.transform.position) < 0.2f);
+            float pauseStart = Time.time;
+            RunFramesUntil(() => Vector3.Distance(new Vector3(5f, 0f, 2f), hedgehog.transform.position) > 0.3f);
+            Assert.True(Time.time - pauseStart >= 0.9f);
+            Vector3 last = hedgehog.transform.position;
+            RunFramesUntil(() =>
+            {
+                if (hedgehog == null) return true;
+                last = hedgehog.transform.position;
+                return false;
+            });
+            Assert.True(hedgehog == null);
+            Assert.True(Vector3.Distance(new Vector3(8f, 0f, -3f), last) < 0.5f);
+
+            RunFramesUntil(() => Hedgehog() != null);
+            Assert.NotNull(Hedgehog());
+        }
+    }
+}
