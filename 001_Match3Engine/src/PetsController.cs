@@ -1,7 +1,8 @@
 /*
  * The player's pets (GameController.MyPets): a pet's lot unlocked brings its character into the
- * garden, its first skin is given with it, and its icon pays the pet's reward (the lot's
- * rewardCoins) in the pet reward popup. The lots' states are saved by the magic box.
+ * garden, its first skin is given with it, and its reward icon (the garden's main window's characters'
+ * icons) pays the pet's reward (the lot's rewardCoins) once, shown in the pet reward popup. The lots'
+ * states are saved by the magic box.
  */
 public class PetsController
 {
@@ -23,7 +24,8 @@ public class PetsController
 	public void UnlockPetAndCreateCharacter(AnimalCollectionElement pet, bool showPopup = true)
 	{
 		pet.UnlockElementSilent();
-		CreatePetCharacter(pet, false);
+		CharacterSystem.BaseCharacter character = CreatePetCharacter(pet, false);
+		GameWindow().charactersIconsContainer.AddCharacterIcon(character, Assets.Scripts.Core.Types.EatState.GetReward);
 		Game.MagicBox.Save();
 	}
 
@@ -42,9 +44,16 @@ public class PetsController
 
 	public void TakePetReward(AnimalCollectionElement pet)
 	{
+		GameWindow().charactersIconsContainer.RemoveCharacterIcon(pet.Character);
 		BaseReward reward = BaseReward.CreateRewardByType(RewardType.Coins, pet.Data.rewardCoins);
+		reward.ReceiveReward();
 		UIPetRewardPopup popup = UIMainController.Instance.GetWindow<UIPetRewardPopup>(UIConstants.WINDOW_PET_REWARD);
 		popup.SetData(pet, reward);
 		popup.OpenPopup();
+	}
+
+	private static UIGameWindow GameWindow()
+	{
+		return UIMainController.Instance.GetWindow<UIGameWindow>("GameUI");
 	}
 }

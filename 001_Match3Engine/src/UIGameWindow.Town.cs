@@ -1,6 +1,6 @@
 /*
  * The rest of the garden's main window: the members that lead to the town's and the
- * match-3 level's classes (the plantation icons, a level's window, the customization of
+ * match-3 level's classes (the plantation icons, the characters' icons, a level's window, the customization of
  * a building or a pet, the invitation of friends).
  */
 using System;
@@ -16,6 +16,8 @@ public partial class UIGameWindow
 	private const string INVITE_FRIENDS_WINDOW = "InviteFriends";
 
 	public UIPlantationIconsContainer plantationIconsContainer;
+
+	public UICharacterIconsContainer charactersIconsContainer;
 
 	// Sets up the level of that kind of match-3 and opens its window.
 	public void OnStartMatch3ButtonClick(Match3Type type = Match3Type.Default, string promoType = null)

@@ -1,7 +1,11 @@
 // The town's animals from the player's start: as the garden loads, the animals' controller sends the scene's
 // animals (Resources/Scenes/GardenScene.json) out on their ways: the hedgehog walks from its start point over
 // its waypoints, pausing where its waypoint says, and leaves at the last; the controller sends it out again.
+// A pet got (a reward that gives it) shows its reward icon over it on the garden's main window; the icon
+// clicked pays the pet's coins once, in the pet reward popup, and goes.
+using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -10,6 +14,11 @@ namespace Game.Tests
     {
         public Garden7Tests()
         {
+            // A pet's lot beside the game's resources.
+            string resourcesDir = OwnResources();
+            Directory.CreateDirectory(Path.Combine(resourcesDir, "MagicBox"));
+            File.WriteAllText(Path.Combine(resourcesDir, "MagicBox", "puppy.json"),
+                "{ \"id\": \"puppy\", \"shopElementType\": 0, \"SaveId\": 9, \"elementName\": \"Puppy\", \"rewardCoins\": 50 }");
             StartInGarden();
         }
 
@@ -48,6 +57,25 @@ namespace Game.Tests
 
             RunFramesUntil(() => Hedgehog() != null);
             Assert.NotNull(Hedgehog());
+        }
+    
+        [Fact]
+        public void APetsRewardIconPaysItsCoinsOnceAndGoes()
+        {
+            new SimpleAnimalReward("Puppy").ReceiveReward();
+            EngineHost.Frame();
+            Transform icons = UIMainController.Instance.GetWindow<UIGameWindow>("GameUI").charactersIconsContainer.iconsRoot;
+            Assert.Equal(1, icons.childCount);
+            UICharacterIconGetRewardState icon = icons.GetChild(0).GetComponent<UICharacterIconGetRewardState>();
+            Assert.Same(GameController.Instance.Characters.GetCharacterByName("Puppy").transform, icon.Target);
+            int coins = GameController.Instance.GetCoins();
+
+            icon.GetComponent<Button>().onClick.Invoke();
+            EngineHost.Frame();
+            Assert.Equal(coins + 50, GameController.Instance.GetCoins());
+            Assert.True(UIMainController.Instance.GetWindow<UIPetRewardPopup>(UIConstants.WINDOW_PET_REWARD).gameObject.activeSelf);
+            Assert.True(icon == null);
+            Assert.Equal(0, icons.childCount);
         }
     }
 }
