@@ -95,7 +95,7 @@ public class LaborDayMatch3TaskLogic : Match3TaskLogicEventPart, IMatch3ColorChi
     private bool IsReplaceable(Slot slot)
     {
         Berry berry = slot.GetChild<Berry>();
-        return berry != null && slot.waitChip == null && !slot.LockReplace && !berry.LockReplace && !SessionAssistant.logic.IsTileNeedForCompleteTarget(berry.Id);
+        return berry != null && !slot.waitChip && !slot.LockReplace && !berry.LockReplace && !SessionAssistant.logic.IsTileNeedForCompleteTarget(berry.Id);
     }
 
     public override IEnumerator FinishLevel()

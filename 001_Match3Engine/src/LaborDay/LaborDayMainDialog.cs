@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ControlledLayout;
 using DG.Tweening;
+using SpecialEvents.BattlePass;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,8 @@
 /*
  * A special event that counts points (the battle passes): the points so far, those last added and
- * those last shown to the player, and whether the last shown reach the most the event gives.
+ * those last shown to the player, and whether the last shown reach the most the event gives; the battle
+ * passes' goals part (`BattlePass.BattlePassPart`, of the battle pass and of Labor Day) reads through it
+ * whether the elite pass is bought and whether all rewards are taken.
  */
 namespace SpecialEvents
 {
@@ -13,5 +15,9 @@ namespace SpecialEvents
 		int LastAddedScore { get; set; }
 
 		bool IsMaxScore();
+
+		bool IsAllRewardsCollected { get; set; }
+
+		bool IsUserHasElitePass();
 	}
 }

@@ -33,13 +33,13 @@ namespace SpecialEvents.BattlePass
         public bool IsPurchased => _eventItem.IsUserHasElitePass();
         public List<int> Goals { get; private set; }
         public int LastShownGoalIndex { get; set; }
-        private BattlePassEventItem _eventItem;
+        private IScorableEvent _eventItem;
 
         public override void OnInit()
         {
             Goals = rewards.Select(x => x.goal).Distinct().ToList();
             Goals.Sort();
-            _eventItem = EventItem as BattlePassEventItem;
+            _eventItem = EventItem as IScorableEvent;
         }
 
         public int GetCurrentGoalIndex()
