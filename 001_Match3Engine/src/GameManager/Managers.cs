@@ -9,5 +9,10 @@ namespace GameManager
 		{
 			get { return MonoSingleton<GameController>.Instance.CurrencyGetter; }
 		}
+
+		public static IOfferManager OfferManagerGetter
+		{
+			get { return MonoSingleton<GameController>.Instance.OfferManagerGetter; }
+		}
 	}
 }

@@ -7,6 +7,8 @@ using UnityEngine;
 
 namespace LaborDay
 {
+    using BattlePassPart = SpecialEvents.BattlePass.BattlePassPart;
+
     [CreateAssetMenu(menuName = "SpecialEvent/LaborDayEventItem")]
     public class LaborDayEventItem : SpecialEventItem, IScorableEvent
     {

@@ -2,13 +2,14 @@ using System;
 using System.Collections.Generic;
 using ControlledLayout;
 using DG.Tweening;
-using SpecialEvents.BattlePass;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
 namespace LaborDay
 {
+    using BattlePassPart = SpecialEvents.BattlePass.BattlePassPart;
+
     public class LaborDayMainDialog : BaseDialogEventDialog<LaborDayEventItem>
     {
         #region ScrollView Fields
