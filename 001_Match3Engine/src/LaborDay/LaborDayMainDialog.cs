@@ -8,6 +8,8 @@ using UnityEngine.UI;
 
 namespace LaborDay
 {
+    using BattlePassPart = SpecialEvents.BattlePass.BattlePassPart;
+
     public class LaborDayMainDialog : BaseDialogEventDialog<LaborDayEventItem>
     {
         #region ScrollView Fields
