@@ -37,6 +37,8 @@ namespace Game.Tests
         public virtual void Dispose()
         {
             EngineHost.Reset();
+            // The game's static event hub forgets its handlers (the events' level parts), as a new process would.
+            typeof(EventManager).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             EngineHost.SceneStarter = null;
             if (_match3Scene) SessionAssistant.logic = null;
             MainBootstrapper.IsInitialized = false;
