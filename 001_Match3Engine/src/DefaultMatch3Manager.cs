@@ -1,6 +1,7 @@
 /*
  * The manager of the main match-3 levels: the level the player is on is kept in the progress saves
- * and goes past each level completed (the level's coins and its star are added); a lost level costs a heart
+ * and goes past each level completed (the level's coins and its star are added, and the achievement of the
+ * level reached is reported); a lost level costs a heart
  * and a quit one goes back to the garden. Starting the level puts its number on the level's root and
  * loads the level's scene.
  */
@@ -70,6 +71,7 @@ public class DefaultMatch3Manager : ScriptableObject, IMatch3Manager
 		{
 			Progress.Match3Level = data.levelNum;
 			AddMatch3Level();
+			SocialServices.OnMainLevelCompleted();
 		}
 	}
 

@@ -6,8 +6,9 @@ public static partial class SocialServices
 	public static void OnMainLevelCompleted()
 	{
 		int level = GameManager.Match3Module.Match3Manager.GetMatch3TypeByType(Match3Engine.Match3Type.Default).GetMatch3Level();
-		// For example, finishing level 12 completes the node whose level is 12, if any, and posts
-		// 12 to the leaderboard.
+		// Called once the player has moved on: finishing level 12 completes the node whose level is 13
+		// (the level reached, as LevelCompletedAchievement.IsAutoComplete reads it), if any, and posts 13
+		// to the leaderboard.
 		CompleteAchievement(_achievementsSettings.GetNode<LevelCompletedAchievement>(x => x.level == level));
 		PostLevelToLeaderBoard(level);
 	}
