@@ -1,5 +1,7 @@
 // Achievements, analytics and the cheats as the start joins them: a player signed in to Play Games before
-// (GAME_SIGNIN=ok) who wins a level has the achievement of the level reached reported to Play Games.
+// (GAME_SIGNIN=ok) who wins a level has the achievement of the level reached reported to Play Games; in
+// debug mode (the general settings' DebugMode) the battle pass's dialog shows its cheats' button, whose panel
+// sets the event's points and resets its rewards.
 using System;
 using System.Collections.Generic;
 using Match3Engine;
@@ -23,6 +25,7 @@ namespace Game.Tests
             if (Social.Active.localUser.authenticated) GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
             Social.Active = null;
             Environment.SetEnvironmentVariable("GAME_SIGNIN", null);
+            ResourceManager.GetGeneralSettings().DebugMode = false;
             base.Dispose();
         }
 
@@ -58,6 +61,35 @@ namespace Game.Tests
             RunFramesUntil(() => _log.Contains("Play Games: achievement achievement_level_2 progress 100"));
             Assert.Contains("Play Games: achievement achievement_level_2 progress 100", _log);
             Assert.Contains("Play Games: score 2 on leaderboard_level", _log);
+        }
+
+        [Fact]
+        public void InDebugModeTheBattlePassCheatsOpenFromItsDialogAndSetItsPointsAndResetItsRewards()
+        {
+            ResourceManager.GetGeneralSettings().DebugMode = true;
+            StartGameServer();
+            StartGame();
+            var dialogs = ManagerLocator.Get<IDialogManager>();
+            RunFramesUntil(() => dialogs.IsDialogueOpened(UIConstants.DIALOG_DAILY_BONUS));
+            dialogs.GetDialogByName<DailyBonusDialog>(UIConstants.DIALOG_DAILY_BONUS).Close();
+            RunFramesUntil(() => GameObject.Find("BattlePassIcon(Clone)") != null);
+            GameObject.Find("BattlePassIcon(Clone)").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            RunFramesUntil(() => dialogs.IsDialogueOpened("BattlePassMainDialog"));
+            Transform dialog = dialogs.GetDialogByName<SpecialEvents.BattlePass.BattlePassMainDialog>("BattlePassMainDialog").transform;
+            var battlePass = (SpecialEvents.BattlePass.BattlePassEventItem)GameController.Instance.SpecialEvents.GetSpecialItemById("battle_pass");
+            battlePass.GetPart<RewardProductPart>().rewards[0].Received = true;
+
+            Assert.True(dialog.Find("_cheatsButton").gameObject.activeSelf);
+            Transform cheats = dialog.Find("_cheats");
+            Assert.False(cheats.gameObject.activeSelf);
+            dialog.Find("_cheatsButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            Assert.True(cheats.gameObject.activeSelf);
+            cheats.Find("_scoreInputField").GetComponent<TMPro.TMP_InputField>().text = "40";
+            cheats.Find("SetScoreButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            cheats.Find("ResetRewardsButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+
+            Assert.Equal(40, battlePass.Score);
+            Assert.False(battlePass.GetPart<RewardProductPart>().rewards[0].Received);
         }
     }
 }

@@ -10,7 +10,9 @@
 // the rest (in a component's fields, a string names first an object of the prefab, by its path from the
 // component's object, else an asset); "click" stands for the wiring of a button's On Click list in the
 // prefab: the object's Button calls that method of the first component, on the object or above it, that
-// has one (PrefabClick), with "clickArgument" as its one argument when given.
+// has one (PrefabClick), with "clickArgument" as its one argument when given; "clickTarget" names instead
+// the object, by its path from the button's parent, whose component's method is called (an On Click entry
+// that points at another object of the prefab, such as a panel beside the button).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -163,7 +165,14 @@ namespace UnityEngine
                 MakePrefabObject((JObject)child.Value, child.Name, go.transform);
             string click = (string)json["click"];
             JToken clickArgument = json["clickArgument"];
-            if (click != null)
+            string clickTarget = (string)json["clickTarget"];
+            if (click != null && clickTarget != null)
+            {
+                var call = (PrefabClick)Attach(go, typeof(PrefabClick));
+                call.targetPath = clickTarget;
+                call.method = click;
+            }
+            else if (click != null)
             {
                 // With "clickArgument", the On Click entry passes that value to a method of one parameter.
                 Func<Type, MethodInfo> method = t => clickArgument == null ? t.GetMethod(click, Type.EmptyTypes)
@@ -333,11 +342,18 @@ namespace UnityEngine
         internal Component target;
         internal string method;
         internal object argument;
+        internal string targetPath;
 
         private void Awake()
         {
             var button = GetComponent<UI.Button>();
-            if (button != null) button.onClick.AddListener(() => Lifecycle.CallByName(target, method, argument));
+            if (button != null) button.onClick.AddListener(() => Lifecycle.CallByName(target != null ? target : Target(), method, argument));
+        }
+
+        // The component of the object at targetPath (from the button's parent) that has the method.
+        private Component Target()
+        {
+            return transform.parent.Find(targetPath).GetComponents<Component>().First(c => c.GetType().GetMethod(method, Type.EmptyTypes) != null);
         }
     }
 
