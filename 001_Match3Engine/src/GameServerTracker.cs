@@ -1,7 +1,6 @@
 using Match3Engine;
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Scripts.Uil;
 using Assets.Scripts.Core;
 using com.adjust.sdk;
 using Facebook.Unity;

@@ -1,10 +1,5 @@
-using Altelor;
-using Altelor.Ads.UnityServices;
-using Assets.Scripts.iOS.Native.Stats;
 using Assets.Scripts.Meta;
-using Assets.Scripts.Uil;
 using com.adjust.sdk;
-using Ilist;
 using UnityEngine;
 using UnityEngine.Analytics;
 

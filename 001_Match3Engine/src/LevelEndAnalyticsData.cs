@@ -30,6 +30,12 @@ public class LevelEndAnalyticsData
     public int                            infinityLivesOnStart;
     public bool                           isInfinityBoosterUsed;
     public int                            noHeartsRecoveryTimeLeft;
+    public bool                           isTimerSession;
+    public int                            timeTotal;
+    public int                            timeSpent;
+    public int                            addTimeSpent;
+    public int                            movesSpent;
+    public int                            addMovesSpent;
 
     #region Public
     public int BoostUsageBeforeLevel()

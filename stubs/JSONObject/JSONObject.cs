@@ -1,7 +1,9 @@
 // Stand-in for the JSONObject library's JSONObject (global namespace; the game's files name it beside
 // SimpleJSON): builds a JSON object or array field by field (AddField, Add) and writes it with ToString.
 // A string is written as given, between quotes: a caller escapes it first where it must
-// (JSONNode.Escape). A new JSONObject is null until a field or item is added.
+// (JSONNode.Escape). A new JSONObject is null until a field or item is added. A JSONObject made from a text
+// parses it (Newtonsoft.Json), and its fields and items are read back (type, keys, list, str, n, b,
+// HasField, GetField); a text that is no JSON makes a null one.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
@@ -19,7 +21,19 @@ public class JSONObject
         BAKED
     }
 
-    private Type type;
+    private Type _type;
+
+    public Type type { get { return _type; } private set { _type = value; } }
+
+    public List<string> keys { get { return _keys; } }
+
+    public List<JSONObject> list { get { return _list; } }
+
+    public string str { get { return type == Type.STRING ? _text : null; } }
+
+    public float n { get { return type == Type.NUMBER ? float.Parse(_text, CultureInfo.InvariantCulture) : 0f; } }
+
+    public bool b { get { return type == Type.BOOL && _text == "true"; } }
 
     private readonly List<string> _keys = new List<string>();
     private readonly List<JSONObject> _list = new List<JSONObject>();
@@ -32,6 +46,71 @@ public class JSONObject
     public JSONObject(Type t)
     {
         type = t;
+    }
+
+    public JSONObject(string str, int maxDepth = -2, bool storeExcessLevels = false, bool strict = false)
+    {
+        Newtonsoft.Json.Linq.JToken token;
+        try { token = Newtonsoft.Json.Linq.JToken.Parse(str ?? ""); }
+        catch (Newtonsoft.Json.JsonException) { return; }
+        Read(token);
+    }
+
+    private void Read(Newtonsoft.Json.Linq.JToken token)
+    {
+        switch (token.Type)
+        {
+            case Newtonsoft.Json.Linq.JTokenType.Object:
+                type = Type.OBJECT;
+                foreach (var property in ((Newtonsoft.Json.Linq.JObject)token).Properties())
+                {
+                    var field = new JSONObject();
+                    field.Read(property.Value);
+                    _keys.Add(property.Name);
+                    _list.Add(field);
+                }
+                break;
+            case Newtonsoft.Json.Linq.JTokenType.Array:
+                type = Type.ARRAY;
+                foreach (var item in token)
+                {
+                    var element = new JSONObject();
+                    element.Read(item);
+                    _list.Add(element);
+                }
+                break;
+            case Newtonsoft.Json.Linq.JTokenType.Integer:
+            case Newtonsoft.Json.Linq.JTokenType.Float:
+                type = Type.NUMBER;
+                _text = System.Convert.ToString(((Newtonsoft.Json.Linq.JValue)token).Value, CultureInfo.InvariantCulture);
+                break;
+            case Newtonsoft.Json.Linq.JTokenType.Boolean:
+                type = Type.BOOL;
+                _text = (bool)token ? "true" : "false";
+                break;
+            case Newtonsoft.Json.Linq.JTokenType.Null:
+                break;
+            default:
+                type = Type.STRING;
+                _text = (string)token;
+                break;
+        }
+    }
+
+    public bool HasField(string name)
+    {
+        return type == Type.OBJECT && _keys.Contains(name);
+    }
+
+    public JSONObject GetField(string name)
+    {
+        int index = type == Type.OBJECT ? _keys.IndexOf(name) : -1;
+        return index >= 0 ? _list[index] : null;
+    }
+
+    public JSONObject this[string name]
+    {
+        get { return GetField(name); }
     }
 
     private static JSONObject Text(Type t, string text)

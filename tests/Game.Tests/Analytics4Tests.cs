@@ -1,7 +1,8 @@
 // Achievements, analytics and the cheats as the start joins them: a player signed in to Play Games before
 // (GAME_SIGNIN=ok) who wins a level has the achievement of the level reached reported to Play Games; in
 // debug mode (the general settings' DebugMode) the battle pass's dialog shows its cheats' button, whose panel
-// sets the event's points and resets its rewards.
+// sets the event's points and resets its rewards; friends newly invited go to the marketing trackers
+// (GameServerTracker: Adjust, Facebook's app events, AppsFlyer) as their settings name them.
 using System;
 using System.Collections.Generic;
 using Match3Engine;
@@ -90,6 +91,17 @@ namespace Game.Tests
 
             Assert.Equal(40, battlePass.Score);
             Assert.False(battlePass.GetPart<RewardProductPart>().rewards[0].Received);
+        }
+
+        [Fact]
+        public void AFriendNewlyInvitedIsTrackedWithAdjustFacebookAndAppsFlyer()
+        {
+            StartInGarden();
+            Assets.Scripts.Core.StorageController.Instance.InvitationHistory.AddInviteFriends(1);
+
+            Assert.Contains("Adjust: event invited_1_friend", _log);
+            Assert.Contains(_log, x => x.StartsWith("FB.LogAppEvent invited_1_friend"));
+            Assert.Contains("AppsFlyer: event invited_1_friend {value: 1}", _log);
         }
     }
 }
