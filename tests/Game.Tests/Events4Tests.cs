@@ -21,22 +21,13 @@ namespace Game.Tests
 
         private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
 
-        // The start with the day's bonus closed and the server's list of the events come.
-        private static void StartWithEvents()
-        {
-            StartGame();
-            RunFramesUntil(() => Dialogs.IsDialogueOpened(UIConstants.DIALOG_DAILY_BONUS));
-            Dialogs.GetDialogByName<DailyBonusDialog>(UIConstants.DIALOG_DAILY_BONUS).Close();
-            RunFramesUntil(() => GameObject.Find("BattlePassIcon(Clone)") != null);
-        }
-
         private static BattlePassEventItem BattlePass =>
             (BattlePassEventItem)GameController.Instance.SpecialEvents.GetSpecialItemById("battle_pass");
 
         [Fact]
         public void TheBattlePass_ItsIconOpensItsDialog_AWonLevelsPointsCount_AGoalsRewardIsTakenOnce()
         {
-            StartWithEvents();
+            StartWithEvents("BattlePassIcon(Clone)");
             GameObject.Find("BattlePassIcon(Clone)").GetComponent<Button>().onClick.Invoke();
             RunFramesUntil(() => Dialogs.IsDialogueOpened("BattlePassMainDialog"));
             Assert.True(Dialogs.IsDialogueOpened("BattlePassMainDialog"));
@@ -60,7 +51,7 @@ namespace Game.Tests
             GameController.Instance.SpecialEvents.UpdateEvents();
             StorageController.Instance.SaveAll();
             EngineHost.Reset();
-            StartWithEvents();
+            StartWithEvents("BattlePassIcon(Clone)");
             Assert.Equal(10, BattlePass.Score);
             Assert.True(BattlePass.GetPart<SpecialEvents.BattlePass.BattlePassPart>().IsRewardReceived(0));
             Assert.False(BattlePass.GetPart<SpecialEvents.BattlePass.BattlePassPart>().IsRewardReceived(2));

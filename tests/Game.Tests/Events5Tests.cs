@@ -21,15 +21,6 @@ namespace Game.Tests
 
         private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
 
-        // The start with the day's bonus closed and the server's list of the events come.
-        private static void StartWithEvents(string icon)
-        {
-            StartGame();
-            RunFramesUntil(() => Dialogs.IsDialogueOpened(UIConstants.DIALOG_DAILY_BONUS));
-            Dialogs.GetDialogByName<DailyBonusDialog>(UIConstants.DIALOG_DAILY_BONUS).Close();
-            RunFramesUntil(() => GameObject.Find(icon) != null);
-        }
-
         // A button of the scene (an icon) or of an open dialog ("Dialog/Button").
         private static void Click(string path)
         {

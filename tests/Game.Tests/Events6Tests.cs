@@ -30,15 +30,6 @@ namespace Game.Tests
 
         private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
 
-        // The start with the day's bonus closed and the server's list of the events come.
-        private static void StartWithEvents(string icon)
-        {
-            StartGame();
-            RunFramesUntil(() => Dialogs.IsDialogueOpened(UIConstants.DIALOG_DAILY_BONUS));
-            Dialogs.GetDialogByName<DailyBonusDialog>(UIConstants.DIALOG_DAILY_BONUS).Close();
-            RunFramesUntil(() => GameObject.Find(icon) != null);
-        }
-
         private static HalloweenEventItem Halloween =>
             (HalloweenEventItem)GameController.Instance.SpecialEvents.GetSpecialItemById("halloween");
 
