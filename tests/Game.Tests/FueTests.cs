@@ -23,6 +23,8 @@ namespace Game.Tests
             SessionAssistant.logic = null;
             LevelLoadController.Match3Type = Match3Type.Default;
             LevelLoadController.CurrentLevel = 1;
+            // The dialogs' manager, as the first scene registers it (the level makes its HUD through it).
+            ManagerLocator.RegisterManager<IDialogManager>(new DialogManager(new GameObject("Dialogs").transform));
         }
 
         public void Dispose()
