@@ -113,7 +113,8 @@ namespace Game.Tests
             DailyChallenge challenge = StartWithChallenge();
             var icon = UIMainController.Instance.GetWindow<UIGameWindow>("GameUI").notificationsPanel.challengeNotificationElement;
             Assert.True(icon.gameObject.activeSelf);
-            Assert.Matches(@"\d+h \d+m", icon.timerText.text);
+            // The time left to the day's end, in its two largest units (minutes and seconds in its last hour).
+            Assert.Matches(@"^(\d+h \d+m|\d+m \d+s|\d+s)$", icon.timerText.text);
 
             WinChallengeLevel();
 
