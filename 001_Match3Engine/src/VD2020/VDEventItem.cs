@@ -229,7 +229,7 @@ namespace VD2020 {
 			}
 
 			if (IsUserStartEvent() && _showEventDialogAfterLevelComplete && GameManager.SceneModule.CurrentScene.Equals("GardenScene")) {
-				ShowPopup();
+				ShowPopup(false, null, false);
 			}
 		}
 
