@@ -55,10 +55,7 @@ namespace Game.Tests
             Click("TasksForLevelAdvanced", "PlayButton");
             RunFramesUntil(() => SessionAssistant.HasInstance && SessionAssistant.Instance.IsActive);
             EngineHost.Frame();
-            foreach (CollectLevelLogic.CollectingProgressData goal in SessionAssistant.logic.Progress)
-            {
-                while (!goal.IsReached) SessionAssistant.logic.Collect(new CollectItemData { id = goal.id });
-            }
+            ReachTheGoals();
             RunFramesUntil(() => _log.Contains("Play Games: achievement achievement_level_2 progress 100"));
             Assert.Contains("Play Games: achievement achievement_level_2 progress 100", _log);
             Assert.Contains("Play Games: score 2 on leaderboard_level", _log);

@@ -205,10 +205,7 @@ namespace Game.Tests
                 LevelLoadController.Instance.OnLevelEnd(false);
                 Assert.Equal(0, part.Progress);
 
-                foreach (CollectLevelLogic.CollectingProgressData goal in SessionAssistant.logic.Progress)
-                {
-                    while (!goal.IsReached) SessionAssistant.logic.Collect(new CollectItemData { id = goal.id });
-                }
+                ReachTheGoals();
                 EngineHost.Frame();
 
                 Assert.Equal(1, part.Progress);

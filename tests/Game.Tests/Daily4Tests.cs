@@ -97,10 +97,7 @@ namespace Game.Tests
             var popup = UIMainController.Instance.GetWindow<UIChallengesProgressPopup>("ChallengeProgressPopup");
             popup.playButton.GetComponent<Button>().onClick.Invoke();
             RunFramesUntil(() => SessionAssistant.HasInstance && SessionAssistant.Instance.IsActive);
-            foreach (CollectLevelLogic.CollectingProgressData goal in SessionAssistant.logic.Progress)
-            {
-                while (!goal.IsReached) SessionAssistant.logic.Collect(new CollectItemData { id = goal.id });
-            }
+            ReachTheGoals();
             EngineHost.Frame();
             SceneManager.LoadScene("GardenScene");
             RunFramesUntil(() => SceneManager.GetActiveScene().name == "GardenScene" && UIMainController.Instance.HasWindow("GameUI"));

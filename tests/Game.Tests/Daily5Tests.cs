@@ -74,10 +74,7 @@ namespace Game.Tests
 
             // Won with all its moves left: the moves count for the tasks.
             int moves = SessionAssistant.logic.MovesCount;
-            foreach (CollectLevelLogic.CollectingProgressData goal in SessionAssistant.logic.Progress)
-            {
-                while (!goal.IsReached) SessionAssistant.logic.Collect(new CollectItemData { id = goal.id });
-            }
+            ReachTheGoals();
             RunFramesUntil(() => !SessionAssistant.Instance.IsActive);
             Assert.Equal(moves, Tasks.EventPart.Progress);
             SceneManager.LoadScene("GardenScene");

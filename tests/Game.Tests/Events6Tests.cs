@@ -59,10 +59,7 @@ namespace Game.Tests
 
             // Two of the items collected, then the level won: its points go to the event's save.
             foreach (HalloweenElement item in Object.FindObjectsOfType<HalloweenElement>().Take(2)) item.TryCrush();
-            foreach (CollectLevelLogic.CollectingProgressData goal in SessionAssistant.logic.Progress)
-            {
-                while (!goal.IsReached) SessionAssistant.logic.Collect(new CollectItemData { id = goal.id });
-            }
+            ReachTheGoals();
             RunFramesUntil(() => !SessionAssistant.Instance.IsActive);
             Assert.Equal(2, Halloween.GetCollectedPointsFromSave());
 

@@ -57,10 +57,7 @@ namespace Game.Tests
             dialog.transform.Find("PlayButton").GetComponent<Button>().onClick.Invoke();
             RunFramesUntil(() => SessionAssistant.HasInstance && SessionAssistant.Instance.IsActive && Object.FindObjectsOfType<BerryReskin>().Length == 3);
             foreach (BerryReskin berry in Object.FindObjectsOfType<BerryReskin>().Take(2)) berry.OnMatch();
-            foreach (CollectLevelLogic.CollectingProgressData goal in SessionAssistant.logic.Progress)
-            {
-                while (!goal.IsReached) SessionAssistant.logic.Collect(new CollectItemData { id = goal.id });
-            }
+            ReachTheGoals();
             RunFramesUntil(() => LaborDay.Score == 12);
             Assert.Equal(12, LaborDay.Score);
         }

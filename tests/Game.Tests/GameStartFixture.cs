@@ -154,6 +154,15 @@ namespace Game.Tests
             RunFramesUntil(() => GameObject.Find(icon) != null);
         }
 
+        // The level in play has its goals reached: the session collects each goal's pieces.
+        internal static void ReachTheGoals()
+        {
+            foreach (CollectLevelLogic.CollectingProgressData goal in SessionAssistant.logic.Progress)
+            {
+                while (!goal.IsReached) SessionAssistant.logic.Collect(new CollectItemData { id = goal.id });
+            }
+        }
+
         // The start, then half a second in the garden.
         protected static void StartInGarden()
         {

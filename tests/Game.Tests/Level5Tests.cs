@@ -52,10 +52,7 @@ namespace Game.Tests
             EngineHost.RunFor(1f);
             Assert.Equal(19, SessionAssistant.Instance.MovesCount);
 
-            foreach (CollectLevelLogic.CollectingProgressData goal in SessionAssistant.logic.Progress)
-            {
-                while (!goal.IsReached) SessionAssistant.logic.Collect(new CollectItemData { id = goal.id });
-            }
+            ReachTheGoals();
             EngineHost.RunFor(1f);
             Transform complete = Window("LevelComplete");
             Assert.True(complete.GetComponent<UIBaseWindow>().IsWindowVisible());

@@ -28,15 +28,6 @@ namespace Game.Tests
             EngineHost.Frame();
         }
 
-        private static void ReachTheGoals()
-        {
-            foreach (CollectLevelLogic.CollectingProgressData goal in SessionAssistant.logic.Progress)
-            {
-                while (!goal.IsReached) SessionAssistant.logic.Collect(new CollectItemData { id = goal.id });
-            }
-            EngineHost.Frame();
-        }
-
         [Fact]
         public void AWonLevelGivesItsCoinsAndAStarAndTheNextStartOffersTheNextLevel()
         {
@@ -45,6 +36,7 @@ namespace Game.Tests
             Assert.Equal(1, LevelLoadController.CurrentLevel);
 
             ReachTheGoals();
+            EngineHost.Frame();
 
             Assert.False(SessionAssistant.Instance.IsActive);
             Assert.Equal(2, Progress.Match3Level);

@@ -36,10 +36,7 @@ namespace Game.Tests
         {
             StartPreparedLevel();
             Assert.Null(_won);
-            foreach (CollectLevelLogic.CollectingProgressData goal in SessionAssistant.logic.Progress)
-            {
-                while (!goal.IsReached) SessionAssistant.logic.Collect(new CollectItemData { id = goal.id });
-            }
+            ReachTheGoals();
             EngineHost.Frame();
 
             Assert.True(_won);

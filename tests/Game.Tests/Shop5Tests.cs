@@ -46,10 +46,7 @@ namespace Game.Tests
         {
             GameManager.Match3Module.CurrentMatch3Getter.LoadCurrentLevel();
             RunFramesUntil(() => SessionAssistant.HasInstance && SessionAssistant.Instance.IsActive);
-            foreach (CollectLevelLogic.CollectingProgressData goal in SessionAssistant.logic.Progress)
-            {
-                while (!goal.IsReached) SessionAssistant.logic.Collect(new CollectItemData { id = goal.id });
-            }
+            ReachTheGoals();
             EngineHost.Frame();
             SceneManager.LoadScene("GardenScene");
             RunFramesUntil(() => SceneManager.GetActiveScene().name == "GardenScene" && UIMainController.Instance.HasWindow("GameUI"));
