@@ -1,6 +1,6 @@
 // A level played from the garden's screen: the pre-level window (UIMatch3TaskAdvancedWindow, opened as
 // the garden's play handler opens it) shows the player's level and goals, sells boosters for coins and
-// starts the level; in the level the swap booster and the hammer work from the HUD's booster buttons.
+// starts the level, with an ice-cream box bought there on the board; in the level the swap booster and the hammer work from the HUD's booster buttons.
 using Match3Engine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -82,6 +82,27 @@ namespace Game.Tests
 
             Play(window);
             Assert.Equal(1, GameController.Instance.GetBoosterCount(BoosterType.Hammer));
+        }
+
+        [Fact]
+        public void AnIcecreamBoxBoughtInThePreLevelWindowStandsOnTheBoardAtTheStartAndGoesOffTwice()
+        {
+            UIMatch3TaskAdvancedWindow window = OpenPreLevelWindow();
+            GameController.Instance.AddCoins(200);
+            Click(window, "Boosters/IcecreamBox/_buyElement/_button");
+            Play(window);
+
+            DoubleBomb box = Assert.Single(FieldAssistant.Instance.GetChips<DoubleBomb>());
+            Assert.Equal(0, GameController.Instance.GetBoosterCount(BoosterType.IcecreamBox));
+            for (int charge = 1; charge <= 2; charge++)
+            {
+                for (int i = 0; i < 300 && !SessionAssistant.Instance.CanIWait(); i++) EngineHost.Frame();
+                box.OnDefaultClick(null);
+                Assert.Equal(charge, box.Charge);
+            }
+            for (int i = 0; i < 300 && !SessionAssistant.Instance.CanIWait(); i++) EngineHost.Frame();
+            Assert.Empty(FieldAssistant.Instance.GetChips<DoubleBomb>());
+            Assert.Equal(18, SessionAssistant.Instance.MovesCount);
         }
     }
 }

@@ -257,6 +257,7 @@ namespace Match3Engine
             }
             MiniLogicAssistant.Instance.InitLevel(fieldData);
             field.Fill();
+            PlaceChosenBoosters();
             foreach (Slot slot in field.allSlots)
             {
                 CellData cell = fieldData.GetCell(slot.x, height - 1 - slot.y);
@@ -268,6 +269,26 @@ namespace Match3Engine
                         ability.Power = cell.power;
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// A booster chosen before the level that is a piece of the board (the ice-cream box) is spent
+        /// and stands in place of a fruit at the start.
+        /// </summary>
+        private static void PlaceChosenBoosters()
+        {
+            GameController game = GameController.HasInstance ? GameController.Instance : null;
+            Slot slot = FieldAssistant.Instance.GetRandomSlot(x => x.GetChip() is Berry);
+            if (slot != null && game != null && game.IsBoosterSelected(BoosterType.IcecreamBox) && game.UseBooster(BoosterType.IcecreamBox))
+            {
+                game.DeselectBooster(BoosterType.IcecreamBox);
+                Chip fruit = slot.GetChip();
+                fruit.destroing = true;
+                FieldAssistant.Instance.allChips.Remove(fruit);
+                fruit.ParentRemove();
+                Destroy(fruit.gameObject);
+                FieldAssistant.Instance.GetNewElement<DoubleBomb>(Constants.BOMB, slot).id = DoubleBomb.ICECREAM_BOX_ID;
             }
         }
 
