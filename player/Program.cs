@@ -45,6 +45,9 @@ namespace Player
             // BATTLE_SERVER_URL=standin: so does the PvP battle server's (a WebSocket server).
             if (Environment.GetEnvironmentVariable("BATTLE_SERVER_URL") == "standin")
                 Environment.SetEnvironmentVariable("BATTLE_SERVER_URL", new BattleServerStandIn.StandInBattleServer().Start());
+            // SELLADOR_URL=standin: so does Sellador's analytics server (its method path).
+            if (Environment.GetEnvironmentVariable("SELLADOR_URL") == "standin")
+                Environment.SetEnvironmentVariable("SELLADOR_URL", new SelladorServerStandIn.StandInSelladorServer().Start());
             EngineHost.BuildScenes.AddRange(Scenes.Select(s => s.Key));
             EngineHost.SceneStarter = StartScene;
 

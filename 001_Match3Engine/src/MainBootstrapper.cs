@@ -17,6 +17,12 @@ public class MainBootstrapper : BaseBootstrapper
 		ResourceLocator.DialogDataBaseSO = Resources.Load<DialogDataBase>(DialogDataBase.NAME);
 		ManagerLocator.RegisterManager<IDialogManager>(new DialogManager(_dialogsParent));
 		DorberoIdOverlayManager.Init();
+		// Sellador's analytics SDK and its logs reporter, objects of the first scene; SELLADOR_URL, when set,
+		// names its server in place of SERVER_PATH's. Its account is made here: the SDK holds its other events until then.
+		SelladorAnalytics sellador = new GameObject("SelladorAnalytics").AddComponent<SelladorAnalytics>();
+		sellador.SERVER_PATH = System.Environment.GetEnvironmentVariable("SELLADOR_URL") ?? sellador.SERVER_PATH;
+		new GameObject("LogsReporter").AddComponent<LogsReporter>();
+		sellador.CreateAccount();
 	}
 
 	// Then analytics and the Facebook SDK (the friends' platform) start and the load operations run: the install referrer is read, the start's

@@ -18,6 +18,14 @@ namespace UnityEngine
 
         public static event Action<bool> focusChanged;
 
+        // A new start (EngineHost.Reset): the log handlers of the old run's objects go with them, as with a new process.
+        internal static void ForgetObjectLogHandlers()
+        {
+            if (logMessageReceived == null) return;
+            foreach (LogCallback h in logMessageReceived.GetInvocationList())
+                if (h.Target is Object) logMessageReceived -= h;
+        }
+
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {
             var h = logMessageReceived;

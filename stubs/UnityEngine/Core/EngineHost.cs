@@ -208,6 +208,7 @@ namespace UnityEngine
             SceneManager.Reset();
             Time.Reset();
             Input.EndFrame();
+            Application.ForgetObjectLogHandlers();
         }
     }
 }
