@@ -432,7 +432,7 @@ public class FacebookSocialPlatform : ISocialPlatform, ISFBFriends
 
     private void OpenAskLives()
     {
-        ManagerLocator.Get<IDialogManager>().Open<BaseDialog>("AskSendLifesDialog", null, true);
+        OpenAskSendLifes(true);
     }
 
     public void TryOpenSendLifes()
@@ -459,7 +459,15 @@ public class FacebookSocialPlatform : ISocialPlatform, ISFBFriends
 
     void OpenSendLives()
     {
-        ManagerLocator.Get<IDialogManager>().Open<BaseDialog>("AskSendLifesDialog", null, false);
+        OpenAskSendLifes(false);
+    }
+
+    // The ask or send lives popup is a window of that name (UIAskSendLifesPopup), told which of the two it is.
+    private void OpenAskSendLifes(bool isAsk)
+    {
+        var popup = UIMainController.Instance.GetWindow<UIAskSendLifesPopup>(UIConstants.DIALOG_ASK_SEND_LIVES);
+        popup.Init(isAsk);
+        popup.OpenWindow();
     }
 
     public void OpenFbInviteFriends(InvitationType type)
@@ -469,7 +477,7 @@ public class FacebookSocialPlatform : ISocialPlatform, ISFBFriends
 
     public void OpenFbFrendiesPopUp()
     {
-        Debug.LogError("STOP DO IT NOW! FRIENDIES POPUP HAS NOT BEEN IMPLEMENTED YET!");
+        UIMainController.Instance.GetWindow<UIFrendiesPopUp>(UIConstants.POPUP_FRENDIES).OpenWindow();
     }
 
     public void InviteFriends(string[] to, InvitationType type, int startIndex = 0, bool firstRequest = true)

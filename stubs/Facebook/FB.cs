@@ -1,6 +1,8 @@
 // Stand-in for the Facebook SDK's FB: init, login and logout, graph calls, app requests and app events.
 // Login answers as the GAME_SIGNIN setting says: "ok" logs in as a test user, anything else (or unset)
-// is a cancelled login. Graph calls and app requests reach no network: they answer with an error.
+// is a cancelled login. While logged in, the graph answers the user's name, permissions (those the login
+// granted) and friends: the friends that the GAME_FB_FRIENDS setting lists ("id:Name,id:Name", none when
+// unset). Other graph calls and app requests reach no network: they answer with an error.
 // Every callback is raised during the next frame, on the main thread.
 using System;
 using System.Collections.Generic;
@@ -87,11 +89,36 @@ namespace Facebook.Unity
 
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null)
         {
-            Debug.Log("FB.API " + method + " " + query + ": no network");
+            Dictionary<string, object> answer = IsLoggedIn ? Graph(query.TrimStart('/')) : null;
+            Debug.Log("FB.API " + method + " " + query + (answer == null ? ": no network" : ""));
             MainThread.Post(() =>
             {
-                if (callback != null) callback(ErrorResult());
+                if (callback == null) return;
+                if (answer == null) callback(ErrorResult());
+                else callback(new FacebookResult { ResultDictionary = answer, RawResult = Newtonsoft.Json.JsonConvert.SerializeObject(answer) });
             });
+        }
+
+        // The graph's answer about the logged-in user, or null where the stand-in has none.
+        private static Dictionary<string, object> Graph(string query)
+        {
+            if (query.StartsWith("me?fields=name"))
+                return new Dictionary<string, object> { { "id", AccessToken.CurrentAccessToken.UserId }, { "name", "Test User" } };
+            if (query.StartsWith("me/permissions"))
+                return Data(AccessToken.CurrentAccessToken.Permissions.Select(p => (object)new Dictionary<string, object> { { "permission", p }, { "status", "granted" } }));
+            if (!query.StartsWith("me/friends")) return null;
+            string friends = Environment.GetEnvironmentVariable("GAME_FB_FRIENDS") ?? "";
+            return Data(friends.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(f => f.Split(new[] { ':' }, 2)).Select(f => (object)new Dictionary<string, object>
+            {
+                { "id", f[0].Trim() },
+                { "name", f.Length > 1 ? f[1].Trim() : f[0].Trim() },
+                { "picture", new Dictionary<string, object> { { "data", new Dictionary<string, object> { { "url", "https://graph.facebook.com/" + f[0].Trim() + "/picture" }, { "is_silhouette", false } } } } }
+            }));
+        }
+
+        private static Dictionary<string, object> Data(IEnumerable<object> items)
+        {
+            return new Dictionary<string, object> { { "data", items.ToList() } };
         }
 
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback, WWWForm formData)

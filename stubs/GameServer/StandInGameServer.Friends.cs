@@ -1,0 +1,30 @@
+// Stand-in for the game server's friends list (ifriends.list): a player logged in with Facebook has for
+// friends the Facebook friends of the test user, as the Facebook stand-in keeps them (the GAME_FB_FRIENDS
+// setting, "id:Name,id:Name"), each a player of the server with an account of its own (made when first
+// listed, by its Facebook id); a player logged in with the device alone has none.
+using System;
+using System.Linq;
+
+namespace GameServerStandIn
+{
+    public sealed partial class StandInGameServer
+    {
+        private object[] Friends(string authorization)
+        {
+            int player = PlayerOf(authorization);
+            if (!_accounts.Any(a => a.Value == player && a.Key.StartsWith("Facebook "))) return Empty;
+            string friends = Environment.GetEnvironmentVariable("GAME_FB_FRIENDS") ?? "";
+            return friends.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(f => f.Split(new[] { ':' }, 2)).Select(f =>
+            {
+                string fbid = f[0].Trim();
+                int id;
+                if (!_accounts.TryGetValue("Facebook friend " + fbid, out id))
+                {
+                    id = _accounts.Count + 1;
+                    _accounts.Add("Facebook friend " + fbid, id);
+                }
+                return (object)new { id = id, fbid = fbid, name = f.Length > 1 ? f[1].Trim() : fbid, aid = id.ToString() };
+            }).ToArray();
+        }
+    }
+}
