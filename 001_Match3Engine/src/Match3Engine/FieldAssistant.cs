@@ -6,7 +6,7 @@
  * own piece through it) into the empty slots that have no slot above them, and lets them fall, until
  * the board is full; a collector takes the collectable piece that comes down
  * into its slot. New elements come from the content's prefabs by name,
- * else as a blank object holding the element.
+ * else from the item prefab of the mechanic set of that name, else as a blank object holding the element.
  */
 using System;
 using System.Collections.Generic;
@@ -214,14 +214,20 @@ namespace Match3Engine
         }
 
         /// <summary>
-        /// A new element made from the content's prefab of that name.
+        /// A new element made from the content's prefab of that name, else from the item prefab of
+        /// its mechanic set.
         /// </summary>
         public T GetNewElement<T>(string elementName) where T : Element
         {
             T element;
+            MechanicSet set;
             if (ContentAssistant.HasInstance && ContentAssistant.Instance.HasItem(elementName))
             {
                 element = ContentAssistant.Instance.GetItem<T>(elementName);
+            }
+            else if ((set = GameManager.Match3Module.GetMechanicSetByName(LevelLoadController.Match3Type, elementName)) != null && set.itemPrefab != null)
+            {
+                element = Instantiate(set.itemPrefab).GetComponent<T>();
             }
             else
             {

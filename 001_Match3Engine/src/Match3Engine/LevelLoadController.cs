@@ -249,6 +249,19 @@ namespace Match3Engine
                     {
                         element.id = Enum.TryParse(cell.element, out type) ? (int)type : cell.chip;
                     }
+                    // The coffee tray stands over four slots (its own at the lower left), as a SpawnBox does.
+                    if (element is CoffeeTray)
+                    {
+                        foreach (Side side in new[] { Side.Top, Side.TopRight, Side.Right })
+                        {
+                            if (slot[side] != null) slot[side].LinkChip(element);
+                        }
+                    }
+                    // The moss grows from the cell's power, in its first art.
+                    if (element is Moss)
+                    {
+                        ((Moss)element).Initialize(1, cell.power);
+                    }
                 }
                 else if (cell.chip >= 0)
                 {
@@ -260,7 +273,13 @@ namespace Match3Engine
             foreach (Slot slot in field.allSlots)
             {
                 CellData cell = fieldData.GetCell(slot.x, height - 1 - slot.y);
-                if (!string.IsNullOrEmpty(cell.ability) && slot.GetChip() != null)
+                // An ability of the level's format (ChipAbility: the butterfly) lays itself over the chip.
+                Type chipAbility = string.IsNullOrEmpty(cell.ability) ? null : typeof(ChipAbility).Assembly.GetType("Match3Level." + cell.ability);
+                if (chipAbility != null && typeof(ChipAbility).IsAssignableFrom(chipAbility) && slot.GetChip() != null)
+                {
+                    ((ChipAbility)Activator.CreateInstance(chipAbility)).SetAbility(slot.GetChip(), field);
+                }
+                else if (!string.IsNullOrEmpty(cell.ability) && slot.GetChip() != null)
                 {
                     IPower ability = NewElement(cell.ability, slot.GetChip()) as IPower;
                     if (ability != null)

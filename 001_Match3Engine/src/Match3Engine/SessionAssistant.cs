@@ -5,7 +5,8 @@
  * destroyed, and the chips beside the match (or the abilities over them) hear of it (OnMatchNear);
  * then chips fall and new ones fill the board, until no match is left. A level whose goals are
  * reached ends the session, won; when the moves run out the out-of-moves window offers more (a
- * dearer deal at each fail of the level), or ends the level lost.
+ * dearer deal at each fail of the level), or ends the level lost. Else the board at rest may
+ * reshuffle (SessionAssistant.Shuffle.cs).
  */
 using System.Collections.Generic;
 using Match3Engine.Core;
@@ -149,6 +150,7 @@ namespace Match3Engine
                 else
                 {
                     _outOfMoves = false;
+                    OnBoardStill();
                 }
             }
         }

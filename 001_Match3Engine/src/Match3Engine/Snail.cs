@@ -137,6 +137,14 @@ namespace Match3Engine
             return _state != null && _state.ProcessExplodeIn(this);
         }
 
+        /// <summary>
+        /// A hammer's hit, as a blast's.
+        /// </summary>
+        public override bool OnInteract()
+        {
+            return OnExplode();
+        }
+
         public override bool OnClear()
         {
             if (SessionAssistant.logic != null)

@@ -2,7 +2,8 @@
  * One cell of a level's field: whether it has a slot (a hole has none) and the colour of the chip
  * that starts there, or -1 for a chip of a random colour of the level's fruits; or the board's
  * element that starts there in place of a fruit (its class's name: Roach, Dish, ...), and the
- * ability over the cell's chip (LockAbility, Ice, Yogurt, ...) with the hits it takes (power).
+ * ability over the cell's chip (LockAbility, Ice, Yogurt, ..., or a ChipAbility: Butterfly) with the
+ * hits it takes (power; a moss's level).
  */
 using System;
 using System.ComponentModel;

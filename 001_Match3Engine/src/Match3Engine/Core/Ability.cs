@@ -33,11 +33,13 @@ namespace Match3Engine.Core
         }
 
         /// <summary>
-        /// One hit; false when it took none.
+        /// One hit; false when it took none. An ability without hits of its own (the butterfly)
+        /// goes at the first.
         /// </summary>
         public virtual bool OnInteract()
         {
-            return false;
+            DestroyAbility();
+            return true;
         }
 
         /// <summary>
