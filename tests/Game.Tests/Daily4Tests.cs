@@ -145,7 +145,8 @@ namespace Game.Tests
         }
     
         // Two players of the battle server's stand-in: each WServer connects (as WSocket.Example does) and
-        // asks for a battle; both hear that it is made, and a move of one reaches the other, both ways.
+        // asks for a battle; both hear that it is made, and a move of one reaches the other, both ways; then the PvP
+        // states' extra-move timers run on the first's battle.
         [Fact]
         public void TwoPlayersAskingForABattleAreConnected_AndTheirMovesGoBothWays()
         {
@@ -182,6 +183,31 @@ namespace Game.Tests
                 Assert.Equal("S", toSecond.ie[0].iid);
                 Assert.Equal(3, toSecond.ie[0].y);
                 Assert.Equal("N", toFirst.ie[0].iid);
+
+                // The PvP states' timers, on the first player's battle: his extra move runs out (input locked at
+                // 10 s, the "N" step sent at 11 s) and the turn goes to the opponent, whose extra move waits 20 s.
+                var hud = new GameObject("HUDPvP").AddComponent<PvPSystem.HUDPvPController>();
+                var machine = new GameObject("PvP").AddComponent<PvPSystem.PvPStateMachine>();
+                machine.tournamentPvP = new PvPSystem.TournamentPvP(first);
+                toSecond = null;
+                machine.SetState(machine.playerExtraMoveState);
+                Assert.True(hud.playerTurnMark.activeSelf);
+                EngineHost.RunFor(10.2f);
+                Assert.True(Match3Engine.ControlAssistant.Instance.IsInputLocked());
+                Assert.Null(toSecond);
+                RunFramesUntil(() => toSecond != null);
+                Assert.Equal("N", toSecond.ie[0].iid);
+                Assert.Same(machine.opponentExtraMoveState, machine.CurrentState);
+                Assert.Equal(1, machine.PlayerExtraMovesCount);
+                EngineHost.RunFor(5f);
+                Assert.InRange(hud.turnTimeBar.fillAmount, 0.2f, 0.5f);
+                EngineHost.RunFor(15f);
+                Assert.Null(machine.CurrentState);
+                Assert.Equal(1, machine.OpponentExtraMovesCount);
+                Assert.Equal(0f, hud.turnTimeBar.fillAmount);
+                Match3Engine.ControlAssistant.Instance.UnlockInput();
+                UnityEngine.Object.Destroy(hud.gameObject);
+                UnityEngine.Object.Destroy(machine.gameObject);
                 first.Close();
                 second.Close();
             }
