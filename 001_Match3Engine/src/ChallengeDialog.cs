@@ -5,7 +5,7 @@ using Assets.Scripts.Core;
 public class ChallengeDialog : SpecialEventDialog
 {
     SpecialEventItem Item;
-    [SerializeField] ChallengeUIController _uiController;
+    [SerializeField] ChristmasUIController _uiController;
     [SerializeField] Events Event;
     LevelEventPart _levelEventPart;
 
@@ -28,7 +28,7 @@ public class ChallengeDialog : SpecialEventDialog
     private void InitEvent(AdditionalMatch3Data m3data)
     {
         _levelEventPart = Item.GetPart<LevelEventPart>();
-        var metaController = MonoSingleton<GameController>.Instance.GetCurrentMatch3TypeByType(Match3Engine.Match3Type.Event);
+        var metaController = GameManager.Match3Module.Match3Manager.GetMatch3TypeByType(Match3Engine.Match3Type.Event);
         AdditionalMatch3Data data = metaController.GetMatch3Data(_levelEventPart.match3Data.type, _levelEventPart.match3Data.promoType);
 
         LevelLoadController.Match3Type = data.type;
@@ -59,6 +59,6 @@ public class ChallengeDialog : SpecialEventDialog
     {
         LevelLoadController.CurrentLevel = TestFiedlForREsetData;
         MonoSingleton<StorageController>.Instance.SavesData.Match3Block.CleanMatch3Data();
-        Item.GetPart<RewardPart>().LasLevelGift = TestFiedlForREsetData;
+        Item.GetPart<RewardPart>().LastLevelGift = TestFiedlForREsetData;
     }
 }

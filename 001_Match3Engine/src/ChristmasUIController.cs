@@ -45,7 +45,7 @@ public class ChristmasUIController : MonoBehaviour
 	public void InitView()
 	{
 		_reward = Item.GetPart<RewardPart>();
-		_oldProgressValue = _reward.LasLevelGift;
+		_oldProgressValue = _reward.LastLevelGift;
 
 		UIMainController.Instance.GetWindow<UIGameWindow>("GameUI").HideHUD();
 
@@ -67,6 +67,17 @@ public class ChristmasUIController : MonoBehaviour
 		{
 			ButtonPlay.GetComponent<Button>().interactable = false;
 		}
+	}
+
+	public void InitView(SpecialEventItem item)
+	{
+		Item = item;
+		InitView();
+	}
+
+	public void SetShine(bool active)
+	{
+		ShineSlider.SetActive(active);
 	}
 
 	public void UpdateSlider()

@@ -11,7 +11,7 @@ public class RewardPart : EventPart
 {
 	public List<RewardEventData> rewards = new List<RewardEventData>();
 
-	public int LastLevelGift { get; private set; }
+	public int LastLevelGift { get; set; }
 
 	public override void OnInit()
 	{

@@ -26,7 +26,7 @@ public class UILevelsEventPopup : UISpecialEventPopup
 	private void InitEvent()
 	{
 		_levelEventPart = Item.GetPart<LevelEventPart>();
-		AdditionalMatch3Data match3Data = MonoSingleton<GameController>.Instance.GetCurrentMatch3TypeByType(Match3Engine.Match3Type.Event).GetMatch3Data(_levelEventPart.match3Data.type, _levelEventPart.match3Data.promoType);
+		AdditionalMatch3Data match3Data = GameManager.Match3Module.Match3Manager.GetMatch3TypeByType(Match3Engine.Match3Type.Event).GetMatch3Data(_levelEventPart.match3Data.type, _levelEventPart.match3Data.promoType);
 		LevelLoadController.Match3Type = match3Data.type;
 		LevelLoadController.PromoType = match3Data.promoType;
 		LevelLoadController.CurrentLevel = match3Data.level;
@@ -56,6 +56,6 @@ public class UILevelsEventPopup : UISpecialEventPopup
 	{
 		LevelLoadController.CurrentLevel = TestFiedlForREsetData;
 		MonoSingleton<StorageController>.Instance.SavesData.Match3Block.CleanMatch3Data();
-		Item.GetPart<RewardPart>().LasLevelGift = TestFiedlForREsetData;
+		Item.GetPart<RewardPart>().LastLevelGift = TestFiedlForREsetData;
 	}
 }

@@ -121,7 +121,7 @@ namespace VD2020
                         component.SetRewardByData(baseReward);
                         component.SetTextSide(this._rewardTextSide);
                         component.SetTextSize(this._rewardTextSize.min, this._rewardTextSize.max);
-                        if (baseReward is ShopRewardData)
+                        if (baseReward is ShopReward)
                         {
                             // Shop rewards enlarge every grid cell and move the whole root up by
                             // _shopRewardOffset, not only their own item.
@@ -175,12 +175,12 @@ namespace VD2020
                                 BaseReward reward = this._rewards[i];
                                 // A shop reward adds its DoPostAction and then its building
                                 // animation, in that order. Both wait for Close.
-                                if (reward is ShopRewardData)
+                                if (reward is ShopReward)
                                 {
                                     this._postActions.Add(new Action(reward.DoPostAction));
                                     Action shopPostAction = delegate()
                                     {
-                                        this.PlayBuildingAnim(reward as ShopRewardData);
+                                        this.PlayBuildingAnim(reward as ShopReward);
                                     };
                                     this._postActions.Add(shopPostAction);
                                 }
@@ -339,7 +339,7 @@ namespace VD2020
         /// missing, nothing happens. After 0.2 seconds the building becomes customizable, with the
         /// element's skin or, when SkinId is empty, the default overload.
         /// </summary>
-        private void PlayBuildingAnim(ShopRewardData shopRewardData)
+        private void PlayBuildingAnim(ShopReward shopRewardData)
         {
             ShopElement shopElementById = GameController.Instance.MagicBox.GetShopElementById(shopRewardData.ShopItemId);
             if(shopElementById != null)
@@ -352,7 +352,7 @@ namespace VD2020
 
                     if (string.IsNullOrEmpty(skinName))
                     {
-                        InvokeHelper.Invoke(new Action(buildingByName.MakeCustomizeable), delay);
+                        InvokeHelper.Invoke(() => buildingByName.MakeCustomizeable(), delay);
                     }
                     else
                     {
