@@ -80,6 +80,14 @@ namespace Game.Tests
             claim.GetComponent<Button>().onClick.Invoke();
             Assert.Equal(coins + 50, GameController.Instance.GetCoins());
             Assert.False(claim.activeSelf);
+            // Its reward popup shows the lot's coins; its accept plays the gift's opening, and then closes it.
+            RunFramesUntil(() => Dialogs.IsDialogueOpened("VDRewardDialog"));
+            Assert.Equal("50", Dialogs.GetDialogByName<VDRewardDialog>("VDRewardDialog").transform.Find("Rewards").GetComponentInChildren<TMPro.TMP_Text>().text);
+            Click("VDRewardDialog/AcceptButton");
+            EngineHost.RunFor(3f);
+            Click("VDRewardDialog/AcceptButton");
+            RunFramesUntil(() => !Dialogs.IsDialogueOpened("VDRewardDialog"));
+            Assert.False(Dialogs.IsDialogueOpened("VDRewardDialog"));
             Assert.Equal(UIVDElementState.Received, vd.SaveItem.GetDefaultElementStatusByIndex(5));
 
             Restart("VDIcon(Clone)");
