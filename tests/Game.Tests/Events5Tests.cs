@@ -138,5 +138,38 @@ namespace Game.Tests
             Assert.Equal(1, patrick.GetPart<RewardPart>().LastLevelGift);
             ClickAndWait("PatrickIcon(Clone)", "PatrickDialog");
         }
+
+        [Fact]
+        public void Christmas_FromLevelTwo_ItsIconOpensItsChallenge_AWonLevelOfItsOwnCounts_AGiftIsGivenOnce()
+        {
+            StartWithEvents("VDIcon(Clone)");
+            var christmas = Event<SpecialEventItem>("christmas");
+            Assert.False(christmas.IsAvailable());
+            IMatch3Manager levels = GameManager.Match3Module.CurrentMatch3Getter;
+            levels.CompleteMatch3Level(new LevelFinishData(levels.GetMatch3Level(), 0, 0, 0, 0, 0));
+            GameController.Instance.SpecialEvents.UpdateEvents();
+            RunFramesUntil(() => Dialogs.IsDialogueOpened("DailyTaskDialogWithReward"));
+            Dialogs.GetDialogByName<BaseDialog>("DailyTaskDialogWithReward").OnDeclineButtonClick();
+            RunFramesUntil(() => Dialogs.IsDialogueOpened("PatrickStartDialog"));
+            Dialogs.GetDialogByName<BaseDialog>("PatrickStartDialog").OnDeclineButtonClick();
+
+            // Its icon opens its challenge: the event's level readied, its gifts' levels shown.
+            Object.FindObjectOfType<UISpecialEventPlacements>().UpdateIcons();
+            ClickAndWait("ChristmasIcon(Clone)", "ChallengeDialog");
+            Assert.Equal(Match3Type.Event, LevelLoadController.Match3Type);
+            Transform gifts = Dialogs.GetDialogByName<ChallengeDialog>("ChallengeDialog").transform.Find("Challenge/Gifts");
+            Assert.Equal("2", gifts.Find("Gift2/Level").GetComponent<TMPro.TMP_Text>().text);
+
+            GameController.Instance.RaiseEvent(new LevelCompletedEventArgs
+            {
+                eventType = GameEventType.LevelCompleted, id = 1, isCompleted = true,
+                type = new Match3LevelType { match3Type = Match3Type.Event }
+            });
+            Assert.Equal(1, christmas.GetPart<LevelEventPart>().Progress);
+            int coins = GameController.Instance.GetCoins();
+            christmas.GetPart<RewardPart>().ApplyRewardForCurrentLevel(1);
+            christmas.GetPart<RewardPart>().ApplyRewardForCurrentLevel(1);
+            Assert.Equal(coins + 30, GameController.Instance.GetCoins());
+        }
     }
 }
