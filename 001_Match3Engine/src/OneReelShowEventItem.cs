@@ -17,7 +17,7 @@ public class OneReelShowEventItem : SpecialEventItem
         OneReelShowDialog oneReelShowDialog = ManagerLocator.Get<IDialogManager>().GetDialogByName<OneReelShowDialog>("OneReelCompletePart");
         if (oneReelShowDialog == null)
         {
-            ManagerLocator.Get<IDialogManager>().Open<OneReelShowDialog>("OneReelCompletePart", parameters: new object[] { this });
+            ManagerLocator.Get<IDialogManager>().Open<OneReelShowDialog>("OneReelCompletePart", param: new object[] { this });
             oneReelShowDialog = ManagerLocator.Get<IDialogManager>().GetDialogByName<OneReelShowDialog>("OneReelCompletePart");
         }
 
@@ -94,7 +94,7 @@ public class OneReelShowEventItem : SpecialEventItem
 
         var dto = new AnalyticsDto.OneReelShowDto();
         dto.timeToEnd = !IsTimedEvent() ? -1 : Mathf.Max(GetSecondsLeft(), 0);
-        dto.levelId = Match3Manager.GetMatch3TypeByType(Match3Engine.Match3Type.Default).GetMatch3Level();
+        dto.levelId = GameManager.Match3Module.Match3Manager.GetMatch3TypeByType(Match3Engine.Match3Type.Default).GetMatch3Level();
         dto.isClientDepositor = MonoSingleton<StorageController>.Instance.IAPHistory.IsDepositor();
         dto.reward = rew.GetFullAnalyticsName();
 

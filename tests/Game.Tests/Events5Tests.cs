@@ -1,4 +1,4 @@
-// The Valentine's Day and Patrick's events of issue 15 as the player's start joins them: each one's icon
+// The Valentine's Day, Patrick's, Christmas and one reel show events of issue 15 as the player's start joins them: each one's icon
 // opens its start dialog and, once started, its dialog (Patrick's from the second level); a level played through it counts (Valentine's Day's
 // hearts, Patrick's level); a goal gives its reward once; the state is kept across a restart.
 using System.Linq;
@@ -139,12 +139,9 @@ namespace Game.Tests
             ClickAndWait("PatrickIcon(Clone)", "PatrickDialog");
         }
 
-        [Fact]
-        public void Christmas_FromLevelTwo_ItsIconOpensItsChallenge_AWonLevelOfItsOwnCounts_AGiftIsGivenOnce()
+        // The first level won: the events from level 2 start; the dialogs they queue are declined.
+        private static void WinTheFirstLevel()
         {
-            StartWithEvents("VDIcon(Clone)");
-            var christmas = Event<SpecialEventItem>("christmas");
-            Assert.False(christmas.IsAvailable());
             IMatch3Manager levels = GameManager.Match3Module.CurrentMatch3Getter;
             levels.CompleteMatch3Level(new LevelFinishData(levels.GetMatch3Level(), 0, 0, 0, 0, 0));
             GameController.Instance.SpecialEvents.UpdateEvents();
@@ -152,9 +149,18 @@ namespace Game.Tests
             Dialogs.GetDialogByName<BaseDialog>("DailyTaskDialogWithReward").OnDeclineButtonClick();
             RunFramesUntil(() => Dialogs.IsDialogueOpened("PatrickStartDialog"));
             Dialogs.GetDialogByName<BaseDialog>("PatrickStartDialog").OnDeclineButtonClick();
+            Object.FindObjectOfType<UISpecialEventPlacements>().UpdateIcons();
+        }
+
+        [Fact]
+        public void Christmas_FromLevelTwo_ItsIconOpensItsChallenge_AWonLevelOfItsOwnCounts_AGiftIsGivenOnce()
+        {
+            StartWithEvents("VDIcon(Clone)");
+            var christmas = Event<SpecialEventItem>("christmas");
+            Assert.False(christmas.IsAvailable());
+            WinTheFirstLevel();
 
             // Its icon opens its challenge: the event's level readied, its gifts' levels shown.
-            Object.FindObjectOfType<UISpecialEventPlacements>().UpdateIcons();
             ClickAndWait("ChristmasIcon(Clone)", "ChallengeDialog");
             Assert.Equal(Match3Type.Event, LevelLoadController.Match3Type);
             Transform gifts = Dialogs.GetDialogByName<ChallengeDialog>("ChallengeDialog").transform.Find("Challenge/Gifts");
@@ -170,6 +176,47 @@ namespace Game.Tests
             christmas.GetPart<RewardPart>().ApplyRewardForCurrentLevel(1);
             christmas.GetPart<RewardPart>().ApplyRewardForCurrentLevel(1);
             Assert.Equal(coins + 30, GameController.Instance.GetCoins());
+        }
+
+        [Fact]
+        public void OneReelShow_FromLevelTwo_ItsIconOpensItsReel_AWonLevelEndsWithASpin_TheThirdKeyWinsAChestOnce()
+        {
+            StartWithEvents("VDIcon(Clone)");
+            WinTheFirstLevel();
+            var show = Event<OneReelShowEventItem>("OneReelShow");
+            ClickAndWait("OneReelShowIcon(Clone)", "OneReelCompletePart");
+            var reel = Dialogs.GetDialogByName<OneReelShowDialog>("OneReelCompletePart");
+            Assert.Equal("0/3", reel.transform.Find("Keys").GetComponent<TMPro.TMP_Text>().text);
+            reel.Close();
+            RunFramesUntil(() => Dialogs.GetDialogByName<OneReelShowDialog>("OneReelCompletePart") == null);
+
+            // The reel made to draw a chest key: a won level's end spins it and waits until it is closed.
+            WeightedRewardPack keys = show.GetRewardPart<PercentageRewardPack>().GetPack<PercentageRewardPack>().GetPack(3);
+            int chance = keys.Chance;
+            keys.Chance = 1000000;
+            try
+            {
+                bool done = false;
+                EventManager.Instance.CallSequence<IMatch3TaskLogicHandler>(x => x.FinishLevel(), () => done = true);
+                RunFramesUntil(() => Dialogs.IsDialogueOpened("OneReelCompletePart"));
+                reel = Dialogs.GetDialogByName<OneReelShowDialog>("OneReelCompletePart");
+                Assert.Equal("1/3", reel.transform.Find("Keys").GetComponent<TMPro.TMP_Text>().text);
+                EngineHost.RunFor(0.5f);
+                Assert.False(done);
+                int coins = GameController.Instance.GetCoins();
+                reel.SpinReelMachine();
+                reel.SpinReelMachine();
+                Assert.Equal(coins + 100, GameController.Instance.GetCoins());
+                Assert.Equal(1, show.GetSaveItem().chestWinCount);
+                Assert.Equal("0/3", reel.transform.Find("Keys").GetComponent<TMPro.TMP_Text>().text);
+                reel.Close();
+                RunFramesUntil(() => done);
+                Assert.True(done);
+            }
+            finally
+            {
+                keys.Chance = chance;
+            }
         }
     }
 }
