@@ -77,9 +77,15 @@ namespace Game.Tests
             Directory.CreateDirectory(_ownResources);
             foreach (string entry in Directory.GetFileSystemEntries(Path.Combine(top.FullName, "Resources")))
             {
+                // A folder is made with links to its entries, so a test's file put in it stays the test's own.
                 string link = Path.Combine(_ownResources, Path.GetFileName(entry));
-                if (Directory.Exists(entry)) Directory.CreateSymbolicLink(link, entry);
-                else File.CreateSymbolicLink(link, entry);
+                if (!Directory.Exists(entry)) File.CreateSymbolicLink(link, entry);
+                else foreach (string inner in Directory.GetFileSystemEntries(entry))
+                {
+                    string innerLink = Path.Combine(Directory.CreateDirectory(link).FullName, Path.GetFileName(inner));
+                    if (Directory.Exists(inner)) Directory.CreateSymbolicLink(innerLink, inner);
+                    else File.CreateSymbolicLink(innerLink, inner);
+                }
             }
             Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", _ownResources);
             return _ownResources;

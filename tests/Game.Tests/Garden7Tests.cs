@@ -3,7 +3,6 @@
 // its waypoints, pausing where its waypoint says, and leaves at the last; the controller sends it out again.
 // A pet got (a reward that gives it) shows its reward icon over it on the garden's main window; the icon
 // clicked pays the pet's coins once, in the pet reward popup, and goes.
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -14,11 +13,6 @@ namespace Game.Tests
     {
         public Garden7Tests()
         {
-            // A pet's lot beside the game's resources.
-            string resourcesDir = OwnResources();
-            Directory.CreateDirectory(Path.Combine(resourcesDir, "MagicBox"));
-            File.WriteAllText(Path.Combine(resourcesDir, "MagicBox", "puppy.json"),
-                "{ \"id\": \"puppy\", \"shopElementType\": 0, \"SaveId\": 9, \"elementName\": \"Puppy\", \"rewardCoins\": 50 }");
             StartInGarden();
         }
 
