@@ -59,6 +59,9 @@ namespace Game.Tests
             // Patrick's event, from level 2 too, shows its start dialog next in the queue.
             RunFramesUntil(() => Dialogs.IsDialogueOpened("PatrickStartDialog"));
             Dialogs.GetDialogByName<BaseDialog>("PatrickStartDialog").OnDeclineButtonClick();
+            // And the last chance offer, from level 2 too.
+            RunFramesUntil(() => Dialogs.IsDialogueOpened("LastChanceOfferDialog"));
+            Dialogs.GetDialogByName<BaseDialog>("LastChanceOfferDialog").Close();
 
             // The garden's play button: the pre-level window with the daily task's dialog over it, whose click
             // shows the task and then plays the level.

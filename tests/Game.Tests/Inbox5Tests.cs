@@ -83,7 +83,7 @@ namespace Game.Tests
             File.WriteAllText(Path.Combine(resources, "MagicBox", "fountain_gold.json"),
                 "{ \"id\": \"fountain_gold\", \"shopElementType\": 5, \"SaveId\": 7, \"elementName\": \"fountain\", \"SkinId\": \"gold\", \"prices\": [ { \"currencyType\": 0, \"value\": 300 } ] }");
             string roulettes = Path.Combine(resources, "Roulette");
-            File.Delete(roulettes);
+            Directory.Delete(roulettes, true);
             Directory.CreateDirectory(roulettes);
             File.WriteAllText(Path.Combine(roulettes, "r1_sectors.json"),
                 "{ \"m_Script\": \"RouletteSectorsSet\", \"sectors\": [ { \"index\": 0, \"weight\": 1, \"rewardsData\": [ { \"type\": \"ShopItem\", \"amount\": 1, \"itemId\": \"fountain_gold\" } ] } ] }");

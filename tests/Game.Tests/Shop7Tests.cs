@@ -1,0 +1,52 @@
+// The last chance offer (a special event of the game server's stand-in, from level 2), as the player's start
+// joins it: its start opens its dialog in the dialogs' queue, after the other events' of level 2, with its
+// product's coin price; too few coins open the bank, enough buy it for its coins.
+using System.Linq;
+using Assets.Scripts.Core;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class Shop7Tests : GameStartFixture
+    {
+        public Shop7Tests()
+        {
+            StartGameServer();
+        }
+
+        private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
+
+        [Fact]
+        public void TheLastChanceOfferOpensFromLevel2_TooFewCoinsOpenTheBank_EnoughPayItsPrice()
+        {
+            StartWithEvents("DorberoIdIcon(Clone)");
+            EventItem lastChance = GameController.Instance.SpecialEvents.GetSpecialItemById("last_chance");
+            Assert.False(lastChance.Started);
+
+            StorageController.Instance.Progress.Match3Level = 2;
+            GameController.Instance.SpecialEvents.UpdateEvents();
+            RunFramesUntil(() =>
+            {
+                foreach (BaseDialog other in Dialogs.GetDialogs().Where(x => x.nameId != "LastChanceOfferDialog")) other.Close();
+                return Dialogs.IsDialogueOpened("LastChanceOfferDialog");
+            });
+            var dialog = Dialogs.GetDialogByName<BaseDialog>("LastChanceOfferDialog");
+            Button buy = dialog.GetComponentInChildren<SpecialEvents.LastChance.LastChanceViewPurchace>().GetComponent<Button>();
+            Assert.Equal("150", buy.transform.Find("Price").GetComponent<TMPro.TMP_Text>().text);
+
+            int coins = GameController.Instance.GetCoins();
+            Assert.True(coins < 150);
+            buy.onClick.Invoke();
+            RunFramesUntil(() => UIMainController.Instance.HasWindow("BankPopup") && UIMainController.Instance.GetWindow("BankPopup").IsWindowVisible());
+            Assert.Equal(coins, GameController.Instance.GetCoins());
+
+            // Enough coins buy it: its price is taken (its product ships without a reward, see the README).
+            GameController.Instance.AddCoins(200);
+            buy.onClick.Invoke();
+            RunFramesUntil(() => GameController.Instance.GetCoins() == coins + 50);
+            Assert.Equal(coins + 50, GameController.Instance.GetCoins());
+        }
+    }
+}
