@@ -3,7 +3,7 @@
  * moved on to a step of its progress by name. As the garden loads, the buildings take back what the
  * saves keep of them (the location block: the buildings by state, each with its skin and owned
  * skins); once that is done (IsApplied) each lasting change of a building is saved, the saved
- * buildings that the scene does not hold staying as they are.
+ * buildings that the scene does not hold staying as they are. A location's shadow is shown or hidden.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -13,6 +13,8 @@ using UnityEngine;
 public class LocationsController
 {
 	private readonly Dictionary<string, Building> _buildings = new Dictionary<string, Building>();
+
+	private readonly Dictionary<string, GameObject> _shadows = new Dictionary<string, GameObject>();
 
 	public bool IsApplied { get; private set; }
 
@@ -117,6 +119,24 @@ public class LocationsController
 			});
 		}
 		MonoSingleton<StorageController>.Instance.SaveAll();
+	}
+
+	/// <summary>
+	/// A location's shadow, the scene's object of that name (found once, so it is found again when
+	/// hidden), is shown (side) or hidden, as the story's LocationShadowAction asks.
+	/// </summary>
+	public void ChangeLocationShadow(string locationName, bool side)
+	{
+		GameObject shadow;
+		if (!_shadows.TryGetValue(locationName, out shadow) || shadow == null)
+		{
+			shadow = GameObject.Find(locationName);
+			_shadows[locationName] = shadow;
+		}
+		if (shadow != null)
+		{
+			shadow.SetActive(side);
+		}
 	}
 
 	private void FindBuildings()

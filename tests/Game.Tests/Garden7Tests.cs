@@ -2,7 +2,8 @@
 // animals (Resources/Scenes/GardenScene.json) out on their ways: the hedgehog walks from its start point over
 // its waypoints, pausing where its waypoint says, and leaves at the last; the controller sends it out again.
 // A pet got (a reward that gives it) shows its reward icon over it on the garden's main window; the icon
-// clicked pays the pet's coins once, in the pet reward popup, and goes.
+// clicked pays the pet's coins once, in the pet reward popup, and goes. The story's idle lines show in the
+// bubble over their character, one after the other, and a location's shadow is hidden and shown again.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -70,6 +71,34 @@ namespace Game.Tests
             Assert.True(UIMainController.Instance.GetWindow<UIPetRewardPopup>(UIConstants.WINDOW_PET_REWARD).gameObject.activeSelf);
             Assert.True(icon == null);
             Assert.Equal(0, icons.childCount);
+        }
+    
+        [Fact]
+        public void TheStorysIdleLinesShowInTheCharactersBubbleAndALocationsShadowIsHiddenAndShown()
+        {
+            new SimpleAnimalReward("Puppy").ReceiveReward();
+            var idle = ScriptableObject.CreateInstance<Assets.Scripts.Actions.ShowIdleTextAction>();
+            idle.characterName = "Puppy";
+            idle.bubble.bubbleTexts = new System.Collections.Generic.List<Assets.Scripts.Actions.BubbleStructContent>
+            {
+                new Assets.Scripts.Actions.BubbleStructContent { key = "Woof", duration = 1f },
+                new Assets.Scripts.Actions.BubbleStructContent { key = "Wag", duration = 1f }
+            };
+            UIDialogueBubble bubble = UIMainController.Instance.GetWindow<UIGameWindow>("GameUI").dialogueBubble;
+            idle.Start();
+            Assert.Equal("Woof", bubble.transform.Find("_text").GetComponent<TMPro.TMP_Text>().text);
+            Assert.Same(GameController.Instance.Characters.GetCharacterByName("Puppy"), bubble.AttachedCharacter);
+            RunFramesUntil(() => { idle.Update(); return idle.CurrentState == ScActionBase.State.Completed; });
+            Assert.Equal("Wag", bubble.transform.Find("_text").GetComponent<TMPro.TMP_Text>().text);
+
+            var shadow = new GameObject("Location2Shadow");
+            var action = ScriptableObject.CreateInstance<Assets.Scripts.Actions.LocationShadowAction>();
+            action.locationName = "Location2Shadow";
+            action.Start();
+            Assert.False(shadow.activeSelf);
+            action.side = true;
+            action.Start();
+            Assert.True(shadow.activeSelf);
         }
     }
 }
