@@ -1,6 +1,5 @@
 using Assets.Scripts.Core;
 using Assets.Scripts.Cutscene;
-using Engine.UI;
 using System.Collections.Generic;
 using Tools;
 using UnityEngine;
