@@ -149,6 +149,8 @@ namespace Game.Tests
             Dialogs.GetDialogByName<BaseDialog>("DailyTaskDialogWithReward").OnDeclineButtonClick();
             RunFramesUntil(() => Dialogs.IsDialogueOpened("PatrickStartDialog"));
             Dialogs.GetDialogByName<BaseDialog>("PatrickStartDialog").OnDeclineButtonClick();
+            RunFramesUntil(() => Dialogs.IsDialogueOpened("LastChanceOfferDialog"));
+            Dialogs.GetDialogByName<BaseDialog>("LastChanceOfferDialog").Close();
             Object.FindObjectOfType<UISpecialEventPlacements>().UpdateIcons();
         }
 
