@@ -1,8 +1,8 @@
 // The stand-in for the Unity player: it does the host's part and nothing more. It creates the first
 // scene's start object (MainBootstrapper, found by its type name as a scene names its scripts), creates
 // the root object of each scene that the game loads, runs frames (30 a second of game time, in real time
-// while no command waits), and reads the commands click, mouse, type, wait, show and quit from standard
-// input. At quit and at the end of the input the program goes to the background and ends, as on a device.
+// while no command waits), and reads the commands click, mouse, type, make, wait, show and quit from
+// standard input. At quit and at the end of the input the program goes to the background and ends, as on a device.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -133,8 +133,11 @@ namespace Player
                 case "show":
                     Show(arg);
                     break;
+                case "make":
+                    Make(arg);
+                    break;
                 default:
-                    Console.WriteLine("player: unknown command '" + parts[0] + "' (click NAME, mouse down|move|up X Y, type NAME TEXT, wait SECONDS, show [NAME], quit)");
+                    Console.WriteLine("player: unknown command '" + parts[0] + "' (click NAME, mouse down|move|up X Y, type NAME TEXT, make PREFAB, wait SECONDS, show [NAME], quit)");
                     break;
             }
             return true;
@@ -218,6 +221,14 @@ namespace Player
             }
             else if (tmpField != null) tmpField.text = text;
             else Console.WriteLine("player: no active input field '" + parts[0] + "'");
+        }
+
+        // A copy of the prefab of Resources/ at the scene's root, named as the prefab, as a scene holds it.
+        private static void Make(string path)
+        {
+            var prefab = Resources.Load<GameObject>(path);
+            if (prefab == null) Console.WriteLine("player: no prefab '" + path + "' in Resources");
+            else UnityEngine.Object.Instantiate(prefab).name = prefab.name;
         }
 
         private static void Show(string name)
