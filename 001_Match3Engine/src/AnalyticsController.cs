@@ -17,6 +17,35 @@ public partial class AnalyticsController : MonoSingleton<AnalyticsController>
 	[SerializeField]
 	private SpecialEvents.Analytics.PatrickAnalyticsImpl _patrickAnalytics;
 
+	// The other analytics' handlers of the game's events (the controller's assets, as Patrick's): each hears
+	// the events of its kind through EventManager.
+	[SerializeField]
+	private SpecialEvents.Analytics.VDAnalyticsImpl _vdAnalytics;
+
+	[SerializeField]
+	private HalloweenAnalyticsImpl _halloweenAnalytics;
+
+	[SerializeField]
+	private SpecialEvents.Analytics.BattlePassAnalyticsImpl _battlePassAnalytics;
+
+	[SerializeField]
+	private SpecialEvents.Analytics.DailyTasksAnalyticsImpl _dailyTasksAnalytics;
+
+	[SerializeField]
+	private SpecialEvents.Analytics.TriggerableChestAnalyticsImpl _triggerableChestAnalytics;
+
+	[SerializeField]
+	private OffersAnalytics _offersAnalytics;
+
+	[SerializeField]
+	private PiggyBankAnalytics _piggyBankAnalytics;
+
+	[SerializeField]
+	private RateUsAnalytics _rateUsAnalytics;
+
+	[SerializeField]
+	private GameServerTrackerAnalyticsImpl _gameServerTrackerAnalytics;
+
 	private readonly IAnalyticsEventProcessor _processor = new AnalyticsEventProcessor();
 
 	private IAnalyticsCustomEventsSender _sender;
@@ -31,7 +60,9 @@ public partial class AnalyticsController : MonoSingleton<AnalyticsController>
 		_backOfficeSender = new BoEventSender(ResourceManager.GetGeneralSettings().DebugMode);
 		_sender = new CompositeEventSender(MonoSingleton<DevToDevSystem>.Instance.Sender, _backOfficeSender);
 		TutorialSteps = new TutorialStepsAnalytics(this, _tutorialSteps);
-		EventManager.Instance.AddHandler(_patrickAnalytics);
+		EventManager.Instance.AddHandlers(new IEventHandler[] { _patrickAnalytics, _vdAnalytics, _halloweenAnalytics,
+			_battlePassAnalytics, _dailyTasksAnalytics, _triggerableChestAnalytics, _offersAnalytics, _piggyBankAnalytics,
+			_rateUsAnalytics, _gameServerTrackerAnalytics });
 
 		if (MonoSingleton<StorageController>.Instance.IsNewPlayer)
 		{

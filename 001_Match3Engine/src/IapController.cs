@@ -148,11 +148,13 @@ public partial class IapController : MonoSingleton<IapController>
 
 	/// <summary>
 	/// A purchase that the store took the money for and the server validated: the product is consumed
-	/// and its handler gives its rewards.
+	/// and its handler gives its rewards; the purchase's handlers (IIapEventHandler) hear of it.
 	/// </summary>
 	public void OnProductPurchased(IIapProduct product, bool sandbox = false)
 	{
 		product.Consume(sandbox);
+		IAPHistory history = MonoSingleton<Assets.Scripts.Core.StorageController>.Instance.IAPHistory;
+		EventManager.Instance.Call<IIapEventHandler>(x => x.OnNewPurchaseProcessed(product, SourceParams, history.DepositsCount, history.TotalMoneySpent));
 		Answer(product, TXN_RESULT.Completed);
 	}
 

@@ -53,9 +53,15 @@ namespace Game.Tests
         {
             StartWithEvents("VDIcon(Clone)");
             ClickAndWait("VDIcon(Clone)", "VDStartDialog");
+            var log = new System.Collections.Generic.List<string>();
+            Application.LogCallback onLog = (condition, stack, type) => { lock (log) log.Add(condition); };
+            Application.logMessageReceived += onLog;
             ClickAndWait("VDStartDialog/AcceptButton", "VDDialog");
+            Application.logMessageReceived -= onLog;
             var vd = Event<VDEventItem>("vd2020");
             Assert.True(vd.IsUserStartEvent());
+            // Its analytics' handler, registered by the analytics hub, sends the start to DevToDev.
+            Assert.Contains(log, x => x.StartsWith("DevToDev: event ValentineStart"));
 
             // A level played through the event: its match-3 part counts the hearts collected and adds them at the end.
             var level = vd.GetPart<VDMatch3TaskLogic>();

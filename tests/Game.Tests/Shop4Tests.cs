@@ -59,7 +59,7 @@ namespace Game.Tests
             Assert.False(History.IsProductPurchased(pack.Origin));
         }
 
-        // Paid, the pack's coins are given once and the purchase is kept; the store's report of the same
+        // Paid, the pack's coins are given once, the purchase is kept and tracked; the store's report of the same
         // purchase again gives nothing, and the next start finds the purchase in the saves.
         [Fact]
         public void APaidPurchase_IsGivenOnce_AndKeptInTheHistory()
@@ -69,10 +69,16 @@ namespace Game.Tests
             int coins = GameController.Instance.GetCoins();
 
             IAPMobileProduct product = (IAPMobileProduct)Pack(bank, "coins_medium").Origin;
+            var log = new System.Collections.Generic.List<string>();
+            Application.LogCallback onLog = (condition, stack, type) => { lock (log) log.Add(condition); };
+            Application.logMessageReceived += onLog;
             Pack(bank, "coins_medium").GetComponent<Button>().onClick.Invoke();
             RunFramesUntil(() => GameController.Instance.GetCoins() != coins);
+            Application.logMessageReceived -= onLog;
             Assert.Equal(coins + 3000, GameController.Instance.GetCoins());
             Assert.Equal(1, History.GetPurchaseCount(product));
+            // The purchase's handlers hear of it: the marketing tracker reports the new depositor.
+            Assert.Contains("Adjust: event become_depositor", log);
 
             var again = (PurchaseEventArgs)Activator.CreateInstance(typeof(PurchaseEventArgs), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { product.MobileProductData }, null);
             ((IStoreListener)IapController.Instance.PaymentSystem).ProcessPurchase(again);
