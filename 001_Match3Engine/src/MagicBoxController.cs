@@ -63,7 +63,7 @@ public class MagicBoxController
 			if (lot != null)
 			{
 				lot.Locked = item.Locked;
-				lot.IsAvailable = item.IsAvailable;
+				lot.CanBuy = item.IsAvailable;
 			}
 		}
 		foreach (MyGardenSaveItem item in saves.MG)
@@ -90,7 +90,7 @@ public class MagicBoxController
 		{
 			CollectionItemSave item = storage.SavesData.CB.GetOrCreate(lot.SaveId);
 			item.Locked = lot.Locked;
-			item.IsAvailable = lot.IsAvailable;
+			item.IsAvailable = lot.CanBuy;
 		}
 		foreach (PlantElement plant in _plantElements)
 		{

@@ -4,11 +4,13 @@
  * customise a building or an animal move the camera to their object and open its customisation (the
  * preview of an owned lot, the purchase of one not owned): the window that lists the lots (the
  * wardrobe) is told before it opens (BeforePreviewAction) and when it closes (AfterPreviewAction).
+ * It is its own customization (CreateCustomization): the camera's focus, the preview and the purchase
+ * are its own; a reward given (ReceiveReward) tells its caller, who unlocks the lot, at once.
  */
 using System;
 using UnityEngine;
 
-public class ShopElement : BaseLockedObject
+public class ShopElement : BaseLockedObject, ICustomization
 {
 	private const string WARDROBE_WINDOW = UIConstants.WINDOW_WARDROBE;
 
@@ -23,7 +25,7 @@ public class ShopElement : BaseLockedObject
 	/// <summary>
 	/// Whether the lot may be bought now (kept in the saves with its lock).
 	/// </summary>
-	public bool IsAvailable = true;
+	public bool CanBuy = true;
 
 	public ShopElementType shopElementType
 	{
@@ -157,7 +159,7 @@ public class ShopElement : BaseLockedObject
 
 	public bool IsLockedByCondition()
 	{
-		return !IsAvailable;
+		return !CanBuy;
 	}
 
 	public bool IsPurchaseable()
@@ -188,6 +190,77 @@ public class ShopElement : BaseLockedObject
 	/// <summary>
 	/// The camera's position that shows the point (the camera keeps its own depth).
 	/// </summary>
+	public ICustomization CreateCustomization()
+	{
+		return this;
+	}
+
+	ShopElement ICustomization.ShopElement
+	{
+		get { return this; }
+	}
+
+	void ICustomization.FastPurchase(Action onComplete, bool focusCamera)
+	{
+		if (focusCamera)
+		{
+			FocusOnTarget(onComplete);
+		}
+		else
+		{
+			EventHelper.SafeCall(onComplete);
+		}
+	}
+
+	bool ICustomization.OpenCustomization()
+	{
+		if (!Locked)
+		{
+			return false;
+		}
+		OpenCustomizationForPurchase();
+		return true;
+	}
+
+	void ICustomization.SetCustomizationPreview()
+	{
+		OpenCustomizationForPreview();
+	}
+
+	void ICustomization.ReceiveReward(Action onComplete)
+	{
+		EventHelper.SafeCall(onComplete);
+	}
+
+	void ICustomization.FocusCamera(Action onComplete)
+	{
+		FocusOnTarget(onComplete);
+	}
+
+	Vector3 ICustomization.GetPosition()
+	{
+		return GetTargetPosition();
+	}
+
+	/// <summary>
+	/// The lot's own windows apply, decline and reset what they show: nothing more here.
+	/// </summary>
+	void ICustomization.ApplyCustomization()
+	{
+	}
+
+	void ICustomization.DeclineCustomization()
+	{
+	}
+
+	void ICustomization.SetCustomization(bool focusCamera)
+	{
+	}
+
+	void ICustomization.ResetCustomization()
+	{
+	}
+
 	public static Vector3 CalcTargetPosition(Vector3 position)
 	{
 		CameraController camera = MonoSingleton<GameController>.Instance.GetMainCamera();

@@ -1,6 +1,7 @@
 // The last chance offer (a special event of the game server's stand-in, from level 2), as the player's start
 // joins it: its start opens its dialog in the dialogs' queue, after the other events' of level 2, with its
-// product's coin price; too few coins open the bank, enough buy it for its coins.
+// product's coin price; too few coins open the bank, enough buy it: its coins taken once, its lot (the
+// puppy) unlocked, the offer ended and its dialog closed.
 using System.Linq;
 using Assets.Scripts.Core;
 using UnityEngine;
@@ -42,11 +43,16 @@ namespace Game.Tests
             RunFramesUntil(() => UIMainController.Instance.HasWindow("BankPopup") && UIMainController.Instance.GetWindow("BankPopup").IsWindowVisible());
             Assert.Equal(coins, GameController.Instance.GetCoins());
 
-            // Enough coins buy it: its price is taken (its product ships without a reward, see the README).
+            // Enough coins buy it once: its price taken, its lot unlocked, the offer ended.
+            ShopElement puppy = GameController.Instance.MagicBox.GetShopElementById("puppy");
+            Assert.True(puppy.Locked);
             GameController.Instance.AddCoins(200);
             buy.onClick.Invoke();
-            RunFramesUntil(() => GameController.Instance.GetCoins() == coins + 50);
+            RunFramesUntil(() => !Dialogs.IsDialogueOpened("LastChanceOfferDialog"));
+            buy.onClick.Invoke();
             Assert.Equal(coins + 50, GameController.Instance.GetCoins());
+            Assert.False(puppy.Locked);
+            Assert.False(lastChance.IsAvailable());
         }
     }
 }

@@ -4,7 +4,6 @@ using Zenject;
 
 using TriggerOffers;
 
-using ExtraEmbed;
 
 
 
