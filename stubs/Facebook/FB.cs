@@ -3,6 +3,8 @@
 // is a cancelled login. While logged in, the graph answers the user's name, permissions (those the login
 // granted) and friends: the friends that the GAME_FB_FRIENDS setting lists ("id:Name,id:Name", none when
 // unset). Other graph calls and app requests reach no network: they answer with an error.
+// As the SDK keeps its token on the device, a login is kept in PlayerPrefs (its permissions) until the
+// logout, and Init logs in with it again at the next start.
 // Every callback is raised during the next frame, on the main thread.
 using System;
 using System.Collections.Generic;
@@ -25,6 +27,7 @@ namespace Facebook.Unity
     public static class FB
     {
         private const string NoNetwork = "no network";
+        private const string KeptLogin = "FB.KeptLogin";
 
         public static bool IsInitialized { get; private set; }
 
@@ -36,6 +39,8 @@ namespace Facebook.Unity
             MainThread.Post(() =>
             {
                 IsInitialized = true;
+                if (AccessToken.CurrentAccessToken == null && PlayerPrefs.HasKey(KeptLogin))
+                    AccessToken.CurrentAccessToken = TestUserToken(PlayerPrefs.GetString(KeptLogin).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList());
                 if (onInitComplete != null) onInitComplete();
             });
         }
@@ -55,6 +60,11 @@ namespace Facebook.Unity
             LogIn(permissions, callback);
         }
 
+        private static AccessToken TestUserToken(List<string> permissions)
+        {
+            return new AccessToken("test-facebook-token", "test-user", DateTime.Now.AddDays(60), permissions);
+        }
+
         private static void LogIn(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
         {
             var asked = permissions == null ? new List<string>() : permissions.ToList();
@@ -65,7 +75,8 @@ namespace Facebook.Unity
                 {
                     var granted = AccessToken.CurrentAccessToken == null ? new List<string>() : AccessToken.CurrentAccessToken.Permissions.ToList();
                     granted.AddRange(asked.Where(p => !granted.Contains(p)));
-                    AccessToken.CurrentAccessToken = new AccessToken("test-facebook-token", "test-user", DateTime.Now.AddDays(60), granted);
+                    AccessToken.CurrentAccessToken = TestUserToken(granted);
+                    PlayerPrefs.SetString(KeptLogin, string.Join(",", granted));
                     result.AccessToken = AccessToken.CurrentAccessToken;
                     result.RawResult = "{\"access_token\":\"test-facebook-token\",\"user_id\":\"test-user\"}";
                     Debug.Log("FB login: logged in as test-user");
@@ -84,6 +95,7 @@ namespace Facebook.Unity
         public static void LogOut()
         {
             AccessToken.CurrentAccessToken = null;
+            PlayerPrefs.DeleteKey(KeptLogin);
             Debug.Log("FB.LogOut");
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the game server's list of the running special events (events.list.authorize): the events
 // of the server's data (SpecialEvents.json beside this file, built into the stand-in), each with its
 // start and end in Unix milliseconds (0: open on that side); a list gives those running when asked.
+// GAME_SERVER_EVENT_END ("id:seconds,id:seconds", Unix seconds) gives the events named there that end.
 using System;
 using System.IO;
 using System.Linq;
@@ -22,7 +23,22 @@ namespace GameServerStandIn
         private static JToken[] RunningEvents()
         {
             long now = Clock().ToUnixTimeMilliseconds();
-            return Events.Value.Where(e => (long)e["start"] <= now && ((long)e["end"] == 0 || now < (long)e["end"])).ToArray();
+            return Events.Value.Select(WithSetEnd).Where(e => (long)e["start"] <= now && ((long)e["end"] == 0 || now < (long)e["end"])).ToArray();
+        }
+
+        private static JToken WithSetEnd(JToken e)
+        {
+            string ends = Environment.GetEnvironmentVariable("GAME_SERVER_EVENT_END") ?? "";
+            foreach (var end in ends.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Split(':')))
+            {
+                long seconds;
+                if (end.Length == 2 && end[0].Trim() == (string)e["id"] && long.TryParse(end[1], out seconds))
+                {
+                    e = e.DeepClone();
+                    e["end"] = seconds * 1000;
+                }
+            }
+            return e;
         }
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the game server's friends list (ifriends.list): a player logged in with Facebook has for
 // friends the Facebook friends of the test user, as the Facebook stand-in keeps them (the GAME_FB_FRIENDS
 // setting, "id:Name,id:Name"), each a player of the server with an account of its own (made when first
-// listed, by its Facebook id); a player logged in with the device alone has none.
+// listed, by its Facebook id); a player logged in with the device alone has none. The friends named in
+// GAME_SERVER_GIFTS ("id,id", their Facebook ids) have sent a life to the player that first logs in with
+// Facebook (a gift from their accounts, waiting among the friends' messages).
 using System;
 using System.Linq;
 
@@ -17,14 +19,33 @@ namespace GameServerStandIn
             return friends.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(f => f.Split(new[] { ':' }, 2)).Select(f =>
             {
                 string fbid = f[0].Trim();
-                int id;
-                if (!_accounts.TryGetValue("Facebook friend " + fbid, out id))
-                {
-                    id = _accounts.Count + 1;
-                    _accounts.Add("Facebook friend " + fbid, id);
-                }
+                int id = FriendAccount(fbid);
                 return (object)new { id = id, fbid = fbid, name = f.Length > 1 ? f[1].Trim() : fbid, aid = id.ToString() };
             }).ToArray();
+        }
+
+        private int FriendAccount(string fbid)
+        {
+            int id;
+            if (!_accounts.TryGetValue("Facebook friend " + fbid, out id))
+            {
+                id = _accounts.Count + 1;
+                _accounts.Add("Facebook friend " + fbid, id);
+            }
+            return id;
+        }
+
+        private void SendFriendsGifts(int player)
+        {
+            string gifts = Environment.GetEnvironmentVariable("GAME_SERVER_GIFTS") ?? "";
+            foreach (string fbid in gifts.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                int from = FriendAccount(fbid.Trim());
+                lock (_messages)
+                {
+                    _messages.Add(new Message { From = from, To = player, TypeId = 1, Amount = 1, Date = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() });
+                }
+            }
         }
     }
 }

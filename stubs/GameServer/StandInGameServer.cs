@@ -133,6 +133,7 @@ namespace GameServerStandIn
             {
                 id = _accounts.Count + 1;
                 _accounts.Add(authorization, id);
+                if (authorization.StartsWith("Facebook ")) SendFriendsGifts(id);
             }
             string sid = Guid.NewGuid().ToString("N");
             RememberSession(sid, id);
