@@ -74,6 +74,31 @@ namespace Game.Tests
             Assert.Equal(hearts + 1, game.GetHearts());
         }
 
+        // Job 1's opener: Valentine's Day ends (the end that the server's list gives has passed) with a lot
+        // reached and not taken; the lot is given, the end dialog opens, and its decline opens the inbox.
+        [Fact]
+        public void ValentinesDaysEnd_WithALotLeft_OpensTheInboxThroughItsEndDialog()
+        {
+            StartWithEvents("VDIcon(Clone)");
+            var dialogs = ManagerLocator.Get<IDialogManager>();
+            var vd = (VD2020.VDEventItem)GameController.Instance.SpecialEvents.GetSpecialItemById("vd2020");
+            vd.OnUserStartEvent();
+            vd.AddCollectedPointsToSave(5);
+            dialogs.Open<BaseDialog>("VDDialog", null, vd);
+            RunFramesUntil(() => dialogs.IsDialogueOpened("VDDialog"));
+            dialogs.GetDialogByName<BaseDialog>("VDDialog").Close();
+            int coins = GameController.Instance.GetCoins();
+
+            long past = (DateTimeUtils.GetCurrentTime() - 1) * 1000L;
+            GameController.Instance.SpecialEvents.OnGotSpecialEvents(new[] { new SpecialEventDTO { id = "vd2020", end = past } });
+            RunFramesUntil(() => dialogs.IsDialogueOpened("VDEndDialog"));
+            Assert.Equal(coins + 50, GameController.Instance.GetCoins());
+            dialogs.GetDialogByName<BaseDialog>("VDEndDialog").transform.Find("CloseButton").GetComponent<Button>().onClick.Invoke();
+            var inbox = UIMainController.Instance.GetWindow<UIInboxPopup>(UIConstants.DIALOG_LIVES_INBOX);
+            RunFramesUntil(() => inbox.IsWindowVisible());
+            Assert.True(inbox.IsWindowVisible());
+        }
+
         // Job 2: a shop lot won on a roulette's sector is given and kept in the saves.
         [Fact]
         public void AShopLotWonOnTheRouletteIsGivenAndKept()
