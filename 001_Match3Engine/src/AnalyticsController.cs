@@ -46,6 +46,9 @@ public partial class AnalyticsController : MonoSingleton<AnalyticsController>
 	[SerializeField]
 	private GameServerTrackerAnalyticsImpl _gameServerTrackerAnalytics;
 
+	[SerializeField]
+	private SpecialEvents.Analytics.LastChanceAnalyticsImpl _lastChanceAnalytics;
+
 	private readonly IAnalyticsEventProcessor _processor = new AnalyticsEventProcessor();
 
 	private IAnalyticsCustomEventsSender _sender;
@@ -62,7 +65,7 @@ public partial class AnalyticsController : MonoSingleton<AnalyticsController>
 		TutorialSteps = new TutorialStepsAnalytics(this, _tutorialSteps);
 		EventManager.Instance.AddHandlers(new IEventHandler[] { _patrickAnalytics, _vdAnalytics, _halloweenAnalytics,
 			_battlePassAnalytics, _dailyTasksAnalytics, _triggerableChestAnalytics, _offersAnalytics, _piggyBankAnalytics,
-			_rateUsAnalytics, _gameServerTrackerAnalytics });
+			_rateUsAnalytics, _gameServerTrackerAnalytics, _lastChanceAnalytics });
 
 		if (MonoSingleton<StorageController>.Instance.IsNewPlayer)
 		{

@@ -1,6 +1,3 @@
-using LORVOZA.SurvivorsShared.Data.Operations;
-using Ilumisoft.VisualStateMachine;
-using RNGNeeds;
 using UnityEngine;
 
 public class AdParams

@@ -47,12 +47,18 @@ namespace Game.Tests
             ShopElement puppy = GameController.Instance.MagicBox.GetShopElementById("puppy");
             Assert.True(puppy.Locked);
             GameController.Instance.AddCoins(200);
+            var log = new System.Collections.Generic.List<string>();
+            Application.LogCallback onLog = (condition, stack, type) => { lock (log) log.Add(condition); };
+            Application.logMessageReceived += onLog;
             buy.onClick.Invoke();
             RunFramesUntil(() => !Dialogs.IsDialogueOpened("LastChanceOfferDialog"));
+            Application.logMessageReceived -= onLog;
             buy.onClick.Invoke();
             Assert.Equal(coins + 50, GameController.Instance.GetCoins());
             Assert.False(puppy.Locked);
             Assert.False(lastChance.IsAvailable());
+            // Its analytics' handler sends the purchase.
+            Assert.Contains(log, x => x.StartsWith("DevToDev: event ValentLastChancePurchase"));
         }
     }
 }

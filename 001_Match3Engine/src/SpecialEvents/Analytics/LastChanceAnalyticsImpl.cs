@@ -1,12 +1,9 @@
 using Assets.Scripts.Core;
-using Assets.Scripts.Service;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using MiniJSON;
-using Assets.Scripts.Engine.Analytics.SpecialEvents;
 using Match3Engine;
-using Assets.Scripts.UI.Offer;
 
 namespace SpecialEvents.Analytics
 {
