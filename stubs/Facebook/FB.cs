@@ -4,7 +4,8 @@
 // granted) and friends: the friends that the GAME_FB_FRIENDS setting lists ("id:Name,id:Name", none when
 // unset). Other graph calls and app requests reach no network: they answer with an error.
 // As the SDK keeps its token on the device, a login is kept in PlayerPrefs (its permissions) until the
-// logout, and Init logs in with it again at the next start.
+// logout, and Init logs in with it again at the next start while GAME_SIGNIN is "ok" (else the service
+// refuses it, as it refuses a login).
 // Every callback is raised during the next frame, on the main thread.
 using System;
 using System.Collections.Generic;
@@ -39,7 +40,7 @@ namespace Facebook.Unity
             MainThread.Post(() =>
             {
                 IsInitialized = true;
-                if (AccessToken.CurrentAccessToken == null && PlayerPrefs.HasKey(KeptLogin))
+                if (AccessToken.CurrentAccessToken == null && PlayerPrefs.HasKey(KeptLogin) && Environment.GetEnvironmentVariable("GAME_SIGNIN") == "ok")
                     AccessToken.CurrentAccessToken = TestUserToken(PlayerPrefs.GetString(KeptLogin).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList());
                 if (onInitComplete != null) onInitComplete();
             });
