@@ -1,7 +1,8 @@
 /*
  * The journal's dialog (UIGameWindow.OpenJournal): its friends page, shown unless the journal's
  * settings switch it off, and its historical photos, both filled from GameController.Journal as it
- * opens, and its quests page (the quests that the player can take now).
+ * opens, and its quests page (the quests that the player can take now). A tutorial of another place
+ * (the shop's) hides the journal's own tutorial elements (HideFUEElements).
  */
 using UnityEngine;
 
@@ -14,6 +15,9 @@ public class JournalDialog : BaseDialog
 	private UIHistoricalPhotosContainer _historicalPhotosContainer;
 
 	public UIQuestsContainer questsContainer;
+
+	[SerializeField]
+	private GameObject[] _fueElements = new GameObject[0];
 
 	public override void OnCreateDialog()
 	{
@@ -33,5 +37,13 @@ public class JournalDialog : BaseDialog
 		}
 		_historicalPhotosContainer.UpdateContainer();
 		questsContainer.UpdateContainer();
+	}
+
+	public void HideFUEElements()
+	{
+		foreach (GameObject element in _fueElements)
+		{
+			element.SetActive(false);
+		}
 	}
 }

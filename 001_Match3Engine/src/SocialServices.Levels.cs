@@ -1,8 +1,19 @@
 /*
- * The achievements' hooks of a completed main level and a completed location (see SocialServices).
+ * The achievements' hooks of a completed main level and a completed location (see SocialServices), and
+ * the ids of the achievements that the older tracker (Achievements) names.
  */
 public static partial class SocialServices
 {
+	public enum AchievementIds
+	{
+		CompleteTutorial,
+		Complete3LevelWithOutFail,
+		Complete5LevelWithOutFail,
+		Complete10LevelWithOutFail,
+		Complete15LevelWithOutFail,
+		UseAnyPowerOutsideTutorial
+	}
+
 	public static void OnMainLevelCompleted()
 	{
 		int level = GameManager.Match3Module.Match3Manager.GetMatch3TypeByType(Match3Engine.Match3Type.Default).GetMatch3Level();

@@ -100,7 +100,7 @@ public class UISpecialEventPopupExtended : UIPopupWindow
 
     protected virtual void ReceivReward(int reward)
     {
-        m_RewardPart.ApplyReward(reward);
+        m_RewardPart.ApplyRewardForCurrentLevel(reward);
     }
 
     public virtual void OnStartLevel()

@@ -29,6 +29,14 @@ namespace GameManager
         private static Action<bool> _onPreparedLevelEnd;
 
         /// <summary>
+        /// The match-3 AB group that the saves keep (AbController).
+        /// </summary>
+        public static string CurrentLevelAbGroup
+        {
+            get { return MonoSingleton<Assets.Scripts.Core.StorageController>.Instance.SavesData.Match3Block.AbGroup; }
+        }
+
+        /// <summary>
         /// Whether the match-3 scene is the one on.
         /// </summary>
         public static bool IsActive

@@ -138,6 +138,22 @@ namespace Match3Engine
             MovementID++;
         }
 
+        /// <summary>
+        /// A slot whose plain fruit a bomb given by a reward may take the place of.
+        /// </summary>
+        public bool RandomSlotForBombCondition(Slot slot)
+        {
+            return slot.GetChip() is Berry && !slot.GetChip().destroing;
+        }
+
+        /// <summary>
+        /// A slot whose plain fruit a rainbow given by a reward may take the place of.
+        /// </summary>
+        public bool RandomSlotForRainbowCondition(Slot slot)
+        {
+            return RandomSlotForBombCondition(slot);
+        }
+
         public void AddExtraMoves(int count)
         {
             MovesCount += count;

@@ -174,6 +174,45 @@ namespace Match3Engine
             return found.Count > 0 ? found[Random.Range(0, found.Count)] : null;
         }
 
+        /// <summary>
+        /// The chip of a random slot that the condition accepts leaves the board and a bomb of that radius
+        /// takes its place; appearEffect asks for the bomb's appearance, which is art.
+        /// </summary>
+        public void ReplaceRandomChipToPowerup(int radius, Func<Slot, bool> condition, bool appearEffect)
+        {
+            Slot slot = TakeRandomChip(condition);
+            if (slot != null)
+            {
+                GetNewElement<Bomb>(Constants.BOMB, slot).Radius = radius;
+            }
+        }
+
+        /// <summary>
+        /// The chip of a random slot that the condition accepts leaves the board and a rainbow takes its place.
+        /// </summary>
+        public void ReplaceRandomChipToRainbow(Func<Slot, bool> condition)
+        {
+            Slot slot = TakeRandomChip(condition);
+            if (slot != null)
+            {
+                GetNewElement<Rainbow>(Constants.RAINBOW, slot);
+            }
+        }
+
+        private Slot TakeRandomChip(Func<Slot, bool> condition)
+        {
+            Slot slot = GetRandomSlot(condition);
+            if (slot != null)
+            {
+                Chip chip = slot.GetChip();
+                chip.destroing = true;
+                allChips.Remove(chip);
+                chip.ParentRemove();
+                Destroy(chip.gameObject);
+            }
+            return slot;
+        }
+
         public void CacheItem(object item)
         {
             List<object> items;

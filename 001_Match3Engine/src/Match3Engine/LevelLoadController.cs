@@ -56,6 +56,14 @@ namespace Match3Engine
         }
 
         /// <summary>
+        /// Whether the level in play has difficulty settings (DCS), as the QA label shows it.
+        /// </summary>
+        public bool GetDCSStatus()
+        {
+            return currLevelData != null && currLevelData.dcsData != null;
+        }
+
+        /// <summary>
         /// The level in play ended, won or not: the caller that prepared it hears of it.
         /// </summary>
         public void OnLevelEnd(bool won)

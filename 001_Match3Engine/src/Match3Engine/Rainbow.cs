@@ -1,7 +1,7 @@
 /*
  * The rainbow piece (Constants.RAINBOW) that the level's energy makes; a piece that refuses to be
- * swapped with it looks for it in the selected slot. Nothing in the build makes one yet (the energy
- * bar's and the rewards' callers stay out), so only its kind is written.
+ * swapped with it looks for it in the selected slot. Only the ice-box reward (Match3IceboxReward, which
+ * nothing gives) makes one (the energy bar's caller stays out), so only its kind is written.
  */
 namespace Match3Engine
 {

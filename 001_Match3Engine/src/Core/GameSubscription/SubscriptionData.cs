@@ -20,6 +20,8 @@ namespace Core.GameSubscription
 
         public bool Empty => string.IsNullOrEmpty(product_id);
 
+        public int EndDate => (int)expires_date_ts;
+
         public bool AutoRenewStatus => auto_renew_status == 1;
     }
 }

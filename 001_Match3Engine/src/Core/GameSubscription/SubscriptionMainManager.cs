@@ -14,21 +14,32 @@ namespace Core.GameSubscription
 
         public bool SubscriptionPurchased()
         {
+            return !GetSubscription().Empty;
+        }
+
+        /// <summary>
+        /// The purchased subscription: its product and its end (Unix seconds), or an empty one.
+        /// </summary>
+        public SubscriptionData GetSubscription()
+        {
             if (!IapController.HasInstance)
             {
-                return false;
+                return new SubscriptionData();
             }
             DateTime now = DateTimeUtils.GetCurrentTimeUTC();
             foreach (IIapProduct product in IapController.Instance.ProductsStorage.GetProducts())
             {
                 IAPMobileProduct mobileProduct = product as IAPMobileProduct;
-                if (mobileProduct != null && mobileProduct.ProductType == ProductType.Subscription && mobileProduct.IsProductInitialized()
-                    && _receiptProvider.GetSubscriptionInfo(mobileProduct.MobileKey, mobileProduct.MobileProductData.receipt).RemainingTime(now) > TimeSpan.Zero)
+                if (mobileProduct != null && mobileProduct.ProductType == ProductType.Subscription && mobileProduct.IsProductInitialized())
                 {
-                    return true;
+                    TimeSpan left = _receiptProvider.GetSubscriptionInfo(mobileProduct.MobileKey, mobileProduct.MobileProductData.receipt).RemainingTime(now);
+                    if (left > TimeSpan.Zero)
+                    {
+                        return new SubscriptionData { product_id = mobileProduct.MobileKey, expires_date_ts = DateTimeUtils.DateTimeToUnixTime(now + left) };
+                    }
                 }
             }
-            return false;
+            return new SubscriptionData();
         }
     }
 }
