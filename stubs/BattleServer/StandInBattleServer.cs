@@ -8,7 +8,6 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
-using System.Net.Sockets;
 using System.Net.WebSockets;
 using System.Text;
 using System.Threading;
@@ -18,7 +17,7 @@ using Newtonsoft.Json.Linq;
 
 namespace BattleServerStandIn
 {
-    public sealed class StandInBattleServer
+    public sealed class StandInBattleServer : LoopbackStandIn.LoopbackHttpServer
     {
         private sealed class Player
         {
@@ -31,45 +30,22 @@ namespace BattleServerStandIn
 
         private readonly object _lock = new object();
         private readonly List<Player> _queue = new List<Player>();
-        private HttpListener _listener;
         private int _battles;
 
         public string Start()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-
-            _listener = new HttpListener();
-            _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            _listener.Start();
-            var listener = _listener;
-            new Thread(() => Serve(listener)) { IsBackground = true, Name = "StandInBattleServer" }.Start();
-            return "ws://127.0.0.1:" + port + "/";
+            return "ws://127.0.0.1:" + Listen("battle server stand-in") + "/";
         }
 
-        public void Stop()
+        protected override void Answer(HttpListenerContext context)
         {
-            if (_listener != null) _listener.Close();
-            _listener = null;
-        }
-
-        private void Serve(HttpListener listener)
-        {
-            while (listener.IsListening)
+            if (!context.Request.IsWebSocketRequest)
             {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                if (!context.Request.IsWebSocketRequest)
-                {
-                    context.Response.StatusCode = 400;
-                    context.Response.Close();
-                    continue;
-                }
-                Task.Run(() => Play(context));
+                context.Response.StatusCode = 400;
+                context.Response.Close();
+                return;
             }
+            Task.Run(() => Play(context));
         }
 
         private async Task Play(HttpListenerContext context)

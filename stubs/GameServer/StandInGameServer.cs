@@ -13,56 +13,23 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using Newtonsoft.Json;
 
 namespace GameServerStandIn
 {
-    public sealed partial class StandInGameServer
+    public sealed partial class StandInGameServer : LoopbackStandIn.LoopbackHttpServer
     {
         private const string MethodPrefix = "/v2/";
         private static readonly object[] Empty = new object[0];
 
         private readonly Dictionary<string, int> _accounts = new Dictionary<string, int>();
-        private HttpListener _listener;
-
         public string Start()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-
-            string url = "http://127.0.0.1:" + port + "/";
-            _listener = new HttpListener();
-            _listener.Prefixes.Add(url);
-            _listener.Start();
-            var listener = _listener;
-            new Thread(() => Serve(listener)) { IsBackground = true, Name = "StandInGameServer" }.Start();
-            return url;
+            return "http://127.0.0.1:" + Listen("game server stand-in") + "/";
         }
 
-        public void Stop()
-        {
-            if (_listener != null) _listener.Close();
-            _listener = null;
-        }
-
-        private void Serve(HttpListener listener)
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                try { Answer(context); }
-                catch (Exception e) { Console.WriteLine("game server stand-in: " + e.Message); }
-            }
-        }
-
-        private void Answer(HttpListenerContext context)
+        protected override void Answer(HttpListenerContext context)
         {
             string path = context.Request.Url.AbsolutePath;
             if (context.Request.HttpMethod != "POST" || !path.StartsWith(MethodPrefix))

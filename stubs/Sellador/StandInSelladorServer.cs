@@ -7,55 +7,23 @@
 using System;
 using System.Collections.Concurrent;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using Newtonsoft.Json;
 
 namespace SelladorServerStandIn
 {
-    public sealed class StandInSelladorServer
+    public sealed class StandInSelladorServer : LoopbackStandIn.LoopbackHttpServer
     {
         private const string MethodPrefix = "/method/";
 
         private readonly ConcurrentDictionary<string, string> _tokens = new ConcurrentDictionary<string, string>();
-        private HttpListener _listener;
 
         public string Start()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-
-            string url = "http://127.0.0.1:" + port + "/";
-            _listener = new HttpListener();
-            _listener.Prefixes.Add(url);
-            _listener.Start();
-            var listener = _listener;
-            new Thread(() => Serve(listener)) { IsBackground = true, Name = "StandInSelladorServer" }.Start();
-            return url.TrimEnd('/') + MethodPrefix;
+            return "http://127.0.0.1:" + Listen("Sellador stand-in") + MethodPrefix;
         }
 
-        public void Stop()
-        {
-            if (_listener != null) _listener.Close();
-            _listener = null;
-        }
-
-        private void Serve(HttpListener listener)
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                try { Answer(context); }
-                catch (Exception e) { Console.WriteLine("Sellador stand-in: " + e.Message); }
-            }
-        }
-
-        private void Answer(HttpListenerContext context)
+        protected override void Answer(HttpListenerContext context)
         {
             string path = context.Request.Url.AbsolutePath;
             if (context.Request.HttpMethod != "POST" || !path.StartsWith(MethodPrefix))
