@@ -187,9 +187,6 @@ public class ShopElement : BaseLockedObject, ICustomization
 		}
 	}
 
-	/// <summary>
-	/// The camera's position that shows the point (the camera keeps its own depth).
-	/// </summary>
 	public ICustomization CreateCustomization()
 	{
 		return this;
@@ -261,6 +258,9 @@ public class ShopElement : BaseLockedObject, ICustomization
 	{
 	}
 
+	/// <summary>
+	/// The camera's position that shows the point (the camera keeps its own depth).
+	/// </summary>
 	public static Vector3 CalcTargetPosition(Vector3 position)
 	{
 		CameraController camera = MonoSingleton<GameController>.Instance.GetMainCamera();

@@ -199,7 +199,11 @@ namespace Match3Engine
             }
         }
 
-        private Slot TakeRandomChip(Func<Slot, bool> condition)
+        /// <summary>
+        /// The chip of a random slot that the condition accepts leaves the board (for a piece that takes
+        /// its place); null when no slot is accepted.
+        /// </summary>
+        public Slot TakeRandomChip(Func<Slot, bool> condition)
         {
             Slot slot = GetRandomSlot(condition);
             if (slot != null)

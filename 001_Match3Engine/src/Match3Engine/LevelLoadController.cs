@@ -306,16 +306,14 @@ namespace Match3Engine
         private static void PlaceChosenBoosters()
         {
             GameController game = GameController.HasInstance ? GameController.Instance : null;
-            Slot slot = FieldAssistant.Instance.GetRandomSlot(x => x.GetChip() is Berry);
-            if (slot != null && game != null && game.IsBoosterSelected(BoosterType.IcecreamBox) && game.UseBooster(BoosterType.IcecreamBox))
+            if (game != null && game.IsBoosterSelected(BoosterType.IcecreamBox) && game.UseBooster(BoosterType.IcecreamBox))
             {
                 game.DeselectBooster(BoosterType.IcecreamBox);
-                Chip fruit = slot.GetChip();
-                fruit.destroing = true;
-                FieldAssistant.Instance.allChips.Remove(fruit);
-                fruit.ParentRemove();
-                Destroy(fruit.gameObject);
-                FieldAssistant.Instance.GetNewElement<DoubleBomb>(Constants.BOMB, slot).id = DoubleBomb.ICECREAM_BOX_ID;
+                Slot slot = FieldAssistant.Instance.TakeRandomChip(x => x.GetChip() is Berry);
+                if (slot != null)
+                {
+                    FieldAssistant.Instance.GetNewElement<DoubleBomb>(Constants.BOMB, slot).id = DoubleBomb.ICECREAM_BOX_ID;
+                }
             }
         }
 
