@@ -111,13 +111,7 @@ namespace Game.Tests
             Assert.False(patrick.IsAvailable());
 
             // The first level won: the event starts and shows its start dialog, whose accept opens its dialog.
-            IMatch3Manager levels = GameManager.Match3Module.CurrentMatch3Getter;
-            levels.CompleteMatch3Level(new LevelFinishData(levels.GetMatch3Level(), 0, 0, 0, 0, 0));
-            GameController.Instance.SpecialEvents.UpdateEvents();
-            // The daily tasks, from level 2 too, show their dialog first in the queue.
-            RunFramesUntil(() => Dialogs.IsDialogueOpened("DailyTaskDialogWithReward"));
-            Dialogs.GetDialogByName<BaseDialog>("DailyTaskDialogWithReward").OnDeclineButtonClick();
-            RunFramesUntil(() => Dialogs.IsDialogueOpened("PatrickStartDialog"));
+            WinTheFirstLevelUntilPatricksStart();
             ClickAndWait("PatrickStartDialog/AcceptButton", "PatrickDialog");
             Assert.True(patrick.SaveItem.isStarted);
             Assert.Equal(Match3Type.Event, LevelLoadController.Match3Type);
@@ -145,8 +139,9 @@ namespace Game.Tests
             ClickAndWait("PatrickIcon(Clone)", "PatrickDialog");
         }
 
-        // The first level won: the events from level 2 start; the dialogs they queue are declined.
-        private static void WinTheFirstLevel()
+        // The first level won: the events from level 2 start; the daily tasks' dialog, first in the queue,
+        // is declined, and Patrick's start dialog comes next.
+        private static void WinTheFirstLevelUntilPatricksStart()
         {
             IMatch3Manager levels = GameManager.Match3Module.CurrentMatch3Getter;
             levels.CompleteMatch3Level(new LevelFinishData(levels.GetMatch3Level(), 0, 0, 0, 0, 0));
@@ -154,6 +149,12 @@ namespace Game.Tests
             RunFramesUntil(() => Dialogs.IsDialogueOpened("DailyTaskDialogWithReward"));
             Dialogs.GetDialogByName<BaseDialog>("DailyTaskDialogWithReward").OnDeclineButtonClick();
             RunFramesUntil(() => Dialogs.IsDialogueOpened("PatrickStartDialog"));
+        }
+
+        // The first level won: the events from level 2 start; the dialogs they queue are declined.
+        private static void WinTheFirstLevel()
+        {
+            WinTheFirstLevelUntilPatricksStart();
             Dialogs.GetDialogByName<BaseDialog>("PatrickStartDialog").OnDeclineButtonClick();
             RunFramesUntil(() => Dialogs.IsDialogueOpened("LastChanceOfferDialog"));
             Dialogs.GetDialogByName<BaseDialog>("LastChanceOfferDialog").Close();
