@@ -18,8 +18,6 @@ namespace Game.Tests
             StartGameServer();
         }
 
-        private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
-
         private static bool BonusOpen => Dialogs.IsDialogueOpened(UIConstants.DIALOG_DAILY_BONUS);
 
         // The day card whose button waits to be clicked (the day's reward not taken yet).

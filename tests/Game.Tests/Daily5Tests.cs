@@ -19,8 +19,6 @@ namespace Game.Tests
             StartGameServer();
         }
 
-        private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
-
         private static DailyTasksEventItem Tasks =>
             (DailyTasksEventItem)GameController.Instance.SpecialEvents.GetSpecialItemById("daily_tasks");
 

@@ -19,8 +19,6 @@ namespace Game.Tests
             StartGameServer();
         }
 
-        private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
-
         private static BattlePassEventItem BattlePass =>
             (BattlePassEventItem)GameController.Instance.SpecialEvents.GetSpecialItemById("battle_pass");
 

@@ -19,8 +19,6 @@ namespace Game.Tests
             StartGameServer();
         }
 
-        private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
-
         // A button of the scene (an icon) or of an open dialog ("Dialog/Button").
         private static void Click(string path)
         {

@@ -28,8 +28,6 @@ namespace Game.Tests
             added.Clear();
         }
 
-        private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
-
         private static HalloweenEventItem Halloween =>
             (HalloweenEventItem)GameController.Instance.SpecialEvents.GetSpecialItemById("halloween");
 

@@ -24,8 +24,6 @@ namespace Game.Tests
             base.Dispose();
         }
 
-        private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
-
         private static LaborDayEventItem LaborDay =>
             (LaborDayEventItem)GameController.Instance.SpecialEvents.GetSpecialItemById("labor_day");
 

@@ -149,14 +149,16 @@ namespace Game.Tests
                 FieldCamera.WorldToScreenPoint(field.GetSlot(x2, y2).transform.position));
         }
 
+        // The dialogs' manager that the first scene registers.
+        protected static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
+
         // The start with the day's bonus (which the game server's stand-in opens) closed and the server's list
         // of the events come: until the named object (an event's icon) is there.
         internal static void StartWithEvents(string icon)
         {
             StartGame();
-            var dialogs = ManagerLocator.Get<IDialogManager>();
-            RunFramesUntil(() => dialogs.IsDialogueOpened(UIConstants.DIALOG_DAILY_BONUS));
-            dialogs.GetDialogByName<DailyBonusDialog>(UIConstants.DIALOG_DAILY_BONUS).Close();
+            RunFramesUntil(() => Dialogs.IsDialogueOpened(UIConstants.DIALOG_DAILY_BONUS));
+            Dialogs.GetDialogByName<DailyBonusDialog>(UIConstants.DIALOG_DAILY_BONUS).Close();
             RunFramesUntil(() => GameObject.Find(icon) != null);
         }
 

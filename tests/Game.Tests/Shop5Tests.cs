@@ -28,8 +28,6 @@ namespace Game.Tests
         }
 
 
-        private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
-
         // The start, until the piggy bank's event runs, the store has started and the day's bonus has opened;
         // the start's dialogs closed.
         private static PiggyBankEventItem StartWithPiggyBank()

@@ -28,8 +28,6 @@ namespace Game.Tests
             base.Dispose();
         }
 
-        private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
-
         // The start, until the offers are in, the store has started and the day's bonus has opened; the
         // start's dialogs closed; then a level, played with `hearts` hearts, quit from its quit window (as
         // the level's settings panel opens it).

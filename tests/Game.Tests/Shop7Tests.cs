@@ -17,8 +17,6 @@ namespace Game.Tests
             StartGameServer();
         }
 
-        private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
-
         [Fact]
         public void TheLastChanceOfferOpensFromLevel2_TooFewCoinsOpenTheBank_EnoughPayItsPrice()
         {

@@ -20,8 +20,6 @@ namespace Game.Tests
             StartGameServer();
         }
 
-        private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
-
         private static M3Tournament Day => GameController.Instance.M3Tournaments.GetTournamentByType(M3TournamentType.Day);
 
         // The start, past the daily bonus and the special offer's popup, until the day's tournament is there.
