@@ -1,7 +1,8 @@
 // The stand-in for the Unity player: it does the host's part and nothing more. It creates the first
 // scene's start object (MainBootstrapper, found by its type name as a scene names its scripts), creates
 // the root object of each scene that the game loads, runs frames (30 a second of game time, in real time
-// while no command waits), and reads the commands click, mouse, type, make, wait, show and quit from
+// while no command waits; a wait runs its frames at once, each after the answers of this machine's servers
+// to the requests made so far), and reads the commands click, mouse, type, make, wait, show and quit from
 // standard input. At quit and at the end of the input the program goes to the background and ends, as on a device.
 using System;
 using System.Collections.Concurrent;

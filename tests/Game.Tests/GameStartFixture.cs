@@ -24,6 +24,8 @@ namespace Game.Tests
             _match3Scene = match3Scene;
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
             EngineHost.Reset();
+            // The engine's random numbers (the board's refills) start from the same seed in every test.
+            UnityEngine.Random.InitState(1);
             if (match3Scene)
             {
                 SessionAssistant.logic = null;

@@ -160,7 +160,11 @@ namespace UnityEngine
         public static void RunFor(float seconds)
         {
             int frames = Mathf.Max(1, Mathf.RoundToInt(seconds / FrameTime));
-            for (int i = 0; i < frames; i++) Frame(FrameTime);
+            for (int i = 0; i < frames; i++)
+            {
+                Networking.HttpTransport.WaitForAnswers(TimeSpan.FromSeconds(10));
+                Frame(FrameTime);
+            }
         }
 
         private static void RunMessage(string message)

@@ -28,11 +28,28 @@ namespace UnityEngine.Networking
             public bool isHttpError { get { return code >= 400; } }
         }
 
+        // The requests started and not yet handed to the main thread.
+        private static int s_InFlight;
+
         // Starts the request now; done gets the result on the main thread, during a frame.
         internal static void Start(string method, string url, byte[] body, IEnumerable<KeyValuePair<string, string>> headers, int timeoutSeconds, Action<Result> done)
         {
             var pairs = headers == null ? new List<KeyValuePair<string, string>>() : headers.ToList();
-            Task.Run(() => Send(method, url, body, pairs, timeoutSeconds)).ContinueWith(t => MainThread.Post(() => done(t.Result)));
+            Interlocked.Increment(ref s_InFlight);
+            Task.Run(() => Send(method, url, body, pairs, timeoutSeconds)).ContinueWith(t =>
+            {
+                MainThread.Post(() => done(t.Result));
+                Interlocked.Decrement(ref s_InFlight);
+            });
+        }
+
+        // Waits, in real time and for at most the given time, until every request in flight has its answer
+        // handed to the main thread: a host that runs game time ahead of real time (EngineHost.RunFor) sees
+        // this machine's servers answer within a frame, however loaded the machine is.
+        internal static void WaitForAnswers(TimeSpan most)
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (Volatile.Read(ref s_InFlight) > 0 && watch.Elapsed < most) Thread.Sleep(1);
         }
 
         private static async Task<Result> Send(string method, string url, byte[] body, List<KeyValuePair<string, string>> headers, int timeoutSeconds)
