@@ -121,7 +121,7 @@ namespace Game.Tests
             }
             // The title's key is the first of the mapping and the description's the second (x 100),
             // in the first language (EN).
-            Assert.Contains("Clipboard: invite?u=" + user + "&h=" + hash + "&i=invite&t=0&d=100", _log);
+            Assert.Contains("Clipboard: https://studio.example/invite?u=" + user + "&h=" + hash + "&i=invite&t=0&d=100", _log);
         }
 
         [Fact]
