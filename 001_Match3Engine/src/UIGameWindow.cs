@@ -7,7 +7,8 @@
  * town's and the match-3 level's classes stand in UIGameWindow.Town.cs. The top panel shows the
  * player's coins, stars and lives, read as the window opens and kept up by the UI events that
  * GameController sends as they change; the special events' icons are made and refreshed as the window
- * opens and as the events are updated.
+ * opens and as the events are updated; the Play Games button's icons (sign in, or the achievements once
+ * signed in) as the window opens and as the social services' sign-in changes.
  */
 using System;
 using Match3Engine;
@@ -42,6 +43,9 @@ public partial class UIGameWindow : UIBaseWindow
 	[SerializeField]
 	private TMP_Text _heartsCountText;
 
+	[SerializeField]
+	private GooglePlayButton _googlePlayButton;
+
 	public override void OpenWindow()
 	{
 		base.OpenWindow();
@@ -50,6 +54,7 @@ public partial class UIGameWindow : UIBaseWindow
 		_starsCountText.text = game.GetStars().ToString();
 		_heartsCountText.text = game.GetHearts().ToString();
 		specialEventPlacements.UpdateIcons();
+		_googlePlayButton.UpdateIcons();
 	}
 
 	public override void ReceiveUIEvents(UIEventsArgs args)
@@ -58,6 +63,10 @@ public partial class UIGameWindow : UIBaseWindow
 		if (args.eventType == UIEventType.SpecialEventsUpdated)
 		{
 			specialEventPlacements.UpdateIcons();
+		}
+		if (args.eventType == UIEventType.SocialServicesUpdated)
+		{
+			_googlePlayButton.UpdateIcons();
 		}
 		UIEventsValueChangedArgs valueArgs = args as UIEventsValueChangedArgs;
 		if (valueArgs == null)
