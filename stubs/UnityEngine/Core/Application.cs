@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's Application. The player runs as an Android device would report itself
-// (not the editor); persistentDataPath is a folder that the GAME_DATA_DIR setting can point elsewhere.
-// OpenURL only logs the address; internetReachability answers as GAME_OFFLINE says.
+// (not the editor), or as an iPhone with GAME_PLATFORM=ios; persistentDataPath is a folder that the
+// GAME_DATA_DIR setting can point elsewhere. OpenURL only logs the address; internetReachability answers
+// as GAME_OFFLINE says.
 using System;
 using System.IO;
 
@@ -60,7 +61,10 @@ namespace UnityEngine
 
         public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
 
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+        public static RuntimePlatform platform
+        {
+            get { return Environment.GetEnvironmentVariable("GAME_PLATFORM") == "ios" ? RuntimePlatform.IPhonePlayer : RuntimePlatform.Android; }
+        }
 
         public static bool isEditor { get { return false; } }
 
