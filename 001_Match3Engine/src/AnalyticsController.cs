@@ -49,6 +49,18 @@ public partial class AnalyticsController : MonoSingleton<AnalyticsController>
 	[SerializeField]
 	private SpecialEvents.Analytics.LastChanceAnalyticsImpl _lastChanceAnalytics;
 
+	[SerializeField]
+	private ProductMovementAnalyticsImpl _productMovementAnalytics;
+
+	[SerializeField]
+	private Match3LevelAnalyticsImpl _match3LevelAnalytics;
+
+	[SerializeField]
+	private TeamsAnalyticsImpl _teamsAnalytics;
+
+	[SerializeField]
+	private IslandAnalyticsImpl _islandAnalytics;
+
 	private readonly IAnalyticsEventProcessor _processor = new AnalyticsEventProcessor();
 
 	private IAnalyticsCustomEventsSender _sender;
@@ -65,7 +77,8 @@ public partial class AnalyticsController : MonoSingleton<AnalyticsController>
 		TutorialSteps = new TutorialStepsAnalytics(this, _tutorialSteps);
 		EventManager.Instance.AddHandlers(new IEventHandler[] { _patrickAnalytics, _vdAnalytics, _halloweenAnalytics,
 			_battlePassAnalytics, _dailyTasksAnalytics, _triggerableChestAnalytics, _offersAnalytics, _piggyBankAnalytics,
-			_rateUsAnalytics, _gameServerTrackerAnalytics, _lastChanceAnalytics });
+			_rateUsAnalytics, _gameServerTrackerAnalytics, _lastChanceAnalytics, _productMovementAnalytics, _match3LevelAnalytics,
+			_teamsAnalytics, _islandAnalytics });
 
 		if (MonoSingleton<StorageController>.Instance.IsNewPlayer)
 		{
