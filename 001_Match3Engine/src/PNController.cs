@@ -144,6 +144,11 @@ public class PNController : IGameUnit
             return;
         }
         _rewardLists = data.ToDictionary(x => x.key, x => new RewardsList(x.rewards));
+        // The rewards of the pushes' tokens are paid, each token once.
+        RewardsList rewards;
+        while (TryReceiveReward(out rewards) != PNGetRewardResult.TokenIsEmpty)
+        {
+        }
     }
     
     #endregion

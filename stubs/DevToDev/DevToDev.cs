@@ -1,6 +1,8 @@
 // Stand-in for the DevToDev analytics SDK (namespaces DevToDev and DevToDev.Analytics): custom events
 // are logged with their parameters, and the push manager keeps what the game sets on it. No push
-// service is here, so its callbacks are never raised; nothing is sent.
+// service is here: with the GAME_PUSH_REWARD setting, one push whose data carries that reward token
+// ("reward_token") is delivered when the game first sets its receiver (RemoteNotifications, once for
+// each start of the game); otherwise no callback is raised. Nothing is sent.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,7 +27,21 @@ namespace DevToDev
 
         public static bool PushNotificationsEnabled { get; set; }
 
-        public static Action<IDictionary<string, string>> PushReceived { get; set; }
+        private static Action<IDictionary<string, string>> _pushReceived;
+        private static object _pushDeliveredTo;
+
+        public static Action<IDictionary<string, string>> PushReceived
+        {
+            get { return _pushReceived; }
+            set
+            {
+                _pushReceived = value;
+                string token = Environment.GetEnvironmentVariable("GAME_PUSH_REWARD");
+                if (value == null || string.IsNullOrEmpty(token) || value.Target == _pushDeliveredTo) return;
+                _pushDeliveredTo = value.Target;
+                value(new Dictionary<string, string> { { "reward_token", token } });
+            }
+        }
 
         public static Action<PushMessage, ActionButton> PushOpened { get; set; }
 

@@ -4,8 +4,9 @@
 // credential it is given) and a new session; a check gives the server time and the count of friends'
 // messages waiting; the running special events are those of its data (StandInGameServer.Events.cs), the day's
 // challenges those of StandInGameServer.Challenges.cs; the match-3 tournament that of StandInGameServer.Tournaments.cs;
-// the special offers those of its data (StandInGameServer.Offers.cs), the ad units those of Advertising.json, a Facebook
-// player's friends those of StandInGameServer.Friends.cs; other lists are empty; a purchase is verified only when the store's stand-in was paid for its order
+// the special offers those of its data (StandInGameServer.Offers.cs), the ad units those of Advertising.json, the push
+// notifications' rewards by token those of PNRewards.json, a Facebook player's friends those of StandInGameServer.Friends.cs;
+// other lists are empty; a purchase is verified only when the store's stand-in was paid for its order
 // (StandInStore.IsPaidOrder: the order id of the deposit's receipt). Any other method answers ok with no
 // data, and any other path 404. Start returns the base URL that GAME_SERVER_URL takes; Stop closes it.
 // The server's clock is this machine's, moved on by GAME_SERVER_DAYS days (read at each answer), so that
@@ -74,8 +75,9 @@ namespace GameServerStandIn
                 case "advertising":
                     return Ok(DataList("Advertising.json"));
                 case "events.calendar":
-                case "pnrewards":
                     return Ok(Empty);
+                case "pnrewards":
+                    return Ok(DataList("PNRewards.json"));
                 case "events.list.authorize":
                     return Ok(RunningEvents());
                 case "challenges.list":
