@@ -6,7 +6,7 @@
 // challenges those of StandInGameServer.Challenges.cs; the match-3 tournament that of StandInGameServer.Tournaments.cs;
 // the special offers those of its data (StandInGameServer.Offers.cs), the ad units those of Advertising.json, the push
 // notifications' rewards by token those of PNRewards.json, a Facebook player's friends those of StandInGameServer.Friends.cs;
-// other lists are empty; a purchase is verified only when the store's stand-in was paid for its order
+// each player's saves are kept (StandInGameServer.Saves.cs); other lists are empty; a purchase is verified only when the store's stand-in was paid for its order
 // (StandInStore.IsPaidOrder: the order id of the deposit's receipt). Any other method answers ok with no
 // data, and any other path 404. Start returns the base URL that GAME_SERVER_URL takes; Stop closes it.
 // The server's clock is this machine's, moved on by GAME_SERVER_DAYS days (read at each answer), so that
@@ -83,6 +83,8 @@ namespace GameServerStandIn
                 case "challenges.list":
                     return Ok(DaysChallenges());
                 default:
+                    object saves;
+                    if (TrySaves(method, authorization, request, out saves)) return saves;
                     object teams;
                     if (TryTeams(method, authorization, request, out teams)) return teams;
                     object tournaments;

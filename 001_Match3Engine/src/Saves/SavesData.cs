@@ -83,6 +83,11 @@ public partial class SavesData : IMainSavesData
     [ExtendedDataMember("spp", DataMemberSerializationOptions.Compact)]
     public bool spendPrediction { get; set; }
 
+    // The version (the game server's date) of the account's saves on the game server that this save was
+    // last pushed as or taken from; 0 for a save that never met them (ConflictResolver).
+    [ExtendedDataMember("sv", DataMemberSerializationOptions.Compact)]
+    public long ServerVersion { get; set; }
+
     public SavesData()
     {
         Version = CurrentVersion;

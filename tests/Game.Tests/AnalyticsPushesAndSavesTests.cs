@@ -1,0 +1,207 @@
+// Analytics, pushes and the saves on the game server as the game joins them: a level given up reaches the
+// level's analytics handler, which sends it to DevToDev; a push that brings a reward token (the DevToDev
+// stand-in's GAME_PUSH_REWARD) has the game server's reward for it paid once, with its product movement sent;
+// a Facebook player's saves go up to the game server at the log-in and are taken on another device, where a
+// newer progress goes up in turn and comes back to the first device at its next start; a resolver that may
+// not merge asks the player, whose choice takes the server's saves or pushes the local ones; on an iPhone
+// (GAME_PLATFORM=ios) the Dorbero ID overlay offers Apple's log-in, whose Apple ID that no account holds yet
+// asks for an e-mail to link it to, with its text.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Assets.Scripts.Core;
+using Match3Engine;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class AnalyticsPushesAndSavesTests : GameStartFixture
+    {
+        private readonly List<string> _log = new List<string>();
+        private readonly string _otherDevice = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly string _firstDevice;
+
+        public AnalyticsPushesAndSavesTests() : base(match3Scene: true)
+        {
+            _firstDevice = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+            Application.logMessageReceived += OnLog;
+        }
+
+        public override void Dispose()
+        {
+            Application.logMessageReceived -= OnLog;
+            Environment.SetEnvironmentVariable("GAME_PUSH_REWARD", null);
+            Environment.SetEnvironmentVariable("GAME_SIGNIN", null);
+            Environment.SetEnvironmentVariable("GAME_PLATFORM", null);
+            Environment.SetEnvironmentVariable("BACKOFFICE_URL", null);
+            ForgetDorberoId();
+            Facebook.Unity.FB.LogOut();
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", _firstDevice);
+            base.Dispose();
+            if (Directory.Exists(_otherDevice)) Directory.Delete(_otherDevice, true);
+        }
+
+        private void OnLog(string condition, string stackTrace, LogType type)
+        {
+            lock (_log) _log.Add(condition);
+        }
+
+        // The SDK keeps its service (made for the platform and the server of its start) in statics; a new
+        // process has none.
+        private static void ForgetDorberoId()
+        {
+            var any = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+            typeof(BackOfficeSDK.DorberoId).GetField("_service", any).SetValue(null, null);
+            typeof(BackOfficeSDK.BackOffice).GetProperty("IsInitialized", any).SetValue(null, false);
+            typeof(BackOfficeSDK.BackOffice).GetField("_isInitializing", any).SetValue(null, false);
+            typeof(BackOfficeSDK.BackOffice).GetField("Initialize", any).SetValue(null, null);
+        }
+
+        private static StorageController Storage => MonoSingleton<StorageController>.Instance;
+
+        private static void Click(string window, string path)
+        {
+            UIMainController.Instance.GetWindow(window).transform.Find(path).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            EngineHost.Frame();
+        }
+
+        // A start of the game on the device of that data folder, then frames until its saves are settled with
+        // the game server (a player logged in to Facebook there compares them at the start).
+        private static void StartOn(string device)
+        {
+            EngineHost.Reset();
+            MainBootstrapper.IsInitialized = false;
+            ForgetStore();
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", device);
+            StartGame();
+            RunFramesUntil(() => MainBootstrapper.IsInitialized && GameServer.Instance.Account.SessionId != null);
+        }
+
+        // The player logs in to Facebook; the saves are settled with the account's on the game server.
+        private static void LogInToFacebook()
+        {
+            MonoSingleton<SocialController>.Instance.FriendsPlatform.LoginToFbWithInternetChecking();
+            RunFramesUntil(() => GameServer.Instance.conflictResolver.CurrentResolveStatus != ResolveStatus.Resolved);
+            RunFramesUntil(() => GameServer.Instance.conflictResolver.CurrentResolveStatus == ResolveStatus.Resolved);
+        }
+
+        // A reconciliation whose behaviour may not merge: the dialog asks, with the behaviour's text, while the
+        // status says so; the button settles the saves.
+        private static void Choose(string button)
+        {
+            GameServer.Instance.UpdateAccountData(null, new OnMismatchResolverBehaviour());
+            RunFramesUntil(() => Dialogs.IsDialogueOpened(UIConstants.DIALOG_SAVES_RESOLVER));
+            var dialog = Dialogs.GetDialogByName<SavesResolverDialog>(UIConstants.DIALOG_SAVES_RESOLVER).transform;
+            Assert.Equal(ResolveStatus.ResolvingSavesOnMismatch, GameServer.Instance.conflictResolver.CurrentResolveStatus);
+            Assert.Equal(Language.Get("SavesResolver.DescMismatch"), dialog.Find("_descriptionText").GetComponent<TMPro.TMP_Text>().text);
+            dialog.Find(button).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            RunFramesUntil(() => GameServer.Instance.conflictResolver.CurrentResolveStatus == ResolveStatus.Resolved);
+        }
+
+        [Fact]
+        public void ALevelGivenUpIsSentToDevToDevByTheLevelsAnalytics()
+        {
+            StartInGarden();
+            Click("GameUI", "_playButton");
+            Click("TasksForLevelAdvanced", "PlayButton");
+            RunFramesUntil(() => SessionAssistant.HasInstance && SessionAssistant.Instance.IsActive);
+            EngineHost.Frame();
+            Click("Match3Window", "SettingsPanel/QuitButton");
+            Click("QuitMatch3Window", "QuitButton");
+            Assert.Contains("DevToDev: event level_fail {level_id: 1}", _log);
+        }
+
+        [Fact]
+        public void APushsRewardTokenIsPaidOnceWithTheRewardThatTheServerListsForIt()
+        {
+            Environment.SetEnvironmentVariable("GAME_PUSH_REWARD", "welcome-back");
+            StartGameServer();
+            StartInGarden();
+            RunFramesUntil(() => Storage.Progress.Coins > 0);
+            EngineHost.RunFor(2f);
+
+            Assert.Equal(50, Storage.Progress.Coins);
+            Assert.Empty(Storage.Progress.RewardTokens);
+            Assert.Contains("DevToDev: event currency_movement {type: coins, amount: 50, action_id: rewarded, trigger_id: welcome-back, source_id: push, level_id: 1}", _log);
+        }
+
+        [Fact]
+        public void AFacebookPlayersSavesGoUpAndComeBackOnAnotherDevice_ANewerProgressGoesUpAndComesBack()
+        {
+            Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
+            StartGameServer();
+            StartOn(_firstDevice);
+            GameController.Instance.AddCoins(70);
+            LogInToFacebook();
+            long pushed = Storage.SavesData.ServerVersion;
+
+            // Another device: a new player there, until the Facebook log-in takes the account's saves.
+            Facebook.Unity.FB.LogOut();
+            StartOn(_otherDevice);
+            Assert.Equal(0, Storage.Progress.Coins);
+            LogInToFacebook();
+            Assert.Equal(70, Storage.Progress.Coins);
+            Assert.Equal(pushed, Storage.SavesData.ServerVersion);
+
+            // Its progress is newer than the server's: its next start, logged in, pushes it.
+            GameController.Instance.AddCoins(5);
+            StartOn(_otherDevice);
+            Assert.True(Storage.SavesData.ServerVersion > pushed);
+
+            // The first device's saves are older than the server's now: its log-in takes the server's.
+            Facebook.Unity.FB.LogOut();
+            StartOn(_firstDevice);
+            Assert.Equal(70, Storage.Progress.Coins);
+            LogInToFacebook();
+            Assert.Equal(75, Storage.Progress.Coins);
+        }
+
+        [Fact]
+        public void WithMergingDisabledThePlayerChoosesTheServersSavesOrPushesTheLocalOnes()
+        {
+            Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
+            StartGameServer();
+            StartInGarden();
+            GameController.Instance.AddCoins(70);
+            LogInToFacebook();
+            long pushed = Storage.SavesData.ServerVersion;
+            GameController.Instance.AddCoins(5);
+
+            // The server's saves chosen: the progress since the log-in goes.
+            Choose("ServerSavesButton");
+            Assert.Equal(70, Storage.Progress.Coins);
+            Assert.Equal(pushed, Storage.SavesData.ServerVersion);
+
+            // The local saves chosen: they go up.
+            GameController.Instance.AddCoins(5);
+            Choose("LocalSavesButton");
+            Assert.Equal(75, Storage.Progress.Coins);
+            Assert.True(Storage.SavesData.ServerVersion > pushed);
+        }
+
+        [Fact]
+        public void OnAnIPhoneAppleLogInOffersToLinkItsAppleIdToAnEmail()
+        {
+            var backOffice = new BackOfficeServerStandIn.BackOfficeServer();
+            Environment.SetEnvironmentVariable("BACKOFFICE_URL", backOffice.Start());
+            Environment.SetEnvironmentVariable("GAME_PLATFORM", "ios");
+            Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
+            ForgetDorberoId();
+            try
+            {
+                StartInGarden();
+                RunFramesUntil(() => BackOfficeSDK.DorberoId.IsInitialized);
+                new DorberoIdOverlayManager().ShowOverlay();
+                RunFramesUntil(() => GameObject.Find("appleid") != null);
+                GameObject.Find("appleid").transform.Find("_button").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                RunFramesUntil(() => GameObject.Find("_linkTokenErrorTextElement") != null);
+                Assert.Equal("Enter an e-mail to link your Apple ID account to", GameObject.Find("_linkTokenErrorTextElement").GetComponent<UnityEngine.UI.Text>().text);
+            }
+            finally
+            {
+                backOffice.Stop();
+            }
+        }
+    }
+}
