@@ -73,6 +73,10 @@ public class DefaultMatch3Manager : ScriptableObject, IMatch3Manager
 			AddMatch3Level();
 			SocialServices.OnMainLevelCompleted();
 		}
+		else
+		{
+			MonoSingleton<StorageController>.Instance.SaveAll();
+		}
 	}
 
 	public void LoseMatch3Level(string type = "")
