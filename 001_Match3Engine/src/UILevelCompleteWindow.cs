@@ -279,6 +279,7 @@ public class UILevelCompleteWindow : UIBaseWindow
         _startedTweens.Clear();
 
         CloseWindow();
+        MonoSingleton<GameController>.Instance.AddActionOnGardenLoad(() => MonoSingleton<GameController>.Instance.UserFeedback.TryDisplayLevelFeedbackWindow());
         if(ResourceManager.GetGameSettings().IsNewBoosterUnlocked(MonoSingleton<GameController>.Instance.GetMatch3Level(), out BoosterType type))
         {
             SocialServices.OnBoosterUnlocked(type);
