@@ -1,5 +1,5 @@
 /*
- * AnalyticsController's event of the roulette window's opening (it waits on the roulette's classes).
+ * AnalyticsController's event of the roulette window's opening.
  */
 public partial class AnalyticsController
 {

@@ -1,6 +1,6 @@
 /*
- * The kinds of reward that wait on the roulette, the pets, the town and the shop:
- * CreateRewardByType makes them here.
+ * The kinds of reward of the roulette, the pets, the town and the shop: CreateRewardByType makes
+ * them here.
  */
 public abstract partial class BaseReward
 {

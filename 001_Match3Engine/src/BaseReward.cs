@@ -2,7 +2,7 @@
  * A reward of some type and amount. Each kind of reward gives itself to the player (ReceiveReward),
  * names itself for the UI prefab that shows it and for the analytics, and tells its worth in coins.
  * CreateRewardByType and CreateRewardByRewardData make the reward of a type from its data; the kinds
- * that wait on the roulette, the pets, the town and the shop are made in BaseReward.Kinds.cs.
+ * of the roulette, the pets, the town and the shop are made in BaseReward.Kinds.cs.
  */
 using UnityEngine;
 

@@ -8,8 +8,8 @@
  * actions and the actions kept for the next garden load, and opens the garden's main window (GameUI)
  * as the garden loads. Losing a match-3 level costs a heart and tells OnLoseLife; quitting one goes
  * back to the garden. It hands out the currencies' manager and finds the garden's camera; the town's
- * parts (the garden's buildings) stand in GameController.Town.cs. The parts that wait on classes still
- * to come stand in files of their own: the plantation in GameController.Parts.cs, the daily challenges,
+ * parts (the garden's buildings) stand in GameController.Town.cs. The other parts stand in files of their
+ * own: the plantation in GameController.Parts.cs, the daily challenges,
  * the calendar and the tournaments in GameController.DailyChallenges.cs, GameController.Calendar.cs and
  * GameController.Tournaments.cs, the special events in GameController.SpecialEvents.cs; the daily bonus
  * is made in GameController.DailyBonus.cs. A push notification's reward tokens are read as it comes.

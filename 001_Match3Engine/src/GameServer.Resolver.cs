@@ -1,6 +1,6 @@
 /*
  * The game server's client: the reconciliation of the local progress with the account's after a
- * login (it waits on the resolver behaviours, which ask the social platform), and the account's saves
+ * login (through the resolver behaviours, which ask the social platform), and the account's saves
  * on the server that it compares: loaded with state.load, pushed with state.save.
  */
 using System;

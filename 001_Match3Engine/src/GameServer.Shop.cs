@@ -1,7 +1,7 @@
 /*
  * The game server's client: the offers section, the offline session events (sent once a login is
  * answered, kept while the game is paused) and the hooks that take the check's payments, message
- * counts and tournaments (they wait on the store's and the mail's classes).
+ * counts and tournaments (the store's and the mail's).
  */
 public partial class GameServer
 {

@@ -7,8 +7,8 @@
  * message counts and Match3 tournaments go to the IGameServerEventHandler hooks. The game counts
  * as online while the last call got an answer; a change is told to the hooks and to the game.
  * With no session a check logs in again, so the connection comes back by itself. The sections of
- * the server's API share the one GameServerAPI and the account. The parts that wait on other areas
- * stand beside this file: the reconciliation of the progress (GameServer.Resolver.cs) and the
+ * the server's API share the one GameServerAPI and the account. Its other parts stand beside this
+ * file: the reconciliation of the progress (GameServer.Resolver.cs) and the
  * offers, the offline session events and the check's payment hooks (GameServer.Shop.cs).
  */
 using System;

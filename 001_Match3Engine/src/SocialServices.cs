@@ -4,7 +4,7 @@
  * looks up the matching achievement node and reports it. Reports go through a lazily created
  * platform, and only when it supports achievements and the player is authenticated. The hooks read
  * _achievementsSettings, so Init must run before them. The hooks of a main level and a location
- * stand in SocialServices.Levels.cs, as they wait on the match-3 module and the quests.
+ * stand in SocialServices.Levels.cs.
  */
 using System;
 using UnityEngine;

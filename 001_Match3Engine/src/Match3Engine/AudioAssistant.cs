@@ -1,7 +1,7 @@
 /*
  * Plays the match-3 sound effects by name and ducks the game's music. The clips come from the
  * match-3 sounds bundle (the start's bundle task of type Match3Sounds), found by clip name and kept
- * once found; LoadTilesSounds (AudioAssistant.Tiles.cs, which waits on the board's classes) takes the
+ * once found; LoadTilesSounds (AudioAssistant.Tiles.cs) takes the
  * names that the board's pieces use, and LoadSounds, run when
  * the bundle has loaded, fetches again every name known so far. A sound plays only while the
  * player has sound on and no ad has muted it. FadeMusic lowers the music to a share of its volume
