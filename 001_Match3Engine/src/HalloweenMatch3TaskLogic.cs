@@ -91,7 +91,7 @@ public class HalloweenMatch3TaskLogic : Match3TaskLogicEventPart, IMatch3ColorCh
 					continue;
 				}
 
-				// The normal chip is hidden, not removed, before the event item goes in.
+				// The normal chip leaves its slot before the event item goes in.
 				if (sl.GetChild<Berry>()!=null)
 				{
 					sl.GetChild<Berry>().HideChip();

@@ -77,7 +77,7 @@ namespace Game.Tests
             Assert.True(lockOverFruit == null);
             Assert.Same(locked, field.GetSlot(0, 0).GetChip());
             Assert.Equal(1, lockOverNut.Power);
-            Assert.Same(nut, field.GetSlot(1, 0).GetChip());
+            Assert.Same(nut, field.GetSlot(1, 1).GetChip());
         }
 
         // The snail shows, idles for its move, creeps onto a fruit beside it, hides from a blast

@@ -160,11 +160,19 @@ namespace Match3Engine
         }
 
         /// <summary>
-        /// Hides the chip's art, leaving it in its slot (a chip about to be replaced).
+        /// Takes the chip off the board: it leaves its slot and the field's list of chips (a chip
+        /// about to be replaced by another piece in its slot).
         /// </summary>
         public void HideChip()
         {
             gameObject.SetActive(false);
+            destroing = true;
+            if (FieldAssistant.HasInstance)
+            {
+                FieldAssistant.Instance.allChips.Remove(this);
+            }
+            ParentRemove();
+            Destroy(gameObject);
         }
 
         /// <summary>

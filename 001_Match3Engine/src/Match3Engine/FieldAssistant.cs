@@ -208,11 +208,7 @@ namespace Match3Engine
             Slot slot = GetRandomSlot(condition);
             if (slot != null)
             {
-                Chip chip = slot.GetChip();
-                chip.destroing = true;
-                allChips.Remove(chip);
-                chip.ParentRemove();
-                Destroy(chip.gameObject);
+                slot.GetChip().HideChip();
             }
             return slot;
         }

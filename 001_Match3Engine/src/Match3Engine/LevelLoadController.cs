@@ -24,6 +24,8 @@ namespace Match3Engine
         public static string PromoType;
         public static int CurrentLevel = 1;
 
+        private const string LEVELS_SCHEME = "Match3Module/Levels/LevelsScheme";
+
         [NonSerialized] public LevelDataSO currLevelData;
         [NonSerialized] public FieldDataSO currFieldData;
 
@@ -181,8 +183,22 @@ namespace Match3Engine
             return levelData != null ? levelData.complexity : 0;
         }
 
+        /// <summary>
+        /// The level's file as the levels' scheme names it for the player's A/B group (the type's
+        /// first A/B group where the scheme has none of the player's), one of the level's variants
+        /// at random; where the scheme names no such level, Match3Module/Levels/type/stNNN.
+        /// </summary>
         private static string GetLevelPath(int levelNum)
         {
+            TextAsset xml = Resources.Load<TextAsset>(LEVELS_SCHEME);
+            LevelSchemeGroup group = xml == null ? null : Array.Find(new LevelLoaderXML(new System.IO.MemoryStream(xml.bytes)).Load<LevelsScheme>().groups, x => x.type == Match3Type);
+            string abGroup = group != null ? new AbController().GetMatch3AbGroup() : null;
+            ABGroup ab = group == null ? null : Array.Find(group.abGroups, x => x.groupId == abGroup) ?? group.abGroups[0];
+            ABLevel level = ab == null ? null : Array.Find(ab.levels, x => x.key == levelNum.ToString());
+            if (level != null && level.variants.Length > 0)
+            {
+                return "Match3Module/Levels/" + group.key + "/" + level.variants[level.variants.Length > 1 ? UnityEngine.Random.Range(0, level.variants.Length) : 0].filename;
+            }
             return "Match3Module/Levels/" + Match3Type + "/st" + levelNum.ToString("000");
         }
 
@@ -217,6 +233,11 @@ namespace Match3Engine
             CurrentLevel = levelNum;
             currLevelData = levelData;
             currFieldData = levelData.fieldData;
+            // The level's difficulty settings give its fruits their chances before the board is made.
+            if (levelData.dcsData != null && levelData.dcsData.fruitChances != null && levelData.dcsData.fruitChances.CanUse())
+            {
+                levelData.dcsData.fruitChances.ProcessFruitsChance(currFieldData);
+            }
 
             CreateField(currFieldData);
             SessionAssistant.Instance.StartSession(new CollectLevelLogic(levelData.steps, GetGoals(currFieldData)));
@@ -227,7 +248,7 @@ namespace Match3Engine
             UIMainController.Instance.GetWindow<UIMatch3Window>(UIConstants.WINDOW_MATCH3_GAME_UI).OpenWindow();
             ControlAssistant.Instance.SetVisitor(global::Core.InputModule.GameHandlers.DefaultHandlerVisitor.GetInstance());
             FUEController.TryStart(levelNum, Match3Type, string.Empty);
-            Debug.Log("Level " + levelNum + " started: " + currFieldData.width + "x" + currFieldData.height + ", " + levelData.steps + " moves");
+            Debug.Log("Level " + levelNum + " started: " + currFieldData.width + "x" + currFieldData.height + ", " + levelData.steps + " moves, from " + path);
             CallEventParts(x => StartCoroutine(x.OnStartFieldProcessesFinished()));
             if (onLoaded != null) onLoaded(true);
         }
@@ -269,6 +290,11 @@ namespace Match3Engine
                     if (element is Moss)
                     {
                         ((Moss)element).Initialize(1, cell.power);
+                    }
+                    // The digger takes the cell's power in hits, as the abilities over the chips do.
+                    if (element is DiggerElement)
+                    {
+                        ((DiggerElement)element).Power = cell.power;
                     }
                 }
                 else if (cell.chip >= 0)
