@@ -1,7 +1,7 @@
 // Achievements, analytics and the cheats as the start joins them: a player signed in to Play Games before
-// (GAME_SIGNIN=ok) who wins a level has the achievement of the level reached reported to Play Games; in
-// debug mode (the general settings' DebugMode) the battle pass's dialog shows its cheats' button, whose panel
-// sets the event's points and resets its rewards; friends newly invited go to the marketing trackers
+// (GAME_SIGNIN=ok) who wins a level has the achievement of the level reached reported to Play Games; in debug
+// mode (the general settings' DebugMode) the battle pass's dialog shows its cheats' button, whose panel sets
+// the event's points and resets its rewards; friends newly invited go to the marketing trackers
 // (GameServerTracker: Adjust, Facebook's app events, AppsFlyer) as their settings name them.
 using System;
 using System.Collections.Generic;
@@ -11,11 +11,11 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class Analytics4Tests : GameStartFixture
+    public class AnalyticsTests : GameStartFixture
     {
         private readonly List<string> _log = new List<string>();
 
-        public Analytics4Tests() : base(match3Scene: true)
+        public AnalyticsTests() : base(match3Scene: true)
         {
             Application.logMessageReceived += OnLog;
         }

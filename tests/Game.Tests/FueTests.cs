@@ -1,17 +1,19 @@
-// The first level's tutorial: at the level's start its step shows the hint and leaves only the
-// shown swap open; the swap ends the step, and the mechanic is saved as done and not played again.
+// The first level's tutorial: from its settings, and as the game ships it and starts it from the garden.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Assets.Scripts.Core;
 using Match3Engine;
+using Match3Engine.Abilities;
 using Match3Engine.FUE;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
+    // The first level's tutorial: at the level's start its step shows the hint and leaves only the shown swap
+    // open; the swap ends the step, and the mechanic is saved as done and not played again.
     public class FueTests : IDisposable
     {
         private readonly string _dataDir = Path.Combine(Path.GetTempPath(), "fue-tests-" + Guid.NewGuid().ToString("N"));
@@ -88,6 +90,53 @@ namespace Game.Tests
             Assert.False(fue.popup.textPanel.gameObject.activeSelf);
             Assert.Contains("first_swap", StorageController.Instance.Progress.FUEMechanics);
             Assert.False(FUEController.TryStart(1, Match3Type.Default, string.Empty));
+        }
+    }
+
+    // Level 1's shipped tutorial, the level started from the garden: it plays its step (the hint, only the
+    // shown swap open) and, once done, not again.
+    public class LevelOneTutorialTests : GameStartFixture
+    {
+        public LevelOneTutorialTests() : base(match3Scene: true)
+        {
+        }
+
+        public override void Dispose()
+        {
+            FUEController.fueInProgress = null;
+            base.Dispose();
+        }
+
+        private static void StartLevel()
+        {
+            SceneLoader.Instance.TryStartMatch3();
+            for (int i = 0; i < 60 && !SessionAssistant.HasInstance; i++) EngineHost.Frame();
+            EngineHost.Frame();
+        }
+
+        [Fact]
+        public void LevelOnesTutorialPlaysItsStepAndNotAgainOnceDone()
+        {
+            StartGame();
+            StartLevel();
+
+            FUEController fue = FUEController.fueInProgress;
+            Assert.NotNull(fue);
+            Assert.Equal("Swap the two fruits to make a row of three!", fue.popup.textElement.text);
+
+            // Another matching swap takes no input while the step waits; the shown one ends it.
+            Swipe(3, 2, 4, 2);
+            Assert.Equal(20, SessionAssistant.Instance.MovesCount);
+            Swipe(2, 0, 3, 0);
+            for (int i = 0; i < 10; i++) EngineHost.Frame();
+            Assert.Null(FUEController.fueInProgress);
+            Assert.Contains("first_swap", StorageController.Instance.Progress.FUEMechanics);
+
+            // The level played again starts without it.
+            SceneLoader.Instance.TryStartMatch3();
+            for (int i = 0; i < 60; i++) EngineHost.Frame();
+            Assert.Equal(20, SessionAssistant.Instance.MovesCount);
+            Assert.Null(FUEController.fueInProgress);
         }
     }
 }

@@ -1,8 +1,8 @@
 // The garden's meta layer as the game joins it: the journal (GameController.Journal) takes the friends and
-// story photos that the story's actions unlock, marks its page new, keeps them in the saves through a
-// restart and shows the friends in its dialog; a cutscene's pause waits for the character dialog's accept
-// button; the cutscenes' conditions on the match-3 scene, the
-// player's level and the time of day; the game-updated popup pays its reward once.
+// story photos that the story's actions unlock, marks its page new, keeps them in the saves through a restart
+// and shows the friends in its dialog; a cutscene's pause waits for the character dialog's accept button; the
+// cutscenes' conditions on the match-3 scene, the player's level and the time of day; the game-updated popup
+// pays its reward once.
 using System;
 using System.Linq;
 using Assets.Scripts.Actions;
@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class Meta3Tests : GameStartFixture
+    public class MetaTests : GameStartFixture
     {
         private static JournalController Journal
         {
@@ -167,11 +167,12 @@ namespace Game.Tests
             }
         }
     }
+
     // A lot of the garden's shop catalogue that the story gives: the catalogue of the game's resources
     // with one lot beside them (its data asset under Resources/MagicBox).
-    public class Meta3LotTests : GameStartFixture
+    public class StoryLotTests : GameStartFixture
     {
-        public Meta3LotTests()
+        public StoryLotTests()
         {
             string resourcesDir = OwnResources();
             System.IO.Directory.CreateDirectory(System.IO.Path.Combine(resourcesDir, "MagicBox"));

@@ -1,6 +1,6 @@
-// The shop's piggy bank and subscriptions as the player's start joins them (with the game
-// server's stand-in, which lists the piggy bank's event); then the rules they rest on (a purchase given
-// once, the piggy bank's fill).
+// The shop's piggy bank and subscriptions as the player's start joins them (with the game server's stand-in,
+// which lists the piggy bank's event); then the rules they rest on (a purchase given once, the piggy bank's
+// fill).
 using System;
 using System.Linq;
 using Assets.Scripts.Core;
@@ -14,9 +14,9 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class Shop5Tests : GameStartFixture
+    public class PiggyBankAndSubscriptionsTests : GameStartFixture
     {
-        public Shop5Tests() : base(match3Scene: true)
+        public PiggyBankAndSubscriptionsTests() : base(match3Scene: true)
         {
             StartGameServer();
         }
@@ -58,7 +58,7 @@ namespace Game.Tests
             return Dialogs.GetDialogByName<UIPiggyBankPopup>(UIConstants.POPUP_PIGGY_BANK);
         }
 
-        // Job 4: a level won puts its coins into the piggy bank; its icon in the garden opens its popup,
+        // A level won puts its coins into the piggy bank; its icon in the garden opens its popup,
         // which shows them; breaking it asks the store, which answers unpaid: nothing is given.
         [Fact]
         public void AWonLevelFillsThePiggyBank_AndItsIconOpensItsPopup()
@@ -150,7 +150,7 @@ namespace Game.Tests
             return result;
         }
 
-        // Job 5: a subscription bought (the store paid) starts its event, whose reward dialog opens by
+        // A subscription bought (the store paid) starts its event, whose reward dialog opens by
         // itself and gives its coins; the same day it gives nothing more.
         [Fact]
         public void AnActiveSubscription_GivesItsRewardOnceADay()

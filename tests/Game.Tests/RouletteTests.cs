@@ -1,15 +1,15 @@
 // The secret chests' roulettes as the game joins them (GameController.Roulette, made at the start from
-// Resources/RouletteSettings): a roulette spin reward gives a free spin, a spin takes it and pays the
-// picked sector's rewards, the spins are kept in the saves, and a roulette's gift spins are given once.
+// Resources/RouletteSettings): a roulette spin reward gives a free spin, a spin takes it and pays the picked
+// sector's rewards, the spins are kept in the saves, and a roulette's gift spins are given once.
 using Assets.Scripts.Core;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    public class Shop3Tests : GameStartFixture
+    public class RouletteTests : GameStartFixture
     {
-        public Shop3Tests()
+        public RouletteTests()
         {
             StartInGarden();
         }

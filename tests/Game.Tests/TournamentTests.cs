@@ -1,6 +1,6 @@
-// The match-3 tournament, as the player's start joins it (the game server's stand-in runs a day's
-// tournament with three other players: Anna 120 points, Ben 60, Carl 20): one test of the job, then the
-// rules it rests on (a tournament's places and their rewards, given once).
+// The match-3 tournament, as the player's start joins it (the game server's stand-in runs a day's tournament
+// with three other players: Anna 120 points, Ben 60, Carl 20): the tournament from its icon, then the rules
+// it rests on (a tournament's places and their rewards, given once).
 using System;
 using System.Linq;
 using Assets.Scripts.Core;
@@ -13,9 +13,9 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class Tournament4Tests : GameStartFixture
+    public class TournamentTests : GameStartFixture
     {
-        public Tournament4Tests() : base(match3Scene: true)
+        public TournamentTests() : base(match3Scene: true)
         {
             StartGameServer();
         }

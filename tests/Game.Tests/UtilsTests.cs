@@ -1,4 +1,4 @@
-// Step 1's jobs: the project's own helpers that need nothing but the engine's core.
+// The project's own helpers that need nothing but the engine's core.
 using System;
 using BackOfficeSDK;
 using Match3Engine;
