@@ -55,6 +55,7 @@ public class DefaultMatch3Manager : ScriptableObject, IMatch3Manager
 	public void QuitMatch3Level()
 	{
 		Match3LevelStarted(false);
+		LevelLoadController.DisableEvent();
 		MonoSingleton<GameController>.Instance.QuitMatch3Level();
 	}
 
@@ -131,14 +132,18 @@ public class DefaultMatch3Manager : ScriptableObject, IMatch3Manager
 		LoadCurrentLevel();
 		if (onClose != null)
 		{
-			onClose(new PopupCallbackParameters());
+			onClose(new PopupCallbackParameters { CallbackType = PopupCallbackType.Accepted });
 		}
 	}
 
 	public void LoadCurrentLevel()
 	{
-		LevelLoadController.Match3Type = Type;
-		LevelLoadController.CurrentLevel = Math.Max(1, GetMatch3Level());
+		// An event's level, readied by its dialog, is played as readied; its type goes at the level's end (QuitMatch3Level).
+		if (LevelLoadController.Match3Type != Match3Type.Event)
+		{
+			LevelLoadController.Match3Type = Type;
+			LevelLoadController.CurrentLevel = Math.Max(1, GetMatch3Level());
+		}
 		Match3LevelStarted(true);
 		MonoSingleton<SceneLoader>.Instance.TryStartMatch3();
 	}

@@ -280,20 +280,24 @@ public class UILevelCompleteWindow : UIBaseWindow
 
         CloseWindow();
         MonoSingleton<GameController>.Instance.AddActionOnGardenLoad(() => MonoSingleton<GameController>.Instance.UserFeedback.TryDisplayLevelFeedbackWindow());
-        if(ResourceManager.GetGameSettings().IsNewBoosterUnlocked(MonoSingleton<GameController>.Instance.GetMatch3Level(), out BoosterType type))
+        // The level's end: the events' level parts finish it in turn (the one reel show's spin), then the garden.
+        EventManager.Instance.CallSequence<IMatch3TaskLogicHandler>(x => x.FinishLevel(), () =>
         {
-            SocialServices.OnBoosterUnlocked(type);
-            UIMainController.Instance.GetWindow<UIBoosterUnlockedWindow>("BoosterUnlocked").SetData(type).OpenPopup(LoadGarden);
-        }
-        else
-        {
-            MonoSingleton<GameController>.Instance.QuitMatch3Level();
-        }
+            if (ResourceManager.GetGameSettings().IsNewBoosterUnlocked(MonoSingleton<GameController>.Instance.GetMatch3Level(), out BoosterType type))
+            {
+                SocialServices.OnBoosterUnlocked(type);
+                UIMainController.Instance.GetWindow<UIBoosterUnlockedWindow>("BoosterUnlocked").SetData(type).OpenPopup(LoadGarden);
+            }
+            else
+            {
+                GameManager.Match3Module.CurrentMatch3Getter.FinishInitLevel();
+            }
+        });
     }
 
     private void LoadGarden(PopupCallbackParameters obj)
     {
-        MonoSingleton<GameController>.Instance.QuitMatch3Level();
+        GameManager.Match3Module.CurrentMatch3Getter.FinishInitLevel();
     }
 
     public UIM3TournamentPanel GetM3TournamentPanel()
