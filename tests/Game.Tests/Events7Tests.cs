@@ -53,8 +53,8 @@ namespace Game.Tests
 
             // The play button starts a level with three Labor Day berries; two crushed, the level won: two points.
             dialog.transform.Find("PlayButton").GetComponent<Button>().onClick.Invoke();
-            RunFramesUntil(() => SessionAssistant.HasInstance && SessionAssistant.Instance.IsActive && Object.FindObjectsOfType<BerryReskin>().Length == 3);
-            foreach (BerryReskin berry in Object.FindObjectsOfType<BerryReskin>().Take(2)) berry.OnMatch();
+            RunFramesUntil(() => SessionAssistant.HasInstance && SessionAssistant.Instance.IsActive && Object.FindObjectsOfType<BerryReskin>().Count(x => x.ContainsTag("labor_day")) == 3);
+            foreach (BerryReskin berry in Object.FindObjectsOfType<BerryReskin>().Where(x => x.ContainsTag("labor_day")).Take(2)) berry.OnMatch();
             ReachTheGoals();
             RunFramesUntil(() => LaborDay.Score == 12);
             Assert.Equal(12, LaborDay.Score);
