@@ -123,6 +123,8 @@ public class CalendarController : IGameUnit
 
     public void OnGameEvent(GameEventArgs args)
     {
+        if (args.eventType == GameEventType.ConnectionStatusChanged)
+            LoadDataFromServer();
     }
 
     #endregion

@@ -2,6 +2,7 @@
  * The dialog that shows received rewards (ReceiveRewardsDialogParams): its title and the rewards;
  * accepted, the rewards' receiving (onReceiveReward) is done and it closes.
  */
+using System.Linq;
 using TMPro;
 using UnityEngine;
 
@@ -24,7 +25,7 @@ public class ReceiveRewardAnimationDialog : BaseDialog
         {
             _titleText.text = _params.titleText;
         }
-        _rewardsText.text = _params.rewardList == null ? string.Empty : _params.rewardList.GetFullAnalyticsName();
+        _rewardsText.text = _params.rewardList == null ? string.Empty : string.Join(", ", _params.rewardList.Rewards.Select(x => x.GetUIText()));
     }
 
     public override void OnAcceptButtonClick()

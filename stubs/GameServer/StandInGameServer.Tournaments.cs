@@ -4,7 +4,8 @@
 // from the start of the day to the next, with the id "day-yyyy-MM-dd". A player's points add up in the day's
 // tournament; the places are by points (the player after the others on equal points). The list gives the
 // day's tournament, active, and each earlier one that the player scored in and has not finished, ended;
-// finishing an ended one answers it once (then an error).
+// finishing an ended one answers it once (then an error). With a data folder (GAME_DATA_DIR) the points and the
+// finished tournaments are kept in its standin-tournaments.json, so that a later run of the player finds them.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,8 +23,20 @@ namespace GameServerStandIn
         });
 
         // The player's points by tournament id, and the tournaments he finished.
-        private readonly Dictionary<int, Dictionary<string, int>> _tournamentScores = new Dictionary<int, Dictionary<string, int>>();
-        private readonly HashSet<string> _finishedTournaments = new HashSet<string>();
+        private Dictionary<int, Dictionary<string, int>> _tournamentScores;
+        private HashSet<string> _finishedTournaments;
+
+        private static string TournamentsFile()
+        {
+            string dir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+            return string.IsNullOrEmpty(dir) ? null : Path.Combine(dir, "standin-tournaments.json");
+        }
+
+        private void KeepTournaments()
+        {
+            if (TournamentsFile() != null)
+                File.WriteAllText(TournamentsFile(), new JObject { ["scores"] = JObject.FromObject(_tournamentScores), ["finished"] = new JArray(_finishedTournaments) }.ToString());
+        }
 
         private bool TryTournaments(string method, string authorization, string request, out object reply)
         {
@@ -38,6 +51,12 @@ namespace GameServerStandIn
                 return true;
             }
             JObject data = string.IsNullOrEmpty(request) ? new JObject() : JObject.Parse(request);
+            if (_tournamentScores == null)
+            {
+                JObject kept = TournamentsFile() != null && File.Exists(TournamentsFile()) ? JObject.Parse(File.ReadAllText(TournamentsFile())) : new JObject();
+                _tournamentScores = kept["scores"]?.ToObject<Dictionary<int, Dictionary<string, int>>>() ?? new Dictionary<int, Dictionary<string, int>>();
+                _finishedTournaments = kept["finished"]?.ToObject<HashSet<string>>() ?? new HashSet<string>();
+            }
             Dictionary<string, int> scores;
             if (!_tournamentScores.TryGetValue(player, out scores))
             {
@@ -55,6 +74,7 @@ namespace GameServerStandIn
                     int score;
                     scores.TryGetValue(today, out score);
                     scores[today] = score + added;
+                    KeepTournaments();
                     reply = Ok(TournamentsList(player, scores, today));
                     return true;
                 case "tournament.lb":
@@ -70,6 +90,7 @@ namespace GameServerStandIn
                         return true;
                     }
                     _finishedTournaments.Add(key);
+                    KeepTournaments();
                     reply = Ok(TournamentDto(player, scores, id, 1));
                     return true;
                 default:

@@ -2,7 +2,7 @@
 // server on a free port of 127.0.0.1 that answers each method in the server's envelope
 // {"status":"ok","data":...} with a plain working answer. A login gives an account id (one for each
 // credential it is given) and a new session; a check gives the server time and the count of friends'
-// messages waiting; the running special events are those of its data (StandInGameServer.Events.cs), the day's
+// messages waiting; the running special events and their calendar are those of its data (StandInGameServer.Events.cs), the day's
 // challenges those of StandInGameServer.Challenges.cs; the match-3 tournament that of StandInGameServer.Tournaments.cs;
 // the special offers those of its data (StandInGameServer.Offers.cs), the ad units those of Advertising.json, the push
 // notifications' rewards by token those of PNRewards.json, a Facebook player's friends those of StandInGameServer.Friends.cs;
@@ -75,7 +75,7 @@ namespace GameServerStandIn
                 case "advertising":
                     return Ok(DataList("Advertising.json"));
                 case "events.calendar":
-                    return Ok(Empty);
+                    return Ok(Calendar());
                 case "pnrewards":
                     return Ok(DataList("PNRewards.json"));
                 case "events.list.authorize":

@@ -106,7 +106,7 @@ namespace Game.Tests
             int coins = GameController.Instance.GetCoins();
             UIMainController.Instance.GetWindow<UIInboxPopup>(UIConstants.DIALOG_LIVES_INBOX).OpenWindow();
             EngineHost.RunFor(1f);
-            Click(UIConstants.DIALOG_LIVES_INBOX, "InboxContainer/elementsRoot/RouletteMessage(Clone)/Button");
+            Click(UIConstants.DIALOG_LIVES_INBOX, "InboxContainer/List/RouletteMessage(Clone)/Button");
             RunFramesUntil(() => IsVisible("Roulette"));
 
             Click("Roulette", "Bubbles/Bubble2");

@@ -165,6 +165,7 @@ namespace DailyTasks
 			}
 
 			_specialEvent.UpdateData(Assets.Scripts.Core.StorageController.Instance.SavesData.SpecialEvents);
+			Assets.Scripts.Core.StorageController.Instance.SaveAll();
 		}
 
 		private void PlayGiftFlyAnimation(System.Action onComplete)

@@ -226,6 +226,7 @@ namespace DailyTasks
                 _specialEvent.EventPart.LastRewardReceived = true;
             }
             _specialEvent.UpdateData(StorageController.Instance.SavesData.SpecialEvents);
+            StorageController.Instance.SaveAll();
         }
 
         private void PlayGiftFlyAnimation(int rewardIndex, Action onClose)

@@ -296,6 +296,7 @@ namespace DailyTasks
 
 			ApplyProgress();
 			UpdateGoal();
+			SpecialEvent.UpdateData(Assets.Scripts.Core.StorageController.Instance.SavesData.SpecialEvents);
 		}
 
 		public override void OnLevelWasFailed()

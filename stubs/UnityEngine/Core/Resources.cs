@@ -190,9 +190,11 @@ namespace UnityEngine
             {
                 if (pair.Value != null)
                 {
+                    // A prefab that a field loads reads its own fields in its own scope, then this one's goes on.
+                    Transform outer = _prefabScope;
                     _prefabScope = pair.Key.transform;
                     try { JsonSerializer.Create(AssetSettings).Populate(pair.Value.CreateReader(), pair.Key); }
-                    finally { _prefabScope = null; }
+                    finally { _prefabScope = outer; }
                 }
                 Placeholders.Fill(pair.Key);
             }
