@@ -67,8 +67,8 @@ public class DefaultMatch3Manager : ScriptableObject, IMatch3Manager
 		{
 			MonoSingleton<GameController>.Instance.AddCoins(data.coins, true);
 		}
-		// A level played again from the past moves the player on no further.
-		if (data.levelNum >= GetMatch3Level())
+		// A level played again from the past, or one of another type (a tutorial's, an event's), moves the player on no further.
+		if (LevelLoadController.Match3Type == Type && data.levelNum >= GetMatch3Level())
 		{
 			Progress.Match3Level = data.levelNum;
 			AddMatch3Level();

@@ -226,6 +226,7 @@ public class Match3TournamentsController : IMatch3TournamentController, IUpdatea
 		{
 			UIMainController.Instance.GetWindow<UIPopupWindow>("TournamentStart2").OpenPopup(x => { });
 			StorageController.Instance.Progress.AddFUEFlags(ProgressData.FUEFlags.TournamentStarted);
+			StorageController.Instance.SaveAll();
 		}
 		else
 		{  

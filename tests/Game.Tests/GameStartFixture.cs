@@ -26,11 +26,12 @@ namespace Game.Tests
             EngineHost.Reset();
             // The engine's random numbers (the board's refills) start from the same seed in every test.
             UnityEngine.Random.InitState(1);
+            // The level's type and number start as in a new process.
+            LevelLoadController.Match3Type = Match3Type.Default;
+            LevelLoadController.CurrentLevel = 1;
             if (match3Scene)
             {
                 SessionAssistant.logic = null;
-                LevelLoadController.Match3Type = Match3Type.Default;
-                LevelLoadController.CurrentLevel = 1;
             }
             EngineHost.SceneStarter = StartScene;
             ForgetStore();
