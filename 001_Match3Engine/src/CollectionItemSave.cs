@@ -10,7 +10,8 @@ public class CollectionItemSave
 		None = 0,
 		Locked = 1,
 		IsAvailable = 2,
-		AvailableInMyShop = 4
+		AvailableInMyShop = 4,
+		RewardTaken = 8
 	}
 
 	[ExtendedDataMember("si")]

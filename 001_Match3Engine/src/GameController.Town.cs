@@ -1,9 +1,10 @@
 /*
  * GameController's town parts: the garden's buildings (Locations) and waypoints (WayPoints), made at
  * the start, and its animated objects found by name. Each time the garden loads, its buildings take
- * back what the saves keep of them, the quest system takes the garden's quest book (the meta scene's
- * settings) and the quests that wait on nothing run, in the garden's queue; the passers start walking
- * (the scene's passer database), and so do its animals.
+ * back what the saves keep of them, the owned pets come back, the quest system takes the garden's
+ * quest book (the meta scene's settings) and the quests that wait on nothing run, in the garden's
+ * queue, the story moving on to its next day once the day's quests are done; the passers start
+ * walking (the scene's passer database), and so do its animals.
  */
 using System.Collections.Generic;
 using Assets.Scripts.Core;
@@ -41,6 +42,7 @@ public partial class GameController
 	partial void OnTownGardenLoaded()
 	{
 		Locations.ApplySaves(MonoSingleton<StorageController>.Instance.SavesData.LB);
+		MyPets.CreateUnlockedPets();
 		SceneSettingsSO settings = GameManager.SceneModule.CurrentSettings;
 		if (settings == null)
 		{

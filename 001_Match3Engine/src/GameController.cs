@@ -256,12 +256,13 @@ public partial class GameController : MonoSingleton<GameController>
 	}
 
 	/// <summary>
-	/// The garden's camera: the main camera's controller, null in a scene without one.
+	/// The garden's camera: the main camera's controller (which the garden's camera carries), null in a
+	/// scene without a camera.
 	/// </summary>
 	public CameraController GetMainCamera()
 	{
 		Camera camera = Camera.main;
-		return camera != null ? camera.GetComponent<CameraController>() : null;
+		return camera != null ? camera.GetComponent<CameraController>() ?? camera.gameObject.AddComponent<CameraController>() : null;
 	}
 
 	public ProgressData GetProgress()
@@ -290,10 +291,7 @@ public partial class GameController : MonoSingleton<GameController>
 	public void AddCoins(int amount, bool ignoreSave = false, bool refreshUI = true, bool forceSave = false)
 	{
 		Progress.Coins += amount;
-		if (refreshUI)
-		{
-			NotifyValueChanged(UIEventType.CoinsUpdated, Progress.Coins);
-		}
+		NotifyValueChanged(UIEventType.CoinsUpdated, Progress.Coins);
 		Save(ignoreSave, forceSave);
 	}
 
@@ -313,7 +311,7 @@ public partial class GameController : MonoSingleton<GameController>
 	}
 
 	/// <summary>
-	/// The caller shows the reward and the new balance itself.
+	/// The caller shows the reward itself; the top panel follows the new balance.
 	/// </summary>
 	public void AddFbRewardCoins(int amount)
 	{

@@ -51,7 +51,7 @@ public class KeysCurrency : ScriptableObject, ICurrency, IKeys
 	public void AddKeys(int addValue, bool ignoreSave = false, bool refreshUI = true)
 	{
 		Progress.Stars += addValue;
-		Changed(ignoreSave, refreshUI);
+		Changed(ignoreSave);
 		EventManager.Instance.Call<IKeysHandler>(x => x.AddKeys(addValue));
 	}
 
@@ -62,18 +62,18 @@ public class KeysCurrency : ScriptableObject, ICurrency, IKeys
 			return false;
 		}
 		Progress.Stars -= starsToSubstract;
-		Changed(false, true);
+		Changed(false);
 		EventManager.Instance.Call<IKeysHandler>(x => x.SubstractKeys(starsToSubstract));
 		return true;
 	}
 
-	private static void Changed(bool ignoreSave, bool refreshUI)
+	private static void Changed(bool ignoreSave)
 	{
 		if (!ignoreSave)
 		{
 			MonoSingleton<StorageController>.Instance.SaveAll();
 		}
-		if (refreshUI && UIMainController.HasInstance)
+		if (UIMainController.HasInstance)
 		{
 			UIMainController.Instance.NotifyActiveWindows(new UIEventsValueChangedArgs
 			{

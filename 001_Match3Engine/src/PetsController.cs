@@ -2,8 +2,11 @@
  * The player's pets (GameController.MyPets): a pet's lot unlocked brings its character into the
  * garden, its first skin is given with it, and its reward icon (the garden's main window's characters'
  * icons) pays the pet's reward (the lot's rewardCoins) once, shown in the pet reward popup. The lots'
- * states are saved by the magic box.
+ * states are saved by the magic box, the reward taken with the lot's save; the owned pets come back
+ * each time the garden loads.
  */
+using System.Linq;
+
 public class PetsController
 {
 	private static GameController Game
@@ -42,14 +45,36 @@ public class PetsController
 		}
 	}
 
+	/// <summary>
+	/// The owned pets come back as the garden loads, from the lots' saves; a pet whose reward is not
+	/// taken yet shows its reward icon again.
+	/// </summary>
+	public void CreateUnlockedPets()
+	{
+		foreach (AnimalCollectionElement pet in Game.MagicBox.GetAllShopElements().OfType<AnimalCollectionElement>().Where(x => !x.Locked))
+		{
+			CharacterSystem.BaseCharacter character = CreatePetCharacter(pet, false);
+			if (!SaveOf(pet).CheckFlags(CollectionItemSave.SaveFlags.RewardTaken))
+			{
+				GameWindow().charactersIconsContainer.AddCharacterIcon(character, Assets.Scripts.Core.Types.EatState.GetReward);
+			}
+		}
+	}
+
 	public void TakePetReward(AnimalCollectionElement pet)
 	{
+		SaveOf(pet).SetFlags(CollectionItemSave.SaveFlags.RewardTaken, true);
 		GameWindow().charactersIconsContainer.RemoveCharacterIcon(pet.Character);
 		BaseReward reward = BaseReward.CreateRewardByType(RewardType.Coins, pet.Data.rewardCoins);
 		reward.ReceiveReward();
 		UIPetRewardPopup popup = UIMainController.Instance.GetWindow<UIPetRewardPopup>(UIConstants.WINDOW_PET_REWARD);
 		popup.SetData(pet, reward);
 		popup.OpenPopup();
+	}
+
+	private static CollectionItemSave SaveOf(AnimalCollectionElement pet)
+	{
+		return MonoSingleton<Assets.Scripts.Core.StorageController>.Instance.SavesData.CB.GetOrCreate(pet.SaveId);
 	}
 
 	private static UIGameWindow GameWindow()

@@ -20,6 +20,6 @@ public class RunZeroQuestsGameEvent : BaseGameEvent
 
     public override void Start()
     {
-        MonoSingleton<QuestSystem>.Instance.RunZeroQuests();
+        MonoSingleton<QuestSystem>.Instance.TryRunZeroQuests();
     }
 }

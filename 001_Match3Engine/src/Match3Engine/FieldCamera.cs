@@ -31,6 +31,8 @@ namespace Match3Engine
             {
                 _camera = gameObject.AddComponent<Camera>();
             }
+            // The board's camera is the match-3 scene's main camera: the scene's blank one steps aside.
+            if (Camera.main != null && Camera.main != _camera) Camera.main.gameObject.SetActive(false);
             _camera.orthographic = true;
             gameObject.tag = "MainCamera";
             transform.position = new Vector3(0f, 0f, -10f);

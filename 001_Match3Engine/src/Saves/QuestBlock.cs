@@ -2,6 +2,7 @@
  * The quests' states of one scene's quest book, kept compactly: one QuestSubBlock per state that
  * lists the save ids of the quests in that state (quests still locked are not kept). UpdateData
  * takes the states from the quests; ApplyData gives them back to quests read anew from their book.
+ * The story's chapter and its day are kept with them.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +17,9 @@ public class QuestBlock
 
     [ExtendedDataMember("c", DataMemberSerializationOptions.Compact)]
     public string CurrentChapterId { get; set; }
+
+    [ExtendedDataMember("d")]
+    public int CurrentDayId { get; set; }
 
     public QuestBlock()
     {
@@ -46,6 +50,7 @@ public class QuestBlock
             });
         }
         CurrentChapterId = data.CurrentChaperId;
+        CurrentDayId = data.Chapters.TryGetValue(CurrentChapterId ?? "", out Chapter chapter) ? chapter.CurrentDayId : 0;
     }
 
     public void ApplyData(QuestsData data)
@@ -65,5 +70,7 @@ public class QuestBlock
         }
         if (!string.IsNullOrEmpty(CurrentChapterId))
             data.CurrentChaperId = CurrentChapterId;
+        if (CurrentDayId > 0 && data.Chapters.TryGetValue(data.CurrentChaperId, out Chapter chapter))
+            chapter.CurrentDayId = CurrentDayId;
     }
 }

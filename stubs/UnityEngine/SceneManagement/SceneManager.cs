@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's SceneManager. Scenes are not written: when the game loads one, the
 // stand-in clears the old scene's objects (not those kept by DontDestroyOnLoad) at the end of the frame
-// and asks the host (the player) to create that scene's root object, then raises sceneLoaded.
+// and asks the host (the player) to create that scene's root object, beside the scene's main camera
+// (tagged MainCamera), then raises sceneLoaded.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -96,6 +97,8 @@ namespace UnityEngine.SceneManagement
                 _active = new Scene(load.Name, EngineHost.BuildScenes.IndexOf(load.Name), true);
                 Time.levelLoadTime = Time.time;
             }
+            // A scene has its main camera, as a new scene made in the editor has.
+            new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
             bool known = EngineHost.SceneStarter != null && EngineHost.SceneStarter(load.Name);
             if (!known) Debug.LogError("Scene '" + load.Name + "' couldn't be loaded because it has not been added to the build settings");
             load.Operation.Finish();

@@ -2,6 +2,7 @@
  * A story action: a character says its lines in the dialogue bubble over it (the garden's main
  * window's bubble, UIDialogueBubble), one after the other, each its key's text of the dialogues'
  * sheet for its duration; after the last it finishes. With no such character it finishes at once.
+ * While a cutscene's character dialog is open, the lines show in that dialog, under the character's name.
  */
 using UnityEngine;
 
@@ -39,6 +40,15 @@ namespace Assets.Scripts.Actions
 		private void ShowNext()
 		{
 			_index++;
+			IDialogManager dialogs = ManagerLocator.Get<IDialogManager>();
+			if (dialogs.IsDialogueOpened(UIConstants.DIALOG_CHARACTER_DIALOGUE) && bubble.bubbleTexts != null && _index < bubble.bubbleTexts.Count)
+			{
+				CharacterDialog dialog = dialogs.GetDialog<CharacterDialog>(UIConstants.DIALOG_CHARACTER_DIALOGUE);
+				dialog.ShowDialoguePanel();
+				dialog.ShowDialogText(characterName, bubble.bubbleTexts[_index].key);
+				_nextAt = Time.time + bubble.bubbleTexts[_index].duration;
+				return;
+			}
 			var character = GameController.Instance.Characters.GetCharacterByName(characterName);
 			if (character == null || bubble.bubbleTexts == null || _index >= bubble.bubbleTexts.Count)
 			{

@@ -2,8 +2,8 @@
  * Plays the cutscenes: the stages of a stage asset (StageNode, bundle "settings") named by a quest
  * or a challenge are read into a queue and run one after another, each frame; a stage whose
  * conditions do not hold is passed over. When the queue is empty, the final actions run (a quest's
- * own end once its finish cutscene has played, the callers' callbacks). A cutscene asked for while
- * another one plays joins the queue. The skip button passes the current stage at once, and all the
+ * own end once its finish cutscene has played, the callers' callbacks), after the character dialog
+ * that the cutscene opened closes. A cutscene asked for while another one plays joins the queue. The skip button passes the current stage at once, and all the
  * stages can be passed at once. While the speed-up is on, the game runs faster until the queue
  * ends.
  */
@@ -200,6 +200,10 @@ namespace Assets.Scripts.Cutscene
 		private void EndQueue()
 		{
 			_isPlaying = false;
+			if (ManagerLocator.Get<IDialogManager>().IsDialogueOpened(UIConstants.DIALOG_CHARACTER_DIALOGUE))
+			{
+				ManagerLocator.Get<IDialogManager>().GetDialog<CharacterDialog>(UIConstants.DIALOG_CHARACTER_DIALOGUE).HideCutScene();
+			}
 			if (_speedupEnabled)
 			{
 				_speedupEnabled = false;

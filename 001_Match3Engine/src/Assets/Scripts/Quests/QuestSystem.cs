@@ -54,6 +54,14 @@ namespace Assets.Scripts.Quests
             _questsData = _questsDataDict[settings.sceneId];
         }
 
+        private void Update()
+        {
+            if (IsInitialized)
+            {
+                GetCurrentChapter()?.Update();
+            }
+        }
+
         public void Reset()
         {
             if (IsInitialized)

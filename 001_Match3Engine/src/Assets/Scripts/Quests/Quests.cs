@@ -648,6 +648,10 @@ namespace Assets.Scripts.Quests
             {
                 this.Complete(this.LaunchParams.saveWhenComplete);
             }
+            else
+            {
+                StartTimer();
+            }
 
             var window = UIMainController.Instance.GetWindow<UIGameWindow>("GameUI");
             var icons = window.iconsContainer;
@@ -667,13 +671,13 @@ namespace Assets.Scripts.Quests
                 Debug.LogWarningFormat("Quest timer started (id: {0}", Id);
             }
             TimerActive = true;
+            _endTime = GetCurrentTimestamp() + Duration;
             Building build = MonoSingleton<GameController>.Instance.Locations.GetBuildingByName(TimedBuilding);
             if (build == null)
             {
                 return;
             }
             build.StartTimedBuild(this);
-            _endTime = GetCurrentTimestamp() + Duration;
             MonoSingleton<QuestSystem>.Instance.SaveProgress();
         }
 
