@@ -21,9 +21,21 @@ namespace Game.Tests
             File.Delete(book);
             File.WriteAllText(book, "<quests><mainstory><chapter id=\"Chapter1\" locationindex=\"1\">" +
                 string.Concat(days.Select(d => "<day>" + d + "</day>")) + "</chapter></mainstory></quests>");
-            // The scenes' settings, kept for the process's life, are read again with the test's book.
-            typeof(GameManager.SceneModule).GetField("_settingsContainer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            ForgetScenesSettings();
             StartInGarden();
+        }
+
+        // The scenes' settings, kept for the process's life, are read again with the test's book, and
+        // after it with the game's.
+        private static void ForgetScenesSettings()
+        {
+            typeof(GameManager.SceneModule).GetField("_settingsContainer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            ForgetScenesSettings();
         }
 
         private static string Entry(string id, int sid, string more = "")
