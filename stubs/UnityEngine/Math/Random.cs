@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's Random: real math, the members the game calls.
-// A xorshift128 generator, seeded from the clock until InitState is called.
+// A xorshift128 generator, seeded from the clock (or from GAME_RANDOM_SEED, for a run that repeats
+// itself) until InitState is called.
 using System;
 
 namespace UnityEngine
@@ -15,7 +16,8 @@ namespace UnityEngine
 
         static Random()
         {
-            InitState(Environment.TickCount ^ Guid.NewGuid().GetHashCode());
+            int seed;
+            InitState(int.TryParse(Environment.GetEnvironmentVariable("GAME_RANDOM_SEED"), out seed) ? seed : Environment.TickCount ^ Guid.NewGuid().GetHashCode());
         }
 
         public static void InitState(int seed)
