@@ -83,7 +83,7 @@ namespace Game.Tests
             for (int i = 0; i < MaxFrames && !condition(); i++)
             {
                 Thread.Sleep(10);
-                EngineHost.Frame();
+                EngineHost.RunFor(EngineHost.FrameTime);
             }
             Assert.True(condition(), "not done within " + MaxFrames + " frames");
         }

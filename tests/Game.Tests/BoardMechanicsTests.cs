@@ -153,8 +153,9 @@ namespace Game.Tests
         {
             StartWithEvents("LaborDayIcon(Clone)");
             SceneLoader.Instance.TryStartMatch3();
-            RunFramesUntil(() => SessionAssistant.HasInstance && SessionAssistant.Instance.IsActive && Object.FindObjectsOfType<BerryReskin>().Length == 3);
+            RunFramesUntil(() => SessionAssistant.HasInstance && SessionAssistant.Instance.IsActive && Object.FindObjectsOfType<BerryReskin>().Count(x => x.ContainsTag("labor_day")) == 3);
 
+            // Labor Day's three and the battle pass's pieces, each in its own slot.
             foreach (BerryReskin berry in Object.FindObjectsOfType<BerryReskin>())
             {
                 Assert.Same(berry, berry.parentSlot.GetChip());

@@ -37,7 +37,7 @@ namespace Game.Tests
                 var watch = System.Diagnostics.Stopwatch.StartNew();
                 while (!MainBootstrapper.IsInitialized && watch.Elapsed.TotalSeconds < 30)
                 {
-                    EngineHost.Frame();
+                    EngineHost.RunFor(EngineHost.FrameTime);
                     System.Threading.Thread.Sleep(5);
                 }
 

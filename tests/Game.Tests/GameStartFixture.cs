@@ -29,6 +29,8 @@ namespace Game.Tests
             // The level's type and number start as in a new process.
             LevelLoadController.Match3Type = Match3Type.Default;
             LevelLoadController.CurrentLevel = 1;
+            // No event's refill handler of an earlier test's level is left, as in a new process.
+            SlotGenerator.GenerationHandler = null;
             if (match3Scene)
             {
                 SessionAssistant.logic = null;
@@ -121,13 +123,14 @@ namespace Game.Tests
         }
 
         // Frames, in real time too, until the condition holds (a server's answer comes on its own thread),
-        // for at most 30 seconds.
+        // for at most 30 seconds; before each frame the answers to the HTTP requests made so far come in,
+        // so the frames that pass before an answer don't hang on the machine's load.
         internal static void RunFramesUntil(Func<bool> condition)
         {
             var watch = System.Diagnostics.Stopwatch.StartNew();
             while (!condition() && watch.Elapsed.TotalSeconds < 30)
             {
-                EngineHost.Frame();
+                EngineHost.RunFor(EngineHost.FrameTime);
                 System.Threading.Thread.Sleep(5);
             }
         }

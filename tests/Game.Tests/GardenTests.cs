@@ -120,7 +120,7 @@ namespace Game.Tests
             long day = DateTimeOffset.UtcNow.AddDays(serverDays).ToUnixTimeSeconds();
             while ((GameServer.Instance.GetServerTime().status != GameServerTimerStatus.Reliable || Math.Abs(GameServer.Instance.GetServerTime().value - day) > 60) && watch.Elapsed.TotalSeconds < 30)
             {
-                EngineHost.Frame();
+                EngineHost.RunFor(EngineHost.FrameTime);
                 System.Threading.Thread.Sleep(5);
             }
             GameController.Instance.Plantation.RefreshPlantations();

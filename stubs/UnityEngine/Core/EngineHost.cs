@@ -213,6 +213,7 @@ namespace UnityEngine
             Time.Reset();
             Input.EndFrame();
             Application.ForgetObjectLogHandlers();
+            Resources.Forget();
         }
     }
 }

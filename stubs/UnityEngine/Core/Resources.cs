@@ -131,6 +131,12 @@ namespace UnityEngine
             return OutOfScene(prefab);
         }
 
+        // A new start of the program (EngineHost.Reset) loads its assets again.
+        internal static void Forget()
+        {
+            Loaded.Clear();
+        }
+
         internal static Transform TemplateHolder()
         {
             return new GameObject("Prefabs", false, false).transform;
