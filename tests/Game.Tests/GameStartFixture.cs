@@ -37,13 +37,13 @@ namespace Game.Tests
             }
             EngineHost.SceneStarter = StartScene;
             ForgetStore();
+            ForgetEventHandlers();
         }
 
         public virtual void Dispose()
         {
             EngineHost.Reset();
-            // The game's static event hub forgets its handlers (the events' level parts), as a new process would.
-            typeof(EventManager).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            ForgetEventHandlers();
             EngineHost.SceneStarter = null;
             if (_match3Scene) SessionAssistant.logic = null;
             MainBootstrapper.IsInitialized = false;
@@ -104,6 +104,13 @@ namespace Game.Tests
             {
                 typeof(MobileStorePaymentSystem).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             }
+        }
+
+        // The game's static event hub forgets its handlers (the events' level parts, the analytics'), as a
+        // new process would: also those of a test that started the game without this setup.
+        private static void ForgetEventHandlers()
+        {
+            typeof(EventManager).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }
 
         private bool StartScene(string scene)
