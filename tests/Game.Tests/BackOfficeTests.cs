@@ -70,6 +70,7 @@ namespace Game.Tests
         private static void NewStart()
         {
             EngineHost.Reset();
+            GameStartFixture.ForgetEventHandlers();
             typeof(DorberoId).GetField("_service", Any).SetValue(null, null);
             var remoteConfigs = typeof(RemoteConfigs).GetField("service", Any);
             remoteConfigs.SetValue(null, Activator.CreateInstance(remoteConfigs.FieldType, true));

@@ -107,8 +107,8 @@ namespace Game.Tests
         }
 
         // The game's static event hub forgets its handlers (the events' level parts, the analytics'), as a
-        // new process would: also those of a test that started the game without this setup.
-        private static void ForgetEventHandlers()
+        // new process would (also the tests that start the game without this setup call it).
+        internal static void ForgetEventHandlers()
         {
             typeof(EventManager).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }

@@ -24,6 +24,7 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", _dataDir);
             EngineHost.Reset();
+            GameStartFixture.ForgetEventHandlers();
             _url = _server.Start();
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", _url);
         }
