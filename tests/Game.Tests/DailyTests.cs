@@ -222,6 +222,22 @@ namespace Game.Tests
             }
         }
 
+        // With no battle server named, WServer connects to the settings' address, which this machine can't reach:
+        // the error is heard as without network, and a request sent after it throws nothing.
+        [Fact]
+        public void WithNoBattleServerNamed_TheSettingsAddressFailsAsWithoutNetwork()
+        {
+            StartGame();
+            var server = new WSocket.WServer("10");
+            string error = null;
+            server.OnErrorEvent += (s, message) => error = message;
+            server.Connect();
+            RunFramesUntil(() => error != null);
+            Assert.False(server.IsOpen());
+            server.SendMessage(new WSocket.ConnectToBattle(300));
+            server.Close();
+        }
+
         private static DailyTasksEventItem Tasks =>
             (DailyTasksEventItem)GameController.Instance.SpecialEvents.GetSpecialItemById("daily_tasks");
 
