@@ -1,5 +1,5 @@
 // The board's pieces as a level's file sets them, from the game's start: ice and a block of two hits
-// take a blast each and stay, a digger of one hit breaks, a locked chip neither swaps nor falls; the
+// take a blast each and stay, a digger and a lifebuoy of two hits take a hit a blast, a locked chip neither swaps nor falls; the
 // level's file picked through the levels' scheme for the player's A/B group, with its difficulty's
 // fruit chances; an event's chips take the slots of the fruits they replace.
 using System.IO;
@@ -17,13 +17,14 @@ namespace Game.Tests
         {
         }
 
-        // Level 902 of the test's own, rows from the top: a lock over the middle row's 4, a digger of one
-        // hit beside it, ice and a block of two hits over the bottom row's 3 and 4.
+        // Level 902 of the test's own, rows from the top: a lifebuoy of two hits over the top row's 1, a lock
+        // over the middle row's 4, a digger of two hits beside it, ice and a block of two hits over the bottom
+        // row's 3 and 4.
         private const string Field902 = @"{""LevelId"": ""st902"", ""LevelNumber"": 902, ""Match3Type"": ""Default"",
  ""fruits"": [{""num"": 1, ""probability"": 1}, {""num"": 2, ""probability"": 1}, {""num"": 3, ""probability"": 1}, {""num"": 4, ""probability"": 1}],
  ""goal1"": {""id"": 1, ""count"": 50},
- ""lines"": [{""cells"": [{""chip"": 3}, {""chip"": 4}, {""chip"": 4}, {""chip"": 1}]},
-  {""cells"": [{""chip"": 4, ""ability"": ""LockAbility"", ""power"": 1}, {""element"": ""DiggerElement"", ""power"": 1}, {""chip"": 2}, {""chip"": 3}]},
+ ""lines"": [{""cells"": [{""chip"": 3}, {""chip"": 4}, {""chip"": 4}, {""chip"": 1, ""ability"": ""Lifebuoy"", ""power"": 2}]},
+  {""cells"": [{""chip"": 4, ""ability"": ""LockAbility"", ""power"": 1}, {""element"": ""DiggerElement"", ""power"": 2}, {""chip"": 2}, {""chip"": 3}]},
   {""cells"": [{""chip"": 1}, {""chip"": 3, ""ability"": ""Ice"", ""power"": 2}, {""chip"": 4, ""ability"": ""Block"", ""power"": 2}, {""chip"": 2}]}]}";
 
         // A file put among the levels of the test's own resources, whose levels' folder is first made the
@@ -85,13 +86,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ADiggerOfOneHitBreaksAtABlast()
+        public void ADiggerAndALifebuoyOfTwoHitsTakeAHitABlastAndTheDiggerBreaksAtTheSecond()
         {
             FieldAssistant field = StartLevel902();
             DiggerElement digger = field.GetSlot(1, 1).GetChip<DiggerElement>();
+            Lifebuoy lifebuoy = field.GetSlot(3, 2).GetChip().GetChild<Lifebuoy>();
+            Assert.Equal(1, lifebuoy.GetColorId());
 
             Assert.True(BoostManager.Instance.ExplodeSlot(digger.parentSlot));
+            Assert.True(BoostManager.Instance.ExplodeSlot(lifebuoy.GetSlot()));
+            Assert.Equal(1, digger.Power);
+            Assert.Equal(1, lifebuoy.Power);
 
+            Assert.True(BoostManager.Instance.ExplodeSlot(digger.parentSlot));
             Assert.DoesNotContain(digger, field.allChips);
         }
 

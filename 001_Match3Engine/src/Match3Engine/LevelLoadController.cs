@@ -291,10 +291,10 @@ namespace Match3Engine
                     {
                         ((Moss)element).Initialize(1, cell.power);
                     }
-                    // The digger takes the cell's power in hits, as the abilities over the chips do.
+                    // The digger takes the cell's power in hits, in its first art.
                     if (element is DiggerElement)
                     {
-                        ((DiggerElement)element).Power = cell.power;
+                        ((DiggerElement)element).Initialize(1, cell.power);
                     }
                 }
                 else if (cell.chip >= 0)
@@ -320,6 +320,11 @@ namespace Match3Engine
                     if (ability != null)
                     {
                         ability.Power = cell.power;
+                    }
+                    // A lifebuoy takes the colour of the chip it is over.
+                    if (ability is Lifebuoy)
+                    {
+                        ((Lifebuoy)ability).Initialize(slot.GetChip().id, cell.power);
                     }
                 }
             }
