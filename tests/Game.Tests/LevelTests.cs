@@ -112,7 +112,8 @@ namespace Game.Tests
 
     // A level as a player meets it, from the garden's play button: the level's window (Match3Window) and its
     // HUD come with the board; a swap by the pointer at the slots' screen points takes a move; a won level's
-    // window goes back to the garden; the level window's quit button asks first, and quitting costs a heart.
+    // window goes back to the garden, and the next level's booster buttons respond; the level window's quit
+    // button asks first, and quitting costs a heart.
     public class LevelWindowTests : GameStartFixture
     {
         public LevelWindowTests() : base(match3Scene: true)
@@ -166,6 +167,26 @@ namespace Game.Tests
             Click("LevelComplete", "ContinueButton");
             BackInTheGarden();
             Assert.Equal(2, GameController.Instance.GetMatch3Level());
+        }
+
+        [Fact]
+        public void AfterAWonLevelTheNextLevelsHammerButtonTakesUpAHammer()
+        {
+            PlayFromTheGarden();
+            ReachTheGoals();
+            RunFramesUntil(() => UIMainController.Instance.GetWindow("LevelComplete").IsWindowVisible());
+            Click("LevelComplete", "ContinueButton");
+            BackInTheGarden();
+            EngineHost.RunFor(1f);
+            GameManager.Match3Module.CurrentMatch3Getter.LoadCurrentLevel();
+            RunFramesUntil(() => LevelLoadController.CurrentLevel == 2 && SessionAssistant.HasInstance && SessionAssistant.Instance.IsActive);
+            GameController.Instance.AddBooster(BoosterType.Hammer, 1);
+
+            // As the player's click, which a button that doesn't respond lets pass.
+            HUDController.Instance.transform.Find("Boosters/Hammer").GetComponent<UnityEngine.UI.Button>()
+                .OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null) { button = UnityEngine.EventSystems.PointerEventData.InputButton.Left });
+
+            Assert.NotNull(ControlAssistant.Instance.GetCurrentVisitor<HammerHandlerVisitor>());
         }
 
         [Fact]

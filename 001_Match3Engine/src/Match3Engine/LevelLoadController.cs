@@ -243,8 +243,9 @@ namespace Match3Engine
             SessionAssistant.Instance.StartSession(new CollectLevelLogic(levelData.steps, GetGoals(currFieldData)));
             CallEventParts(x => x.StartLevel());
             FieldCamera.Instance.ShowField();
-            // The level's HUD and its window (moves, goals, boosters, quit) come with the board.
-            ManagerLocator.Get<IDialogManager>().GetStaticDialog<HUDController>(UIConstants.HUD_CONTROLLER);
+            // The level's HUD and its window (moves, goals, boosters, quit) come with the board; the HUD's
+            // buttons, kept from the last level (whose end disabled them), respond again.
+            ManagerLocator.Get<IDialogManager>().GetStaticDialog<HUDController>(UIConstants.HUD_CONTROLLER).EnableButtons();
             UIMainController.Instance.GetWindow<UIMatch3Window>(UIConstants.WINDOW_MATCH3_GAME_UI).OpenWindow();
             ControlAssistant.Instance.SetVisitor(global::Core.InputModule.GameHandlers.DefaultHandlerVisitor.GetInstance());
             FUEController.TryStart(levelNum, Match3Type, string.Empty);
