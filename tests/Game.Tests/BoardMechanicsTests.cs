@@ -1,7 +1,8 @@
 // The board's pieces as a level's file sets them, from the game's start: ice and a block of two hits
-// take a blast each and stay, a digger and a lifebuoy of two hits take a hit a blast, a locked chip neither swaps nor falls; the
-// level's file picked through the levels' scheme for the player's A/B group, with its difficulty's
-// fruit chances; an event's chips take the slots of the fruits they replace.
+// take a blast each and stay, a digger and a lifebuoy of two hits take a hit a blast, a locked chip
+// neither swaps nor falls; the level's file picked through the levels' scheme for the player's A/B
+// group, with its difficulty's fruit chances, a variant picked at random kept from the pre-level window
+// to the level; an event's chips take the slots of the fruits they replace.
 using System.IO;
 using System.Linq;
 using Match3Engine;
@@ -136,6 +137,24 @@ namespace Game.Tests
             Assert.Equal("st901", LevelLoadController.Instance.currLevelData.name);
             Assert.Equal(100, field.chipColors.Count(c => c == 2));
             Assert.Equal(103, field.chipColors.Count);
+        }
+
+        [Fact]
+        public void ALevelsVariantPickedAtRandomIsTheOneThePreLevelWindowShowedAndTheLevelPlays()
+        {
+            // Level 1 is st001 (its goal fruit 1) or st901 (level 3's field, its goal fruit 3), at random.
+            ShipFile("LevelsScheme.xml", "<root><LevelGroups><LevelGroup type=\"Default\" key=\"Default\"><ABGroups><ABGroup name=\"A\"><Levels>"
+                + "<Level key=\"1\"><Variants><Variant filename=\"st001\" /><Variant filename=\"st901\" /></Variants></Level>"
+                + "</Levels></ABGroup></ABGroups></LevelGroup></LevelGroups></root>");
+            ShipLevel("st901", "st003_field");
+            StartInGarden();
+            UIBaseWindow window = UIMainController.Instance.GetWindow("TasksForLevelAdvanced");
+            window.OpenWindow();
+            string shown = window.transform.Find("_levelTasksContainer").GetComponentInChildren<UICollectTaskInfo>().Label.text;
+
+            StartLevel(1);
+
+            Assert.Equal(LevelLoadController.Instance.currLevelData.name == "st001" ? "Collect 10 of fruit 1" : "Collect 10 of fruit 3", shown);
         }
     }
 

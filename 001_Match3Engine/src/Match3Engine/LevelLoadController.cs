@@ -26,6 +26,10 @@ namespace Match3Engine
 
         private const string LEVELS_SCHEME = "Match3Module/Levels/LevelsScheme";
 
+        // The variant picked for a level of two or more (by its type and number), kept until the level ends,
+        // so the windows before it and the level show the same one.
+        private static readonly Dictionary<string, string> ChosenVariants = new Dictionary<string, string>();
+
         [NonSerialized] public LevelDataSO currLevelData;
         [NonSerialized] public FieldDataSO currFieldData;
 
@@ -86,6 +90,7 @@ namespace Match3Engine
                 CallEventParts(x => x.OnLevelWasFailed());
             }
             GameManager.Match3Module.OnLevelEnd(won);
+            ChosenVariants.Clear();
         }
 
         /// <summary>
@@ -186,7 +191,8 @@ namespace Match3Engine
         /// <summary>
         /// The level's file as the levels' scheme names it for the player's A/B group (the type's
         /// first A/B group where the scheme has none of the player's), one of the level's variants
-        /// at random; where the scheme names no such level, Match3Module/Levels/type/stNNN.
+        /// at random, kept until the level ends; where the scheme names no such level,
+        /// Match3Module/Levels/type/stNNN.
         /// </summary>
         private static string GetLevelPath(int levelNum)
         {
@@ -197,7 +203,12 @@ namespace Match3Engine
             ABLevel level = ab == null ? null : Array.Find(ab.levels, x => x.key == levelNum.ToString());
             if (level != null && level.variants.Length > 0)
             {
-                return "Match3Module/Levels/" + group.key + "/" + level.variants[level.variants.Length > 1 ? UnityEngine.Random.Range(0, level.variants.Length) : 0].filename;
+                string key = group.key + "/" + levelNum, variant = level.variants[0].filename;
+                if (level.variants.Length > 1 && !ChosenVariants.TryGetValue(key, out variant))
+                {
+                    ChosenVariants[key] = variant = level.variants[UnityEngine.Random.Range(0, level.variants.Length)].filename;
+                }
+                return "Match3Module/Levels/" + group.key + "/" + variant;
             }
             return "Match3Module/Levels/" + Match3Type + "/st" + levelNum.ToString("000");
         }
