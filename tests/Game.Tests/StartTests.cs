@@ -1,7 +1,9 @@
 // The game's start as the first scene runs it: MainBootstrapper loads the saves, runs the load
 // operations and the last scene loads (the garden for a new player), whose root brings up GameController.
-// At the end, as on a device, the game goes to the background and the local notifications are scheduled.
+// At the end, as on a device, the game goes to the background and the local notifications are scheduled;
+// what changed just before (an event's state, the level rating's day) is there at the next start.
 using System.Collections.Generic;
+using Assets.Scripts.Core;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -32,6 +34,22 @@ namespace Game.Tests
             finally { Application.logMessageReceived -= onLog; }
 
             Assert.Contains(logs, l => l.Contains("scheduleNotification") && l.Contains("The garden misses you"));
+        }
+
+        [Fact]
+        public void WhatChangedJustBeforeTheEndIsKeptAtTheNextStart()
+        {
+            StartGameServer();
+            StartWithEvents("HalloweenIcon(Clone)");
+            ((HalloweenEventItem)GameController.Instance.SpecialEvents.GetSpecialItemById("halloween")).goalId = 2;
+            MonoSingleton<StorageController>.Instance.SavesData.UF.lastLevelFeedbackTime = 1234;
+            EngineHost.PauseAndQuit();
+            EngineHost.Reset();
+            MainBootstrapper.IsInitialized = false;
+            StartInGarden();
+
+            Assert.Equal(2, ((HalloweenEventItem)GameController.Instance.SpecialEvents.GetSpecialItemById("halloween")).goalId);
+            Assert.Equal(1234, MonoSingleton<StorageController>.Instance.SavesData.UF.lastLevelFeedbackTime);
         }
     }
 }

@@ -8,7 +8,8 @@
  * to the device at once (a write is a few milliseconds, and the app may be closed at any moment), so
  * `force` and `immediately` change nothing; syncWithServer false keeps the write from the game
  * server: Saved tells, after each write that may go to the server, which save was written (the
- * server's side listens to it). A write that failed is tried again when the app is paused or quits.
+ * server's side listens to it). When the app is paused or quits, the events' state goes into the save
+ * and the whole save is written (also what changed in it since the last SaveAll, and a failed write).
  */
 using System;
 using UnityEngine;
@@ -18,7 +19,6 @@ namespace Assets.Scripts.Core
 {
     public partial class StorageController : MonoSingleton<StorageController>
     {
-        private bool _saveDue;
         private bool _syncDue;
 
         public event Action<SavesData> Saved;
@@ -70,7 +70,6 @@ namespace Assets.Scripts.Core
                 Debug.Log("Saves: a new player");
             else
                 Debug.Log(string.Format("Saves: loaded, level {0}, {1} coins", Progress.Match3Level, Progress.Coins));
-            _saveDue = false;
         }
 
         // Takes another save as the player's (as the game server sends it) and writes it.
@@ -102,21 +101,22 @@ namespace Assets.Scripts.Core
         {
             if (SavesData == null)
                 return;
-            _saveDue = true;
             _syncDue |= syncWithServer;
             Write();
         }
 
         protected virtual void OnApplicationPause(bool paused)
         {
-            if (paused && _saveDue)
-                Write();
+            if (paused)
+                OnApplicationQuit();
         }
 
         protected virtual void OnApplicationQuit()
         {
-            if (_saveDue)
-                Write();
+            if (MonoSingleton<GameController>.HasInstance)
+                foreach (var item in MonoSingleton<GameController>.Instance.SpecialEvents.Items)
+                    item.UpdateData(SavesData.SpecialEvents);
+            Write();
         }
 
         private void Write()
@@ -133,7 +133,6 @@ namespace Assets.Scripts.Core
                 Debug.LogError("Saves: can't write the save: " + e.Message);
                 return;
             }
-            _saveDue = false;
             var sync = _syncDue;
             _syncDue = false;
             if (sync && Saved != null)
