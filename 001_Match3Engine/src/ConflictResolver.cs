@@ -1,12 +1,14 @@
 /*
  * Reconciles the local progress with the account's saves on the game server. Resolve loads the
  * server's saves (state.load) and compares their version (the server's date of them) with the one
- * that the local saves were last pushed as or taken from. A behaviour that merges on its own takes
- * the server's saves when theirs is higher (GetServerSaves: another device pushed since) and
- * otherwise keeps the local saves and pushes them (KeepLocalSaves, state.save); one with merging
- * disabled leaves the choice to the player (SavesResolverDialog) when the server has saves. Until the
- * saves are settled the status says which resolving is under way; it is Resolved once they are, or
- * when the server could not be reached.
+ * that the local saves were last pushed as or taken from. Where the behaviour's merging on its own is
+ * not required (IsAutoMergeRequired: a logged-in player, a mismatch) and the server's saves are of
+ * another version, or where its merging is disabled, the player chooses (SavesResolverDialog);
+ * otherwise the behaviour's GetAutoMergeBehaviour settles them (KeepLocalSaves: the local saves are
+ * pushed, state.save). A push that the server refuses as not based on its current saves
+ * (MISMATCH_ERROR_CODE) resolves again through OnMismatchResolverBehaviour. Saves taken show their
+ * coins and stars in the top panel. Until the saves are settled the status says which resolving is
+ * under way; it is Resolved once they are, or when the server could not be reached.
  */
 using Assets.Scripts.Core;
 
@@ -39,7 +41,7 @@ public class ConflictResolver
         }
 
         SaveLoadRespDTO server = result.response != null && result.response.state != null ? result.response : null;
-        if (server != null && behaviour.GetAutoMergeBehaviour() == AutoMergeBehaviour.Disabled)
+        if (server != null && (behaviour.GetAutoMergeBehaviour() == AutoMergeBehaviour.Disabled || !behaviour.IsAutoMergeRequired() && server.date != Storage.SavesData.ServerVersion))
         {
             ManagerLocator.Get<IDialogManager>().Open<SavesResolverDialog>(UIConstants.DIALOG_SAVES_RESOLVER,
                 choice => Merge(choice.CallbackType == PopupCallbackType.Accepted ? AutoMergeBehaviour.KeepLocalSaves : AutoMergeBehaviour.GetServerSaves, server),
@@ -47,7 +49,7 @@ public class ConflictResolver
             return;
         }
 
-        Merge(server != null && server.date > Storage.SavesData.ServerVersion ? AutoMergeBehaviour.GetServerSaves : AutoMergeBehaviour.KeepLocalSaves, server);
+        Merge(behaviour.GetAutoMergeBehaviour(), server);
     }
 
     private void Merge(AutoMergeBehaviour merge, SaveLoadRespDTO server)
@@ -57,13 +59,20 @@ public class ConflictResolver
             server.state.ServerVersion = server.date;
             Storage.SetSavesData(server.state);
             UnityEngine.Debug.Log(string.Format("Saves: the game server's taken, level {0}, {1} coins", server.state.Progress.Match3Level, server.state.Progress.Coins));
+            UIMainController.Instance.NotifyActiveWindows(new UIEventsValueChangedArgs { eventType = UIEventType.CoinsUpdated, NewValue = server.state.Progress.Coins });
+            UIMainController.Instance.NotifyActiveWindows(new UIEventsValueChangedArgs { eventType = UIEventType.StarsUpdated, NewValue = server.state.Progress.Stars });
             _currentResolveStatus = ResolveStatus.Resolved;
             return;
         }
 
         SavesData local = Storage.SavesData;
-        GameServer.Instance.UploadSaves(local, server == null ? 0 : server.date, version =>
+        GameServer.Instance.UploadSaves(local, server == null ? 0 : server.date, (version, code) =>
         {
+            if (code == GameServerResponseStatuses.MISMATCH_ERROR_CODE)
+            {
+                Resolve(new OnMismatchResolverBehaviour());
+                return;
+            }
             if (version > 0)
             {
                 local.ServerVersion = version;

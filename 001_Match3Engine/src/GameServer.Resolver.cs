@@ -44,9 +44,10 @@ public partial class GameServer
 
     /// <summary>
     /// Pushes the saves as the account's (state.save) in place of the server's of version previous; the
-    /// callback gets the version that the server gave them, or 0 when they did not go up.
+    /// callback gets the version that the server gave them, or 0 when they did not go up, and the
+    /// server's error code.
     /// </summary>
-    public void UploadSaves(SavesData saves, long previous, Action<long> callback)
+    public void UploadSaves(SavesData saves, long previous, Action<long, int> callback)
     {
         saves.UpdateData();
         var request = new GameServerPostRequest<SaveUploadDTO, SaveUploadRespDTO>
@@ -61,7 +62,7 @@ public partial class GameServer
             },
             callback = response => callback(response.status == GameServerResponseStatus.Ok && response.responseData.data != null
                 ? response.responseData.data.date
-                : 0)
+                : 0, response.responseData == null ? 0 : response.responseData.code)
         };
         _api.Post(request, _account, GameServerAuthType.Session);
     }

@@ -1,6 +1,7 @@
 // Stand-in for the game server's keeping of each player's saves: state.save keeps the state that the
 // player pushes and answers its version (the server's time in milliseconds, each version higher than the
-// last); state.load answers the player's saves with their version, or no state when there are none. A
+// last), or the mismatch error (code 100) when the push's `previous` is not the current version (0: none);
+// state.load answers the player's saves with their version, or no state when there are none. A
 // player's saves are kept under the credential that the player's account logged in with ("Device <id>",
 // "Facebook <token>"), so a Facebook player finds them on any device. With the GAME_SERVER_SAVES setting
 // (a file's path) they are kept in that file, which the runs of the player share; otherwise in memory for
@@ -43,6 +44,11 @@ namespace GameServerStandIn
                 return true;
             }
 
+            if ((long?)JObject.Parse(request)["previous"] != (saved == null ? 0 : (long)saved["date"]))
+            {
+                reply = new { status = "error", message = "the saves changed since", code = 100 };
+                return true;
+            }
             long date = Math.Max(now, saved == null ? 0 : (long)saved["date"] + 1);
             _saves[credential] = new JObject { ["date"] = date, ["state"] = JObject.Parse(request)["state"] };
             if (!string.IsNullOrEmpty(file))

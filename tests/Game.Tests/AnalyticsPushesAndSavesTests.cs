@@ -1,9 +1,11 @@
 // Analytics, pushes and the saves on the game server as the game joins them: a level given up reaches the
 // level's analytics handler, which sends it to DevToDev; a push that brings a reward token (the DevToDev
 // stand-in's GAME_PUSH_REWARD) has the game server's reward for it paid once, with its product movement sent;
-// a Facebook player's saves go up to the game server at the log-in and are taken on another device, where a
-// newer progress goes up in turn and comes back to the first device at its next start; a resolver that may
-// not merge asks the player, whose choice takes the server's saves or pushes the local ones; on an iPhone
+// a Facebook player's saves go up to the game server at the log-in and are taken on another device when the
+// player chooses them there, where a newer progress goes up in turn and comes back to the first device at its
+// next log-in; a resolver that may not merge asks the player, whose choice takes the server's saves or pushes
+// the local ones; a push over saves that another device changed meanwhile asks again as a mismatch, and the
+// saves taken show their coins in the top panel; on an iPhone
 // (GAME_PLATFORM=ios) the Dorbero ID overlay offers Apple's log-in, whose Apple ID that no account holds yet
 // asks for an e-mail to link it to, with its text.
 using System;
@@ -78,12 +80,32 @@ namespace Game.Tests
             RunFramesUntil(() => MainBootstrapper.IsInitialized && GameServer.Instance.Account.SessionId != null);
         }
 
-        // The player logs in to Facebook; the saves are settled with the account's on the game server.
-        private static void LogInToFacebook()
+        // The player logs in to Facebook; the saves are settled with the account's on the game server (where
+        // they differ, through the button chosen in the dialog that asks).
+        private static void LogInToFacebook(string choice = null)
         {
             MonoSingleton<SocialController>.Instance.FriendsPlatform.LoginToFbWithInternetChecking();
             RunFramesUntil(() => GameServer.Instance.conflictResolver.CurrentResolveStatus != ResolveStatus.Resolved);
+            if (choice != null) ClickInResolver(choice);
             RunFramesUntil(() => GameServer.Instance.conflictResolver.CurrentResolveStatus == ResolveStatus.Resolved);
+        }
+
+        private static void ClickInResolver(string button)
+        {
+            RunFramesUntil(() => Dialogs.IsDialogueOpened(UIConstants.DIALOG_SAVES_RESOLVER));
+            Dialogs.GetDialogByName<SavesResolverDialog>(UIConstants.DIALOG_SAVES_RESOLVER).transform.Find(button).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        }
+
+        // Another device of the account pushes saves of that many coins over the server's of version previous;
+        // their version.
+        private static long PushFromAnotherDevice(int coins, long previous)
+        {
+            var saves = SavesData.CreateNew();
+            saves.Progress.Coins = coins;
+            long version = 0;
+            GameServer.Instance.UploadSaves(saves, previous, (v, code) => version = v);
+            RunFramesUntil(() => version > 0);
+            return version;
         }
 
         // A reconciliation whose behaviour may not merge: the dialog asks, with the behaviour's text, while the
@@ -136,11 +158,12 @@ namespace Game.Tests
             LogInToFacebook();
             long pushed = Storage.SavesData.ServerVersion;
 
-            // Another device: a new player there, until the Facebook log-in takes the account's saves.
+            // Another device: a new player there, until the Facebook log-in asks and the player takes the
+            // account's saves.
             Facebook.Unity.FB.LogOut();
             StartOn(_otherDevice);
             Assert.Equal(0, Storage.Progress.Coins);
-            LogInToFacebook();
+            LogInToFacebook("ServerSavesButton");
             Assert.Equal(70, Storage.Progress.Coins);
             Assert.Equal(pushed, Storage.SavesData.ServerVersion);
 
@@ -149,11 +172,12 @@ namespace Game.Tests
             StartOn(_otherDevice);
             Assert.True(Storage.SavesData.ServerVersion > pushed);
 
-            // The first device's saves are older than the server's now: its log-in takes the server's.
+            // The first device's saves are older than the server's now: its log-in asks, and the player takes
+            // the server's.
             Facebook.Unity.FB.LogOut();
             StartOn(_firstDevice);
             Assert.Equal(70, Storage.Progress.Coins);
-            LogInToFacebook();
+            LogInToFacebook("ServerSavesButton");
             Assert.Equal(75, Storage.Progress.Coins);
         }
 
@@ -178,6 +202,28 @@ namespace Game.Tests
             Choose("LocalSavesButton");
             Assert.Equal(75, Storage.Progress.Coins);
             Assert.True(Storage.SavesData.ServerVersion > pushed);
+        }
+
+        [Fact]
+        public void APushOverSavesChangedMeanwhileAsksAgainAsAMismatch_TheTakenCoinsShow()
+        {
+            Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
+            StartGameServer();
+            StartInGarden();
+            LogInToFacebook();
+            long other = PushFromAnotherDevice(40, Storage.SavesData.ServerVersion);
+
+            // The next log-in asks; the other device pushes again before the player keeps this device's saves.
+            GameServer.Instance.UpdateAccountData();
+            RunFramesUntil(() => Dialogs.IsDialogueOpened(UIConstants.DIALOG_SAVES_RESOLVER));
+            PushFromAnotherDevice(60, other);
+            ClickInResolver("LocalSavesButton");
+            RunFramesUntil(() => GameServer.Instance.conflictResolver.CurrentResolveStatus == ResolveStatus.ResolvingSavesOnMismatch);
+            ClickInResolver("ServerSavesButton");
+            RunFramesUntil(() => GameServer.Instance.conflictResolver.CurrentResolveStatus == ResolveStatus.Resolved);
+
+            Assert.Equal(60, Storage.Progress.Coins);
+            Assert.Equal("60", UIMainController.Instance.GetWindow("GameUI").transform.Find("_coinsCountText").GetComponent<TMPro.TMP_Text>().text);
         }
 
         [Fact]
