@@ -113,6 +113,8 @@ namespace Assets.Scripts.Core
 
         protected virtual void OnApplicationQuit()
         {
+            if (SavesData == null)
+                return;
             if (MonoSingleton<GameController>.HasInstance)
                 foreach (var item in MonoSingleton<GameController>.Instance.SpecialEvents.Items)
                     item.UpdateData(SavesData.SpecialEvents);
