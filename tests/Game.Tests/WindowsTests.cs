@@ -75,6 +75,20 @@ namespace Game.Tests
             Assert.Equal("First:Accepted;Third:Denied;Second:None;", closed);
         }
 
+        // The journal (from its button) closes by its close button, and the dialog queued behind it opens.
+        [Fact]
+        public void TheJournalClosesByItsButton_AndTheQueueGoesOn()
+        {
+            StartInGarden();
+            UIMainController.Instance.MainUIDialog.transform.Find("journalButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            Assert.True(Dialogs.IsDialogueOpened(UIConstants.DIALOG_JOURNAL));
+            Dialogs.OpenInQueue<InfoDialog>("Next");
+            Dialogs.GetDialogByName<JournalDialog>(UIConstants.DIALOG_JOURNAL).transform.Find("CloseButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            EngineHost.RunFor(1f);
+            Assert.False(Dialogs.IsDialogueOpened(UIConstants.DIALOG_JOURNAL));
+            Assert.True(Dialogs.IsDialogueOpened("Next"));
+        }
+
         private static UINotification Mark(string key)
         {
             var go = new GameObject("mark " + key);
