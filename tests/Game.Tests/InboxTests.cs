@@ -107,7 +107,7 @@ namespace Game.Tests
         }
 
         // The main window's teams button opens the teams' dialog that its code picks: the info
-        // below the teams' level; once the player is in a team (made on the stand-in), the team's dialog.
+        // below the teams' level (closed by its close button); once the player is in a team (made on the stand-in), the team's dialog.
         [Fact]
         public void TheTeamsButtonOpensTheDialogForThePlayersLevelAndTeam()
         {
@@ -118,6 +118,8 @@ namespace Game.Tests
             MonoSingleton<StorageController>.Instance.Progress.Match3Level = teams.DefaultMinLevel - 1;
             Click(button);
             Assert.True(IsOpened(UIConstants.DIALOG_TEAM_INFO));
+            ManagerLocator.Get<IDialogManager>().GetDialog<BaseDialog>(UIConstants.DIALOG_TEAM_INFO).transform.Find("CloseButton").GetComponent<Button>().onClick.Invoke();
+            Assert.False(IsOpened(UIConstants.DIALOG_TEAM_INFO));
 
             MonoSingleton<StorageController>.Instance.Progress.Match3Level = teams.DefaultMinLevel;
             Click(button);
