@@ -35,6 +35,18 @@ namespace GameServerStandIn
             return id;
         }
 
+        // The Facebook id of a friend's account (null for another account), and the friend's name in GAME_FB_FRIENDS.
+        private string FriendFbid(int account)
+        {
+            return _accounts.Where(a => a.Value == account && a.Key.StartsWith("Facebook friend ")).Select(a => a.Key.Substring("Facebook friend ".Length)).FirstOrDefault();
+        }
+
+        private static string FriendName(string fbid)
+        {
+            string friend = (Environment.GetEnvironmentVariable("GAME_FB_FRIENDS") ?? "").Split(',').Select(f => f.Trim()).FirstOrDefault(f => fbid != null && f.Split(':')[0].Trim() == fbid);
+            return friend == null ? "" : friend.Contains(":") ? friend.Substring(friend.IndexOf(':') + 1).Trim() : fbid;
+        }
+
         private void SendFriendsGifts(int player)
         {
             string gifts = Environment.GetEnvironmentVariable("GAME_SERVER_GIFTS") ?? "";

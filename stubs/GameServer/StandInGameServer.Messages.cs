@@ -1,8 +1,9 @@
 // Stand-in for the game server's friends' messages (gifts_v2.*), kept in memory for the server's
 // life: a player (known by the session that the login gave) sends a gift, or a request for one, to
-// other players by their account ids; "all" lists what waits for the player (senders, kind, amount);
-// "accept" takes the gifts (or, with requests set, the requests) of the named senders off the list,
-// so each is accepted once; the check counts the waiting requests and gifts.
+// other players by their account ids; "all" lists what waits for the player (senders, a Facebook
+// friend's with its id and name, kind, amount); "accept" takes the gifts (or, with requests set, the
+// requests) of the named senders off the list, so each is accepted once; the check counts the waiting
+// requests and gifts.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -83,8 +84,8 @@ namespace GameServerStandIn
                             .Select(m => new
                             {
                                 user = m.From,
-                                name = "",
-                                fbid = (string)null,
+                                name = FriendName(FriendFbid(m.From)),
+                                fbid = FriendFbid(m.From),
                                 aid = m.From,
                                 message = "",
                                 typeId = m.TypeId,

@@ -79,6 +79,35 @@ namespace Game.Tests
             Assert.Empty(ReceiveInbox(window));
             Assert.Contains("\"error\"", Post(http, "gifts_v2.accept", "Session " + GameServer.Instance.Account.SessionId, "{\"from\":[\"" + friendId + "\"],\"typeId\":1}"));
         }
+
+        // A Facebook friend's gift (GAME_SERVER_GIFTS, at the first Facebook log-in) comes with the friend's id and name.
+        [Fact]
+        public void AFacebookFriendsGiftComesWithTheFriendsName()
+        {
+            Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
+            Environment.SetEnvironmentVariable("GAME_FB_FRIENDS", "f1:Ann");
+            Environment.SetEnvironmentVariable("GAME_SERVER_GIFTS", "f1");
+            try
+            {
+                StartInGarden();
+                RunFramesUntil(() => GameServer.Instance.Account.SessionId != null);
+                string deviceSession = GameServer.Instance.Account.SessionId;
+                MonoSingleton<SocialController>.Instance.FriendsPlatform.LoginToFbWithInternetChecking();
+                RunFramesUntil(() => GameServer.Instance.Account.SessionId != deviceSession);
+                var window = UIMainController.Instance.GetWindow<InboxWindow>("Inbox");
+                window.OpenWindow();
+                var gift = Assert.IsType<LivesInboxMessage>(Assert.Single(ReceiveInbox(window)));
+                Assert.Equal("f1", gift.friendInfo.fbid);
+                Assert.Equal("Ann", gift.friendInfo.name);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("GAME_SIGNIN", null);
+                Environment.SetEnvironmentVariable("GAME_FB_FRIENDS", null);
+                Environment.SetEnvironmentVariable("GAME_SERVER_GIFTS", null);
+                Facebook.Unity.FB.LogOut();
+            }
+        }
     }
 
     // The start against the game server's stand-in (every request of the start goes with its session) and the
