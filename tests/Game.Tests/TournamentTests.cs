@@ -97,12 +97,13 @@ namespace Game.Tests
             Assert.Equal(1, Day.Position);
             string ended = Day.Id;
 
-            // A day later the tournament has ended: its result popup gives the first place's 300 coins, once.
+            // A day later the tournament has ended: its result popup tells the place and gives the first place's 300 coins, once.
             Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", "1");
             GameServer.Instance.CheckServerForce();
             GameController.Instance.M3Tournaments.GetTournaments();
             var popup = UIMainController.Instance.GetWindow<UITournamentResultPopup>("TournamentResult");
             RunFramesUntil(() => popup.IsWindowVisible());
+            Assert.Contains("<color=#DF6204FF>1</color>", popup.transform.Find("_overviewText").GetComponent<TMPro.TMP_Text>().text);
             Assert.NotEqual(ended, Day.Id);
             Assert.Equal(0, Day.Score);
             int coins = GameController.Instance.GetCoins();
