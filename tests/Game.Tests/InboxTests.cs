@@ -248,6 +248,28 @@ namespace Game.Tests
             Assert.Equal(hearts + 1, game.GetHearts());
         }
 
+        // A friend's gift accepted at full hearts opens the lives-full popup, which its close button closes.
+        [Fact]
+        public void AGiftAtFullHeartsOpensTheLivesFullPopup_WhichCloses()
+        {
+            StartInGarden();
+            RunFramesUntil(() => GameServer.Instance.Account.SessionId != null);
+            var friend = (JObject)Post("link.login", "Device friend", "{}")["data"];
+            Post("gifts_v2.send", "Session " + (string)friend["sid"], "{\"to\":[\"" + GameServer.Instance.Account.UserId + "\"],\"typeId\":1,\"amount\":1}");
+            GameServer.Instance.CheckServerForce();
+            RunFramesUntil(() => SimpleMonoSingleton<MessagesManager>.Instance.GetInboxStatus() == MessagesManager.InboxStatus.Requests);
+            MonoSingleton<StorageController>.Instance.Progress.Hearts = ResourceManager.GetGameSettings().maxHearts;
+            var popup = UIMainController.Instance.GetWindow<UIInboxPopup>(UIConstants.DIALOG_LIVES_INBOX);
+            popup.OpenWindow();
+            RunFramesUntil(() => popup.InboxContainer.GetAllItems().Count == 1);
+            ClickRow(popup, RequestInfo.RequestType.Gift);
+            var full = UIMainController.Instance.GetWindow<UILivesFullPopup>("LivesFullPopup");
+            Assert.True(full.IsWindowVisible());
+            full.transform.Find("CloseButton").GetComponent<Button>().onClick.Invoke();
+            RunFramesUntil(() => !full.IsWindowVisible());
+            Assert.Single(popup.InboxContainer.GetAllItems());
+        }
+
         // The inbox's opener: Valentine's Day ends (the end that the server's list gives has passed) with a lot
         // reached and not taken; the lot is given, the end dialog opens, and its decline opens the inbox.
         [Fact]
