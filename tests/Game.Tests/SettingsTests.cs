@@ -87,13 +87,16 @@ namespace Game.Tests
             Assert.True(IsOpen(UIMainController.Instance.GetWindow<UIRewardWindow>("RewardReceived")));
         }
 
+        // The third star clicked fills three stars; a rating of three closes the popup without the store.
         [Fact]
         public void ALowRatingClosesTheRateUsPopupWithoutTheStore()
         {
             var rateUs = UIMainController.Instance.GetWindow<UIRateUsPopUp>("RateUs");
             rateUs.OpenWindow();
             EngineHost.RunFor(1f);
-            rateUs.OnRateClick(3);
+            Click(rateUs, "Star3");
+            Assert.True(rateUs.transform.Find("Star3/Fill").gameObject.activeSelf);
+            Assert.False(rateUs.transform.Find("Star4/Fill").gameObject.activeSelf);
 
             Click(rateUs, "_okButton");
             Assert.False(rateUs.gameObject.activeInHierarchy);
