@@ -123,7 +123,7 @@ namespace Game.Tests
             }
         }
 
-        // Facebook's button (GAME_SIGNIN=ok): the sign-in window's login gives the log-in reward; logged out
+        // Facebook's button (GAME_SIGNIN=ok): the sign-in window shows the log-in reward and its login gives it; logged out
         // and in again, it gives nothing more.
         [Fact]
         public void FacebooksButtonLogsInWithItsRewardOnce_AndOut()
@@ -135,6 +135,7 @@ namespace Game.Tests
                 var settings = UIMainController.Instance.GetWindow<UISettingsWindow>("Settings");
                 int coins = GameController.Instance.GetCoins();
                 Click(settings, "_buttonFacebook");
+                Assert.Equal(ResourceManager.GetGameSettings().facebook_login_reward_coins.ToString(), UIMainController.Instance.GetWindow("FacebookSignIn").transform.Find("_rewardMoneyLabel").GetComponent<TMP_Text>().text);
                 Click(UIMainController.Instance.GetWindow("FacebookSignIn"), "LoginButton");
                 GameStartFixture.RunFramesUntil(() => GameController.Instance.GetCoins() != coins);
                 Assert.Equal(coins + ResourceManager.GetGameSettings().facebook_login_reward_coins, GameController.Instance.GetCoins());

@@ -21,6 +21,8 @@ namespace Assets.Scripts.UI.Popups.FB_Login_Gift
             _rewardMoneyLabel.text = ResourceManager.GetGameSettings().facebook_login_reward_coins.ToString();
         }
 
+        public override void OpenWindow() => OpenWindow(null);
+
         public override void TryCloseWindowByEscapeButton()
         {
             ClickCloseButton();
