@@ -537,6 +537,7 @@ public partial class GameController : MonoSingleton<GameController>
 
 	public void QuitMatch3Level()
 	{
+		Match3Engine.LevelLoadController.DisableEvent();
 		MonoSingleton<SceneLoader>.Instance.Load(GameConstants.GARDEN_SCENE, () => { }, progress => { });
 	}
 

@@ -1,7 +1,7 @@
 // The special events' levels from their dialogs to the level's end, as the player's start joins them: Valentine's Day's
 // level places its hearts and counts those collected, the battle pass's level counts its pieces as points, Patrick's
-// play button plays the event's level, a won Christmas level counts and gives its gift, and the level-complete window's
-// continue spins the one reel show before the garden.
+// play button plays the event's level and a lost one left puts the main levels back, a won Christmas level counts and
+// gives its gift, and the level-complete window's continue spins the one reel show before the garden.
 using System.Linq;
 using Match3Engine;
 using UnityEngine;
@@ -105,6 +105,23 @@ namespace Game.Tests
 
             WinTheLevel();
             Assert.Equal(1, Event<PatrickEvent.PatrickEventItem>("patrick").GetPart<LevelEventPart>().Progress);
+        }
+
+        [Fact]
+        public void Patrick_ALostLevelLeftFromTheTryAgainWindow_TheGardensNextLevelIsTheMainOne()
+        {
+            StartWithEvents("VDIcon(Clone)");
+            WinTheFirstLevel(declinePatrick: false);
+            ClickAndWait("PatrickStartDialog/AcceptButton", "PatrickDialog");
+            Click("PatrickDialog/PlayButton");
+            WaitForTheLevel();
+
+            UIMainController.Instance.GetWindow<UIQuitMatch3Window>("QuitMatch3Window").ButtonCloseAction();
+            var tryAgain = UIMainController.Instance.GetWindow<UITryLevelAgainWindow>("TryLevelAgain");
+            RunFramesUntil(() => tryAgain.IsWindowVisible());
+            tryAgain.ButtonCloseAction();
+            RunFramesUntil(() => SceneManager.GetActiveScene().name == "GardenScene");
+            Assert.Equal(Match3Type.Default, LevelLoadController.Match3Type);
         }
 
         [Fact]
