@@ -1,8 +1,8 @@
 /*
  * A special event's window shown inside another window (the level's result, the level's tasks, ...):
  * when the window whose key it names opens (SpecialEventsController.TryShowSpecialEventWindow), the
- * event's window is made from its prefab as a popup of that window and opened for the event;
- * CloseWindow closes it with its host.
+ * event's window (an event with levels of its own: in one of them only) is made from its prefab as a
+ * popup of that window and opened for the event; CloseWindow closes it with its host.
  */
 using UnityEngine;
 
@@ -28,7 +28,8 @@ public class WindowEventPart : EventPart
 	public bool TryShowWindow(UISpecialEventParams parameters)
 	{
 		UIBaseWindow parentWindow = UIMainController.Instance.GetWindow(_invokerKey);
-		if (parentWindow == null || _window == null)
+		LevelEventPart levels = EventItem.GetPart<LevelEventPart>();
+		if (parentWindow == null || _window == null || levels != null && !levels.IsOwnLevel())
 		{
 			return false;
 		}

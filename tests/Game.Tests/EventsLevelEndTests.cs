@@ -149,6 +149,7 @@ namespace Game.Tests
             GameManager.Match3Module.CurrentMatch3Getter.ShowStartWindow();
             WaitForTheLevel();
             WinTheLevel();
+            Assert.Equal(0, Event<SpecialEventItem>("christmas").GetPart<RewardPart>().LastLevelGift); // no Christmas gift window
 
             UIMainController.Instance.GetWindow<UILevelCompleteWindow>("LevelComplete").ButtonContinueAction();
             RunFramesUntil(() => Dialogs.IsDialogueOpened("OneReelCompletePart"));
