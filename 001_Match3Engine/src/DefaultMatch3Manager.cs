@@ -27,7 +27,7 @@ public class DefaultMatch3Manager : ScriptableObject, IMatch3Manager
 		MonoSingleton<StorageController>.Instance.SaveAll();
 	}
 
-	public AdditionalMatch3Data GetMatch3Data(Match3Type type, string promoType)
+	public virtual AdditionalMatch3Data GetMatch3Data(Match3Type type, string promoType)
 	{
 		return new AdditionalMatch3Data { type = type, promoType = promoType, level = GetMatch3Level() };
 	}

@@ -1,7 +1,8 @@
 // The special events' levels from their dialogs to the level's end, as the player's start joins them: Valentine's Day's
 // level places its hearts and counts those collected, the battle pass's level counts its pieces as points, Patrick's
-// play button plays the event's level and a lost one left puts the main levels back, a won Christmas level counts and
-// gives its gift, and the level-complete window's continue spins the one reel show before the garden.
+// play button plays the event's level and a lost one left puts the main levels back, Christmas' dialog plays its own
+// next level, whose win counts and gives its gift, and the level-complete window's continue spins the one reel show
+// before the garden.
 using System.Linq;
 using Match3Engine;
 using UnityEngine;
@@ -125,20 +126,25 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Christmas_AWonLevelOfItsOwnCounts_ItsGiftIsGivenAtTheLevelsEnd()
+        public void Christmas_ItsDialogPlaysItsOwnNextLevel_AWinCountsAndItsWindowGivesItsGift()
         {
             StartWithEvents("VDIcon(Clone)");
             WinTheFirstLevel();
             var christmas = Event<SpecialEventItem>("christmas");
+            LevelLoadController.Match3Type = Match3Type.Event;
+            LevelLoadController.PromoType = "christmas";
+            for (int i = 0; i < 2; i++) // two of its levels won before
+                GameController.Instance.RaiseEvent(new LevelCompletedEventArgs { eventType = GameEventType.LevelCompleted, isCompleted = true, type = new Match3LevelType { match3Type = Match3Type.Event } });
             ClickAndWait("ChristmasIcon(Clone)", "ChallengeDialog");
             int coins = GameController.Instance.GetCoins();
             Click("ChallengeDialog/Challenge/PlayButton");
             WaitForTheLevel();
+            Assert.Equal(3, LevelLoadController.CurrentLevel);
 
             WinTheLevel();
-            Assert.Equal(1, christmas.GetPart<LevelEventPart>().Progress);
-            Assert.Equal(1, christmas.GetPart<RewardPart>().LastLevelGift);
-            Assert.Equal(coins + 10 + 30, GameController.Instance.GetCoins());
+            Assert.Equal(3, christmas.GetPart<LevelEventPart>().Progress);
+            Assert.Equal(2, christmas.GetPart<RewardPart>().LastLevelGift);
+            Assert.Equal(coins + 10 + 100, GameController.Instance.GetCoins());
         }
 
         [Fact]
