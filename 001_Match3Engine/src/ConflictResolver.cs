@@ -40,7 +40,8 @@ public class ConflictResolver
             return;
         }
 
-        SaveLoadRespDTO server = result.response != null && result.response.state != null ? result.response : null;
+        // A load with no saves (version 0) answers an empty state.
+        SaveLoadRespDTO server = result.response != null && result.response.state != null && result.response.date > 0 ? result.response : null;
         if (server != null && (behaviour.GetAutoMergeBehaviour() == AutoMergeBehaviour.Disabled || !behaviour.IsAutoMergeRequired() && server.date != Storage.SavesData.ServerVersion))
         {
             ManagerLocator.Get<IDialogManager>().Open<SavesResolverDialog>(UIConstants.DIALOG_SAVES_RESOLVER,

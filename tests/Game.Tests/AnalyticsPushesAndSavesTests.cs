@@ -181,6 +181,23 @@ namespace Game.Tests
             Assert.Equal(75, Storage.Progress.Coins);
         }
 
+        // A logged-in player's start against a game server that holds no saves for the account (a new server,
+        // whose load answers an empty state of version 0) asks nothing: the device's saves go up.
+        [Fact]
+        public void ALoggedInStartAgainstAServerWithNoSavesPushesTheDevicesWithoutAsking()
+        {
+            Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
+            StartGameServer();
+            StartOn(_firstDevice);
+            LogInToFacebook();
+            long pushed = Storage.SavesData.ServerVersion;
+            StartGameServer();
+            StartOn(_firstDevice);
+            RunFramesUntil(() => Storage.SavesData.ServerVersion != pushed);
+            Assert.NotEqual(pushed, Storage.SavesData.ServerVersion);
+            Assert.False(Dialogs.IsDialogueOpened(UIConstants.DIALOG_SAVES_RESOLVER));
+        }
+
         [Fact]
         public void WithMergingDisabledThePlayerChoosesTheServersSavesOrPushesTheLocalOnes()
         {

@@ -62,9 +62,10 @@ namespace Game.Tests
         }
 
         // The game server's stand-in, on this machine, for the test: GAME_SERVER_URL points the game at it
-        // until the test ends. Its URL.
+        // until the test ends (a new one in place of the test's last). Its URL.
         protected string StartGameServer()
         {
+            _gameServer?.Stop();
             _gameServer = new GameServerStandIn.StandInGameServer();
             string url = _gameServer.Start();
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
