@@ -117,7 +117,9 @@ namespace Game.Tests
             Click("PatrickDialog/PlayButton");
             WaitForTheLevel();
 
-            UIMainController.Instance.GetWindow<UIQuitMatch3Window>("QuitMatch3Window").ButtonCloseAction();
+            SessionAssistant.Instance.MovesCount = 0;
+            RunFramesUntil(() => UIMainController.Instance.HasWindow("OutOfMoves") && UIMainController.Instance.GetWindow("OutOfMoves").IsWindowVisible());
+            UIMainController.Instance.GetWindow<UIOutOfMovesWindow>("OutOfMoves").ButtonCloseAction();
             var tryAgain = UIMainController.Instance.GetWindow<UITryLevelAgainWindow>("TryLevelAgain");
             RunFramesUntil(() => tryAgain.IsWindowVisible());
             tryAgain.ButtonCloseAction();
