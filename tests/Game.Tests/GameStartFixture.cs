@@ -26,8 +26,9 @@ namespace Game.Tests
             EngineHost.Reset();
             // The engine's random numbers (the board's refills) start from the same seed in every test.
             UnityEngine.Random.InitState(1);
-            // The level's type and number start as in a new process.
+            // The level's type, promo type and number start as in a new process.
             LevelLoadController.Match3Type = Match3Type.Default;
+            LevelLoadController.PromoType = null;
             LevelLoadController.CurrentLevel = 1;
             // No event's refill handler of an earlier test's level is left, as in a new process.
             SlotGenerator.GenerationHandler = null;
