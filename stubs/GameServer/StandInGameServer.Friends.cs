@@ -15,8 +15,7 @@ namespace GameServerStandIn
         {
             int player = PlayerOf(authorization);
             if (!_accounts.Any(a => a.Value == player && a.Key.StartsWith("Facebook "))) return Empty;
-            string friends = Environment.GetEnvironmentVariable("GAME_FB_FRIENDS") ?? "";
-            return friends.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(f => f.Split(new[] { ':' }, 2)).Select(f =>
+            return FbFriends().Select(f =>
             {
                 string fbid = f[0].Trim();
                 int id = FriendAccount(fbid);
@@ -43,8 +42,13 @@ namespace GameServerStandIn
 
         private static string FriendName(string fbid)
         {
-            string friend = (Environment.GetEnvironmentVariable("GAME_FB_FRIENDS") ?? "").Split(',').Select(f => f.Trim()).FirstOrDefault(f => fbid != null && f.Split(':')[0].Trim() == fbid);
-            return friend == null ? "" : friend.Contains(":") ? friend.Substring(friend.IndexOf(':') + 1).Trim() : fbid;
+            return FbFriends().Where(f => f[0].Trim() == fbid).Select(f => f.Length > 1 ? f[1].Trim() : fbid).FirstOrDefault() ?? "";
+        }
+
+        // GAME_FB_FRIENDS' entries, each its id and (where given) its name.
+        private static string[][] FbFriends()
+        {
+            return (Environment.GetEnvironmentVariable("GAME_FB_FRIENDS") ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(f => f.Split(new[] { ':' }, 2)).ToArray();
         }
 
         private void SendFriendsGifts(int player)
