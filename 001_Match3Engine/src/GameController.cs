@@ -7,7 +7,8 @@
  * updateable ones are updated each frame. In the garden it runs the garden's queue of popups and
  * actions and the actions kept for the next garden load, and opens the garden's main window (GameUI)
  * as the garden loads. Losing a match-3 level costs a heart and tells OnLoseLife; quitting one goes
- * back to the garden. It hands out the currencies' manager and finds the garden's camera; the town's
+ * back to the garden, where a Facebook player's progress is reconciled with the account's on the game
+ * server (OnMapResolverBehaviour). It hands out the currencies' manager and finds the garden's camera; the town's
  * parts (the garden's buildings) stand in GameController.Town.cs. The other parts stand in files of their
  * own: the plantation in GameController.Parts.cs, the daily challenges,
  * the calendar and the tournaments in GameController.DailyChallenges.cs, GameController.Calendar.cs and
@@ -538,6 +539,10 @@ public partial class GameController : MonoSingleton<GameController>
 	public void QuitMatch3Level()
 	{
 		Match3Engine.LevelLoadController.DisableEvent();
+		if (Facebook.Unity.FB.IsLoggedIn)
+		{
+			AddActionOnGardenLoad(() => GameServer.Instance.conflictResolver.Resolve(new OnMapResolverBehaviour()));
+		}
 		MonoSingleton<SceneLoader>.Instance.Load(GameConstants.GARDEN_SCENE, () => { }, progress => { });
 	}
 

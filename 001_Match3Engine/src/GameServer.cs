@@ -5,7 +5,9 @@
  * progress is then reconciled through the conflict resolver. While logged in, the server is
  * checked every few seconds (state.check_v2): each answer sets the server time, and its payments,
  * message counts and Match3 tournaments go to the IGameServerEventHandler hooks. The game counts
- * as online while the last call got an answer; a change is told to the hooks and to the game.
+ * as online while the last call got an answer; a change is told to the hooks and to the game, and
+ * once the server answers again after it was lost, a Facebook player's progress is reconciled
+ * (OnConnectResolverBehaviour).
  * With no session a check logs in again, so the connection comes back by itself. The sections of
  * the server's API share the one GameServerAPI and the account. Its other parts stand beside this
  * file: the reconciliation of the progress (GameServer.Resolver.cs) and the
@@ -25,6 +27,7 @@ public partial class GameServer : MonoSingleton<GameServer>
     private PNGameServerInterface _pnInterface;
     private FBGameServerInterface _fbInterface;
     private bool _isOnline;
+    private bool _wasOnline;
     private bool _isLoggingIn;
     private bool _isChecking;
     private float _checkInterval;
@@ -201,6 +204,11 @@ public partial class GameServer : MonoSingleton<GameServer>
                 isOnline = isOnline
             });
         }
+        if (isOnline && _wasOnline && Facebook.Unity.FB.IsLoggedIn)
+        {
+            conflictResolver.Resolve(new OnConnectResolverBehaviour());
+        }
+        _wasOnline |= isOnline;
     }
 
     /// <summary>

@@ -5,7 +5,8 @@
 // player chooses them there, where a newer progress goes up in turn and comes back to the first device at its
 // next log-in; a resolver that may not merge asks the player, whose choice takes the server's saves or pushes
 // the local ones; a push over saves that another device changed meanwhile asks again as a mismatch, and the
-// saves taken show their coins in the top panel; on an iPhone
+// saves taken show their coins in the top panel; a device behind the account's saves is asked back on the map
+// after a level and when the game server answers again after it was lost; on an iPhone
 // (GAME_PLATFORM=ios) the Dorbero ID overlay offers Apple's log-in, whose Apple ID that no account holds yet
 // asks for an e-mail to link it to, with its text.
 using System;
@@ -241,6 +242,35 @@ namespace Game.Tests
 
             Assert.Equal(60, Storage.Progress.Coins);
             Assert.Equal("60", UIMainController.Instance.GetWindow("GameUI").transform.Find("_coinsCountText").GetComponent<TMPro.TMP_Text>().text);
+        }
+
+        // A logged-in device behind the account's saves is asked back on the map after a level, and again once
+        // the game server answers after it was lost.
+        [Fact]
+        public void ADeviceBehindTheAccountIsAskedBackOnTheMapAndWhenTheServerIsBack()
+        {
+            Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
+            string url = StartGameServer();
+            StartInGarden();
+            LogInToFacebook();
+            long other = PushFromAnotherDevice(40, Storage.SavesData.ServerVersion);
+            Click("GameUI", "_playButton");
+            Click("TasksForLevelAdvanced", "PlayButton");
+            RunFramesUntil(() => SessionAssistant.HasInstance && SessionAssistant.Instance.IsActive);
+            EngineHost.Frame();
+            Click("Match3Window", "SettingsPanel/QuitButton");
+            Click("QuitMatch3Window", "QuitButton");
+            RunFramesUntil(() => UIMainController.Instance.GetWindow("TryLevelAgain").IsWindowVisible());
+            Click("TryLevelAgain", "CloseButton");
+            ClickInResolver("ServerSavesButton");
+            RunFramesUntil(() => Storage.Progress.Coins == 40);
+
+            PushFromAnotherDevice(60, other);
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+            RunFramesUntil(() => !GameServer.Instance.IsOnline());
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
+            RunFramesUntil(() => Dialogs.IsDialogueOpened(UIConstants.DIALOG_SAVES_RESOLVER));
+            Assert.Equal(ResolveStatus.ResolvingSavesOnInternetBecameAvailable, GameServer.Instance.conflictResolver.CurrentResolveStatus);
         }
 
         [Fact]

@@ -6,9 +6,8 @@
  * (coins, stars, hearts, level), the boosters (SavesData.GetBoosterCount and the others), and the
  * purchase, daily bonus, ads, daily challenges' and invitations' histories. SaveAll writes the save
  * to the device at once (a write is a few milliseconds, and the app may be closed at any moment), so
- * `force` and `immediately` change nothing; syncWithServer false keeps the write from the game
- * server: Saved tells, after each write that may go to the server, which save was written (the
- * server's side listens to it). When the app is paused or quits, the events' state goes into the save
+ * `force`, `immediately` and `syncWithServer` change nothing (the conflict resolver takes the save to
+ * the game server). When the app is paused or quits, the events' state goes into the save
  * and the whole save is written (also what changed in it since the last SaveAll, and a failed write).
  */
 using System;
@@ -19,10 +18,6 @@ namespace Assets.Scripts.Core
 {
     public partial class StorageController : MonoSingleton<StorageController>
     {
-        private bool _syncDue;
-
-        public event Action<SavesData> Saved;
-
         public SavesData SavesData { get; private set; }
 
         // Whether this start made a new save (nothing was saved on this device before).
@@ -101,7 +96,6 @@ namespace Assets.Scripts.Core
         {
             if (SavesData == null)
                 return;
-            _syncDue |= syncWithServer;
             Write();
         }
 
@@ -133,12 +127,7 @@ namespace Assets.Scripts.Core
             catch (Exception e)
             {
                 Debug.LogError("Saves: can't write the save: " + e.Message);
-                return;
             }
-            var sync = _syncDue;
-            _syncDue = false;
-            if (sync && Saved != null)
-                Saved(SavesData);
         }
     }
 }
