@@ -4,8 +4,8 @@
 // state.load answers the player's saves with their version, or no state when there are none. A
 // player's saves are kept under the credential that the player's account logged in with ("Device <id>",
 // "Facebook <token>"), so a Facebook player finds them on any device. With the GAME_SERVER_SAVES setting
-// (a file's path) they are kept in that file, which the runs of the player share; otherwise in memory for
-// the server's life.
+// (a file's path) they are kept in that file, read at each load and save, which the runs of the player
+// share (also at once); otherwise in memory for the server's life.
 using System;
 using System.IO;
 using System.Linq;
@@ -34,7 +34,7 @@ namespace GameServerStandIn
             }
 
             string file = Environment.GetEnvironmentVariable("GAME_SERVER_SAVES");
-            if (_saves == null)
+            if (_saves == null || !string.IsNullOrEmpty(file))
                 _saves = !string.IsNullOrEmpty(file) && File.Exists(file) ? JObject.Parse(File.ReadAllText(file)) : new JObject();
             var saved = (JObject)_saves[credential];
             long now = Clock().ToUnixTimeMilliseconds();
