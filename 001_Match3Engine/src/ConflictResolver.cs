@@ -1,7 +1,8 @@
 /*
  * Reconciles the local progress with the account's saves on the game server. Resolve loads the
  * server's saves (state.load) and compares their version (the server's date of them) with the one
- * that the local saves were last pushed as or taken from. Where the behaviour's merging on its own is
+ * that the local saves were last taken from or pushed as by a logged-in player (a log-out's push to
+ * the device's own account leaves it). Where the behaviour's merging on its own is
  * not required (IsAutoMergeRequired: a logged-in player, a mismatch) and the server's saves are of
  * another version, or where its merging is disabled, the player chooses (SavesResolverDialog);
  * otherwise the behaviour's GetAutoMergeBehaviour settles them (KeepLocalSaves: the local saves are
@@ -76,7 +77,10 @@ public class ConflictResolver
             }
             if (version > 0)
             {
-                local.ServerVersion = version;
+                if (MonoSingleton<SocialController>.Instance.FriendsPlatform.IsLoggedIn())
+                {
+                    local.ServerVersion = version;
+                }
                 Storage.SaveAll(true, false);
                 UnityEngine.Debug.Log(string.Format("Saves: pushed to the game server, level {0}, {1} coins", local.Progress.Match3Level, local.Progress.Coins));
             }

@@ -6,7 +6,8 @@
 // next log-in; a resolver that may not merge asks the player, whose choice takes the server's saves or pushes
 // the local ones; a push over saves that another device changed meanwhile asks again as a mismatch, and the
 // saves taken show their coins in the top panel; a device behind the account's saves is asked back on the map
-// after a level and when the game server answers again after it was lost; on an iPhone
+// after a level and when the game server answers again after it was lost; logging out and in again on the same
+// device asks nothing; on an iPhone
 // (GAME_PLATFORM=ios) the Dorbero ID overlay offers Apple's log-in, whose Apple ID that no account holds yet
 // asks for an e-mail to link it to, with its text.
 using System;
@@ -271,6 +272,21 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
             RunFramesUntil(() => Dialogs.IsDialogueOpened(UIConstants.DIALOG_SAVES_RESOLVER));
             Assert.Equal(ResolveStatus.ResolvingSavesOnInternetBecameAvailable, GameServer.Instance.conflictResolver.CurrentResolveStatus);
+        }
+
+        // A log-out pushes the device's saves to its own account; logging in again on the same device asks nothing.
+        [Fact]
+        public void LoggingOutAndInAgainOnTheSameDeviceAsksNothing()
+        {
+            Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
+            StartGameServer();
+            StartInGarden();
+            LogInToFacebook();
+            MonoSingleton<SocialController>.Instance.FriendsPlatform.FacebookLogout();
+            RunFramesUntil(() => GameServer.Instance.conflictResolver.CurrentResolveStatus != ResolveStatus.Resolved);
+            RunFramesUntil(() => GameServer.Instance.conflictResolver.CurrentResolveStatus == ResolveStatus.Resolved);
+            LogInToFacebook();
+            Assert.False(Dialogs.IsDialogueOpened(UIConstants.DIALOG_SAVES_RESOLVER));
         }
 
         [Fact]
