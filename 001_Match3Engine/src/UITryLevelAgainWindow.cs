@@ -98,7 +98,7 @@ public class UITryLevelAgainWindow : UIPreLevelWindow
         }
 
         if(MonoSingleton<GameController>.Instance.GetHearts() >= 1) {
-            int levelNum = MonoSingleton<GameController>.Instance.GetMatch3Level();
+            int levelNum = LevelLoadController.CurrentLevel;
 
             switch(MonoSingleton<LevelLoadController>.Instance.SequenceMode) {
                 case LevelSequenceMod.InfinityMode:

@@ -1,8 +1,8 @@
 // The special events' levels from their dialogs to the level's end, as the player's start joins them: Valentine's Day's
 // level places its hearts and counts those collected, the battle pass's level counts its pieces as points, Patrick's
-// play button plays the event's level and a lost one left puts the main levels back, Christmas' dialog plays its own
-// next level, whose win counts and gives its gift, and the level-complete window's continue spins the one reel show
-// before the garden.
+// play button plays the event's level, a lost one retried plays it again and one left puts the main levels back,
+// Christmas' dialog plays its own next level, whose win counts and gives its gift, and the level-complete window's
+// continue spins the one reel show before the garden.
 using System.Linq;
 using Match3Engine;
 using UnityEngine;
@@ -108,23 +108,37 @@ namespace Game.Tests
             Assert.Equal(1, Event<PatrickEvent.PatrickEventItem>("patrick").GetPart<LevelEventPart>().Progress);
         }
 
-        [Fact]
-        public void Patrick_ALostLevelLeftFromTheTryAgainWindow_TheGardensNextLevelIsTheMainOne()
+        // Patrick's first level played from its dialog and lost (its moves run out): the try-again window.
+        private static UITryLevelAgainWindow LoseAPatrickLevel()
         {
             StartWithEvents("VDIcon(Clone)");
             WinTheFirstLevel(declinePatrick: false);
             ClickAndWait("PatrickStartDialog/AcceptButton", "PatrickDialog");
             Click("PatrickDialog/PlayButton");
             WaitForTheLevel();
-
             SessionAssistant.Instance.MovesCount = 0;
             RunFramesUntil(() => UIMainController.Instance.HasWindow("OutOfMoves") && UIMainController.Instance.GetWindow("OutOfMoves").IsWindowVisible());
             UIMainController.Instance.GetWindow<UIOutOfMovesWindow>("OutOfMoves").ButtonCloseAction();
             var tryAgain = UIMainController.Instance.GetWindow<UITryLevelAgainWindow>("TryLevelAgain");
             RunFramesUntil(() => tryAgain.IsWindowVisible());
-            tryAgain.ButtonCloseAction();
+            return tryAgain;
+        }
+
+        [Fact]
+        public void Patrick_ALostLevelLeftFromTheTryAgainWindow_TheGardensNextLevelIsTheMainOne()
+        {
+            LoseAPatrickLevel().ButtonCloseAction();
             RunFramesUntil(() => SceneManager.GetActiveScene().name == "GardenScene");
             Assert.Equal(Match3Type.Default, LevelLoadController.Match3Type);
+        }
+
+        [Fact]
+        public void Patrick_ALostLevelRetriedFromTheTryAgainWindow_PlaysThatLevelAgain()
+        {
+            LoseAPatrickLevel().ButtonRetryAction();
+            WaitForTheLevel();
+            Assert.Equal(Match3Type.Event, LevelLoadController.Match3Type);
+            Assert.Equal(0, LevelLoadController.CurrentLevel);
         }
 
         [Fact]
