@@ -67,7 +67,6 @@ public class EventItem : Assets.Scripts.Cutscene.Node
 	public virtual void Init()
 	{
 		Inited = true;
-		ServerSettingsLoaded = false;
 	}
 
 	public bool IsBundleLoaded()

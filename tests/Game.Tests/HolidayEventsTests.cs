@@ -15,7 +15,7 @@ namespace Game.Tests
     // The Valentine's Day, Patrick's, Christmas and one reel show events: each one's icon opens its start
     // dialog and, once started, its dialog (Patrick's from the second level); a level played through it
     // counts (Valentine's Day's hearts, Patrick's level); a goal gives its reward once; the state is kept
-    // across a restart.
+    // across a restart; Patrick, accepted, stays available when the events' update inits it again.
     public class HolidayEventsTests : GameStartFixture
     {
         public HolidayEventsTests()
@@ -139,6 +139,16 @@ namespace Game.Tests
             Assert.Equal(1, patrick.GetPart<LevelEventPart>().Progress);
             Assert.Equal(1, patrick.GetPart<RewardPart>().LastLevelGift);
             ClickAndWait("PatrickIcon(Clone)", "PatrickDialog");
+        }
+
+        [Fact]
+        public void Patrick_Accepted_ItStaysAvailableWhenTheEventsUpdateInitsItAgain()
+        {
+            StartWithEvents("VDIcon(Clone)");
+            WinTheFirstLevelUntilPatricksStart();
+            ClickAndWait("PatrickStartDialog/AcceptButton", "PatrickDialog");
+            GameController.Instance.SpecialEvents.UpdateEvents();
+            Assert.True(Event<PatrickEventItem>("patrick").IsAvailable());
         }
 
         // The first level won: the events from level 2 start; the daily tasks' dialog, first in the queue,
