@@ -52,6 +52,7 @@ public class ChallengeDialog : SpecialEventDialog
     public void LoadMatch3()
     {
         GameManager.Match3Module.CurrentMatch3Getter.ShowStartWindow();
+        OnStartLevel();
     }
 
     [ContextMenu("OnCheat")]

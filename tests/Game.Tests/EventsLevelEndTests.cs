@@ -1,8 +1,8 @@
 // The special events' levels from their dialogs to the level's end, as the player's start joins them: Valentine's Day's
 // level places its hearts and counts those collected, the battle pass's level counts its pieces as points, Patrick's
 // play button plays the event's level, a lost one retried plays it again and one left puts the main levels back,
-// Christmas' dialog plays its own next level, whose win counts and gives its gift, and the level-complete window's
-// continue spins the one reel show before the garden.
+// Christmas' dialog closes as it plays its own next level, whose win counts and gives its gift, and the level-complete
+// window's continue spins the one reel show before the garden.
 using System.Linq;
 using Match3Engine;
 using UnityEngine;
@@ -156,6 +156,7 @@ namespace Game.Tests
             Click("ChallengeDialog/Challenge/PlayButton");
             WaitForTheLevel();
             Assert.Equal(3, LevelLoadController.CurrentLevel);
+            Assert.False(Dialogs.IsDialogueOpened("ChallengeDialog"));
 
             WinTheLevel();
             Assert.Equal(3, christmas.GetPart<LevelEventPart>().Progress);
