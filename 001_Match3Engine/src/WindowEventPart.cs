@@ -33,7 +33,7 @@ public class WindowEventPart : EventPart
 		{
 			return false;
 		}
-		_windowName = UIMainController.Instance.LoadWindowByPrefab(_window.GetSource(), true, parentWindow);
+		_windowName = UIMainController.Instance.LoadWindowByPrefab(_window.GetSource(), false, parentWindow);
 		if (_windowName == null)
 		{
 			return false;

@@ -1,8 +1,8 @@
 // The special events' levels from their dialogs to the level's end, as the player's start joins them: Valentine's Day's
 // level places its hearts and counts those collected, the battle pass's level counts its pieces as points, Patrick's
 // play button plays the event's level, a lost one retried plays it again and one left puts the main levels back,
-// Christmas' dialog closes as it plays its own next level, whose win counts and gives its gift, and the level-complete
-// window's continue spins the one reel show before the garden.
+// Christmas' dialog closes as it plays its own next level, whose win counts and gives its gift (its gift window not
+// again after a main level), and the level-complete window's continue spins the one reel show before the garden.
 using System.Linq;
 using Match3Engine;
 using UnityEngine;
@@ -162,6 +162,30 @@ namespace Game.Tests
             Assert.Equal(3, christmas.GetPart<LevelEventPart>().Progress);
             Assert.Equal(2, christmas.GetPart<RewardPart>().LastLevelGift);
             Assert.Equal(coins + 10 + 100, GameController.Instance.GetCoins());
+        }
+
+        [Fact]
+        public void Christmas_ItsGiftWindowOpensAfterItsOwnLevel_NotAfterAMainLevelPlayedNext()
+        {
+            StartWithEvents("VDIcon(Clone)");
+            WinTheFirstLevel();
+            ClickAndWait("ChristmasIcon(Clone)", "ChallengeDialog");
+            Click("ChallengeDialog/Challenge/PlayButton");
+            WaitForTheLevel();
+            WinTheLevel();
+            var gift = UIMainController.Instance.GetWindow("ChristmasGiftWindow");
+            Assert.True(gift.IsWindowVisible());
+            RunFramesUntil(() => !gift.IsWindowVisible()); // its gift given, it closes
+
+            UIMainController.Instance.GetWindow<UILevelCompleteWindow>("LevelComplete").ButtonContinueAction();
+            RunFramesUntil(() => Dialogs.IsDialogueOpened("OneReelCompletePart"));
+            Dialogs.GetDialogByName<OneReelShowDialog>("OneReelCompletePart").Close();
+            RunFramesUntil(() => SceneManager.GetActiveScene().name == "GardenScene");
+            EngineHost.RunFor(0.5f);
+            GameManager.Match3Module.CurrentMatch3Getter.ShowStartWindow();
+            WaitForTheLevel();
+            WinTheLevel();
+            Assert.False(gift.IsWindowVisible());
         }
 
         [Fact]
