@@ -123,16 +123,22 @@ namespace Game.Tests
             RunFramesUntil(() => GameServer.Instance.conflictResolver.CurrentResolveStatus == ResolveStatus.Resolved);
         }
 
-        [Fact]
-        public void ALevelGivenUpIsSentToDevToDevByTheLevelsAnalytics()
+        // The garden's next level played and given up from its settings panel.
+        private static void QuitTheFirstLevel()
         {
-            StartInGarden();
             Click("GameUI", "_playButton");
             Click("TasksForLevelAdvanced", "PlayButton");
             RunFramesUntil(() => SessionAssistant.HasInstance && SessionAssistant.Instance.IsActive);
             EngineHost.Frame();
             Click("Match3Window", "SettingsPanel/QuitButton");
             Click("QuitMatch3Window", "QuitButton");
+        }
+
+        [Fact]
+        public void ALevelGivenUpIsSentToDevToDevByTheLevelsAnalytics()
+        {
+            StartInGarden();
+            QuitTheFirstLevel();
             Assert.Contains("DevToDev: event level_fail {level_id: 1}", _log);
         }
 
@@ -255,12 +261,7 @@ namespace Game.Tests
             StartInGarden();
             LogInToFacebook();
             long other = PushFromAnotherDevice(40, Storage.SavesData.ServerVersion);
-            Click("GameUI", "_playButton");
-            Click("TasksForLevelAdvanced", "PlayButton");
-            RunFramesUntil(() => SessionAssistant.HasInstance && SessionAssistant.Instance.IsActive);
-            EngineHost.Frame();
-            Click("Match3Window", "SettingsPanel/QuitButton");
-            Click("QuitMatch3Window", "QuitButton");
+            QuitTheFirstLevel();
             RunFramesUntil(() => UIMainController.Instance.GetWindow("TryLevelAgain").IsWindowVisible());
             Click("TryLevelAgain", "CloseButton");
             ClickInResolver("ServerSavesButton");
