@@ -121,12 +121,7 @@ namespace Game.Tests
             StartInGarden();
             GameManager.Match3Module.CurrentMatch3Getter.LoadCurrentLevel();
             RunFramesUntil(() => SessionAssistant.HasInstance && SessionAssistant.Instance.IsActive);
-            SessionAssistant.Instance.MovesCount = 0;
-            RunFramesUntil(() => UIMainController.Instance.HasWindow("OutOfMoves") && UIMainController.Instance.GetWindow("OutOfMoves").IsWindowVisible());
-            UIMainController.Instance.GetWindow<UIOutOfMovesWindow>("OutOfMoves").ButtonCloseAction();
-            var window = UIMainController.Instance.GetWindow<UITryLevelAgainWindow>("TryLevelAgain");
-            RunFramesUntil(() => window.IsWindowVisible());
-            return window;
+            return RunOutOfMoves();
         }
 
         [Theory]

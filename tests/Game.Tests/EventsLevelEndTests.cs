@@ -116,12 +116,7 @@ namespace Game.Tests
             ClickAndWait("PatrickStartDialog/AcceptButton", "PatrickDialog");
             Click("PatrickDialog/PlayButton");
             WaitForTheLevel();
-            SessionAssistant.Instance.MovesCount = 0;
-            RunFramesUntil(() => UIMainController.Instance.HasWindow("OutOfMoves") && UIMainController.Instance.GetWindow("OutOfMoves").IsWindowVisible());
-            UIMainController.Instance.GetWindow<UIOutOfMovesWindow>("OutOfMoves").ButtonCloseAction();
-            var tryAgain = UIMainController.Instance.GetWindow<UITryLevelAgainWindow>("TryLevelAgain");
-            RunFramesUntil(() => tryAgain.IsWindowVisible());
-            return tryAgain;
+            return RunOutOfMoves();
         }
 
         [Fact]

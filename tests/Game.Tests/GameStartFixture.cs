@@ -144,6 +144,17 @@ namespace Game.Tests
             }
         }
 
+        // The level in play lost: its moves run out and the out-of-moves window is closed; the try-again window.
+        internal static UITryLevelAgainWindow RunOutOfMoves()
+        {
+            SessionAssistant.Instance.MovesCount = 0;
+            RunFramesUntil(() => UIMainController.Instance.HasWindow("OutOfMoves") && UIMainController.Instance.GetWindow("OutOfMoves").IsWindowVisible());
+            UIMainController.Instance.GetWindow<UIOutOfMovesWindow>("OutOfMoves").ButtonCloseAction();
+            var window = UIMainController.Instance.GetWindow<UITryLevelAgainWindow>("TryLevelAgain");
+            RunFramesUntil(() => window.IsWindowVisible());
+            return window;
+        }
+
         // The pointer pressed at one screen point, moved to another and let go, a frame each (a tap where
         // the two are one).
         internal static void Drag(Vector3 from, Vector3 to)
