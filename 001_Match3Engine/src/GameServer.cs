@@ -6,8 +6,9 @@
  * checked every few seconds (state.check_v2): each answer sets the server time, and its payments,
  * message counts and Match3 tournaments go to the IGameServerEventHandler hooks. The game counts
  * as online while the last call got an answer; a change is told to the hooks and to the game, and
- * once the server answers again after it was lost, a Facebook player's progress is reconciled
- * (OnConnectResolverBehaviour).
+ * once the server answers again after a call got none (the start's among them), a Facebook
+ * player's progress is reconciled (OnConnectResolverBehaviour), unless the answer is a log-in's
+ * that reconciles on its own (UpdateAccountData's).
  * With no session a check logs in again, so the connection comes back by itself. The sections of
  * the server's API share the one GameServerAPI and the account. Its other parts stand beside this
  * file: the reconciliation of the progress (GameServer.Resolver.cs) and the
@@ -27,7 +28,7 @@ public partial class GameServer : MonoSingleton<GameServer>
     private PNGameServerInterface _pnInterface;
     private FBGameServerInterface _fbInterface;
     private bool _isOnline;
-    private bool _wasOnline;
+    private bool _isLost;
     private bool _isLoggingIn;
     private bool _isChecking;
     private float _checkInterval;
@@ -123,8 +124,9 @@ public partial class GameServer : MonoSingleton<GameServer>
             }
         }
 
-        // The session is kept before the game hears that it is online, so its calls then go with it.
-        SetOnline(response.status != GameServerResponseStatus.WWWError);
+        // The session is kept before the game hears that it is online, so its calls then go with it. A
+        // log-in with onComplete is UpdateAccountData's, which reconciles on its own.
+        SetOnline(response.status != GameServerResponseStatus.WWWError, onComplete == null);
         if (loggedIn)
         {
             OnLoggedIn();
@@ -188,27 +190,27 @@ public partial class GameServer : MonoSingleton<GameServer>
         EventManager.Instance.Call<IGameServerEventHandler>(x => x.OnM3TournamentDataReceived(checkData.m3Tournaments));
     }
 
-    private void SetOnline(bool isOnline)
+    private void SetOnline(bool isOnline, bool resolveOnReturn = true)
     {
-        if (_isOnline == isOnline)
+        bool isBack = isOnline && _isLost;
+        _isLost = !isOnline;
+        if (_isOnline != isOnline)
         {
-            return;
-        }
-        _isOnline = isOnline;
-        EventManager.Instance.Call<IGameServerEventHandler>(x => x.ConnectionStatusChanged(isOnline));
-        if (GameController.HasInstance)
-        {
-            GameController.Instance.RaiseEvent(new ConnectionStatusChangedGameEventArgs
+            _isOnline = isOnline;
+            EventManager.Instance.Call<IGameServerEventHandler>(x => x.ConnectionStatusChanged(isOnline));
+            if (GameController.HasInstance)
             {
-                eventType = GameEventType.ConnectionStatusChanged,
-                isOnline = isOnline
-            });
+                GameController.Instance.RaiseEvent(new ConnectionStatusChangedGameEventArgs
+                {
+                    eventType = GameEventType.ConnectionStatusChanged,
+                    isOnline = isOnline
+                });
+            }
         }
-        if (isOnline && _wasOnline && Facebook.Unity.FB.IsLoggedIn)
+        if (isBack && resolveOnReturn && Facebook.Unity.FB.IsLoggedIn)
         {
             conflictResolver.Resolve(new OnConnectResolverBehaviour());
         }
-        _wasOnline |= isOnline;
     }
 
     /// <summary>

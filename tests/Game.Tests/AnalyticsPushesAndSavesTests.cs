@@ -6,9 +6,9 @@
 // next log-in; a resolver that may not merge asks the player, whose choice takes the server's saves or pushes
 // the local ones; a push over saves that another device changed meanwhile asks again as a mismatch, and the
 // saves taken show their coins in the top panel; a device behind the account's saves is asked back on the map
-// after a level and when the game server answers again after it was lost; logging out and in again on the same
-// device asks nothing; on an iPhone
-// (GAME_PLATFORM=ios) the Dorbero ID overlay offers Apple's log-in, whose Apple ID that no account holds yet
+// after a level and when the game server answers again after it was lost; a start without the server has its
+// progress go up at the server's first answer; a log-in as the server comes back asks nothing, nor does logging
+// out and in again on the same device; on an iPhone (GAME_PLATFORM=ios) the Dorbero ID overlay offers Apple's log-in, whose Apple ID that no account holds yet
 // asks for an e-mail to link it to, with its text.
 using System;
 using System.Collections.Generic;
@@ -71,7 +71,7 @@ namespace Game.Tests
         }
 
         // A start of the game on the device of that data folder, then frames until its saves are settled with
-        // the game server (a player logged in to Facebook there compares them at the start).
+        // the game server, where there is one (a player logged in to Facebook there compares them at the start).
         private static void StartOn(string device)
         {
             EngineHost.Reset();
@@ -79,7 +79,8 @@ namespace Game.Tests
             ForgetStore();
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", device);
             StartGame();
-            RunFramesUntil(() => MainBootstrapper.IsInitialized && GameServer.Instance.Account.SessionId != null);
+            RunFramesUntil(() => MainBootstrapper.IsInitialized
+                && (GameServer.Instance.Account.SessionId != null || Environment.GetEnvironmentVariable("GAME_SERVER_URL") == null));
         }
 
         // The player logs in to Facebook; the saves are settled with the account's on the game server (where
@@ -273,6 +274,41 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
             RunFramesUntil(() => Dialogs.IsDialogueOpened(UIConstants.DIALOG_SAVES_RESOLVER));
             Assert.Equal(ResolveStatus.ResolvingSavesOnInternetBecameAvailable, GameServer.Instance.conflictResolver.CurrentResolveStatus);
+        }
+
+        // A start that couldn't reach the game server counts as a loss: its first answer reconciles.
+        [Fact]
+        public void AStartWithoutTheServerIsReconciledWhenTheServerFirstAnswers()
+        {
+            Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
+            string url = StartGameServer();
+            StartInGarden();
+            LogInToFacebook();
+            long pushed = Storage.SavesData.ServerVersion;
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+            StartOn(_firstDevice);
+            GameController.Instance.AddCoins(5);
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
+            RunFramesUntil(() => Storage.SavesData.ServerVersion != pushed);
+            Assert.NotEqual(pushed, Storage.SavesData.ServerVersion);
+        }
+
+        // The server lost, a log-out's push fails; a log-in as the server is back reconciles once and asks nothing.
+        [Fact]
+        public void ALogInThatIsAlsoTheServersReturnAsksNothing()
+        {
+            Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
+            string url = StartGameServer();
+            StartInGarden();
+            LogInToFacebook();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+            RunFramesUntil(() => !GameServer.Instance.IsOnline());
+            MonoSingleton<SocialController>.Instance.FriendsPlatform.FacebookLogout();
+            RunFramesUntil(() => GameServer.Instance.conflictResolver.CurrentResolveStatus == ResolveStatus.Resolved);
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
+            LogInToFacebook();
+            EngineHost.RunFor(1f);
+            Assert.False(Dialogs.IsDialogueOpened(UIConstants.DIALOG_SAVES_RESOLVER));
         }
 
         // A log-out pushes the device's saves to its own account; logging in again on the same device asks nothing.

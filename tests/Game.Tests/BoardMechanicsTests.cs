@@ -1,6 +1,6 @@
 // The board's pieces as a level's file sets them, from the game's start: ice and a block of two hits
 // take a blast each and stay, a digger and a lifebuoy of two hits take a hit a blast, diggers in a line
-// stand and break one by one, a locked chip neither swaps nor falls; the level's file picked through the
+// stand with their borders joined, hold their place over an emptied slot and break one by one, a locked chip neither swaps nor falls; the level's file picked through the
 // levels' scheme for the player's A/B group, with its difficulty's fruit chances, a variant picked at
 // random kept from the pre-level window to the level; an event's chips take the slots of the fruits they
 // replace.
@@ -29,11 +29,11 @@ namespace Game.Tests
   {""cells"": [{""chip"": 4, ""ability"": ""LockAbility"", ""power"": 1}, {""element"": ""DiggerElement"", ""power"": 2}, {""chip"": 2}, {""chip"": 3}]},
   {""cells"": [{""chip"": 1}, {""chip"": 3, ""ability"": ""Ice"", ""power"": 2}, {""chip"": 4, ""ability"": ""Block"", ""power"": 2}, {""chip"": 2}]}]}";
 
-        // Level 903: three diggers in a line (powers 1, 3 and 2) under a row of fruits.
+        // Level 903: three diggers in a line (powers 1, 3 and 2) over a row of fruits.
         private const string Field903 = @"{""LevelId"": ""st903"", ""LevelNumber"": 903, ""Match3Type"": ""Default"",
  ""fruits"": [{""num"": 1, ""probability"": 1}, {""num"": 2, ""probability"": 1}], ""goal1"": {""id"": 1, ""count"": 50},
- ""lines"": [{""cells"": [{""chip"": 1}, {""chip"": 2}, {""chip"": 1}]},
-  {""cells"": [{""element"": ""DiggerElement"", ""power"": 1}, {""element"": ""DiggerElement"", ""power"": 3}, {""element"": ""DiggerElement"", ""power"": 2}]}]}";
+ ""lines"": [{""cells"": [{""element"": ""DiggerElement"", ""power"": 1}, {""element"": ""DiggerElement"", ""power"": 3}, {""element"": ""DiggerElement"", ""power"": 2}]},
+  {""cells"": [{""chip"": 1}, {""chip"": 2}, {""chip"": 1}]}]}";
 
         // A file put among the levels of the test's own resources, whose levels' folder is first made the
         // test's own (links to the game's levels), so the game's folder stays as it ships.
@@ -111,18 +111,25 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ThreeDiggersInALineStandAtTheStartAndOneBreaksBesideTheOthers()
+        public void ThreeDiggersInALineJoinTheirBordersHoldTheirPlaceAndOneBreaksBesideTheOthers()
         {
             ShipLevel("st903", "st903_field");
             ShipFile("Default/st903_field.json", Field903);
             StartGame();
             FieldAssistant field = StartLevel(903);
-            DiggerElement[] diggers = Enumerable.Range(0, 3).Select(x => field.GetSlot(x, 0).GetChip<DiggerElement>()).ToArray();
+            DiggerElement[] diggers = Enumerable.Range(0, 3).Select(x => field.GetSlot(x, 1).GetChip<DiggerElement>()).ToArray();
             Assert.DoesNotContain(null, diggers);
+            // The middle one's tile: an edge (true) where no digger stands beside it, none between diggers.
+            BorderedTile tile = diggers[1].GetComponentInChildren<BorderedTile>();
+            Assert.Equal(new[] { false, true, false }, new[] { 0x10, 0x20, 0x40 }.Select(x => tile.Env[x]));
+
+            Assert.True(BoostManager.Instance.ExplodeSlot(field.GetSlot(1, 0)));
+            EngineHost.RunFor(0.5f);
+            Assert.Same(diggers[1], field.GetSlot(1, 1).GetChip());
 
             Assert.True(BoostManager.Instance.ExplodeSlot(diggers[0].parentSlot));
             Assert.DoesNotContain(diggers[0], field.allChips);
-            Assert.Same(diggers[1], field.GetSlot(1, 0).GetChip());
+            Assert.True(tile.Env[0x10]);
         }
 
         [Fact]

@@ -1,10 +1,10 @@
 /*
  * The tree that board elements form: a slot holds its substrates and its chip, a chip holds the
  * abilities laid over it (ice, locks). Each node keeps its children in order, bottom first; an
- * inserted element is parented to the node's transform and sits at its position; a removed element
- * hears OnRemoved with the node it left (a big chip frees the slots it covered). GetChild<T> looks
- * through the whole subtree, depth first, and returns the first or, with last, the last element of
- * that type.
+ * inserted element is parented to the node's transform, sits at its position and hears OnInsert
+ * with the node it went into (a digger draws its borders); a removed element hears OnRemoved with
+ * the node it left (a big chip frees the slots it covered). GetChild<T> looks through the whole
+ * subtree, depth first, and returns the first or, with last, the last element of that type.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -99,7 +99,7 @@ namespace Match3Engine.Core
             element.Parent = this;
             element.transform.SetParent(transform, false);
             element.transform.position = transform.position;
-            OnInsert(element);
+            element.OnInsert(this);
         }
 
         /// <summary>
