@@ -93,6 +93,16 @@ namespace Game.Tests
             RunFramesUntil(() => GameServer.Instance.conflictResolver.CurrentResolveStatus == ResolveStatus.Resolved);
         }
 
+        // A player logged in to Facebook in the garden, with the game server's stand-in; its URL.
+        private string StartAsAFacebookPlayer()
+        {
+            Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
+            string url = StartGameServer();
+            StartInGarden();
+            LogInToFacebook();
+            return url;
+        }
+
         private static void ClickInResolver(string button)
         {
             RunFramesUntil(() => Dialogs.IsDialogueOpened(UIConstants.DIALOG_SAVES_RESOLVER));
@@ -233,10 +243,7 @@ namespace Game.Tests
         [Fact]
         public void APushOverSavesChangedMeanwhileAsksAgainAsAMismatch_TheTakenCoinsShow()
         {
-            Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
-            StartGameServer();
-            StartInGarden();
-            LogInToFacebook();
+            StartAsAFacebookPlayer();
             long other = PushFromAnotherDevice(40, Storage.SavesData.ServerVersion);
 
             // The next log-in asks; the other device pushes again before the player keeps this device's saves.
@@ -257,10 +264,7 @@ namespace Game.Tests
         [Fact]
         public void ADeviceBehindTheAccountIsAskedBackOnTheMapAndWhenTheServerIsBack()
         {
-            Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
-            string url = StartGameServer();
-            StartInGarden();
-            LogInToFacebook();
+            string url = StartAsAFacebookPlayer();
             long other = PushFromAnotherDevice(40, Storage.SavesData.ServerVersion);
             QuitTheFirstLevel();
             RunFramesUntil(() => UIMainController.Instance.GetWindow("TryLevelAgain").IsWindowVisible());
@@ -280,10 +284,7 @@ namespace Game.Tests
         [Fact]
         public void AStartWithoutTheServerIsReconciledWhenTheServerFirstAnswers()
         {
-            Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
-            string url = StartGameServer();
-            StartInGarden();
-            LogInToFacebook();
+            string url = StartAsAFacebookPlayer();
             long pushed = Storage.SavesData.ServerVersion;
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
             StartOn(_firstDevice);
@@ -297,10 +298,7 @@ namespace Game.Tests
         [Fact]
         public void ALogInThatIsAlsoTheServersReturnAsksNothing()
         {
-            Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
-            string url = StartGameServer();
-            StartInGarden();
-            LogInToFacebook();
+            string url = StartAsAFacebookPlayer();
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
             RunFramesUntil(() => !GameServer.Instance.IsOnline());
             MonoSingleton<SocialController>.Instance.FriendsPlatform.FacebookLogout();
@@ -315,10 +313,7 @@ namespace Game.Tests
         [Fact]
         public void LoggingOutAndInAgainOnTheSameDeviceAsksNothing()
         {
-            Environment.SetEnvironmentVariable("GAME_SIGNIN", "ok");
-            StartGameServer();
-            StartInGarden();
-            LogInToFacebook();
+            StartAsAFacebookPlayer();
             MonoSingleton<SocialController>.Instance.FriendsPlatform.FacebookLogout();
             RunFramesUntil(() => GameServer.Instance.conflictResolver.CurrentResolveStatus != ResolveStatus.Resolved);
             RunFramesUntil(() => GameServer.Instance.conflictResolver.CurrentResolveStatus == ResolveStatus.Resolved);
