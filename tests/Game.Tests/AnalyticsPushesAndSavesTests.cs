@@ -1,15 +1,15 @@
-// Analytics, pushes and the saves on the game server as the game joins them: a level given up reaches the
-// level's analytics handler, which sends it to DevToDev; a push that brings a reward token (the DevToDev
-// stand-in's GAME_PUSH_REWARD) has the game server's reward for it paid once, with its product movement sent;
-// a Facebook player's saves go up to the game server at the log-in and are taken on another device when the
-// player chooses them there, where a newer progress goes up in turn and comes back to the first device at its
-// next log-in; a resolver that may not merge asks the player, whose choice takes the server's saves or pushes
-// the local ones; a push over saves that another device changed meanwhile asks again as a mismatch, and the
-// saves taken show their coins in the top panel; a device behind the account's saves is asked back on the map
-// after a level and when the game server answers again after it was lost; a start without the server has its
-// progress go up at the server's first answer; a log-in as the server comes back asks nothing, nor does logging
-// out and in again on the same device; on an iPhone (GAME_PLATFORM=ios) the Dorbero ID overlay offers Apple's log-in, whose Apple ID that no account holds yet
-// asks for an e-mail to link it to, with its text.
+// Analytics, pushes and the saves on the game server as the game joins them: a level given up reaches the level's
+// analytics handler, which sends it to DevToDev; a push that brings a reward token (the DevToDev stand-in's
+// GAME_PUSH_REWARD) has the game server's reward for it paid once, with its product movement sent; a Facebook
+// player's saves go up to the game server at the log-in and are taken on another device when the player chooses
+// them there, where a newer progress goes up in turn and comes back to the first device at its next log-in; a
+// resolver that may not merge asks the player, whose choice takes the server's saves or pushes the local ones; a
+// push over saves that another device changed meanwhile asks again as a mismatch, and the saves taken show their
+// coins in the top panel; a device behind the account's saves is asked back on the map after a level and when the
+// game server answers again after it was lost; a start without the server has its progress go up at the server's
+// first answer; a log-in as the server comes back asks nothing, nor does logging out and in again on the same
+// device; on an iPhone (GAME_PLATFORM=ios) the Dorbero ID overlay offers Apple's log-in, whose Apple ID that no
+// account holds yet asks for an e-mail to link it to, with its text.
 using System;
 using System.Collections.Generic;
 using System.IO;

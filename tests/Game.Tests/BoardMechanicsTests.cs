@@ -1,9 +1,9 @@
-// The board's pieces as a level's file sets them, from the game's start: ice and a block of two hits
-// take a blast each and stay, a digger and a lifebuoy of two hits take a hit a blast, diggers in a line
-// stand with their borders joined, hold their place over an emptied slot and break one by one, a locked chip neither swaps nor falls; the level's file picked through the
-// levels' scheme for the player's A/B group, with its difficulty's fruit chances, a variant picked at
-// random kept from the pre-level window to the level; an event's chips take the slots of the fruits they
-// replace.
+// The board's pieces as a level's file sets them, from the game's start: ice and a block of two hits take a blast
+// each and stay, a digger and a lifebuoy of two hits take a hit a blast, diggers in a line stand with their
+// borders joined, hold their place over an emptied slot and break one by one, a locked chip neither swaps nor
+// falls; the level's file picked through the levels' scheme for the player's A/B group, with its difficulty's
+// fruit chances, a variant picked at random kept from the pre-level window to the level; an event's chips take the
+// slots of the fruits they replace.
 using System.IO;
 using System.Linq;
 using Match3Engine;
