@@ -61,5 +61,6 @@ public class ABAnalytics : MonoBehaviour
 		WWW www = new WWW(path, body, _headers);
 		yield return www;
 		if (ResourceManager.GetGeneralSettings().DebugMode) Debug.LogFormat("ABAnalytics response = {0}", (www.error != null ? www.error : www.text));
+		www.Dispose();
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's WWW and WWWForm: WWW is a real HTTP request (GET, or POST when it has
-// a body) that a coroutine can yield; it is done during the frame after the response has arrived. A
-// form keeps its fields for the code it is handed to.
+// a body) that a coroutine can yield; it is done during the frame after the response has arrived, and
+// disposing it drops the response. A form keeps its fields for the code it is handed to.
+using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Web;
@@ -8,7 +9,7 @@ using UnityEngine.Networking;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         private byte[] _bytes = new byte[0];
         private string _error;
@@ -37,9 +38,16 @@ namespace UnityEngine
         // Null while the request runs and after a success.
         public string error { get { return _error; } }
 
-        public byte[] bytes { get { return _bytes; } }
+        public byte[] bytes
+        {
+            get
+            {
+                if (_bytes == null) throw new ObjectDisposedException("WWW");
+                return _bytes;
+            }
+        }
 
-        public string text { get { return Encoding.UTF8.GetString(_bytes).TrimStart('\uFEFF'); } }
+        public string text { get { return Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'); } }
 
         // A new texture each time, holding the downloaded image.
         public Texture2D texture
@@ -47,12 +55,14 @@ namespace UnityEngine
             get
             {
                 var t = new Texture2D(2, 2);
-                t.LoadImage(_bytes);
+                t.LoadImage(bytes);
                 return t;
             }
         }
 
-        public void LoadImageIntoTexture(Texture2D texture) { texture.LoadImage(_bytes); }
+        public void LoadImageIntoTexture(Texture2D texture) { texture.LoadImage(bytes); }
+
+        public void Dispose() { _bytes = null; }
 
         public static string UnEscapeURL(string s) { return HttpUtility.UrlDecode(s); }
     }
