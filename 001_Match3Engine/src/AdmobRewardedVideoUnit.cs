@@ -99,6 +99,9 @@ public class AdmobRewardedVideoUnit : IRewardedVideoUnit
 
     private bool _isAdFailedToLoad = false;
 
+    // Seconds before a failed load is tried again: ads come back later in the session, without a loop of loads while there is no fill.
+    private const float ReloadDelayAfterFailedLoad = 30f;
+
     public void HandleRewardedAdFailedToLoad(object sender, AdErrorEventArgs args)
     {
         var responseInfo = rewardedAd.GetResponseInfo();
@@ -131,6 +134,8 @@ public class AdmobRewardedVideoUnit : IRewardedVideoUnit
             OnVideoShowFailedHandler(args);
             MediationAdapterClassName = string.Empty;
             ResponseId = string.Empty;
+
+            InvokeHelper.Invoke(CreateAndLoadRewardedAd, ReloadDelayAfterFailedLoad, false);
         });
     }
 
@@ -230,6 +235,7 @@ public class AdmobRewardedVideoUnit : IRewardedVideoUnit
                 MonoBehaviour.print("HandleRewardedAdClosed event received");
             }
 
+            OnVideoClosedHandler();
             CreateAndLoadRewardedAd();
         });
     }
@@ -327,6 +333,13 @@ public class AdmobRewardedVideoUnit : IRewardedVideoUnit
 
             rewardedAd.Show();
         }
+        else
+        {
+            _showAdvertisingRequests.Remove(request);
+            MonoSingleton<AudioManager>.Instance.Mute(false);
+            MonoSingleton<Match3Engine.AudioAssistant>.Instance.Mute(false);
+            request.ShowFailed(RewardedVideoError.ShowCode.NoAdsToShow);
+        }
     }
     #endregion
 
@@ -380,6 +393,7 @@ public class AdmobRewardedVideoUnit : IRewardedVideoUnit
         {
             log += _showAdvertisingRequests[i].Placement;
             _showAdvertisingRequests[i].VideoClosed();
+            _showAdvertisingRequests.RemoveAt(i);
         }
         Log("[AdmobRewardedVideoUnit.OnVideoClosedHandler]::: {0}.", log);
     }
@@ -410,7 +424,6 @@ public class AdmobRewardedVideoUnit : IRewardedVideoUnit
         {
             Log("[AdmobRewardedVideoUnit.OnVideoRewardedHandler]::: {0}.", _showAdvertisingRequests[i].Placement);
             _showAdvertisingRequests[i].ShowSucces();
-            _showAdvertisingRequests.RemoveAt(i);
         }
     }
     private void OnVideoShowFailedHandler(AdErrorEventArgs error)
