@@ -78,6 +78,14 @@ public class AnalyticsWeb : MonoBehaviour
         StartCoroutine(Request("CreateAccount", jo,
             (resp, error) =>
             {
+                if (!string.IsNullOrEmpty(error) || string.IsNullOrEmpty(resp))
+                {
+                    if (callBack != null)
+                    {
+                        callBack(false);
+                    }
+                    return;
+                }
                 JSONNode node = JSONNode.Parse(resp);
                 JSONClass jc = node.AsObject;
                 bool success = jc["success"].AsBool;
@@ -140,17 +148,19 @@ public class AnalyticsWeb : MonoBehaviour
 
         byte[] data = Encoding.UTF8.GetBytes(json.ToString());
 
-        WWW www = new WWW(url, data, headers);
-        yield return www;
-
-        if (callBack != null)
+        using (WWW www = new WWW(url, data, headers))
         {
-            string result = string.Empty;
-            if (www.error == null)
+            yield return www;
+
+            if (callBack != null)
             {
-                result = Encoding.UTF8.GetString(www.bytes);
+                string result = string.Empty;
+                if (www.error == null)
+                {
+                    result = Encoding.UTF8.GetString(www.bytes);
+                }
+                callBack(result, www.error);
             }
-            callBack(result, www.error);
         }
     }
 
