@@ -14,7 +14,7 @@ namespace AssetLoader.LoadGraphis
         {
             if (Model.PromoType.Equals(promoType) && Model.Type == type)
             {
-                return Model.Info.Find(x => x.Key == key).Sprites;
+                return Model.Info.Find(x => x.Key == key)?.Sprites;
             }
 
             return null;
