@@ -10,7 +10,7 @@ namespace AssetLoader.LoadGraphis
         public List<DefaultModel> PartCustomModel;
         public List<AssetBundleSprite> GetSpritesByPromoType(Match3Type type, string promoType, string key = "")
         {
-            return PartCustomModel.Find(s => s.Type == type && s.PromoType.Equals(promoType)).Info.Find(x => x.Key == key).Sprites;
+            return PartCustomModel.Find(s => s.Type == type && s.PromoType.Equals(promoType))?.Info.Find(x => x.Key == key)?.Sprites;
         }
     }
 }
