@@ -24,7 +24,9 @@ namespace Assets.Scripts.AI
 		{
 			if (this.ActionsPool.ContainsKey(characterName))
 			{
-				var mainCharacterAI = GameController.Instance.Characters.GetCharacterByName(characterName).CharacterAI;
+				var character = GameController.Instance.Characters.GetCharacterByName(characterName);
+				if (character == null) return;
+				var mainCharacterAI = character.CharacterAI;
 				if (mainCharacterAI == null) return;
 
 				foreach (string fileName in this.ActionsPool[characterName])
