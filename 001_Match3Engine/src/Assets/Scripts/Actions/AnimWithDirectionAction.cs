@@ -22,7 +22,7 @@ namespace Assets.Scripts.Actions
 			}
 					
 			character.MovementController.SetDirection(DirectionToLook);
-			character.AnimController.PlayTriggerAnimation(Animation, false);
+			character.AnimController.PlayTriggerAnimation(Animation, PlayInReverse);
 		}
 
 		public override void Finish()
@@ -33,6 +33,7 @@ namespace Assets.Scripts.Actions
 		public override void Update()
 		{
 			if (character == null) {
+				Finish();
 				return;
 			}
 			
