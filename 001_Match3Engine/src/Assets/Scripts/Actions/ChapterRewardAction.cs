@@ -12,7 +12,6 @@ namespace  Assets.Scripts.Actions
         {
             base.Start();
             GetReward();
-            Finish();
         }
 
         public override void ForceFinish()
@@ -32,6 +31,11 @@ namespace  Assets.Scripts.Actions
             string chapterId = ParentQuest.ParentDay.ParentChapter.Id;
             string id = string.Format("{0}Reward", chapterId);
             _mail = GameController.Instance.MailSystem.GetMailById(id);
+            if (_mail == null)
+            {
+                Finish();
+                return;
+            }
             GameController.Instance.MailSystem.ClaimMail(_mail, true);
             GameController.Instance.MailSystem.AddMailAndOpenInQueue(_mail, OnCloseMailPopupWindow, chapterId);
 
