@@ -12,7 +12,6 @@ namespace Assets.Scripts.Actions
         {
             base.Start();
             GetReward();
-            Finish();
         }
 
         public override void ForceFinish()
@@ -29,6 +28,11 @@ namespace Assets.Scripts.Actions
 
             string id = string.Format("{0}Day{1}Reward", chapterId, dayId);
             _mail = GameController.Instance.MailSystem.GetMailById(id);
+            if (_mail == null)
+            {
+                Finish();
+                return;
+            }
             GameController.Instance.MailSystem.AddMailAndOpenInQueue(_mail, OnCloseMailPopupWindow);
         }
 
