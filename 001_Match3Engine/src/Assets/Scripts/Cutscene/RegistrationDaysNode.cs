@@ -27,6 +27,9 @@ namespace Assets.Scripts.Cutscene
 				case CompareOperator.Less:
 					_state = regDayCount < _days;
 					break;
+				case CompareOperator.GreaterOrEqual:
+					_state = regDayCount >= _days;
+					break;
 				default:
 					throw new ArgumentOutOfRangeException();
 			}
