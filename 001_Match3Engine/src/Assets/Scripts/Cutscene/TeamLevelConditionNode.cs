@@ -14,6 +14,7 @@ namespace Assets.Scripts.Cutscene
 		{
 			if (Managers.TeamsController.CurrentTeam == null)
 			{
+				_state = false;
 				return;
 			}
 			
