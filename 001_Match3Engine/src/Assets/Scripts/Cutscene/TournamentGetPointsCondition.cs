@@ -16,6 +16,7 @@ namespace Assets.Scripts.Cutscene
 
         public override void Update()
         {
+            _state = false;
             for (int i = 0; i < _tournamentsId.Count; i++)
             {
                 if (MonoSingleton<GameController>.Instance.SpecialEvents.GetSpecialItemById(_tournamentsId[i]) is
@@ -39,10 +40,10 @@ namespace Assets.Scripts.Cutscene
                                 return;
                             case CompareOperator.Less:
                                 _state = part.Scores < points;
-                                break;
+                                return;
                             case CompareOperator.Greater:
                                 _state = part.Scores > points;
-                                break;
+                                return;
                             default:
                                 throw new ArgumentOutOfRangeException();
                         }
