@@ -28,7 +28,7 @@ namespace Assets.Scripts.Cutscene
 
                     if (part != null)
                     {
-                        _state = !_loose ?
+                        _state = _loose ?
                             part.LastPosition <= position && part.Position > position :
                             part.LastPosition > position && !(part.Position > position);
                     }
