@@ -13,6 +13,7 @@ namespace Assets.Scripts.Cutscene
 
         public override void Update()
         {
+            _state = false;
             for (int i = 0; i < _segments.Count; i++)
             {
                 if (GameManager.Managers.OfferManagerGetter.IsSegmentActive(_segments[i].ToString()))
