@@ -27,6 +27,9 @@ namespace Assets.Scripts.Cutscene
 				case CompareOperator.Less:
 					_state = wastedMoneyValue < _money;
 					break;
+				case CompareOperator.GreaterOrEqual:
+					_state = wastedMoneyValue >= _money;
+					break;
 				default:
 					throw new ArgumentOutOfRangeException();
 			}
