@@ -17,14 +17,19 @@ namespace Assets.Scripts.GameLogic.Tech.GameLoadOperations.Operations {
             }
 
             InitialBundlesTasksSettings tasksSettings = ResourceManager.GetInitialBundlesTaskSettings();
+            bool taskStarted = false;
             if(tasksSettings != null) {
                 foreach(BundleTaskData itemConfig in tasksSettings.tasks) {
                     // Starts a task for each config whose bundle id matches and whose task can
                     // run.
                     if(_bundleName.Equals(itemConfig.GetBundleId()) && itemConfig.taskData.CanDoTask()) {
+                        taskStarted = true;
                         itemConfig.taskData.GetTask(_bundleName).Do(OnAssetBundleLoad);
                     }
                 }
+            }
+            if(!taskStarted) {
+                CompleteOperation();
             }
         }
         
