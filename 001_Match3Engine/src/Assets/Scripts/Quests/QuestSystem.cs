@@ -295,6 +295,10 @@ namespace Assets.Scripts.Quests
         public void CheckForNextDay()
         {
             Chapter ch = GetCurrentChapter();
+            if (ch == null)
+            {
+                return;
+            }
             Day day = ch.GetCurrentDay();
 
             if (day.IsAllQuestsCompleted())
@@ -306,6 +310,10 @@ namespace Assets.Scripts.Quests
         public Quest GetAnyAvailableQuest()
         {
             Chapter ch = GetCurrentChapter();
+            if (ch == null)
+            {
+                return null;
+            }
             Day day = ch.GetCurrentDay();
 
             List<Quest> availableQuests = day.GetAvailableQuests();
