@@ -14,9 +14,12 @@ public class AudioLoopPlay : MonoBehaviour
 
 	private bool isPlaySound;
 
+	private float volume;
+
 	private void Start()
 	{
 		audioSource.clip = audioClip.GetSource();
+		volume = audioSource.volume;
 	}
 
 	private void PlayAnimationEventSound()
@@ -29,6 +32,9 @@ public class AudioLoopPlay : MonoBehaviour
 		{
 			if (animator.GetBool(boolName) && !isPlaySound)
 			{
+				audioSource.DOKill();
+				audioSource.enabled = true;
+				audioSource.volume = volume;
 				audioSource.loop = true;
 				audioSource.Play();
 				isPlaySound = true;
@@ -36,6 +42,7 @@ public class AudioLoopPlay : MonoBehaviour
 			if (!animator.GetBool(boolName) && isPlaySound)
 			{
 				audioSource.loop = false;
+				isPlaySound = false;
 				audioSource.DOFade(0f, 1f)
 					.OnComplete(delegate
 				{

@@ -1,6 +1,6 @@
 // Stand-in for DOTween's DOTween class: creates tweens of values and sequences, keeps the running ones
-// and moves them on each frame (the engine host calls Step after the scripts' Update), and plays or
-// restarts tweens by target and id. Also DOVirtual's delayed call.
+// and moves them on each frame (the engine host calls Step after the scripts' Update), and plays,
+// restarts or kills tweens by target and id. Also DOVirtual's delayed call.
 using System;
 using System.Collections.Generic;
 using DG.Tweening.Core;
@@ -116,6 +116,18 @@ namespace DG.Tweening
             {
                 if (!t.active || !(ReferenceEquals(t, targetOrId) || Equals(t.target, targetOrId) || Equals(t.id, targetOrId))) continue;
                 t.playing = true;
+                n++;
+            }
+            return n;
+        }
+
+        public static int Kill(object targetOrId, bool complete = false)
+        {
+            int n = 0;
+            foreach (var t in Active.ToArray())
+            {
+                if (!t.active || !(ReferenceEquals(t, targetOrId) || Equals(t.target, targetOrId) || Equals(t.id, targetOrId))) continue;
+                t.Kill(complete);
                 n++;
             }
             return n;

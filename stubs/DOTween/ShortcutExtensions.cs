@@ -1,6 +1,6 @@
 // Stand-in for DOTween's shortcuts on transforms: tweens of position, scale and rotation, paths through
 // way points, position shakes, and a RectTransform's anchored position. Each tween's target is the
-// transform, so it stops when the object is destroyed.
+// transform, so it stops when the object is destroyed; DOKill stops a component's tweens.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -12,6 +12,11 @@ namespace DG.Tweening
         {
             t.target = target;
             return t;
+        }
+
+        public static int DOKill(this Component target, bool complete = false)
+        {
+            return DOTween.Kill(target, complete);
         }
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
