@@ -31,6 +31,7 @@ public class AutomaticAssemblyObjects : MonoBehaviour {
                     spRenderer[i].sprite = _spritesFromMapper[j];
                     spRenderer[i].sortingOrder = 0;
                     spRenderer[i].transform.localPosition = new Vector3(spRenderer[i].transform.localPosition.x, spRenderer[i].transform.localPosition.y, spRenderer[i].transform.localPosition.z + Step);
+                    Step += zStep;
                 }
             }
             get = false;
@@ -52,6 +53,7 @@ public class AutomaticAssemblyObjects : MonoBehaviour {
             for (int j = 0; j < swapSprites.Length; j++) {
                 if(spriteRenderers[i].sprite == null) {
                     Debug.LogError(spriteRenderers[i].gameObject.name);
+                    continue;
                 }
                 if(spriteRenderers[i].sprite.name == swapSprites[j].name) {
                     spriteRenderers[i].sprite = swapSprites[j];
