@@ -95,6 +95,7 @@ public abstract class BaseInteractableGameobject : MonoBehaviour, IPointerEvents
         if (_pressCoroutine != null)
         {
             StopCoroutine(_pressCoroutine);
+            _pressCoroutine = null;
             OnBreakPress(_pressPointerData);
         }
     }
@@ -108,6 +109,7 @@ public abstract class BaseInteractableGameobject : MonoBehaviour, IPointerEvents
         }
 
         OnPointerPress(_pressPointerData);
+        _pressCoroutine = null;
         OnBreakPress(_pressPointerData);
     }
 
