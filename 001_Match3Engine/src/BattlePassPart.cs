@@ -216,7 +216,10 @@ public class BattlePassPart : EventPart
                 // будем проигрывать кат-сцену если была покупка с премиального магазина
                 var multiShopRewardRecievedArgs = args as MultiShopRewardReceivedGameEventArgs;
                 var dialogNumber = -1;
-                int.TryParse(multiShopRewardRecievedArgs.id, out dialogNumber);
+                if (!int.TryParse(multiShopRewardRecievedArgs.id, out dialogNumber))
+                {
+                    dialogNumber = -1;
+                }
                 TryPlayCutsene(dialogNumber);
                 break;
         }
