@@ -42,13 +42,16 @@ public class BuildingAnimationCurve
     {
         float endValue = curve.keys[curve.length - 1].value;
         var keys = curve.keys;
+        float lowVal = keys.Min(x => x.value), highVal = keys.Max(x => x.value);
+        float valueScale = highVal > lowVal ? (evFunction(highVal) - evFunction(lowVal)) / (highVal - lowVal) : 1f;
+        float tangentScale = valueScale / timeMultiplier;
         Keyframe[] newkeys = new Keyframe[keys.Length];
         for (int i = 0; i < keys.Length; i++)
         {
             float newVal = evFunction(keys[i].value);
 
             Keyframe k = new Keyframe(keys[i].time * timeMultiplier, newVal,
-                                keys[i].inTangent, keys[i].outTangent);
+                                keys[i].inTangent * tangentScale, keys[i].outTangent * tangentScale);
             newkeys[i] = k;
         }
         return newkeys;
