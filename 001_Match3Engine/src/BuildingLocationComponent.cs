@@ -44,7 +44,7 @@ public class BuildingLocationComponent : BuildingSkinComponent
 
         if (value)
         {
-            currentColor = toColor;
+            currentColor = fromColor;
         }
         else
         {
