@@ -13,6 +13,10 @@ public class BuildingSkinFadeComponent : BuildingSkinComponent
     public override void ForceSetSkin(bool value)
     {
         _value = value;
+        if (value)
+        {
+            RestoreAlpha();
+        }
         base.ForceSetSkin(value);
     }
 
@@ -21,6 +25,7 @@ public class BuildingSkinFadeComponent : BuildingSkinComponent
         _value = value;
         if (value)
         {
+            RestoreAlpha();
             OnComplete();
         }
         else
@@ -30,7 +35,7 @@ public class BuildingSkinFadeComponent : BuildingSkinComponent
             {
                 var render = renderers[i].GetComponent<SpriteRenderer>();
                 var tween = DOTween.To(() => render.color, x => render.color = x, color, duration)
-                .SetEase(ease, easeCurve);
+                .SetEase(ease, easeCurve).SetTarget(render);
                 if (i == 0)
                 {
                     tween.OnComplete(OnComplete);
@@ -43,6 +48,18 @@ public class BuildingSkinFadeComponent : BuildingSkinComponent
     public override void OnComplete()
     {
         gameObject.SetActive(_value);
+    }
+
+    private void RestoreAlpha()
+    {
+        for (int i = 0; i < renderers.Length; i++)
+        {
+            var render = renderers[i].GetComponent<SpriteRenderer>();
+            DOTween.Kill(render);
+            var c = render.color;
+            c.a = 1;
+            render.color = c;
+        }
     }
 
     [ContextMenu("FindAllSpriteRenderers")]
