@@ -24,6 +24,7 @@ public class BuildingSkinHideChildItem : BuildingSkinChildItem
     public override void SetSkin(bool value)
     {
         _value = value;
+        childCount = childItems.Length;
         if (_value)
         {
             time = 0f;
