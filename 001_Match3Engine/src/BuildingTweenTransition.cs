@@ -23,7 +23,7 @@ public class BuildingTweenTransition : BuildingTransitionAnimation
 
 		if (cashRb)
 		{
-			gameObject.transform.localRotation = new Quaternion(cashRotation.x, cashRotation.y,cashRotation.z,0);
+			gameObject.transform.localRotation = Quaternion.Euler(cashRotation.x, cashRotation.y, cashRotation.z);
 		}
 
 		gameObject.SetActive(true);
