@@ -109,7 +109,7 @@ namespace Censored
 			
 			foreach(var word in CensoredWords)
 			{
-				if(text.Contains(word))
+				if(!string.IsNullOrEmpty(word) && text.Contains(word))
 					return true;
 			}
 			
