@@ -38,7 +38,7 @@ namespace CharacterSystem
             _movementAgent = GetComponent<MovementController>();
             _animator = GetComponent<Animator>() ?? transform.root.GetComponentInChildren<Animator>();
             _canAnim = _movementAgent != null && _animator != null;
-            _isAnimatorContainsBackwardParam = ContainsParam(_backward);
+            _isAnimatorContainsBackwardParam = _animator != null && ContainsParam(_backward);
         }
 
         public void Update()
