@@ -63,7 +63,7 @@ public class CheckMatchNames : MonoBehaviour {
 
         int j = 0;
         for (int i = 0; i < spritesFromLocation.Length; i++) {
-            locationSpriteName[j] = spritesFromLocation[i].sprite.name;
+            locationSpriteName[j] = spritesFromLocation[i].sprite != null ? spritesFromLocation[i].sprite.name : null;
             j++;
         }
     }
