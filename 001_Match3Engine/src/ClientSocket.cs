@@ -131,6 +131,7 @@ public class ClientSocket
             {
                 m_socket.Shutdown(SocketShutdown.Both);
                 m_socket.Disconnect(false);
+                m_socket.Close();
                 m_socket = null;
                 return true;
             }
@@ -158,7 +159,7 @@ public class ClientSocket
     {
         m_lastNetworkEventTime = Time.time; // update last network activity
 
-        if (!m_isConnected || forceAddToQueueFlag)
+        if (!m_isConnected || forceAddToQueueFlag || m_workerThread != null)
         {
             lock (outgoingSyncLock)
             {
@@ -255,12 +256,14 @@ public class ClientSocket
         catch (SocketException err)
         {
             log(err.Message);
+            if (m_socket != null) m_socket.Close();
             m_socket = null;
             return false;
         }
         catch (Exception err)
         {
             log(err.Message);
+            if (m_socket != null) m_socket.Close();
             m_socket = null;
             return false;
         }
@@ -348,6 +351,7 @@ public class ClientSocket
             else // !isConnected()
             {
                 onMessage(NetworkMsgEnum.CONNECT_FAILED, 0, null, 0);
+                Disconnect(true);
                 onSendFailed();
                 return;
             }
