@@ -25,6 +25,7 @@ public class CollectsUniquesSprites : MonoBehaviour
         {
             // Uniqueness is decided by sprite name, so different sprites that share a name count
             // as one; the Contains lookup makes this quadratic in the number of renderers.
+            if (spriteRenderers[i].sprite == null) continue;
             if (!nameList.Contains(spriteRenderers[i].sprite.name))
             {
                 sps.Add(spriteRenderers[i]);
