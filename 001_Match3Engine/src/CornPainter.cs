@@ -11,7 +11,7 @@ public class CornPainter : MonoBehaviour, IPainter
     {
         if (colorId <= 5)
         {
-            int sg = Mathf.RoundToInt(UnityEngine.Random.value * (groupsCount - 1));
+            int sg = UnityEngine.Random.Range(0, groupsCount);
             var sprites = spriteCollection.GetSpriteGroup(sg).sprites;
             renderer.sprite = sprites[colorId];
         }
