@@ -92,6 +92,9 @@ public class CrossPromoEventItem : SpecialEventItem
 		if (isNotExist && AndroidLink != string.Empty)
 		{
 			Application.OpenURL(AndroidLink);
+			unityPlayer.Dispose();
+			currentActivity.Dispose();
+			pm.Dispose();
 		}
 		else
 		{
@@ -136,6 +139,10 @@ public class CrossPromoEventItem : SpecialEventItem
 		var unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		var currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 		var result = googleApiInstance.Call<int>("isGooglePlayServicesAvailable", currentActivity);
+		googleApi.Dispose();
+		googleApiInstance.Dispose();
+		unityPlayer.Dispose();
+		currentActivity.Dispose();
 		return result == 0;
 	}
 }
