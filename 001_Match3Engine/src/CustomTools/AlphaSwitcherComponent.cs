@@ -39,7 +39,7 @@ namespace CustomTools
             if (Panel)
                 AlphaTweener = Panel.DOFade(0f, Duration).OnComplete(OnHideEnd.Invoke);
         }
-        [ContextMenu("Hide")]
+        [ContextMenu("Hide Immediately")]
         public void HideImideatly()
         {
             if (Panel)
@@ -47,8 +47,8 @@ namespace CustomTools
         }
         public void Disable()
         {
+            AlphaTweener?.Kill();
             Hide();
-            AlphaTweener.Kill(false);
         }
         private void OnDisable()
         {
