@@ -32,6 +32,8 @@ public class DailyChallengeSystem : IGameUnit
 
 	private bool _canShowProgressPopUp;
 
+	private bool _showProgressAfterQuest;
+
 	public enum FUEsStep
 	{
 		None,
@@ -172,6 +174,7 @@ public class DailyChallengeSystem : IGameUnit
 			catch (Exception ex)
 			{
 				Debug.LogError(ex.Message);
+				TryShowChallengeIcon(null);
 				return;
 			}
 		}
@@ -425,9 +428,9 @@ public class DailyChallengeSystem : IGameUnit
 
 	public void OnQuestCompleted(Quest quest)
 	{
-		if (_previousPlayingChallenge != null && _canShowProgressPopUp)
+		if (_previousPlayingChallenge != null && _showProgressAfterQuest)
 		{
-			_canShowProgressPopUp = false;
+			_showProgressAfterQuest = false;
 			MonoSingleton<GameController>.Instance.GardenSceneGameEventsQueue.Enqueue(new ShowPopupGameEvent<UIChallengesProgressPopup>("ChallengeProgressPopup", delegate(UIChallengesProgressPopup x)
 			{
 				x.SetData(_previousPlayingChallenge, fromM3: true);
@@ -513,7 +516,8 @@ public class DailyChallengeSystem : IGameUnit
 			else
 			{
 				// The reward is given once; a reward's cutscene is followed by the progress popup (OnQuestCompleted).
-				_canShowProgressPopUp = !string.IsNullOrEmpty(curChallengeRD.questToPlay);
+				_showProgressAfterQuest = !string.IsNullOrEmpty(curChallengeRD.questToPlay);
+				_canShowProgressPopUp = false;
 				BaseReward bReward = BaseReward.CreateRewardByType(curChallengeRD.type, curChallengeRD.amount, curChallengeRD.reqName, curChallengeRD.additionalName);
 				bReward.ReceiveReward(default(RecieveRewardData));
 				MonoSingleton<GameController>.Instance.GardenSceneGameEventsQueue.Enqueue(new ShowPopupGameEvent<UIChallengeRewardPopUp>("ChallengeRewardPopup", delegate(UIChallengeRewardPopUp x)
