@@ -81,6 +81,16 @@ namespace DailyTasks
 					_progressText.text = $"{goalData.goal.count}/{goalData.goal.count}";
 					_descriptionText.text = _specialEvent.GoalsLocalization.GetText(goalData.goal.goal);
 
+					if(_goal != null)
+					{
+						_goal.gameObject.SetActive(false);
+					}
+
+					if(_reward != null)
+					{
+						_reward.gameObject.SetActive(false);
+					}
+
 					UpdateRewards(nextReceiveIndex - 1);
 				}
 			}
