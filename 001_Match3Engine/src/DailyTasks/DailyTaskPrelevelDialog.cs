@@ -104,6 +104,8 @@ namespace DailyTasks
             else
             {
                 rewardIndex = _specialEvent.RewardPart.GetNextRewardIndex(_specialEvent.EventPart.Progress);
+                if (_goal != null) _goal.gameObject.SetActive(false);
+                if (_reward != null) _reward.gameObject.SetActive(false);
                 var goalRewardData = _specialEvent.EventPart.GetGoalRewardData(rewardIndex);
                 _progressText.text = $"{goalRewardData.goal.count}/{goalRewardData.goal.count}";
                 UpdateRewards(rewardIndex);
