@@ -41,6 +41,12 @@ namespace DailyTasks
         
         protected void ProcessReskins(Chip chip)
         {
+            if (!string.IsNullOrEmpty(_chipTag) && chip.ContainsTag(_chipTag))
+            {
+                _currentCollectedCount++;
+                _currentPresentCount--;
+            }
+            
             if (_goal == CurrentGoal && !string.IsNullOrEmpty(_chipTag) && chip.ContainsTag(_chipTag))
             {
                 if (!HasActiveConflictEvents())
@@ -114,10 +120,7 @@ namespace DailyTasks
         
         public override IEnumerator FinishLevel()
         {
-            if (IsEnabled() && !HasActiveConflictEvents())
-            {
-                SlotGenerator.GenerationHandler -= OnGenerate;
-            }
+            SlotGenerator.GenerationHandler -= OnGenerate;
             
             return base.FinishLevel();
         }
@@ -142,7 +145,7 @@ namespace DailyTasks
             }
 
             var result = Random.Range(0, HUNDRED_PERCENTS) + 1;
-            if (result >= SpawnChancePercent)
+            if (result > SpawnChancePercent)
             {
                 return false;
             }
