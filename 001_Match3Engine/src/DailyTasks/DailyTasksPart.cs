@@ -228,7 +228,7 @@ namespace DailyTasks
 
 					break;
 				case DailyTasksGoals.LineRocketMix:
-					if(explosionMixType == BoostManager.ExplosionMixType.None)
+					if(explosionMixType != BoostManager.ExplosionMixType.None)
 					{
 						AddTempProgress(1, () => PlayPointsAnim(1, bomb.transform.position, FlyingElementAnimType.M3UpThenTarget));
 					}
