@@ -14,6 +14,8 @@ public class DestroyObjects : MonoBehaviour {
                         DestroyImmediate(delSprites[i].gameObject);
                         delSprites = GetComponentsInChildren<SpriteRenderer>(true);
                         print(string.Empty + i + string.Empty);
+                        i--;
+                        break;
                     }
                 }
             }
@@ -43,7 +45,7 @@ public class DestroyObjects : MonoBehaviour {
 
     [ContextMenu("DestroyComponentZStep")]
     void DestroyComponentZStep() {
-        GameObject[] gov = GetComponentsInChildren<GameObject>(true);
+        Transform[] gov = GetComponentsInChildren<Transform>(true);
         int j = 0;
         for (int i = 0; i < gov.Length; i++) {
             ZStep zS = gov[i].GetComponent<ZStep>();
