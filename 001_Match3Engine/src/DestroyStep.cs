@@ -5,9 +5,10 @@ public class DestroyStep : MonoBehaviour {
     [ContextMenu("Clean")]
     void Clean() {
         Transform[] buildItems = gameObject.GetComponentsInChildren<Transform>();
-        for (int i = 0; i < buildItems.Length; i++) {
+        for (int i = 0; i + 1 < buildItems.Length; ) {
             i = i + 1;
-            DestroyImmediate(buildItems[i].gameObject);
+            if (buildItems[i] != null)
+                DestroyImmediate(buildItems[i].gameObject);
         }
     }
 }
