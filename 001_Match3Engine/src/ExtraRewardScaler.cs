@@ -7,6 +7,7 @@ public class ExtraRewardScaler : MonoBehaviour
     [SerializeField] private float _placeOffset = 20;
     private Vector2 minResol = new Vector2(1200, 900);
     private Vector2 maxResol = new Vector2(2960, 1440);
+    private Vector3? _basePosition;
 
     [ContextMenu("Update")]
     public void UpdateScale()
@@ -27,6 +28,7 @@ public class ExtraRewardScaler : MonoBehaviour
         var offsetRatio = minAspekCoof - deltaPerHeight;
         var resultMultiplier = (resolOffset + _scaleOffset - offsetRatio) * deltaRatio;
 
-        rect.localPosition += new Vector3(0,resultMultiplier,0);
+        if (_basePosition == null) _basePosition = rect.localPosition;
+        rect.localPosition = _basePosition.Value + new Vector3(0,resultMultiplier,0);
     }
 }
