@@ -70,7 +70,7 @@ public class FBSocialShareOGPlatform : FacebookSocialSharePlatform
 
     private void OnLoginWithPublishPermissions(ILoginResult result)
     {
-        UnityEngine.Debug.Log("ACCESS TOKEN STRIING = " + AccessToken.CurrentAccessToken.TokenString);
+        UnityEngine.Debug.Log("ACCESS TOKEN PRESENT = " + (AccessToken.CurrentAccessToken != null));
         if (!string.IsNullOrEmpty(result.Error))
         {
             UnityEngine.Debug.Log("LOGIN WITH PUBLISH PERMS ERROR = " + result.Error);
