@@ -58,10 +58,13 @@ public class FBSocialSharePhotoPlatform : FacebookSocialSharePlatform
     {
         WWW wwwLoadTexture = new WWW(shareParams.GetImageURL());
         yield return wwwLoadTexture;
-        Texture2D texture = wwwLoadTexture.texture;
+        Texture2D texture = new Texture2D(2, 2);
+        bool loaded = string.IsNullOrEmpty(wwwLoadTexture.error) && texture.LoadImage(wwwLoadTexture.bytes);
+        wwwLoadTexture.Dispose();
         // A failed download ends the coroutine with an error log, and no post is made.
-        if (texture == null)
+        if (!loaded)
         {
+            Object.Destroy(texture);
             Debug.LogError("Texture not loaded! " + shareParams.GetImageURL());
             yield break;
         }
