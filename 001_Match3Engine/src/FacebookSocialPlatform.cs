@@ -235,7 +235,12 @@ public class FacebookSocialPlatform : ISocialPlatform, ISFBFriends
         if (FB.IsLoggedIn)
             return;
 
-        OnFbLogin += onLogin;
+        if (onLogin != null)
+        {
+            Action<bool> once = null;
+            once = r => { OnFbLogin -= once; onLogin(r); };
+            OnFbLogin += once;
+        }
 
         NetworkUtilities.CheckFBInternetConnection(res => {
             if (res)
@@ -635,7 +640,9 @@ public class FacebookSocialPlatform : ISocialPlatform, ISFBFriends
 
     private void UserCallBack(IGraphResult data)
     {
-        NamePlayer = data.ResultDictionary["name"].ToString();
+        object name;
+        if (data.ResultDictionary != null && data.ResultDictionary.TryGetValue("name", out name) && name != null)
+            NamePlayer = name.ToString();
     }
 
     private void FriendsListCallback(IGraphResult data)
