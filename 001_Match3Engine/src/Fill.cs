@@ -69,6 +69,8 @@ public class Fill : MonoBehaviour {
 	[ContextMenu("Clean")]
 	void Clean()
 	{
+		if (tmpObj == null)
+			return;
 		for (int i = 0; i < tmpObj.Length; i++) 
 		{
 			DestroyImmediate(tmpObj[i]);
