@@ -80,6 +80,7 @@ public class GameServerAPI : MonoSingleton<GameServerAPI>
         {
             ProcessResponse(gsRequest, www);
         }
+        www.Dispose();
     }
 
     private IEnumerator GetCoroutine(GameServerGetRequest gsRequest)
@@ -94,6 +95,7 @@ public class GameServerAPI : MonoSingleton<GameServerAPI>
         {
             ProcessResponse(gsRequest, www);
         }
+        www.Dispose();
     }
 
     private IEnumerator PostCoroutine<TReq, TResp>(GameServerPostRequest<TReq, TResp> gsRequest, IGameServerCredentials credentials, IGameServerContentType contentType, GameServerAuthType authType = GameServerAuthType.Session)
@@ -123,6 +125,7 @@ public class GameServerAPI : MonoSingleton<GameServerAPI>
         {
             ProcessResponse(gsRequest, www, contentType);
         }
+        www.Dispose();
     }
 
     /// <summary>
@@ -143,7 +146,7 @@ public class GameServerAPI : MonoSingleton<GameServerAPI>
 
             gsRequest.callback(gsResponse);
 
-            Debug.LogError("Error: " + gsResponse.responseString);
+            Debug.LogError("Error: " + www.error);
         }
         else
         {
