@@ -22,10 +22,10 @@ public class GateController : InteractableObject3D
     public override void OnClick(PointerEventData eventData)
     {
         base.OnClick(eventData);
-        currentClipInfo = this.animator.GetCurrentAnimatorClipInfo(0);
 
         if (animator != null)
         {
+            currentClipInfo = this.animator.GetCurrentAnimatorClipInfo(0);
             animator.SetTrigger(paramName);
         }
     }
@@ -76,7 +76,7 @@ public class GateController : InteractableObject3D
             _characters.Remove(col.gameObject);
         }
 
-        if (!IsActionAvailable())
+        if (_bannedQuests.Count > 0 && !IsActionAvailable())
         {
             return;
         }
