@@ -38,8 +38,10 @@ public static class GplayServices
                 }
             });
         }
-        catch(Exception)
+        catch(Exception e)
         {
+            Debug.LogException(e);
+            OnPlayerDisconnected();
         }
 	    if (callBack != null)
 	        callBack();
@@ -67,6 +69,7 @@ public static class GplayServices
     public static void Disconnect()
     {   
         PlayGamesPlatform.Instance.SignOut();
+        PlayerPrefs.SetString(CONNECTED_TO_GP_SAVE_KEY, "false");
 
         UIMainController.Instance.NotifyActiveWindows(new UIEventsArgs
         {
