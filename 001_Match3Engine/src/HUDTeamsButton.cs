@@ -65,11 +65,29 @@ public class HUDTeamsButton : MonoBehaviour
 
     public void Init()
     {
+        Unsubscribe();
         _teamsController = GameManager.Managers.TeamsController;
         _teamsController.OnMyTeamReady += OnMyTeamReady;
         _teamsController.OnYouWasKicked += UpdateNoConnection;
         _teamsController.OnFailedRecieveTeam += UpdateNoConnection;
         UpdateNoConnection();
+    }
+
+    private void OnDestroy()
+    {
+        Unsubscribe();
+    }
+
+    private void Unsubscribe()
+    {
+        if (_teamsController == null)
+        {
+            return;
+        }
+
+        _teamsController.OnMyTeamReady -= OnMyTeamReady;
+        _teamsController.OnYouWasKicked -= UpdateNoConnection;
+        _teamsController.OnFailedRecieveTeam -= UpdateNoConnection;
     }
 
     private void OnMyTeamReady(Teams.MyTeamItem team)
