@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Assets.Scripts.Core;
 using Assets.Scripts.Quests;
 using UnityEngine;
@@ -36,8 +37,8 @@ public class HalloweenEventItem : SpecialEventItem
 	private UIShopElementData _mainPrize;
 
 	/// <summary>
-	/// Comma-separated country codes that get the second first-start popup; matching uses Contains,
-	/// so any substring of this text matches.
+	/// Comma-separated country codes that get the second first-start popup; the saved code must
+	/// equal one listed entry.
 	/// </summary>
 	public string countryVar2 = "MX,MEX";
 	/// <summary>
@@ -182,7 +183,7 @@ public class HalloweenEventItem : SpecialEventItem
 		// Spanish language or a listed country shows the second popup; a null save country only
 		// checks language.
 		if (language == LanguageCode.ES ||
-		    !string.IsNullOrEmpty(countryCode) && countryVar2.Contains(countryCode.ToUpper()))
+		    !string.IsNullOrEmpty(countryCode) && countryVar2.Split(',').Any(c => c.Trim() == countryCode.ToUpper()))
 		{
 			ManagerLocator.Get<IDialogManager>().Open<BaseDialog>(firstStartPopupNameVar2, null, this);
 		}
