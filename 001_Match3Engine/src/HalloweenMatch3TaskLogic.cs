@@ -117,6 +117,10 @@ public class HalloweenMatch3TaskLogic : Match3TaskLogicEventPart, IMatch3ColorCh
 		MechanicsSettings mechanicsSettings = MonoSingleton<AssetBundlesLoader>
 			.Instance
 			.GetBundleAssetByName<MechanicsSettings>(_mechSettingsBundleName, _mechSettingsName);
+		if (mechanicsSettings == null)
+		{
+			return;
+		}
 		MechanicSet eloSet = mechanicsSettings.GetMechanicSetByName(_mechSetName);
 		Match3Field field = GameManager.Match3Module.FieldManager.Match3Field;
 		var allowedSlots = new System.Collections.Generic.List<Slot>();
