@@ -37,7 +37,7 @@ public class IOSKeyChainStorage
 	{
 		SimpleJSON.JSONClass jSONClass = new SimpleJSON.JSONClass();
 		KeyChainBinding.GetKeyChainData(out var key, out var data);
-		Debug.LogFormat("appKey = {0}, data = {1}", new object[2] { key, data });
+		Debug.LogFormat("appKey = {0}, hasData = {1}", new object[2] { key, data != null });
 		if (key != null)
 		{
 			try
