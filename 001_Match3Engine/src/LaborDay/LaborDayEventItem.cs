@@ -134,7 +134,7 @@ namespace LaborDay
 
         public bool IsMaxScore()
         {
-            return LastShownScore > GetPart<BattlePassPart>().Goals.Last();
+            return LastShownScore >= GetPart<BattlePassPart>().Goals.Last();
         }
     }
 }
