@@ -124,6 +124,11 @@ public class LaborDayMatch3TaskLogic : Match3TaskLogicEventPart, IMatch3ColorChi
         
         string mechSetName = $"{_mechSetName}{ChipSet.GetRandomLizardId()}";
         MechanicSet mechSet = MechanicsSettings.GetMechanicSetByName(mechSetName);
+        if (mechSet == null)
+        {
+            return false;
+        }
+
         SetMechanicToSlot(slotGen.slot, mechSet);
         ++_currentPresentCount;
         return true;
