@@ -22,6 +22,8 @@ public class LogsReporter : MonoBehaviour
 
     private LogsReport _logsTmpReport;
 
+    private bool _savingReport;
+
     void Awake()
     {
         DontDestroyOnLoad(gameObject);
@@ -64,7 +66,7 @@ public class LogsReporter : MonoBehaviour
             return;
         }
 
-        LogsInfo = new LogsReport().LoadDataFromJson();
+        LogsInfo = new LogsReport().LoadDataFromJson() ?? new LogsContainer();
 
         foreach (var report in LogsInfo.Reports)
         {
@@ -79,7 +81,7 @@ public class LogsReporter : MonoBehaviour
 
    private void ApplicationOnLogMessageReceived(string condition, string stackTrace, LogType type)
    {
-      if (type == LogType.Log || type == LogType.Assert)
+      if (type == LogType.Log || type == LogType.Assert || _savingReport)
       {
           return;
       }
@@ -92,7 +94,15 @@ public class LogsReporter : MonoBehaviour
             
         if (SaveReports)
         {
-            _logsTmpReport.SaveDataToJson();
+            _savingReport = true;
+            try
+            {
+                _logsTmpReport.SaveDataToJson();
+            }
+            finally
+            {
+                _savingReport = false;
+            }
         }
 
         Debug.Log($"En{type}message:{JsonUtility.ToJson(_logsTmpReport, true)}");
@@ -143,7 +153,7 @@ public class CrushReport
 
     public void SaveDataToJson()
     {
-        var newData = LoadDataFromJson();
+        var newData = LoadDataFromJson() ?? new ReportsContainer();
 
         newData.Reports.Add(this);
 
@@ -212,7 +222,7 @@ public class LogsReport
 
     public void SaveDataToJson()
     {
-        var newData = LoadDataFromJson();
+        var newData = LoadDataFromJson() ?? new LogsContainer();
 
         newData.Reports.Add(this);
 
