@@ -67,6 +67,8 @@ public class M3Tournament
 
     public M3TournamentReward GetM3Reward(int playerPosition)
     {
+        if (rewards == null)
+            return null;
         for (int i = 0; i < rewards.Length; i++)
         {
             var reward = rewards[i];
