@@ -25,7 +25,21 @@ namespace Match3Engine
     /// 80 20 100
     /// </summary>
     protected Dictionary<Utils.TileBorder, Sprite[]> borderSprites;
-    private int _prevEnvMask;
+    private int _prevEnvMask = -1;
+    private readonly Dictionary<Utils.TileBorder, SpriteRenderer> _addedChildren = new Dictionary<Utils.TileBorder, SpriteRenderer>();
+
+    private void RemoveAddedChild(Utils.TileBorder border)
+    {
+      SpriteRenderer child;
+      if (_addedChildren.TryGetValue(border, out child))
+      {
+        if (child != null)
+        {
+          Destroy(child.gameObject);
+        }
+        _addedChildren.Remove(border);
+      }
+    }
 
     private void Awake()
     {
@@ -88,7 +102,12 @@ namespace Match3Engine
           sprRenderer.enabled = true;
           if (isFieldBorder && index == ADD_INDEX_BORDER)
           {
-            var childSprRenderer = Instantiate(sprRenderer, sprRenderer.transform);
+            SpriteRenderer childSprRenderer;
+            if (!_addedChildren.TryGetValue(border, out childSprRenderer) || childSprRenderer == null)
+            {
+              childSprRenderer = Instantiate(sprRenderer, sprRenderer.transform);
+              _addedChildren[border] = childSprRenderer;
+            }
             childSprRenderer.transform.localScale = new Vector3(1, 1, 1);
             childSprRenderer.transform.localPosition = new Vector3(0, 0, 0);
             childSprRenderer.sprite = borderSprites[border][ADD_INDEX_CHILD];
@@ -96,11 +115,13 @@ namespace Match3Engine
           }
           else
           {
+            RemoveAddedChild(border);
             sprRenderer.sprite = borderSprites[border][index];
           }
         }
         else
         {
+          RemoveAddedChild(border);
           sprRenderer.enabled = false;
         }
       }
