@@ -46,10 +46,11 @@ namespace Match3Engine
 
             seq.Append(flyPathTween);
             seq.Join(punchScaleTween);
-            seq.Join(flyScaleTween);
+            seq.Insert(PunchDuration, flyScaleTween);
             seq.Append(hideScaleTween);
             seq.Join(hideColorTween);
             seq.PrependInterval(0.1f);
+            seq.OnComplete(() => { if (endCallback != null) endCallback(); });
             Invoke("HideSprite", seq.Duration(true));
 
             return seq.Duration(true);
