@@ -220,6 +220,11 @@ public abstract class Element : MonoBehaviour, IElement, IPackable, IAudioFX
 
     public virtual void StopAnimation()
     {
+        if (_animation == null)
+        {
+            return;
+        }
+
         var animState = GetCurrentPlayingAnimationState();
         if (animState)
         {
