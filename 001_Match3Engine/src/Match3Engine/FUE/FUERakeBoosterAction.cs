@@ -54,6 +54,8 @@ namespace Match3Engine.FUE
             clickEvent = () =>
             {
                 condition.isFinished = true;
+                MonoSingleton<LevelLoadController>.Instance.HUDGetter.HammerBoosterButton.buttonRef.onClick
+                    .RemoveListener(clickEvent);
                 clickEvent = null;
             };
 
