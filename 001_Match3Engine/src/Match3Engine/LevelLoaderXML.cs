@@ -48,12 +48,21 @@ namespace Match3Engine
             readerSettings.XmlResolver = null;
 
             T result;
-            using (XmlReader reader = XmlReader.Create(_inputStream, readerSettings))
+            try
             {
-                result = (T) deserializer.Deserialize(reader);
+                using (XmlReader reader = XmlReader.Create(_inputStream, readerSettings))
+                {
+                    result = (T) deserializer.Deserialize(reader);
+                }
             }
-
-            _inputStream.Close();
+            finally
+            {
+                _inputStream.Close();
+                if (_filename != null)
+                {
+                    _inputStream = null;
+                }
+            }
 
 
             return result;
