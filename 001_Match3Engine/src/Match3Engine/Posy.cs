@@ -38,6 +38,8 @@ namespace Match3Engine
         }
         public void TryCrush()
         {
+            if (destroing)
+                return;
             matching = true;
             destroing = true;
             EventManager.Instance.Call<IMatch3PosyHandler>(m => m.OnPosyCollect(this));
