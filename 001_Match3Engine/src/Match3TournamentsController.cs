@@ -459,6 +459,7 @@ public class Match3TournamentsController : IMatch3TournamentController, IUpdatea
 					}
 					_finishedTournaments.Remove(m3t.m3TourId);
 				}
+				_finishedTournaments.Remove(m3t.m3TourId);
 			}
 		}
 		else if (status == GameServerResponseStatus.GameError && m3t != null)
