@@ -25,7 +25,7 @@ public class MaterialScriptableAnimation : ScriptableAnimation
         _originMaterial = cgo.spriteRenderer.sharedMaterial;
         cgo.spriteRenderer.sharedMaterial = _material;
 
-        return new BuildingMaterialAnimation(cgo, _duration, _animParam, _startValue, _endValue, delay, _setOriginalMat, _originMaterial);
+        return new BuildingMaterialAnimation(cgo, _duration * durationMultiplier, _animParam, _startValue, _endValue, delay, _setOriginalMat, _originMaterial);
     }
 
     public override void Reset(CachedGameObject cgo)
