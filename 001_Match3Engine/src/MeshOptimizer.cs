@@ -252,7 +252,10 @@ public class MeshOptimizer : MonoBehaviour
                 wholeToValidVertIndex[i] = validVertsCount;
                 ValidVertsVertices[validVertsCount] = vertices[i];
                 ValidVertsVerticesUVs[validVertsCount] = uvs[i];
-                ValidVertsColors[validVertsCount] = colors[i];
+                if (colors.Length > 0)
+                {
+                    ValidVertsColors[validVertsCount] = colors[i];
+                }
                 validVertsCount++;
             }
         }
@@ -268,7 +271,10 @@ public class MeshOptimizer : MonoBehaviour
         optimizedMesh.Clear();
         optimizedMesh.vertices = ValidVertsVertices;
         optimizedMesh.uv = ValidVertsVerticesUVs;
-        optimizedMesh.colors = ValidVertsColors;
+        if (colors.Length > 0)
+        {
+            optimizedMesh.colors = ValidVertsColors;
+        }
         optimizedMesh.triangles = triangels;
 
         // The new object receives only a MeshFilter and this object's position, not its rotation,
@@ -310,6 +316,7 @@ public class MeshOptimizer : MonoBehaviour
 
         var bytes = texture.EncodeToPNG();
         File.WriteAllBytes("Assets/@temp/MeshOptimizer/output.png", bytes);
+        DestroyImmediate(texture);
     }
 
     private void WriteAlphaBufferToPng(float[,] alphaBuffer)
@@ -334,6 +341,7 @@ public class MeshOptimizer : MonoBehaviour
 
         var bytes = texture.EncodeToPNG();
         File.WriteAllBytes("Assets/@temp/MeshOptimizer/output_a.png", bytes);
+        DestroyImmediate(texture);
     }
 
     private void WriteZBufferToPng(float[,] zBuffer)
@@ -383,5 +391,6 @@ public class MeshOptimizer : MonoBehaviour
 
         var bytes = texture.EncodeToPNG();
         File.WriteAllBytes("Assets/@temp/MeshOptimizer/outputz.png", bytes);
+        DestroyImmediate(texture);
     }
 }
