@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 [CreateAssetMenu(fileName = "MoneyPriceData", menuName = "Settings/BuyBoosters/MoneyPriceData")]
@@ -26,9 +27,16 @@ public class MoneyPriceData : ScriptableObject, IBuyBoosterData
 
     public int GetPrice()
     {
-        var price = 0;
-        int.TryParse(IapProduct.GetPrice(),out price);
+        var product = IapProduct;
+        if (product == null)
+            return 0;
 
-        return price;
+        float price;
+        var priceText = product.GetPrice();
+        if (!float.TryParse(priceText, NumberStyles.Float, CultureInfo.InvariantCulture, out price)
+            && !float.TryParse(priceText, NumberStyles.Float, CultureInfo.CurrentCulture, out price))
+            return 0;
+
+        return Mathf.RoundToInt(price);
     }
 }
