@@ -35,7 +35,7 @@ public class MultiShopReward : BaseReward
             MonoSingleton<GameController>.Instance.MyShop.UnlockLotSilent(shopItemDatas[i].id);
             var el = MonoSingleton<GameController>.Instance.MagicBox.GetShopElementById(shopItemDatas[i].id);
 
-            if(el == null)
+            if(el != null)
             {
                 if(MonoSingleton<AnalyticsController>.HasInstance)
                 {
@@ -58,7 +58,7 @@ public class MultiShopReward : BaseReward
         for (int i = 0; i < shopItemDatas.Count; i++)
         {
             var sceneName = GameManager.SceneModule.CurrentScene;
-            var shopElement = MonoSingleton<GameController>.Instance.MagicBox.GetShopElementById(ShopItemId);
+            var shopElement = MonoSingleton<GameController>.Instance.MagicBox.GetShopElementById(shopItemDatas[i].id);
 
             if (!GameManager.SceneModule.IsLocationItem(shopElement.Data.LocationOptions))
             {
@@ -70,7 +70,7 @@ public class MultiShopReward : BaseReward
             }
             else
             {
-                MonoSingleton<GameController>.Instance.MyShop.UnlockLotComplete(ShopItemId, onReceivingCutsceneComplete);
+                MonoSingleton<GameController>.Instance.MyShop.UnlockLotComplete(shopItemDatas[i].id, onReceivingCutsceneComplete);
             }
         }
     }
