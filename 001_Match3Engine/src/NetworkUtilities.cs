@@ -35,6 +35,7 @@ public class NetworkUtilities : MonoSingleton< NetworkUtilities > {
         // Success means the request finished with no error. For example, with a timeout of 5 and
         // no reply after 5 seconds, the callback receives false.
         callback.Invoke( www.isDone && www.error == null );
+        www.Dispose();
 
     }
     
@@ -48,7 +49,8 @@ public class NetworkUtilities : MonoSingleton< NetworkUtilities > {
             // Avatar image does not exist
             if (req.responseCode == 404 || req.responseCode == 403) {
                 Debug.LogFormat("Error: {0}", req.responseCode);
-                yield return null;
+                req.Dispose();
+                yield break;
             }
             
             // LoadImage replaces this size and format with those of the downloaded image, so
@@ -63,5 +65,6 @@ public class NetworkUtilities : MonoSingleton< NetworkUtilities > {
             // On a network error the callback is never invoked.
             Debug.LogFormat( "Error: {0}", req.error );
         }
+        req.Dispose();
     }
 }

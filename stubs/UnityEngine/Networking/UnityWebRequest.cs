@@ -1,11 +1,13 @@
 // Stand-in for the Unity engine's UnityWebRequest (with its async operation, download handlers and
 // UnityWebRequestTexture): a real HTTP request; the operation completes during the frame after the
 // response has arrived. An unreachable host gives a network error; a status of 400 or more, an HTTP error.
+// Disposing a request drops its download handler.
+using System;
 using System.Web;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         private readonly string _method;
         private readonly string _url;
@@ -48,6 +50,8 @@ namespace UnityEngine.Networking
             });
             return operation;
         }
+
+        public void Dispose() { downloadHandler = null; }
 
         public static string EscapeURL(string s) { return HttpUtility.UrlEncode(s); }
     }
