@@ -56,6 +56,9 @@ public class AndroidNotificationSystem : INotificationSystem
     public void ScheduleLocalNotification(LocalNotification localNotification)
     {
         int time = localNotification.scheduledTime - DateTimeUtils.GetCurrentTime();
+        if (time <= 0) {
+            return;
+        }
         
         Assets.SimpleAndroidNotifications.NotificationParams np = new Assets.SimpleAndroidNotifications.NotificationParams
         {
