@@ -27,9 +27,6 @@ namespace Notifications
                 return;
             }
             
-            lastLaunchTime = DateTimeUtils.GetCurrentTime();
-            eventStarter.launchTime = lastLaunchTime;
-
             ScheduleLocalNotification(lastLaunchTime + ScheduleDelay + starter.launchEventDuration,
                 GetLocalizedTitle(),
                 GetRandomLocalizedText());
