@@ -43,27 +43,37 @@ public class OneReelShowCheats : MonoBehaviour
 
     public void OnCoinsChanceChanged(string val)
     {
-        _percentageRewardPack.GetPack(0).Chance = int.Parse(val);
+        int chance;
+        if (int.TryParse(val, out chance))
+            _percentageRewardPack.GetPack(0).Chance = chance;
     }
 
     public void OnBombsChanceChanged(string val)
     {
-        _percentageRewardPack.GetPack(1).Chance = int.Parse(val);
+        int chance;
+        if (int.TryParse(val, out chance))
+            _percentageRewardPack.GetPack(1).Chance = chance;
     }
 
     public void OnLivesChanceChanged(string val)
     {
-        _percentageRewardPack.GetPack(2).Chance = int.Parse(val);
+        int chance;
+        if (int.TryParse(val, out chance))
+            _percentageRewardPack.GetPack(2).Chance = chance;
     }
 
     public void OnChestKeyChanceChanged(string val)
     {
-        _percentageRewardPack.GetPack(3).Chance = int.Parse(val);
+        int chance;
+        if (int.TryParse(val, out chance))
+            _percentageRewardPack.GetPack(3).Chance = chance;
     }
 
     public void OnJackpotChanceChanged(string val)
     {
-        _percentageRewardPack.GetPack(4).Chance = int.Parse(val);
+        int chance;
+        if (int.TryParse(val, out chance))
+            _percentageRewardPack.GetPack(4).Chance = chance;
     }
 
     public void OnSpinAgain()
