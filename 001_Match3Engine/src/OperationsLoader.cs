@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 
@@ -13,6 +14,7 @@ public class OperationsLoader : MonoBehaviour {
     private Action<bool> _onComplete;
     private Action<float> _onProgress;
     private bool _isAborted;
+    private readonly HashSet<GameLoadOperation> _startedAsync = new HashSet<GameLoadOperation>();
 
     private void Awake() {
         // Keeps the loader alive while a load operation replaces the scene with
@@ -66,7 +68,7 @@ public class OperationsLoader : MonoBehaviour {
                     currentOperation.OnComplete(OnOperationComplete);
                     currentOperation.Do();
                     break;
-                } else {
+                } else if(_startedAsync.Add(currentOperation)) {
                     Debug.Log(string.Format("DoOperation {0}, timeFromStart: {1}", currentOperation.GetType().ToString(), Time.realtimeSinceStartup));
                     currentOperation.Do();
                 }
