@@ -46,7 +46,7 @@ public class PassersController : MonoSingleton<PassersController>
 		this._outsideCharacters.Clear();
 		this._spawnPoints.Clear();
 		this._unavailablePoints.Clear();
-		// Counts delayed SpawnCharacter calls that have not run yet.
+		// Counts delayed spawn calls that have not run yet.
 		this._invokeSpamChars = 0;
 		this._questIsRunning = false;
 		if (ResourceManager.GetGameSettings().activatePassSystem && this._passersDataBase != null)
@@ -123,15 +123,9 @@ public class PassersController : MonoSingleton<PassersController>
 
 	private void Spawn(PassersData data, string spawnPointId)
 	{
-		if (this._spawnPoints == null || data == null || this._questIsRunning || !this._spawnPoints.ContainsKey(data.zoneOfPoints) || this._spawnPoints[data.zoneOfPoints].Count == 0)
+		if (this._spawnPoints == null || data == null || this._questIsRunning || !this._spawnPoints.ContainsKey(data.zoneOfPoints) || this._spawnPoints[data.zoneOfPoints].Count == 0 || !this._spawnPoints[data.zoneOfPoints].Contains(spawnPointId))
 		{
 			return;
-		}
-		// Records the point under the character's name, but only if neither the name nor the point
-		// is already recorded.
-		if (!this._unavailablePoints.ContainsKey(data.characterName) && !this._unavailablePoints.ContainsValue(spawnPointId))
-		{
-			this._unavailablePoints.Add(data.characterName, spawnPointId);
 		}
 		Vector3 namedPoint = MonoSingleton<GameController>.Instance.WayPoints.WaypointSystem.GetNamedPoint(data.zoneOfPoints, spawnPointId);
 		// Only one character of each name may be in the scene.
@@ -144,9 +138,19 @@ public class PassersController : MonoSingleton<PassersController>
 		{
 			return;
 		}
+		// Records the point under the character's name, but only if neither the name nor the point
+		// is already recorded, and takes the point out of the zone's pool while it is in use.
+		if (!this._unavailablePoints.ContainsKey(data.characterName) && !this._unavailablePoints.ContainsValue(spawnPointId))
+		{
+			this._unavailablePoints.Add(data.characterName, spawnPointId);
+			this._spawnPoints[data.zoneOfPoints].Remove(spawnPointId);
+		}
 		// Marks the character as a passer and gives its AI the data to choose idle actions from.
-		baseCharacter.CharacterAI.isOutsideCharacter = true;
-		baseCharacter.CharacterAI.PasserData = data;
+		if (baseCharacter.CharacterAI != null)
+		{
+			baseCharacter.CharacterAI.isOutsideCharacter = true;
+			baseCharacter.CharacterAI.PasserData = data;
+		}
 		this.SetSpecificSettings(baseCharacter);
 		if (baseCharacter.CharacterAI != null)
 		{
@@ -208,8 +212,10 @@ public class PassersController : MonoSingleton<PassersController>
 			// would see its final value.
 			int index = 0;
 			index = l;
+			this._invokeSpamChars++;
 			InvokeHelper.Invoke(delegate
 			{
+				this._invokeSpamChars--;
 				this.SpawnCharacterWithDelay(this._passersDataBase.data.Collection[index].characterName);
 			}, this._passersDataBase.delay.GetRandom(), false);
 		}
