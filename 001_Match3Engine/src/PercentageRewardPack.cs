@@ -31,11 +31,11 @@ public class PercentageRewardPack : BaseRewardPack
 		{
 			num += list[i].Chance;
 		}
-		int num3 = Random.Range(0, num + 1);
+		int num3 = Random.Range(0, num);
 		for (int j = 0; j < list.Length; j++)
 		{
 			num2 += list[j].Chance;
-			if (num3 <= num2)
+			if (num3 < num2)
 			{
 				return list[j];
 			}
