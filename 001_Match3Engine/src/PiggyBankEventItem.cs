@@ -99,6 +99,7 @@ public class PiggyBankEventItem : SpecialEventItem
 		_currentSegment = _segments.Find(x => x.Id == eventItem.GetValue(SpecialEventSaveKey.PiggyBankSegment));
 		Balance = eventItem.progress;
 		OverflowAttempts = eventItem.GetValue(SpecialEventSaveKey.PiggyBankOverflowCounter);
+		ShouldShowHalfflowMessage = eventItem.GetValue(SpecialEventSaveKey.PiggyBankHalfflowCounter);
 	}
 
 	public override void UpdateData(SpecialEventSaveItem eventItem)
