@@ -82,7 +82,7 @@ namespace PlayerRating
             var levelsCompleted = MonoSingleton<StorageController>.Instance.Progress.Match3Level - MonoSingleton<StorageController>.Instance.Progress.Stars;
             if (keyItem != null)
             {
-                levelsPlayed = keyItem.hits * ItemSettings[StatisticsItemType.KeysSpent].rating;
+                levelsPlayed = keyItem.hits;
             }
             else //no info about player played-but-failed levels
             {
