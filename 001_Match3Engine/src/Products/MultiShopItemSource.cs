@@ -137,7 +137,7 @@ namespace Products
                             {
                                 MonoSingleton<GameController>.Instance.MyShop.UnlockLotComplete(shopElement.Id,
                                     ReceiveRewardSequence);
-                                _receiveData.RemoveAt(i);
+                                _receiveData.RemoveAt(0);
                             });
                         }
                         else
