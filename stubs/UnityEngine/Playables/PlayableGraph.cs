@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's playable graphs (UnityEngine.Playables) and the animation playables
 // that feed an Animator from a clip (UnityEngine.Animations): a graph keeps whether it plays and its
-// update mode, an output binds the graph to its Animator; nothing is played.
+// update mode until it is destroyed, an output binds the graph to its Animator; nothing is played.
 namespace UnityEngine.Playables
 {
     public struct PlayableGraph
@@ -8,6 +8,7 @@ namespace UnityEngine.Playables
         internal sealed class State
         {
             internal bool playing;
+            internal bool destroyed;
             internal DirectorUpdateMode updateMode = DirectorUpdateMode.GameTime;
         }
 
@@ -15,7 +16,7 @@ namespace UnityEngine.Playables
 
         public static PlayableGraph Create() { return new PlayableGraph { state = new State() }; }
 
-        public bool IsValid() { return state != null; }
+        public bool IsValid() { return state != null && !state.destroyed; }
 
         public void SetTimeUpdateMode(DirectorUpdateMode value)
         {
@@ -30,6 +31,11 @@ namespace UnityEngine.Playables
         public void Stop()
         {
             if (IsValid()) state.playing = false;
+        }
+
+        public void Destroy()
+        {
+            if (IsValid()) state.destroyed = true;
         }
     }
 

@@ -77,6 +77,10 @@ namespace QuestsEngine.Triggers
                 return;
             }
 
+            if (playable.IsValid())
+            {
+                playable.Destroy();
+            }
             playable = PlayableGraph.Create();
             playable.SetTimeUpdateMode(DirectorUpdateMode.GameTime);
             
@@ -113,13 +117,18 @@ namespace QuestsEngine.Triggers
                 return;
             }
 
+            if (onCompleteCallCount > 0)
+            {
+                onCompleteCallCount--;
+            }
+
+            if (playable.IsValid())
+            {
+                playable.Destroy();
+            }
+
             if (animator != null)
             {
-                var playable = animator.playableGraph;
-                if (playable.IsValid())
-                {
-                    animator.playableGraph.Stop();
-                }
 
                 animator.enabled = false;
             }
