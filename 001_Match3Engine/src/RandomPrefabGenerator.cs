@@ -59,7 +59,7 @@ public class RandomPrefabGenerator : MonoBehaviour
                     {
                         randomValue = Random.Range(0, prefabs.Length);
                     }
-                    while (curruntRandomNum == randomValue);
+                    while (curruntRandomNum == randomValue && prefabs.Length > 1);
 
                     curruntRandomNum = randomValue;
                 }
