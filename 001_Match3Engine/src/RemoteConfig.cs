@@ -57,7 +57,7 @@ public class RemoteConfig : MonoSingleton<RemoteConfig>
     }
     private void FetchComplete(Task task)
     {
-        if (task.IsCompleted)
+        if (task.IsCompleted && !task.IsFaulted && !task.IsCanceled)
         {
             _isNewConfigFetched = true;
             
