@@ -13,11 +13,19 @@ public class RemoteNotificationSettings : ScriptableObject
     
     public bool IsConfigurable()
     {
+#if UNITY_IOS
+        return _isPushesConfigurableIos;
+#else
         return _isPushesConfigurableAndroid;
+#endif
     }
     
     public bool IsEnabledByDefault()
     {
+#if UNITY_IOS
+        return _isPushesEnabledByDefaultIos;
+#else
         return _isPushesEnabledByDefaultAndroid;
+#endif
     }
 }
