@@ -103,6 +103,7 @@ public class SelladorAnalytics : MonoBehaviour
     {
         public JSONObject param;
         public Method type;
+        public Action<WWW> callback;
     }
 
     public enum SnType
@@ -164,14 +165,18 @@ public class SelladorAnalytics : MonoBehaviour
     }
 
 
+    private string cachedAndroidId;
+
     public string GetAndroidID()
     {
-		AndroidJavaClass androidClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-	    AndroidJavaObject currentActivity = androidClass.GetStatic<AndroidJavaObject>("currentActivity");
+        if (cachedAndroidId != null)
+            return cachedAndroidId;
+		using (AndroidJavaClass androidClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+	    using (AndroidJavaObject currentActivity = androidClass.GetStatic<AndroidJavaObject>("currentActivity"))
  
-	    AndroidJavaObject contentResolver = currentActivity.Call<AndroidJavaObject>("getContentResolver");
-	    AndroidJavaClass settingsSecure = new AndroidJavaClass("android.provider.Settings$Secure");
-	    return settingsSecure.CallStatic<string>("getString", contentResolver, "android_id");
+	    using (AndroidJavaObject contentResolver = currentActivity.Call<AndroidJavaObject>("getContentResolver"))
+	    using (AndroidJavaClass settingsSecure = new AndroidJavaClass("android.provider.Settings$Secure"))
+	    return cachedAndroidId = settingsSecure.CallStatic<string>("getString", contentResolver, "android_id");
     }
 
     public string profileID {
@@ -285,7 +290,10 @@ public class SelladorAnalytics : MonoBehaviour
         obj.AddField("platform", (int)Application.platform);
         obj.AddField("graphicsDeviceType", (int)SystemInfo.graphicsDeviceType);
         obj.AddField("graphicsDeviceName", SystemInfo.graphicsDeviceName);
-        string androidId = GetAndroidID();
+        string androidId = string.Empty;
+        #if UNITY_ANDROID
+        androidId = GetAndroidID();
+        #endif
         Request(obj, Method.OpenTicket, callbackData);
     }
 
@@ -601,6 +609,7 @@ public class SelladorAnalytics : MonoBehaviour
             DelayedRequest delayed = new DelayedRequest();
             delayed.param = param;
             delayed.type = type;
+            delayed.callback = callbackData;
             waitLine.Add(delayed);
             trace("add to waitline", type);
             return;
@@ -636,6 +645,17 @@ public class SelladorAnalytics : MonoBehaviour
         }));
     }
 
+    private void CheckInvalidToken(JSONObject obj, Method type)
+    {
+        if (type != Method.CreateAccount && obj != null && obj.HasField("error") && obj.GetField("error").HasField("error_code")
+            && (int)obj.GetField("error").GetField("error_code").n == (int)Errors.INVALID_ACCESS_TOKEN)
+        {
+            trace("INVALID_ACCESS_TOKEN");
+            CreateAccount();
+            isReady = false;
+        }
+    }
+
     private string HideToken(string url)
     {
         if (string.IsNullOrEmpty(url) || string.IsNullOrEmpty(access_token))
@@ -649,7 +669,7 @@ public class SelladorAnalytics : MonoBehaviour
         {
             var req = waitLine[0];
             trace("CheckInLine, trying send delayed request...", req.type);
-            Request(req.param, req.type);
+            Request(req.param, req.type, req.callback);
             waitLine.RemoveAt(0);
         }
         Invoke("CheckInLine", 5);
@@ -717,9 +737,9 @@ public class SelladorAnalytics : MonoBehaviour
                         {
                             switch ((int)j["require"].n)
                             {
-                                case 1: onGameUpdateRequired(UpdateVersion.RECOMMEND);
+                                case 1: if (onGameUpdateRequired != null) onGameUpdateRequired(UpdateVersion.RECOMMEND);
                                     break;
-                                case 2: onGameUpdateRequired(UpdateVersion.CRTITICAL);
+                                case 2: if (onGameUpdateRequired != null) onGameUpdateRequired(UpdateVersion.CRTITICAL);
                                     break;
                             }
                         }
@@ -764,13 +784,17 @@ public class SelladorAnalytics : MonoBehaviour
                 else
                 {
                     trace("token is wrong, maybe");
-                    SendSDKError(www.text);
+                    if (type != Method.OnErrorSDK)
+                        SendSDKError(www.text);
+                    CheckInvalidToken(obj, type);
                 }
                 CheckInLine();
             }
             else
             {
                 trace("RESPONSE IS WRONG:", www.text);
+                CheckInvalidToken(obj, type);
+                if (type != Method.OnErrorSDK)
                 SendSDKError(www.text);              
             }
         }
