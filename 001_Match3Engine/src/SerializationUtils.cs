@@ -36,6 +36,8 @@ public static class SerializationUtils
         // Empties the caller's builder first, so whatever it held before is discarded and only
         // this value remains in it.
         sb.Length = 0;
+        if (_serializationContext == null)
+            CreateSerializationContext();
         var writer = new JsonStringBuilderWriter(sb, _serializationContext);
         writer.WriteValue(value, typeof(T));
         writer.Flush();
