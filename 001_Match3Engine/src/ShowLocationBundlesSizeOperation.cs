@@ -16,7 +16,7 @@ public class ShowLocationBundlesSizeOperation : GameLoadOperation
     
     public override void Do()
     {
-        Resolve();
+        MonoSingleton<AssetBundlesLoader>.Instance.StartCoroutine(TryShowPopup());
     }
 
     private IEnumerator TryShowPopup()
