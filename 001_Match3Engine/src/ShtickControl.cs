@@ -81,9 +81,10 @@ public class ShtickControl : MonoBehaviour
 			}
 			else
 			{
-				PlayBoolAnimation(boolAnimsToPlay[Random.Range(0, boolAnimsToPlay.Length)], isPlay: true);
+				string boolAnimName = boolAnimsToPlay[Random.Range(0, boolAnimsToPlay.Length)];
+				PlayBoolAnimation(boolAnimName, isPlay: true);
 				yield return new WaitForSeconds(5f);
-				PlayBoolAnimation(boolAnimsToPlay[Random.Range(0, boolAnimsToPlay.Length)], isPlay: false);
+				PlayBoolAnimation(boolAnimName, isPlay: false);
 			}
 			yield return new WaitForSeconds(Random.Range(2, 5));
 		}
