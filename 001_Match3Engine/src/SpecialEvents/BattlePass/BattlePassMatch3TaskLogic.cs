@@ -103,10 +103,7 @@ namespace SpecialEvents.BattlePass
 
         public override IEnumerator FinishLevel()
         {
-            if (IsEnabled())
-            {
-                SlotGenerator.GenerationHandler -= OnGenerate;
-            }
+            SlotGenerator.GenerationHandler -= OnGenerate;
             return base.FinishLevel();
         }
 
@@ -127,7 +124,7 @@ namespace SpecialEvents.BattlePass
 
             // с заданным шансом меняем данную фишку на презент
             int generateProbability = Random.Range(0, HUNDRED_PERCENTS) + 1;
-            if (generateProbability >= SpawnChancePercent)
+            if (generateProbability > SpawnChancePercent)
             {
                 return false;
             }
