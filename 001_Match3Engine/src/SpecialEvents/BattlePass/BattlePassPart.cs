@@ -134,6 +134,7 @@ namespace SpecialEvents.BattlePass
                 TryReceiveAllRewards(() =>
                 {
                     TryPlayCutsene(rewardPart.rewards.Count);
+                    onComplete.InvokeNullable();
                 });
             }
         }
@@ -198,6 +199,7 @@ namespace SpecialEvents.BattlePass
                     else
                     {
                         rewardPart.ApplyReward(rewardData.rewardIndex);
+                        _eventItem.IsAllRewardsCollected = rewardPart.IsAllRewardsReceived();
                         TrackProductMovement(rewardData);
                     }
                 }
@@ -213,7 +215,10 @@ namespace SpecialEvents.BattlePass
                 {
                     var multiShopRewardReceivedGameEventArgs = (args as MultiShopRewardReceivedGameEventArgs);
                     var index = -1;
-                    int.TryParse(multiShopRewardReceivedGameEventArgs.id, out index);
+                    if (!int.TryParse(multiShopRewardReceivedGameEventArgs.id, out index))
+                    {
+                        index = -1;
+                    }
                     TryPlayCutsene(index);
                     return;
                 }
