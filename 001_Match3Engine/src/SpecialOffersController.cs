@@ -164,7 +164,7 @@ public class SpecialOffersController
 			return null;
 		}
 		var array = (from x in this._specialOffers.Values
-		where x.IsAvailableOnLocation(location)
+		where x.IsAvailableOnLocation(location) && x is StoreSpecialOffer
 		select x as StoreSpecialOffer).ToArray();
 
 		Array.Sort<SpecialOffer>(array, this._comparer);
@@ -306,6 +306,8 @@ public class SpecialOffersController
 			}
 			catch (Exception ex)
 			{
+				this.CreateTimedOffersList();
+				this.FindCombinedOffers();
 				Debug.LogError(ex.Message);
 			}
 		}
