@@ -26,6 +26,7 @@ public class SpineRectScaler : MonoBehaviour
     {
         var scale = (float)Screen.height / (float)Screen.width;
         _rect.localScale = new Vector3(scale + _scaleOffset, scale + _scaleOffset, 1);
+        _scale = scale + _scaleOffset;
 
         float min = minResol.y / minResol.x + _scaleOffset;
         float max = maxResol.y / maxResol.x + _scaleOffset;
