@@ -43,6 +43,15 @@ public class SpriteGridMask : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        if (_maskTex != null)
+        {
+            Destroy(_maskTex);
+            _maskTex = null;
+        }
+    }
+
 
     public Vector2 GetOffsetInUnits(int x, int y)
     {
