@@ -41,7 +41,7 @@ public class SpriteGridMesh : MonoBehaviour
 	{
 		Vector3 scale = this.transform.localScale;
 		Vector2 meshScaled = new Vector2(MeshSize.x * 0.5f * scale.x, MeshSize.y * 0.5f * scale.y);
-		Vector2 cellOffset = new Vector2(x*CellSize.x + (CellSize.x * 0.5f), y*CellSize.y + (CellSize.y * 0.5f));
+		Vector2 cellOffset = new Vector2((x*CellSize.x + (CellSize.x * 0.5f)) * scale.x, (y*CellSize.y + (CellSize.y * 0.5f)) * scale.y);
 		Vector2 result = meshScaled - cellOffset;
 
 		return result;
@@ -50,10 +50,16 @@ public class SpriteGridMesh : MonoBehaviour
 	public void SetSprite(Sprite sprite)
 	{
 		Mr.material.SetTexture("_MainTex", sprite.texture);
-		Mr.material.SetTextureOffset("_MainTex", sprite.textureRectOffset);
+		Mr.material.SetTextureOffset("_MainTex", new Vector2(sprite.textureRectOffset.x / sprite.texture.width, sprite.textureRectOffset.y / sprite.texture.height));
 		Mr.sortingOrder = sortingOrder;
 	}
 
+
+	void OnDestroy()
+	{
+		if(mesh!=null)
+			Destroy(mesh);
+	}
 
 	public void CreateMesh()
 	{
@@ -111,6 +117,7 @@ public class SpriteGridMesh : MonoBehaviour
 				t_count += 6;
 			}
 		}
+		mesh.Clear();
 		mesh.vertices = vertices;
 		mesh.triangles = triangles;
 		mesh.uv= uv;
