@@ -17,7 +17,7 @@ public class SpriteRendererToUIImage : MonoBehaviour
            img.color = spriteRenderer.color;
            if (deleteRenderer)
            {
-               Destroy(spriteRenderer);
+               if (Application.isPlaying) Destroy(spriteRenderer); else DestroyImmediate(spriteRenderer);
            }
         }
     }
