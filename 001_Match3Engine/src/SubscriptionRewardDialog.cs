@@ -110,7 +110,7 @@ public class SubscriptionRewardDialog : BaseDialogEventDialog<SubscriptionEvent>
         _rewardTaken = true;
         _onButtonClick?.Invoke();
 
-        SetupAnimSupportDialog(_coinsReward.GetCount());
+        SetupAnimSupportDialog(_coinsReward != null ? _coinsReward.GetCount() : 0);
         
         var animations = new List<Func<IPromise>>();
         _rewardAnimations.ForEach(x => animations.Add(PlayAnimation(x)));
