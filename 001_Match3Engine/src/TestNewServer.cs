@@ -19,6 +19,7 @@ public class TestNewServer : MonoBehaviour
         }
         if (GUILayout.Button("Start with FB"))
         {
+            MonoSingleton<SocialController>.Instance.FriendsPlatform.OnFbLogin -= OnFBLogin;
             MonoSingleton<SocialController>.Instance.FriendsPlatform.OnFbLogin += OnFBLogin;
             MonoSingleton<SocialController>.Instance.FriendsPlatform.LoginToFbWithInternetChecking(FacebookSocialPlatform.FbLoginRewardedType.None);
         }
@@ -27,6 +28,11 @@ public class TestNewServer : MonoBehaviour
     private void OnFBLogin(bool succes)
     {
         Debug.Log("OnFBLogin: " + succes);
+    }
+
+    private void OnDestroy()
+    {
+        MonoSingleton<SocialController>.Instance.FriendsPlatform.OnFbLogin -= OnFBLogin;
     }
 
     private void OnLogin(string resp, string error)
