@@ -39,7 +39,7 @@ namespace Tools
             }
         }
 
-        [ContextMenu("Hide")]
+        [ContextMenu("Hide Immediately")]
         public void HideImideatly()
         {
             if (Panel)
@@ -50,8 +50,8 @@ namespace Tools
 
         public void Disable()
         {
+            AlphaTweener?.Kill();
             Hide();
-            AlphaTweener.Kill();
         }
 
         private void OnDisable()
