@@ -110,7 +110,7 @@ namespace TopScoreTournament
                 return false;
 
             var spawnRoll = UnityEngine.Random.Range(0, HUNDRED_PERCENTS) + 1;
-            if (spawnRoll >= SpawnChancePercent)
+            if (spawnRoll > SpawnChancePercent)
                 return false;
 
             string mechSetName = _mechSetName + GetRandomLizardId();
