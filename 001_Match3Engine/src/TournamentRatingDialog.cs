@@ -132,13 +132,10 @@ public class TournamentRatingDialog : BaseDialog
 			loadingCircle.SetActive(false);
 			for (var i = 0; i < leaderboard.Count; i++)
 			{
-				if (!_leaderboard.ContainsKey(leaderboard[i].type))
-				{
-					_leaderboard.Add(leaderboard[i].type, leaderboard[i]);
-				}
+				_leaderboard[leaderboard[i].type] = leaderboard[i];
 			}
 
-			RefreshUIElements(M3Tournaments.M3TournamentType.Day);
+			RefreshUIElements((M3Tournaments.M3TournamentType)_currentRating);
 		}
 		else
 		{
