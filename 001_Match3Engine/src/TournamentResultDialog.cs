@@ -23,6 +23,7 @@ public class TournamentResultDialog : BaseDialog
 
 	private M3Tournament _m3Tour;
 	private bool _isCheckRewards;
+	private bool _isRewardShown;
 
 	public TMP_Text TitleText { set => _titleText = value; }
 
@@ -91,6 +92,7 @@ public class TournamentResultDialog : BaseDialog
 		UIMainController.Instance.GetWindow<UIGameWindow>("GameUI").ShowHUD();
 		if(_m3Tour == null)  return;
 		RewardsList rewardsList = _m3Tour.GetRewardList();
+		_m3Tour = null;
 		if (rewardsList!=null)
 		{
 			rewardsList.InvokeAllPostActions();
@@ -121,6 +123,7 @@ public class TournamentResultDialog : BaseDialog
 			return;
 
 		_isCheckRewards = true;
+		_isRewardShown = false;
 		MonoSingleton<GameController>.Instance.M3Tournaments.FinishTournament(_m3Tour.Id, OnGetRewardCheckFinish);
 		InvokeHelper.Invoke(OnRequestTimeOut, 5);
 	}
@@ -141,6 +144,7 @@ public class TournamentResultDialog : BaseDialog
 				RewardsList rl = _m3Tour.GetRewardList();
 				if (rl!=null)
 				{
+					_isRewardShown = true;
 					_rewardElement.SetReward(rl, Close,() =>
 					{
 						RouletteSpinReward rs = rl.GetRewardByType<RouletteSpinReward>();
@@ -156,7 +160,6 @@ public class TournamentResultDialog : BaseDialog
 				}
 				
 			}	
-			_m3Tour = null;
 		}
 		else if (status == GameServerResponseStatus.NetworkError)
 		{
@@ -179,6 +182,8 @@ public class TournamentResultDialog : BaseDialog
 
 	private void OnRequestTimeOut()
 	{
+		if (_isRewardShown)
+			return;
 		_m3Tour = null;
 		print("TournamentResultDialog");
 		if (ManagerLocator.Get<IDialogManager>().GetDialogByName<BaseDialog>("TournamentResultDialog") != null)
