@@ -27,6 +27,11 @@ public class TweenDisabler : MonoBehaviour
 
     private void OnEnable()
     {
+        if (AppUtils.GetAssetBundleVariant() != AssetBundlesVariant.GraphicsHD)
+        {
+            return;
+        }
+
         for (int i = 0; i < _autoPlayTweeners.Length; i++)
         {
             _autoPlayTweeners[i].tween.Restart(true);
