@@ -31,7 +31,7 @@ public class TweenScaleScriptableAnimation : TweenScriptableAnimation
         }
         else
         {
-            myTarget.gameObject.transform.localScale = Vector3.Lerp(_scale, myTarget.startScale, k);
+            myTarget.gameObject.transform.localScale = Vector3.Lerp(_relative ? Vector3.Scale(myTarget.startScale, _scale) : _scale, myTarget.startScale, k);
         }
     }
 
