@@ -29,7 +29,7 @@ public class TweenerUtils : MonoBehaviour {
 			points.Add (from + new Vector3 (1f, 0f) * tmpOffsetZ);
 			points.Add (from + new Vector3 (0.6f, -0.6f) * tmpOffsetZ);
 			points.Add ((from + new Vector3(0.6f, -0.6f) * tmpOffsetZ + to) / 2);
-		} else if(from.x <= to.x && from.y >= to.y -1f){
+		} else if(from.x <= to.x && from.y >= to.y -1.5f){
 			points.Add (from + new Vector3 (-0.1f, 0.4f) * tmpOffsetZ);
 			points.Add (from + new Vector3 (-0.4f, 0.6f) * tmpOffsetZ);
 			points.Add (from + new Vector3 (-0.8f, 0.5f) * tmpOffsetZ);
