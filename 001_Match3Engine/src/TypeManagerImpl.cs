@@ -26,7 +26,7 @@ internal class TypeManagerImpl : ScriptableObject, ITypeManager
         CurrentMatch3Type = match3Type;
 
         var mngr = GetType.Find(x => x.Type == match3Type);
-        CurrentIMatch3Manager = mngr.GetSO as IMatch3Manager;
+        CurrentIMatch3Manager = mngr?.GetSO as IMatch3Manager;
         if (CurrentIMatch3Manager == null)
             SetCurrentMatch3Type(Match3Engine.Match3Type.Default);
 
@@ -36,7 +36,7 @@ internal class TypeManagerImpl : ScriptableObject, ITypeManager
     public IMatch3Manager GetMatch3TypeByType(Match3Engine.Match3Type match3Type)
     {
         var mngr = GetType.Find(x => x.Type == match3Type);
-        var manager = mngr.GetSO as IMatch3Manager;
+        var manager = mngr?.GetSO as IMatch3Manager;
 
         if (manager == null)
         {
