@@ -78,6 +78,7 @@ public class UIAskSendLifesPopup : UIPopupWindow
     
     public void OnInviteFbFriendsButtonClick()
     {
+        SocialController.Instance.FriendsPlatform.OnFbLogin -= FbLoginCallBack;
         SocialController.Instance.FriendsPlatform.OnFbLogin += FbLoginCallBack;
 
         if (!StorageController.Instance.Progress.EverLoginToFacebook)
@@ -94,6 +95,7 @@ public class UIAskSendLifesPopup : UIPopupWindow
 
     public void FbLoginCallBack(bool succes)
     {
+        SocialController.Instance.FriendsPlatform.OnFbLogin -= FbLoginCallBack;
         if (succes)
         {
             UIRewardWindow window = UIMainController.Instance.GetWindow<UIRewardWindow>("RewardReceived");
