@@ -145,9 +145,12 @@ public class UIBankPopup : UIBankPopupBase
     {
         base.OpenInit();
 
+        bool packsChanged = !ordered;
+
         if (!ordered)
         {
             OrderByPriority();
+            ordered = true;
         }
 
         // WA for container height calculations
@@ -156,7 +159,7 @@ public class UIBankPopup : UIBankPopupBase
             page.coinsContainer.UpdateContainer();
         }
 
-        if (currentPage != 0)
+        if (currentPage != 0 || packsChanged)
         {
             OpenPage(0);
         }
