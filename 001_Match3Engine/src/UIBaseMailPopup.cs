@@ -150,5 +150,9 @@ public class UIBaseMailPopup : UIPopupWindow
 				CloseWindow();
 			});
 		}
+		else
+		{
+			CloseWindow();
+		}
 	}
 }
