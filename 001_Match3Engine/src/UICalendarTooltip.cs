@@ -54,5 +54,10 @@ public class UICalendarTooltip : MonoBehaviour
             _tooltipText.gameObject.SetActive(true);
             _tooltipText.text = Language.Get(part.DescriptionLocalizationKey, part.DescriptionLocalizationSheet);
         }
+        else
+        {
+            _tooltipText.text = string.Empty;
+            _tooltipText.gameObject.SetActive(false);
+        }
     }
 }
