@@ -47,7 +47,11 @@ public class UICraftedBoostersPopUp : UIBaseWindow
 		}
 		else if(CurrentState == WindowState.Closed)
 		{
-			_rewards = null;
+			foreach(var reward in _rewards)
+			{
+				Destroy(reward.Value.gameObject);
+			}
+			_rewards.Clear();
 		}
 	}
 }
