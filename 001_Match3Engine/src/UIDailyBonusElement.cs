@@ -128,7 +128,7 @@ public class UIDailyBonusElement : UIObject<DailyBonusElement>
         foreach (var currentReward in rewards)
         {
             var obj = MonoSingleton<GameController>.Instance.DailyBonus.Data.GetExtraRewarAsset(id)
-                .Item.GetSource().gameObject;
+                .Item.GetSource()?.gameObject;
             if (obj != null)
             {
                 var go = Instantiate(obj);
@@ -155,6 +155,10 @@ public class UIDailyBonusElement : UIObject<DailyBonusElement>
 
     public void SetTimer(bool status)
     {
+        if (_timer == null)
+        {
+            _timer = _timerText.GetComponent<UIUpdater>();
+        }
         _timer.gameObject.SetActive(status);
         if (status)
         {
