@@ -104,6 +104,7 @@ public class UIFrendiesPopUp : UIBaseWindow
                     else
                     {
                         _permissionRequestsCounter++;
+                        NoFriendsAction();
                     }
                 }
                 else
@@ -136,6 +137,7 @@ public class UIFrendiesPopUp : UIBaseWindow
         gameUI.OnInviteFriendsButtonClick();
         _closeFue = false;
         CloseWindow();
+        _closeFue = true;
     }
 
     private void FrendiesSet()
