@@ -41,6 +41,7 @@ public class UIFueMesh : BaseMeshEffect {
 
     protected override void OnEnable()
     {
+	    base.OnEnable();
 	    Image tmpImage = graphic as Image;
 	    if (tmpImage)
 	    {
