@@ -64,6 +64,12 @@ public class UIGardenRewardWindow : UIPopupWindow
     {
         if (_currentReward != null)
         {
+            if (_rewardItem == null)
+            {
+                _currentReward = null;
+                CloseWindow();
+                return;
+            }
             // The reward is re-created as a Coins reward with the same amount, so the animation
             // always shows coins whatever the original type.
             var mul = BaseReward.CreateRewardByType(RewardType.Coins, _currentReward.GetAmount(), null, null);
