@@ -104,6 +104,7 @@ public class UIInboxPopup : UIPopupWindow
         }
         else
         {
+            SwitchBlock(InboxBlock.none);
             Inbox = SimpleMonoSingleton<MessagesManager>.Instance.GetRouletteInbox().ToList();
             Inbox.AddRange(args.inbox);
             Inbox.ForEach(x => x.ItemClick = ItemClicked);
