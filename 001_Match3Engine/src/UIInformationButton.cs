@@ -21,6 +21,6 @@ public class UIInformationButton : MonoBehaviour
             }
         }
 
-        ManagerLocator.Get<IDialogManager>().Open<BaseDialog>("InformationDialog", null, new object[0]);
+        ManagerLocator.Get<IDialogManager>().Open<BaseDialog>("InformationDialog", null, new object[] { contentID });
     }
 }
