@@ -115,7 +115,7 @@ public class UIM3TournamentPanel : MonoBehaviour
         int coef = 100;
         while (added < _tPointsCount)
         {
-            added += (addedStep * ((coef + _tPointsCount - added)/ coef));
+            added = Mathf.Min(added + (addedStep * ((coef + _tPointsCount - added)/ coef)), _tPointsCount);
             tour1Count.text = (_prevtDayScore + added).ToString();
             tour2Count.text = (_prevtWeekScore + added).ToString();
             tour3Count.text = (_prevtMonthScore + added).ToString();
@@ -148,6 +148,13 @@ public class UIM3TournamentPanel : MonoBehaviour
         }
 
         
+        if (_canShowPos)
+        {
+            tour1Pos.text = actualTDay.Position <= 0 ? "?" : actualTDay.Position.ToString();
+            tour2Pos.text = actualTWeek.Position <= 0 ? "?" : actualTWeek.Position.ToString();
+            tour3Pos.text = actualTMonth.Position <= 0 ? "?" : actualTMonth.Position.ToString();
+        }
+
         tPointsCount.text = "+" + _tPointsCount.ToString();
 
         if (closeWhenFinish && tGroup.gameObject.activeSelf)
