@@ -93,6 +93,10 @@ public class UIMatch3AliceWindow : UIBaseWindow
     public void PlayAnimation(string animName, string idleAnimName)
     {
         // Only the latest coroutine handle is stored, and Stop acts on that one.
+        if (this.CurrentAnimationRoutine != null)
+        {
+            this.StopCoroutine(this.CurrentAnimationRoutine);
+        }
         this.CurrentAnimationRoutine = this.StartCoroutine(this.PlayAnimationCoroutine(animName, idleAnimName));
         EventHelper.SafeCall(OnStartPlayingAlice, animName);
     }
