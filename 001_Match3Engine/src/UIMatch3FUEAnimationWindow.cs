@@ -215,7 +215,7 @@ public class UIMatch3FUEAnimationWindow : UIBaseWindow
     // this called when either arrow is clicked
     public void SwitchHintWindow(int side)
     {
-        _arrowCount = Mathf.Clamp(_arrowCount += side <= 0 ? -2 : 2, 1, _spawnedFues.Count);
+        _arrowCount = Mathf.Clamp(_arrowCount += side <= 0 ? -2 : 2, 1, _spawnedFues.Count % 2 == 0 ? _spawnedFues.Count - 1 : _spawnedFues.Count);
 
         if (_arrowCount != _spawnedFues.Count)
         {
@@ -238,7 +238,7 @@ public class UIMatch3FUEAnimationWindow : UIBaseWindow
     // based of currently active window block, set appropriate arrow button status
     private void SetArrows()
     {
-        if (_arrowCount == _spawnedFues.Count)
+        if (_arrowCount == _spawnedFues.Count || (_arrowCount == _spawnedFues.Count - 1 && _spawnedFues.Count % 2 == 0))
         {
             arrowButRight.SetActive(false);
             arrowButLeft.SetActive(true);
