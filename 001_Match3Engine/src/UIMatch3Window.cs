@@ -107,7 +107,7 @@ public class UIMatch3Window : UIBaseWindow
 
 	public override void TryCloseWindowByEscapeButton()
 	{
-		if (MonoSingleton<HUDController>.Instance.ProgressPanelTrans.isElementShown && MonoSingleton<HUDController>.HasInstance && MonoSingleton<HUDController>.Instance.PauseButton.interactable)
+		if (MonoSingleton<HUDController>.HasInstance && MonoSingleton<HUDController>.Instance.ProgressPanelTrans.isElementShown && MonoSingleton<HUDController>.Instance.PauseButton.interactable)
 		{
 			_settingsPanel.OnButtonCloseMatch3Click();
 		}
