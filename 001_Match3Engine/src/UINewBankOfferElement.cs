@@ -41,6 +41,7 @@ public class UINewBankOfferElement : MonoBehaviour
     [SerializeField] UIThematicOfferVariants _thematicVariants;
 
     List<UISpecialOfferReward> _layoutElements = new List<UISpecialOfferReward>();
+    List<int> _layoutRewardIndices = new List<int>();
 
     public SpecialOffer SpecialOffer;
     protected SpecialOfferSO _specialOfferSO;
@@ -95,7 +96,7 @@ public class UINewBankOfferElement : MonoBehaviour
         if(_rewardsLayourGroup != null) {
             var rewards = SpecialOffer.RewardsList.Rewards.Where(x => !(x is CoinsReward)).ToList();
             for(int i = 0; i < _layoutElements.Count; i++) {
-                _layoutElements[i].SetText(rewards[i].GetUIText());
+                _layoutElements[i].SetText(rewards[_layoutRewardIndices[i]].GetUIText());
             }
         }
     }
@@ -149,6 +150,7 @@ public class UINewBankOfferElement : MonoBehaviour
                 DestroyImmediate(_layoutElements[i].gameObject);
             }
             _layoutElements.Clear();
+            _layoutRewardIndices.Clear();
 
 
             var rewards = SpecialOffer.RewardsList.Rewards.Where(x => !(x is CoinsReward)).ToList();
@@ -166,6 +168,7 @@ public class UINewBankOfferElement : MonoBehaviour
                     uiReward.SetText(reward.GetUIText());
 
                     _layoutElements.Add(uiReward);
+                    _layoutRewardIndices.Add(rewards.IndexOf(reward));
                 }
             }
             _rewardsLayourGroup.RebuildLayout();
