@@ -128,6 +128,10 @@ public class UIOutOfMovesWindow : UIBaseWindow
 			{
 				MovesInBonusCount.text = "+" + _actualDeal.moves;
 			}
+			else
+			{
+				MovesInBonusCount.text = string.Empty;
+			}
 
 			foreach (KeyValuePair<BoosterType, int> item in _boostersData.Where(b => b.Value > 0))
 			{
