@@ -46,6 +46,15 @@ public class UIPiggyBankMatch3Part : UIEventWindow
 
     Transform firstParent;
 
+    UIMatch3AliceWindow subscribedAliceWindow;
+
+    private void UnsubscribeAliceWindow()
+    {
+        if (subscribedAliceWindow != null)
+            subscribedAliceWindow.OnCurrentWindowState -= OnParentWindowStateChange;
+        subscribedAliceWindow = null;
+    }
+
     public override void Init(SpecialEventItem eventItem)
     {
         base.Init(eventItem);
@@ -82,6 +91,7 @@ public class UIPiggyBankMatch3Part : UIEventWindow
         ParentWindow.OnWindowOpen -= OpenWindow;
         ParentWindow.OnWindowClosed -= CloseWindow;
         OnCurrentWindowState -= OnChangeWindowState;
+        UnsubscribeAliceWindow();
 
     }
 
@@ -112,7 +122,9 @@ public class UIPiggyBankMatch3Part : UIEventWindow
             bool visible = aliceWindow.EventVisible;
             aliceWindow.HideWindowImmediately();
             aliceWindow.ShowAlice(ALICE_ANIMATION_NAME, ALICE_ANIMATION_IDLE_NAME, visible);
+            aliceWindow.OnCurrentWindowState -= OnParentWindowStateChange;
             aliceWindow.OnCurrentWindowState += OnParentWindowStateChange;
+            subscribedAliceWindow = aliceWindow;
         }
     }
 
@@ -130,12 +142,14 @@ public class UIPiggyBankMatch3Part : UIEventWindow
             sequence.Play();
 
             aliceWindow.OnCurrentWindowState -= OnParentWindowStateChange;
+            subscribedAliceWindow = null;
         }
     }
 
     public override void CloseWindow()
     {
         base.CloseWindow();
+        UnsubscribeAliceWindow();
 
         for (int i = 0; i < tweeners.Count; i++)
         {
@@ -236,7 +250,7 @@ public class UIPiggyBankMatch3Part : UIEventWindow
             flyObject.gameObject.SetActive(false);
             Tweener tween = flyObject.DOPath(paths, coinFlyDuration, PathType.CatmullRom);
 
-            tween.SetDelay(coinDelayDuration);
+            tween.SetDelay(coinDelayDuration * i);
             tween.OnStart(() => {
                 flyObject.gameObject.SetActive(true);
                 AudioAssistant.Instance.Shot("CoinsAdd");
