@@ -23,10 +23,15 @@ public class UIPiggyBankPointPopup : UIEventWindow
         m_PiggyBankEventItem = (PiggyBankEventItem)item;
 
         uiMatch3Allice = UIMainController.Instance.GetWindow<UIMatch3AliceWindow>("Match3Alice");
+        uiMatch3Allice.OnStartPlayingAlice -= OnStartPlayingAlliceAnimation;
         uiMatch3Allice.OnStartPlayingAlice += OnStartPlayingAlliceAnimation;
     }
     private void OnDestroy()
     {
+        if (uiMatch3Allice != null)
+        {
+            uiMatch3Allice.OnStartPlayingAlice -= OnStartPlayingAlliceAnimation;
+        }
     }
 
     public override void OpenWindow()
