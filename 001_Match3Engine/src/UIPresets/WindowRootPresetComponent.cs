@@ -42,7 +42,7 @@ namespace UIPresets
 
 		private void UpdateTextComponent(TMP_Text textComponent)
 		{
-			if (!string.IsNullOrEmpty(_textBinder.textKey))
+			if (textComponent != null && !string.IsNullOrEmpty(_textBinder.textKey))
 			{
 				var tmpLocalize = textComponent.gameObject.AddComponent<TMPLocalize>();
 				tmpLocalize.sheetTitle = _textBinder.sheetTitle;
