@@ -4,6 +4,7 @@
  * picker.
  */
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -12,6 +13,8 @@ public class UISelectLevelWindow : UIBaseWindow
     public int LevelsCount;
     public GameObject LevelButtonTemplate;
     public Transform ChildsContainer;
+
+    private readonly List<GameObject> createdButtons = new List<GameObject>();
 
     public override void OpenWindow()
     {
@@ -27,9 +30,19 @@ public class UISelectLevelWindow : UIBaseWindow
             yield return 0;
         }
 
+        foreach (GameObject oldButton in createdButtons)
+        {
+            if (oldButton != null)
+            {
+                Destroy(oldButton);
+            }
+        }
+        createdButtons.Clear();
+
 		for (int i = 0; i < LevelsCount; i++)
 		{
 		    GameObject gO = Instantiate(LevelButtonTemplate);
+		    createdButtons.Add(gO);
 		    gO.transform.parent = ChildsContainer;
 		    gO.GetComponent<Button>().onClick.AddListener(this.GetAction(i));
 		    gO.GetComponentInChildren<TMPro.TMP_Text>().text = i.ToString();
