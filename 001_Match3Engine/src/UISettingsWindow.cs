@@ -136,6 +136,7 @@ public class UISettingsWindow : UIBaseWindow, ILocalize
 			_fbButtonText.text = Language.Get("SettingsWindow.FBLogIn");
 			return;
 		}
+		MonoSingleton<SocialController>.Instance.FriendsPlatform.OnFbLogin -= FbLoginCallBack;
 		MonoSingleton<SocialController>.Instance.FriendsPlatform.OnFbLogin += FbLoginCallBack;
 		_fbCallBackIsSetted = true;
 		if (!MonoSingleton<StorageController>.Instance.Progress.EverLoginToFacebook)
