@@ -151,7 +151,10 @@ public class UISpecialOfferPopup : UIBaseSpecialOfferPopup
 			
 			var rewards = _specialOffer.RewardsList.Rewards.Where (x => !(x is CoinsReward)).ToList ();
 			
-			_rewards = new UISpecialOfferReward[rewards.Count];
+			if (_rewardElementsPlacement == null)
+			{
+				_rewards = new UISpecialOfferReward[rewards.Count];
+			}
 			
 			var index = 0;
 			
