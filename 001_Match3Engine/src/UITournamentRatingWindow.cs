@@ -95,6 +95,8 @@ public class UITournamentRatingWindow : UIBaseWindow
         {
             loadingCircle.SetActive(false);
 
+            _leaderboard.Clear();
+
             for(int i = 0; i < leaderboard.Count; i++)
             {
                 if(!_leaderboard.ContainsKey(leaderboard[i].type))
@@ -103,7 +105,7 @@ public class UITournamentRatingWindow : UIBaseWindow
                 }
             }
 
-            RefreshUIElements(M3Tournaments.M3TournamentType.Day);
+            RefreshUIElements((M3Tournaments.M3TournamentType)_currentRating);
         }
         else
         {
