@@ -44,5 +44,6 @@ public class UITournamentShortRatingElement : MonoBehaviour
             Texture2D tex = www.texture;
             icon.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), Vector2.zero);
         }
+        www.Dispose();
     }
 }
