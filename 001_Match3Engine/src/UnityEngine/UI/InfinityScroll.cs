@@ -74,7 +74,7 @@ namespace UnityEngine.UI
             if (eventData.button != PointerEventData.InputButton.Left) return;
 
             Vector2 localCursor;
-            if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(transform as RectTransform, eventData.position, eventData.pressEventCamera, out localCursor))
+            if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(viewRect, eventData.position, eventData.pressEventCamera, out localCursor))
                 return;
 
             m_offset = localCursor - m_PointerStartLocalCursor;
