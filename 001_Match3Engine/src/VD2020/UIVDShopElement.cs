@@ -126,9 +126,9 @@ namespace VD2020
                         break;
 
                     case RewardType.Nothing:
-                        _claimDefaultButton.SetActive(false);
-                        _receivedDefaultMarkImage.SetActive(false);
-                        _defaultBg.sprite = _emptySprite;
+                        (isElite ? _claimEliteButton : _claimDefaultButton).SetActive(false);
+                        (isElite ? _receivedElitetMarkImage : _receivedDefaultMarkImage).SetActive(false);
+                        (isElite ? _eliteBg : _defaultBg).sprite = _emptySprite;
                         _emptyImage.SetActive(true);
                         break;
                 }
