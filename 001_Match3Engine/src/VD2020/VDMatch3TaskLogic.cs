@@ -125,6 +125,9 @@ namespace VD2020 {
 
         private void SetVDBerryWSElementsOnField() {
             MechanicsSettings settings = _mechanicsSettings.GetSource();
+            if (settings == null) {
+                return;
+            }
             Match3Field field = GameManager.Match3Module.FieldManager.Match3Field;
 
             List<Slot> allowedSlots = new List<Slot>();
