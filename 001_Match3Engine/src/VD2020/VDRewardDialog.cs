@@ -206,6 +206,10 @@ namespace VD2020
                             }
                         }, this._rewardsAnimDelay);
                     }
+                    else
+                    {
+                        this.Close();
+                    }
                 }
             }
             else if (this._isAnimPlayed && this.IsOpened)
@@ -309,11 +313,11 @@ namespace VD2020
                     // don't open over the building animation. The listener added to OnWindowClosed
                     // unpauses it.
                     ManagerLocator.Get<IDialogManager>().StopShowQueue = true;
-                    base.Close();                    
                     this.OnWindowClosed.AddListener(delegate
                     {
                         ManagerLocator.Get<IDialogManager>().StopShowQueue = false;
                     });
+                    base.Close();                    
                     // Post-actions run only after base.Close, so DoPostAction and the delayed
                     // building unlock happen with this dialog closing.
                     for (int i = 0; i < this._postActions.Count; i++)
@@ -321,7 +325,10 @@ namespace VD2020
                         this._postActions[i].Invoke();
                     }
                 }
-                base.Close();
+                else
+                {
+                    base.Close();
+                }
             }
         }
 
