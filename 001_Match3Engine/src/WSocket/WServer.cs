@@ -210,8 +210,13 @@ namespace WSocket
             {
                 if (_listenerlist[i].Name.Equals(eventDTO.eid))
                 {
-                    _listenerlist[i].Raise(data);
+                    var listener = _listenerlist[i];
+                    listener.Raise(data);
                     raised = true;
+                    if (i >= _listenerlist.Count || _listenerlist[i] != listener)
+                    {
+                        i--;
+                    }
                 }
             }
 
