@@ -62,6 +62,7 @@ public sealed class WebSocketProxy {
 
 	public void Close () {
     	_socket.OnBinary = null;
+		_socket.OnMessage = null;
 		_socket.OnOpen = null;
 		_socket.OnError = null;
 		_socket.OnLowConnection = null;
