@@ -53,7 +53,7 @@ namespace BackOfficeSDK
 
         public string GetSavedEmailToken(string email)
         {
-            return _localData.savedEmails.FirstOrDefault(a => a.email == email).token;
+            return _localData.savedEmails?.FirstOrDefault(a => a.email == email)?.token;
         }
 
         public void AddSavedEmail(string email, string token)
@@ -176,7 +176,7 @@ namespace BackOfficeSDK
                 }
                 catch
                 {
-                    UnityEngine.Debug.LogErrorFormat("Cann't parse value", key);
+                    UnityEngine.Debug.LogErrorFormat("Cann't parse value {0}", key);
                 }
             }
 
