@@ -10,7 +10,7 @@ namespace BackOfficeSDK
             if (PlayGamesPlatform.Instance.localUser.authenticated)
             {
                 PlayGamesPlatform.Instance.SignOut();
-                Resolve(GoogleSignInResponse.CreateErrorResponse());
+                Auth();
             }
             else
             {
