@@ -41,7 +41,7 @@ namespace BackOfficeSDK
                 }
             });
 
-            taskSource.Task.ContinueWith(task => OnAuthenticationFinished(task, promise));
+            taskSource.Task.ContinueWith(task => OnAuthenticationFinished(task, promise), TaskContinuationOptions.ExecuteSynchronously);
             return promise;
         }
 
