@@ -39,11 +39,13 @@ namespace BackOfficeSDK
             UnityWebRequest request = requestAsyncOperation.webRequest;
             if (request.isNetworkError || request.isHttpError)
             {
+                request.Dispose();
                 Reject();
             }
             else
             {
                 Texture2D texture = DownloadHandlerTexture.GetContent(request);
+                request.Dispose();
                 LoadImageResponse response = new LoadImageResponse(url, texture);
                 Resolve(response);
             }
