@@ -95,7 +95,7 @@ namespace BackOfficeSDK
             IsBusy = true;
             _window.StartEmailSubmitLoading();
 
-            email = email.ToLower();
+            email = email.ToLowerInvariant();
             IServerRequest<AuthResponseData> request = _overlay.elrerioIdService.Server.Auth(email, _linkToken?.value);
             IPromise<ServerResponse<AuthResponseData>> promise = _overlay.CreateServerRequestController(request);
             promise.Done(resp => OnSubmitEmailCompleted(email, resp));
