@@ -11,9 +11,13 @@ namespace BackOfficeSDK
 		private static string IS_APP_ISTALLED = "isAppInstalled";
 		private static string OPEN_INSTALLED_APP = "openInstalledApp";
 
+		private static AndroidJavaClass bridge;
+
 		private static AndroidJavaClass getBridge()
 		{
-			return new AndroidJavaClass(ANDROID_CLASS_PATH);
+			if (bridge == null)
+				bridge = new AndroidJavaClass(ANDROID_CLASS_PATH);
+			return bridge;
 		}
 
 		public static string GetDeviceId()
