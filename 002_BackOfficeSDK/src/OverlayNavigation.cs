@@ -23,7 +23,7 @@ namespace BackOfficeSDK
             IPromise exitPromise = _state.GetExitPromise();
 
             _state = nextState;
-            exitPromise.Done(() => _state.OnEnterState(_overlay));
+            exitPromise.Done(() => { if (_state == nextState) nextState.OnEnterState(_overlay); });
         }
 
         public void Stop()
