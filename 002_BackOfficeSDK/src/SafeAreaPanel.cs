@@ -53,7 +53,15 @@ namespace BackOfficeSDK
         /// Only used for debug.
         /// </summary>
         [ContextMenu("Apply Debug Values")]
-        public void ApplyDebugValues() => ApplySafeArea(_debugSafeArea, _debugOrientation, _debugWidth, _debugHeight);
+        public void ApplyDebugValues()
+        {
+            if (_rectTransform == null)
+            {
+                _rectTransform = GetComponent<RectTransform>();
+            }
+
+            ApplySafeArea(_debugSafeArea, _debugOrientation, _debugWidth, _debugHeight);
+        }
 
         /// <summary>
         /// Refresh and update safe area.
