@@ -91,7 +91,10 @@ namespace BackOfficeSDK
             {
                 Account account = _overlay.elrerioIdService.Account;
 
-                _overlay.elrerioIdService.UpdateGuestAccount(response.data.id, response.data.token);
+                if (response.data != null)
+                {
+                    _overlay.elrerioIdService.UpdateGuestAccount(response.data.id, response.data.token);
+                }
 
                 if (rememberAccount && response.data != null)
                 {
