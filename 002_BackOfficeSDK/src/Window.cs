@@ -112,7 +112,7 @@ namespace BackOfficeSDK
             if (!_isOpen)
             {
                 gameObject.SetActive(false);
-                _disablePromise.Resolve();
+                _disablePromise?.Resolve();
             }
         }
 
@@ -125,6 +125,10 @@ namespace BackOfficeSDK
         {
             // Reached when a parent or the component is turned off while the object itself is
             // still active. Deactivating the object keeps it hidden when the parent comes back.
+            if (_isOpen)
+            {
+                ForceClose();
+            }
             if (gameObject.activeSelf)
             {
                 gameObject.SetActive(false);
