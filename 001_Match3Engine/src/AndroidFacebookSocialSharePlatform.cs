@@ -109,5 +109,6 @@ public class AndroidFacebookSocialSharePlatform : NativeSocialSharePlatformBase
 
         yield return www;
         texture.SafeCall(www.texture);
+        www.Dispose();
     }
 }

@@ -854,6 +854,7 @@ public class FacebookSocialPlatform : ISocialPlatform, ISFBFriends
             }
             callback(string.Empty, img);
         }
+        www.Dispose();
     }
 
     public class FBFriend
@@ -928,6 +929,7 @@ public class FacebookSocialPlatform : ISocialPlatform, ISFBFriends
                 if (callback != null)
                     callback(_friendPicture);
             }
+            www.Dispose();
         }
     }
 }

@@ -52,6 +52,7 @@ public class LogsReporter : MonoBehaviour
             HaveInternetConnection = true;
             Debug.Log("INTERNET AVIABLE");
         }
+        www.Dispose();
 
         if (checkFinish != null)
         {

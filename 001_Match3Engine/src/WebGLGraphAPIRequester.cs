@@ -35,5 +35,6 @@ public class WebGLGraphAPIRequester : MonoBehaviour, IFBGraphAPIRequester
             WebGLGraphResult result = new WebGLGraphResult(www.text, www.error);
             callback(result);
         }
+        www.Dispose();
     }
 }

@@ -52,6 +52,7 @@ namespace BackOfficeSDK
             yield return www;
 
             promise.Resolve(ReadResponse(www));
+            www.Dispose();
         }
 
         private ServerResponse<TResp> ReadResponse(WWW www)
