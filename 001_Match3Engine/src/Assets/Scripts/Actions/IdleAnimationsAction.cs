@@ -13,7 +13,13 @@ namespace Assets.Scripts.Actions
             base.Start();
             DoNotWaitForFinish = true;
 
-            var mcA = MonoSingleton<GameController>.Instance.Characters.GetCharacterByName(Character).CharacterAI;
+            var character = MonoSingleton<GameController>.Instance.Characters.GetCharacterByName(Character);
+            if (character == null)
+            {
+                Finish();
+                return;
+            }
+            var mcA = character.CharacterAI;
             foreach (var stage in ToAdd)
                 mcA.AddActionStage(stage, false, ActionPriorityWeight.Default);
 
