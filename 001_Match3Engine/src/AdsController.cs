@@ -88,6 +88,7 @@ public partial class AdsController
 			_shownUnit = null;
 			OnAdClosed(0);
 		};
+		request.OnVideoClosedEvent += r => _shownUnit = null;
 		video.Show(request);
 	}
 
