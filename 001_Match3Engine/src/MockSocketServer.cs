@@ -75,8 +75,12 @@ public class MockSocketServer : ISocketServer
         var raised = false;
         for (var i = 0; i < _listenerlist.Count; i++) {
             if (_listenerlist[i].Name.Equals (eventObj.eid)) {
-                _listenerlist[i].Raise (data);
+                var listener = _listenerlist[i];
+                listener.Raise (data);
                 raised = true;
+                if (i >= _listenerlist.Count || _listenerlist[i] != listener) {
+                    i--;
+                }
             }
         }
         if (!raised && ResourceManager.GetGeneralSettings().DebugMode) {
