@@ -29,7 +29,7 @@ namespace BackOfficeSDK
 
         public bool UpdateLanguage(string languageCode)
         {
-            var localizationAsset = GetLocalizationAsset(languageCode.ToLower());
+            var localizationAsset = GetLocalizationAsset(languageCode.ToLowerInvariant());
             if (localizationAsset != null)
             {
                 _textTable = localizationAsset.entries.ToDictionary(e => e.key, e => e.value);
