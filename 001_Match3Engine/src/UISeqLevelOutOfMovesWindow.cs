@@ -106,6 +106,10 @@ public class UISeqLevelOutOfMovesWindow : UIBaseWindow
             {
                 MovesInBonusCount.text = "+" + _actualDeal.moves;
             }
+            else
+            {
+                MovesInBonusCount.text = string.Empty;
+            }
             
             foreach (var data in _boostersData.Where(b => b.Value > 0))
             {

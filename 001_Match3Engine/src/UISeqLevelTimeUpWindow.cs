@@ -83,6 +83,8 @@ public class UISeqLevelTimeUpWindow : UIBaseWindow {
         Plus.SetActive(false);
         if (_actualDeal.time > 0) {
             MovesInBonusCount.text = "+" + string.Format(Language.Get("TimeUpWindow.Time", "Match3"), _actualDeal.time);
+        } else {
+            MovesInBonusCount.text = string.Empty;
         }
 
         foreach(var booster in _boostersData.Where(b => b.Value > 0)) {
