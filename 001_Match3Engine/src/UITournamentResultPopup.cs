@@ -20,6 +20,8 @@ public class UITournamentResultPopup : UIBaseWindow
 	private M3Tournament _m3Tour;
 
 	private bool _isCheckRewards;
+
+	private bool _isRewardShown;
 	
 	public TMP_Text TitleText 
 	{
@@ -93,6 +95,7 @@ public class UITournamentResultPopup : UIBaseWindow
 		}
 
 		var rl = _m3Tour.GetRewardList();
+		_m3Tour = null;
 
 		if (rl != null)
 		{
@@ -138,6 +141,7 @@ public class UITournamentResultPopup : UIBaseWindow
 		}
 		
 		_isCheckRewards = true;
+		_isRewardShown = false;
 		
 		var service = GameController.Instance.M3Tournaments;
 
@@ -164,6 +168,7 @@ public class UITournamentResultPopup : UIBaseWindow
 				
 				if (rl != null)
 				{
+					_isRewardShown = true;
 					_rewardElement.SetReward(rl, CloseWindow, () =>
 					{
 						var rouletteReward = rl.GetRewardByType<RouletteSpinReward>();
@@ -179,8 +184,6 @@ public class UITournamentResultPopup : UIBaseWindow
 					CloseWindow();
 				}
 			}
-			
-			_m3Tour = null;
 		}
 		else if (status == GameServerResponseStatus.NetworkError)
 		{
@@ -207,6 +210,10 @@ public class UITournamentResultPopup : UIBaseWindow
 	
 	private void OnRequestTimeOut ()
 	{
+		if (_isRewardShown)
+		{
+			return;
+		}
 		_m3Tour = null;
 		
 		CloseWindow();
