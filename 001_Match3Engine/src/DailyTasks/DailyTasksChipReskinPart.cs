@@ -152,6 +152,10 @@ namespace DailyTasks
             
             var key = $"{_mechSetName}{ChipSet.GetRandomLizardId()}";
             var mechanicSet = MechanicsSettings.GetMechanicSetByName(key);
+            if (mechanicSet == null)
+            {
+                return false;
+            }
             SetMechanicToSlot(slotGen.slot, mechanicSet);
             
             _currentPresentCount++;

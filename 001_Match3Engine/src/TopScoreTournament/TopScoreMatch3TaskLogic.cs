@@ -115,6 +115,8 @@ namespace TopScoreTournament
 
             string mechSetName = _mechSetName + GetRandomLizardId();
             MechanicSet mechSet = MechanicsSettings.GetMechanicSetByName(mechSetName);
+            if (mechSet == null)
+                return false;
             SetMechanicToSlot(slotGen.slot, mechSet);
             _currentPresentCount++;
             return true;

@@ -132,6 +132,10 @@ namespace SpecialEvents.BattlePass
             // получаем номер подарка
             string mechSetName = $"{_mechSetName}{ChipSet.GetRandomLizardId()}";
             MechanicSet mechSet = MechanicsSettings.GetMechanicSetByName(mechSetName);
+            if (mechSet == null)
+            {
+                return false;
+            }
 
             SetMechanicToSlot(slotGen.slot, mechSet);
             _currentPresentCount++;
