@@ -137,6 +137,7 @@ public class BattlePassPart : EventPart
             TryReceiveAllRewards(() =>
             {
                 TryPlayCutsene(rewardPart.rewards.Count);
+                onComplete?.Invoke();
             });
         }
     }
@@ -203,6 +204,7 @@ public class BattlePassPart : EventPart
             else
             {
                 rewardPart.ApplyReward(rewardData.rewardIndex);
+                _eventItem.IsAllRewardsCollected = rewardPart.IsAllRewardsReceived();
                 TrackProductMovement(rewardData);
             }
         }
