@@ -801,6 +801,7 @@ public class SelladorAnalytics : MonoBehaviour
         catch (Exception e)
         {
             //Trying resend with new access_token
+            if (type != Method.OnErrorSDK)
             SendSDKError(e.ToString() + "|" + www.text);
             try
             {
@@ -819,16 +820,19 @@ public class SelladorAnalytics : MonoBehaviour
                 if (err_code == (int)Errors.INVALID_ACCESS_TOKEN)
                 {
                     trace("INVALID_ACCESS_TOKEN");
+					if (type != Method.OnErrorSDK)
 					SendSDKError(www.text);
                     CreateAccount();
                     isReady = false;
                 }
                 trace("RESPONSE IS WRONG:", e);
+                if (type != Method.OnErrorSDK)
                 SendSDKError(e.ToString() + "|" + www.text);
             }
             catch (Exception e2)
             {
                 trace("RESPONSE IS WRONG:", e2);
+				if (type != Method.OnErrorSDK)
 				SendSDKError(e2.ToString() + "|" + www.text);
             }
         }
