@@ -53,6 +53,22 @@ namespace Game.Tests
             Assert.Equal(views, MonoSingleton<StorageController>.Instance.Progress.AdsViews);
         }
 
+        // A load that found no fill is tried again later in the session: once ads fill, a video is there to watch.
+        [Fact]
+        public void ALoadThatFoundNoFillIsTriedAgainLaterInTheSession()
+        {
+            StartGame();
+            for (int i = 0; i < 5; i++) EngineHost.Frame();
+            var controller = GameController.Instance;
+            controller.Ads.LoadUnits(new UnitsSettings(new JournalUnit()));
+            Assert.False(controller.Ads.IsAdAvailable(AdLocation.Journal));
+
+            Environment.SetEnvironmentVariable("GAME_ADS", "ready");
+            EngineHost.RunFor(31f);
+
+            Assert.True(controller.Ads.IsAdAvailable(AdLocation.Journal));
+        }
+
         [Fact]
         public void ViewsCountWithinTheIntervalAndANewWindowStartsAfterIt()
         {
