@@ -6,6 +6,7 @@
 // gives its reward once (the first task's 100 coins, the second's 3 keys); two players of the battle server's
 // stand-in asking for a battle are connected and their moves go both ways.
 using System;
+using System.IO;
 using System.Linq;
 using Assets.Scripts.Core;
 using DailyTasks;
@@ -146,6 +147,29 @@ namespace Game.Tests
             RunFramesUntil(() => UIMainController.Instance.HasWindow("GameUI"));
             EngineHost.RunFor(0.5f);
             Assert.Equal(coins + 200, GameController.Instance.GetCoins());
+        }
+
+        // A last level's reward with a cutscene to play after it (its questToPlay, on a copy of the challenge's
+        // settings) is given once too: the next load of the garden doesn't pay it again.
+        [Fact]
+        public void AChallenge_ARewardWithACutsceneIsGivenOnceToo()
+        {
+            string settings = Path.Combine(OwnResources(), "settings", "dc_garden.json");
+            string json = File.ReadAllText(settings).Replace("\"chanceToWin\": 100", "\"chanceToWin\": 100, \"questToPlay\": \"Quest1Finish\"");
+            File.Delete(settings);
+            File.WriteAllText(settings, json);
+            StartWithChallenge();
+            WinChallengeLevel();
+            WinChallengeLevel();
+            WinChallengeLevel();
+            Assert.True(UIMainController.Instance.GetWindow<UIChallengeRewardPopUp>("ChallengeRewardPopup").IsWindowVisible());
+            int coins = GameController.Instance.GetCoins();
+
+            SceneManager.LoadScene("GardenScene");
+            RunFramesUntil(() => UIMainController.Instance.HasWindow("GameUI"));
+            EngineHost.RunFor(0.5f);
+
+            Assert.Equal(coins, GameController.Instance.GetCoins());
         }
     
         // Two players of the battle server's stand-in: each WServer connects (as WSocket.Example does) and
