@@ -1,11 +1,13 @@
 // The garden's story as the garden's load joins it: a story of four days moves on to the next day once
 // the day's quests are done, at the next load, and keeps its day in the saves; a timed quest stays until its
 // time is over and then ends; the character dialog shows the story's line and closes as the cutscene ends,
-// so the journal opens after it; a cutscene moves the garden's main camera; the top panel follows coins paid
-// without a refresh asked for; an owned pet and its reward icon come back after a restart.
+// so the journal opens after it; a cutscene moves the garden's main camera; a chapter's reward mail holds its
+// cutscene until its popup closes; the top panel follows coins paid without a refresh asked for; an owned pet
+// and its reward icon come back after a restart.
 using System.IO;
 using System.Linq;
 using Assets.Scripts.Core;
+using Assets.Scripts.Cutscene;
 using Assets.Scripts.Quests;
 using UnityEngine;
 using Xunit;
@@ -118,12 +120,20 @@ namespace Game.Tests
             Assert.True(Dialogs.IsDialogueOpened(UIConstants.DIALOG_JOURNAL));
         }
 
+        // A quest's start cutscene in the test's own settings (NAMEStart): one stage of the given actions.
+        private string WriteStartCutscene(string name, params string[] actions)
+        {
+            string settings = Path.Combine(OwnResources(), "settings");
+            File.WriteAllText(Path.Combine(settings, name + "Start.json"), "{ \"stages\": [ \"settings/" + name + "Stage\" ] }");
+            File.WriteAllText(Path.Combine(settings, name + "Stage.json"), "{ \"stageName\": \"" + name.ToLowerInvariant() +
+                "\", \"actions\": [ " + string.Join(", ", actions.Select(a => "\"" + a + "\"")) + " ] }");
+            return settings;
+        }
+
         [Fact]
         public void ACutscenesCameraMoveMovesTheGardensMainCamera()
         {
-            string settings = Path.Combine(OwnResources(), "settings");
-            File.WriteAllText(Path.Combine(settings, "LookStart.json"), "{ \"stages\": [ \"settings/LookStage\" ] }");
-            File.WriteAllText(Path.Combine(settings, "LookStage.json"), "{ \"stageName\": \"look\", \"actions\": [ \"settings/LookAtPond\" ] }");
+            string settings = WriteStartCutscene("Look", "settings/LookAtPond");
             File.WriteAllText(Path.Combine(settings, "LookAtPond.json"), "{ \"m_Script\": \"CameraAction\", \"Target\": { \"x\": 3, \"y\": 2 }, \"Time\": 0.5 }");
             Start(Entry("q_look", 1, "onstart=\"LookStart\""));
             QuestsPage();
@@ -133,6 +143,29 @@ namespace Game.Tests
             Assert.Equal(Quest.State.Complete, MonoSingleton<QuestSystem>.Instance.GetQuestByName("q_look").Status);
             Assert.Equal("MainCamera", Camera.main.tag);
             Assert.Equal(0f, Vector2.Distance(new Vector2(3f, 2f), GameController.Instance.GetMainCamera().transform.position), 1);
+        }
+
+        // A cutscene's chapter reward pays the chapter's mail and holds the cutscene until the mail's popup
+        // closes: the stage's next action (the puppy's unlock) waits for it.
+        [Fact]
+        public void AChapterRewardHoldsTheCutsceneUntilItsMailPopupCloses()
+        {
+            string settings = WriteStartCutscene("Gift", "settings/ChapterGift", "settings/Cutscenes/UnlockPuppy");
+            File.WriteAllText(Path.Combine(settings, "ChapterGift.json"), "{ \"m_Script\": \"ChapterRewardAction\" }");
+            Start(Entry("q_gift", 1, "onstart=\"GiftStart\""));
+            QuestsPage();
+            int coins = GameController.Instance.GetCoins();
+            StartQuest("q_gift");
+            var popup = UIMainController.Instance.GetWindow<UIBaseMailPopup>("MailPopup");
+            Assert.True(popup.IsWindowVisible());
+            Assert.Equal(coins + 100, GameController.Instance.GetCoins());
+            Assert.True(MonoSingleton<ActionManager>.Instance.IsRunning);
+            Assert.Null(GameController.Instance.Characters.GetCharacterByName("Puppy"));
+
+            popup.OnContinueButtonClick();
+            EngineHost.RunFor(1f);
+            Assert.False(MonoSingleton<ActionManager>.Instance.IsRunning);
+            Assert.NotNull(GameController.Instance.Characters.GetCharacterByName("Puppy"));
         }
 
         [Fact]
