@@ -1,7 +1,9 @@
 // The match-3 tournament, as the player's start joins it (the game server's stand-in runs a day's tournament
 // with three other players: Anna 120 points, Ben 60, Carl 20): the tournament from its icon, then the rules
-// it rests on (a tournament's places and their rewards, given once).
+// it rests on (a tournament's places and their rewards, given once; an ended one without points finished once;
+// the result popup that waits for its reward and its post-action).
 using System;
+using System.IO;
 using System.Linq;
 using Assets.Scripts.Core;
 using M3Tournaments;
@@ -118,6 +120,61 @@ namespace Game.Tests
             Assert.NotEqual(GameServerResponseStatus.Ok, again);
             EngineHost.RunFor(0.5f);
             Assert.Equal(coins + 300, GameController.Instance.GetCoins());
+        }
+
+        // An ended tournament that the player scored no points in (no reward, no popup) is finished once: taking
+        // the rewards again sends the server no second finish (which it would answer "no tournament to finish").
+        [Fact]
+        public void AnEndedTournamentWithoutPoints_IsFinishedOnce_HoweverOftenTheRewardsAreTaken()
+        {
+            StartWithTournament();
+            PostScore(0);
+            string ended = Day.Id;
+            int repeats = 0;
+            Application.LogCallback onLog = (condition, stack, type) => { if (type == LogType.Error && condition.Contains("no tournament to finish")) repeats++; };
+            Application.logMessageReceived += onLog;
+            Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", "1");
+            GameServer.Instance.CheckServerForce();
+            GameController.Instance.M3Tournaments.GetTournaments();
+            RunFramesUntil(() => Day.Id != ended);
+            EngineHost.RunFor(0.5f);
+            GameController.Instance.M3Tournaments.TakeTournamentRewards();
+            EngineHost.RunFor(0.5f);
+            GameController.Instance.M3Tournaments.TakeTournamentRewards();
+            EngineHost.RunFor(0.5f);
+            Application.logMessageReceived -= onLog;
+            Assert.Equal(0, repeats);
+            Assert.False(UIMainController.Instance.GetWindow("TournamentResult").IsWindowVisible());
+        }
+
+        // The place's reward is a shop lot, whose post-action unlocks it in its scene as the result popup closes;
+        // the reward box opens for 6 seconds before the lot flies: the popup stays past the finish request's
+        // 5-second timeout while its reward shows, then closes after the flight and runs the post-action.
+        [Fact]
+        public void TheResultPopup_StaysWhileItsRewardShows_ThenClosesAndRunsTheRewardsPostAction()
+        {
+            string rewards = Path.Combine(OwnResources(), "settings", "DefaultDay.json");
+            File.Delete(rewards);
+            File.WriteAllText(rewards, "{ \"rewards\": [ { \"minPosition\": 1, \"maxPosition\": 1000, \"iconName\": \"\", " +
+                "\"rewards\": [ { \"type\": \"ShopItem\", \"amount\": 1, \"itemId\": \"puppy\" } ], \"consolationAward\": false } ] }");
+            StartWithTournament();
+            PostScore(100);
+            Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", "1");
+            GameServer.Instance.CheckServerForce();
+            GameController.Instance.M3Tournaments.GetTournaments();
+            var popup = UIMainController.Instance.GetWindow<UITournamentResultPopup>("TournamentResult");
+            RunFramesUntil(() => popup.IsWindowVisible());
+            popup.transform.Find("_rewardElement/_animation").GetComponent<Animation>().clip = new AnimationClip { name = "Open", length = 6f };
+            ShopElement puppy = GameController.Instance.MagicBox.GetShopElementById("puppy");
+            popup.GetReward();
+            RunFramesUntil(() => !puppy.Locked);
+            // The lot, given by the finish, is taken back while the box opens: only the post-action gives it again.
+            puppy.Locked = true;
+            EngineHost.RunFor(5.5f);
+            Assert.True(popup.IsWindowVisible());
+            EngineHost.RunFor(2f);
+            Assert.False(popup.IsWindowVisible());
+            Assert.False(puppy.Locked);
         }
     }
 }
