@@ -35,6 +35,10 @@ namespace Game.Tests
             File.WriteAllText(Path.Combine(resourcesDir, "Plantations", "FruitTree.json"),
                 "{ \"components\": { \"Plantation\": { \"id\": \"FruitTree\", \"buildingName\": \"FruitTree\", \"plants\": [ \"Plant\" ] } }, " +
                 "\"children\": { \"Plant\": { \"components\": { \"Plant\": { } } } } }");
+            // The reward cells' bundle (base_ui) listed among those that ship, so a reward window shows its cells.
+            File.Delete(Path.Combine(resourcesDir, "StreamingAssetsBundleList.json"));
+            File.WriteAllText(Path.Combine(resourcesDir, "StreamingAssetsBundleList.json"),
+                "{ \"versions\": [ { \"name\": \"events_ui\", \"version\": 1 }, { \"name\": \"calendar\", \"version\": 1 }, { \"name\": \"base_ui\", \"version\": 1 } ] }");
             StartGameServer();
             StartInGarden();
             new GameObject("Main Camera").AddComponent<Camera>().gameObject.AddComponent<CameraController>();
@@ -171,6 +175,26 @@ namespace Game.Tests
 
             ServerDay(1);
             Assert.Equal(PlantElement.PlantPourStatus.NeedWater, plant.currentPourState);
+        }
+
+        // The plantation's crafted boosters window, closed and opened again with new rewards (the window is
+        // kept), shows only the new reward's cell.
+        [Fact]
+        public void TheCraftedBoostersWindowOpenedAgainShowsOnlyItsNewRewards()
+        {
+            var popup = UIMainController.Instance.GetWindow<UICraftedBoostersPopUp>(UIConstants.POPUP_CRAFTED_BOSTERS);
+            popup.SetData(new System.Collections.Generic.List<BaseReward> { BaseReward.CreateRewardByType(RewardType.Coins, 10) });
+            popup.OpenWindow();
+            EngineHost.RunFor(1f);
+            Assert.Equal(1, popup.rewardsRoot.childCount);
+            popup.CloseWindow();
+            EngineHost.RunFor(1f);
+
+            popup.SetData(new System.Collections.Generic.List<BaseReward> { BaseReward.CreateRewardByType(RewardType.Coins, 20) });
+            popup.OpenWindow();
+            EngineHost.RunFor(1f);
+            Assert.True(popup.IsWindowVisible());
+            Assert.Equal(1, popup.rewardsRoot.childCount);
         }
     }
 
