@@ -230,6 +230,27 @@ namespace Game.Tests
             }
         }
 
+        // An event sent before the account is made is held, and its caller hears of the server's answer once it goes.
+        [Fact]
+        public void AnEventHeldUntilTheAccountIsMadeStillCallsItsCallerBack()
+        {
+            var server = new SelladorServerStandIn.StandInSelladorServer();
+            Environment.SetEnvironmentVariable("SELLADOR_URL", server.Start());
+            try
+            {
+                new GameObject("MainBootstrapper").AddComponent<MainBootstrapper>();
+                var answers = new List<string>();
+                SelladorAnalytics.Instance.OnLevelStart(1, www => answers.Add(www.text));
+                RunFramesUntil(() => _log.Contains("[JALDATOR] RESPONSE <<<--------- OnLevelStart"));
+                Assert.Contains("[JALDATOR] add to waitline OnLevelStart", _log);
+                Assert.Equal(new[] { "{\"success\":true}" }, answers);
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
         // The friends come from Facebook; the friends popup lists them; asking them for lives reaches the server.
         [Fact]
         public void FacebookFriendsComeAndTheFriendsPopupListsThemAndAskingLivesReachesTheServer()
