@@ -1,5 +1,6 @@
 // The garden from the player's start: its skins and plantation, its quests, its passers and animals.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Assets.Scripts.Core;
@@ -183,14 +184,14 @@ namespace Game.Tests
         public void TheCraftedBoostersWindowOpenedAgainShowsOnlyItsNewRewards()
         {
             var popup = UIMainController.Instance.GetWindow<UICraftedBoostersPopUp>(UIConstants.POPUP_CRAFTED_BOSTERS);
-            popup.SetData(new System.Collections.Generic.List<BaseReward> { BaseReward.CreateRewardByType(RewardType.Coins, 10) });
+            popup.SetData(new List<BaseReward> { BaseReward.CreateRewardByType(RewardType.Coins, 10) });
             popup.OpenWindow();
             EngineHost.RunFor(1f);
             Assert.Equal(1, popup.rewardsRoot.childCount);
             popup.CloseWindow();
             EngineHost.RunFor(1f);
 
-            popup.SetData(new System.Collections.Generic.List<BaseReward> { BaseReward.CreateRewardByType(RewardType.Coins, 20) });
+            popup.SetData(new List<BaseReward> { BaseReward.CreateRewardByType(RewardType.Coins, 20) });
             popup.OpenWindow();
             EngineHost.RunFor(1f);
             Assert.True(popup.IsWindowVisible());
