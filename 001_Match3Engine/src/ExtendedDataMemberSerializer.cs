@@ -29,7 +29,11 @@ public class ExtendedDataMemberSerializer<T> : DataMemberSerializer<T>
     {
         if ((_options & DataMemberSerializationOptions.IgnoreEmptyCollections) != 0)
         {
-            return true;
+            var collection = _getter(obj) as System.Collections.ICollection;
+            if (collection != null && collection.Count == 0)
+            {
+                return true;
+            }
         }
 
         if ((_options & DataMemberSerializationOptions.IgnoreNulls) != 0)

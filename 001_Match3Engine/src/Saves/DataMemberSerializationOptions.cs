@@ -2,9 +2,9 @@
  * How one [ExtendedDataMember] is written to a save or a message. Members are written by default;
  * Compact, NotSerializeIfDefault, OmitIfNull and IgnoreNulls leave a member out while it holds its
  * default value (0, false, an empty string, null), so a save stays small; a member left out reads back
- * as its default. IgnoreEmptyCollections leaves the member out always. The other flags only tell the
- * reader of the code what a member is for (a save-file member, a temporary server value, a member
- * shared by subclasses) and write the member as usual.
+ * as its default. IgnoreEmptyCollections leaves out a collection while it is empty. The other flags
+ * only tell the reader of the code what a member is for (a save-file member, a temporary server value,
+ * a member shared by subclasses) and write the member as usual.
  */
 using System;
 
