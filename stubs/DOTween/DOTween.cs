@@ -109,12 +109,18 @@ namespace DG.Tweening
             return Add(new Sequence());
         }
 
+        // A tween is named by itself, its target or its id.
+        private static bool Matches(Tween t, object targetOrId)
+        {
+            return ReferenceEquals(t, targetOrId) || Equals(t.target, targetOrId) || Equals(t.id, targetOrId);
+        }
+
         public static int Play(object targetOrId)
         {
             int n = 0;
             foreach (var t in Active.ToArray())
             {
-                if (!t.active || !(ReferenceEquals(t, targetOrId) || Equals(t.target, targetOrId) || Equals(t.id, targetOrId))) continue;
+                if (!t.active || !Matches(t, targetOrId)) continue;
                 t.playing = true;
                 n++;
             }
@@ -126,7 +132,7 @@ namespace DG.Tweening
             int n = 0;
             foreach (var t in Active.ToArray())
             {
-                if (!t.active || !(ReferenceEquals(t, targetOrId) || Equals(t.target, targetOrId) || Equals(t.id, targetOrId))) continue;
+                if (!t.active || !Matches(t, targetOrId)) continue;
                 t.Kill(complete);
                 n++;
             }
