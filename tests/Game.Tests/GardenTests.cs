@@ -399,7 +399,7 @@ namespace Game.Tests
     // sends it out again. A pet got (a reward that gives it) shows its reward icon over it on the garden's
     // main window; the icon clicked pays the pet's coins once, in the pet reward popup, and goes. The story's
     // idle lines show in the bubble over their character, one after the other, and a location's shadow is
-    // hidden and shown again.
+    // hidden and shown again. A pet's active skin is the one shown: with none shown, it names none.
     public class GardenAnimalsTests : GameStartFixture
     {
         public GardenAnimalsTests()
@@ -463,6 +463,25 @@ namespace Game.Tests
             Assert.Equal(0, icons.childCount);
         }
     
+        [Fact]
+        public void APetsActiveSkinIsTheOneShown_WithNoneShownItNamesNone()
+        {
+            new SimpleAnimalReward("Puppy").ReceiveReward();
+            BaseCharacter puppy = GameController.Instance.Characters.GetCharacterByName("Puppy");
+            puppy.Skins = new List<GameObject>();
+            foreach (string name in new[] { "Collar", "Bow" })
+            {
+                var skin = new GameObject(name);
+                skin.AddComponent<SkinnedMeshRenderer>();
+                skin.transform.SetParent(puppy.transform, false);
+                puppy.Skins.Add(skin);
+            }
+            puppy.SetCharacterSkin("Collar");
+            Assert.Equal("Collar", puppy.GetActiveSkinName());
+            puppy.Skins[0].SetActive(false);
+            Assert.Equal(string.Empty, puppy.GetActiveSkinName());
+        }
+
         [Fact]
         public void TheStorysIdleLinesShowInTheCharactersBubbleAndALocationsShadowIsHiddenAndShown()
         {

@@ -150,9 +150,10 @@ namespace CharacterSystem
             SkinnedMeshRenderer sr = null;
             for (int i = 0; i < Skins.Count; i++)
             {
-                sr = Skins[i].GetComponent<SkinnedMeshRenderer>();
-                if (sr != null && sr.gameObject.activeSelf)
+                SkinnedMeshRenderer skin = Skins[i].GetComponent<SkinnedMeshRenderer>();
+                if (skin != null && skin.gameObject.activeSelf)
                 {
+                    sr = skin;
                     break;
                 }
             }
@@ -297,7 +298,8 @@ namespace CharacterSystem
 
         public string GetActiveSkinName()
         {
-            return GetActiveSkinMesh().gameObject.name;
+            Renderer activeSkin = GetActiveSkinMesh();
+            return activeSkin != null ? activeSkin.gameObject.name : string.Empty;
         }
     }
 }
