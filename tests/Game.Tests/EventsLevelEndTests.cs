@@ -1,6 +1,6 @@
 // The special events' levels from their dialogs to the level's end, as the player's start joins them: Valentine's Day's
 // level places its hearts and counts those collected, the battle pass's level counts its pieces as points, Patrick's
-// play button plays the event's level, a lost one retried plays it again and one left puts the main levels back,
+// dialog shines no gift not yet reached and its play button plays the event's level, a lost one retried plays it again and one left puts the main levels back,
 // Christmas' dialog closes as it plays its own next level, whose win counts and gives its gift (its gift window not
 // again after a main level), and the level-complete window's continue spins the one reel show before the garden.
 using System.Linq;
@@ -98,6 +98,9 @@ namespace Game.Tests
             StartWithEvents("VDIcon(Clone)");
             WinTheFirstLevel(declinePatrick: false);
             ClickAndWait("PatrickStartDialog/AcceptButton", "PatrickDialog");
+            // Its gifts (levels 1 and 2) are not reached yet: neither shines.
+            Transform gifts = Dialogs.GetDialogByName<BaseDialog>("PatrickDialog").transform.Find("Gifts");
+            Assert.False(gifts.Find("Gift1/Shine").gameObject.activeSelf || gifts.Find("Gift2/Shine").gameObject.activeSelf);
             Click("PatrickDialog/PlayButton");
             WaitForTheLevel();
             Assert.Equal(Match3Type.Event, LevelLoadController.Match3Type);

@@ -59,7 +59,7 @@ namespace PatrickEvent
             for (int i = 0; i < rewards.Count; i++)
             {
                 var icon = _gifts[i];
-                icon.Init(rewards[i], _specialEvent.TooltipData);
+                icon.Init(rewards[i], _specialEvent.TooltipData, curLevel);
             }
 
             _playButtonText.text = string.Format(Language.Get("TasksForLevelWindow.TitleFmt", "Common"), curLevel);

@@ -27,12 +27,12 @@ namespace PatrickEvent
             }
         }
 
-        public void Init(RewardEventData reward, DetailRewardInfoData tooltipData)
+        public void Init(RewardEventData reward, DetailRewardInfoData tooltipData, int curLevel)
         {
             Reward = reward;
             _tooltipData = tooltipData;
 
-            var isReached = Reward.level == Reward.level;
+            var isReached = Reward.level <= curLevel;
             _levelText.text = Reward.level.ToString();
             SetShine(isReached);
         }
