@@ -87,8 +87,8 @@ using System.Reflection;
             if (_classIdentificator == 0)
             {
                 UnityEngine.Debug.LogError("Cann't find id by subclass");
-                // Null keeps the rest of the save readable.
-                writer.WriteNull();
+                // Written as a plain object, which Deserialize reads back as this class.
+                base.Serialize(writer, value);
                 return;
             }
             writer.WriteArrayBegin(2);

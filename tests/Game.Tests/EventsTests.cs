@@ -397,7 +397,8 @@ namespace Game.Tests
                 new SpecialEvents.BattlePass.BattlePassSaveItem { IsElitePassPurchased = true },
                 new global::BattlePassSaveItem { IsElitePassPurchased = true },
                 new VD2020.VDSaveItem(),
-                new HalloweenEventSaveItem()
+                new HalloweenEventSaveItem(),
+                new BaseUniversalSaveItem() // no class id: kept as a plain object
             };
             // As the saves are written (SavesSerialization): no type names, the class id instead.
             var context = new SerializationContext { Options = SerializationOptions.SuppressTypeInformation };
