@@ -25,7 +25,7 @@ public class UITweenMoveAnimationWithAlpha : UITweenMoveAnimation
 			{
 				_alphaTween.Complete();
 			}
-			_canvasGroup.alpha = 0f;
+			_canvasGroup.alpha = 1f;
 			break;
 		}
 		base.ShowElement(mode);
@@ -45,7 +45,7 @@ public class UITweenMoveAnimationWithAlpha : UITweenMoveAnimation
 			{
 				_alphaTween.Complete();
 			}
-			_canvasGroup.alpha = 1f;
+			_canvasGroup.alpha = 0f;
 			break;
 		}
 		base.HideElement(mode);
