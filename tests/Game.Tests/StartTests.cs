@@ -4,6 +4,7 @@
 // what changed just before (an event's state, the level rating's day) is there at the next start.
 using System.Collections.Generic;
 using Assets.Scripts.Core;
+using Assets.Scripts.GameLogic.Tech.GameLoadOperations.Operations;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -21,6 +22,22 @@ namespace Game.Tests
             Assert.Equal("GardenScene", SceneManager.GetActiveScene().name);
             Assert.True(GameController.HasInstance);
             Assert.NotNull(UnityEngine.Object.FindObjectOfType<MainBootstrapper>());
+        }
+
+        // A start's bundle that fails to load (bundles on, the bundle not listed) completes its load step all the same.
+        [Fact]
+        public void ABundleThatFailsToLoadDoesNotHoldTheStartBack()
+        {
+            StartGame();
+            GeneralSettings settings = ResourceManager.GetGeneralSettings();
+            settings.DisableBundles = false;
+            try
+            {
+                var load = new LoadInitialBundleOperation("uibundle");
+                load.Do();
+                Assert.True(load.isDone);
+            }
+            finally { settings.DisableBundles = true; }
         }
 
         [Fact]

@@ -34,10 +34,8 @@ namespace Assets.Scripts.GameLogic.Tech.GameLoadOperations.Operations {
         }
         
         private void OnAssetBundleLoad(BaseBundleAssetTask bundleTask, bool result) {
-            // A failed load never completes the operation, so a non-async run stalls there.
-            if(result) {
-                CompleteOperation();
-            }
+            // A failed load completes the operation too, so the start goes on without the bundle.
+            CompleteOperation();
         }
 
         /// <summary>
