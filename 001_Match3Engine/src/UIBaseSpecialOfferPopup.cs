@@ -57,10 +57,9 @@ public abstract class UIBaseSpecialOfferPopup : UIPopupWindow, ILocalize
 
     public virtual void OpenWindow(ISpecialOffer specialOffer, SpecialOfferSO specialOfferSO)
     {
-        OpenWindow();
-
         _specialOffer = specialOffer;
         _specialOfferSO = specialOfferSO;
+        OpenWindow();
         UpdateElements();
     }
 
