@@ -1,8 +1,9 @@
 // The special events' levels from their dialogs to the level's end, as the player's start joins them: Valentine's Day's
 // level places its hearts and counts those collected, the battle pass's level counts its pieces as points, Patrick's
-// dialog shines no gift not yet reached and its play button plays the event's level, a lost one retried plays it again and one left puts the main levels back,
-// Christmas' dialog closes as it plays its own next level, whose win counts and gives its gift (its gift window not
-// again after a main level), and the level-complete window's continue spins the one reel show before the garden.
+// dialog shines no gift not yet reached and its play button plays the event's level, a lost one retried plays it
+// again and one left puts the main levels back, Christmas' dialog closes as it plays its own next level, whose win
+// counts and gives its gift (its gift window not again after a main level), and the level-complete window's continue
+// spins the one reel show before the garden.
 using System.Linq;
 using Match3Engine;
 using UnityEngine;
